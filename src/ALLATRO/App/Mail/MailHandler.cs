@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using UnifiedNetwork;
+
+namespace ALLATRO.App.Mail
+{
+    /// <summary>
+    /// Sends mail requests under OPCODE.MAIL and routes replies by sub-opcode to the matching
+    /// callback.
+    /// </summary>
+    public class MailHandler : AbstractHandler
+    {
+        public Action<GetMailsInbound> onGetMails;
+        public Action<NewMailNotificationInbound> onNewMailNotification;
+        public Action<CreateMailInbound> onCreateMail;
+        public Action<CreateFeedbackMailInbound> onCreateFeedbackMail;
+        public Action<OpenMailInbound> onOpenMail;
+        public Action<ReceiveMailRewardInbound> onClaimMailReward;
+        public Action<DeleteMailInbound> onDeleteMail;
+        public Action<DeleteOpenedMailsInbound> onDeleteOpenedMails;
+        
+        /// <summary>
+        /// One reusable inbound per sub-opcode; each reply overwrites the fields of the previous
+        /// one.
+        /// </summary>
+        private Dictionary<byte, Inbound> inbounds;
+        
+        public MailHandler(Connector connector) : base(connector)
+        {
+            this.inbounds = new Dictionary<byte, Inbound>();
+            // Each key must appear once; Dictionary.Add throws on a duplicate.
+            inbounds.Add((byte) ActionAPI.GET_MAILS, new GetMailsInbound());
+            inbounds.Add((byte) ActionAPI.NEW_MAIL_NOTIFICATION, new NewMailNotificationInbound());
+            inbounds.Add((byte) ActionAPI.CREATE_MAIL, new CreateMailInbound());
+            inbounds.Add((byte) ActionAPI.CREATE_FEEDBACK_MAIL, new CreateFeedbackMailInbound());
+            inbounds.Add((byte) ActionAPI.OPEN_MAIL, new OpenMailInbound());
+            inbounds.Add((byte) ActionAPI.CLAIM_MAIL_REWARD, new ReceiveMailRewardInbound());
+            inbounds.Add((byte) ActionAPI.DELETE_MAIL, new DeleteMailInbound());
+            inbounds.Add((byte) ActionAPI.DELETE_OPENED_MAILS, new DeleteOpenedMailsInbound());
+            // Runs after the map is filled, so any reply arriving next can find its inbound.
+            RegisterAllReceiver();
+        }
+
+        public void RegisterAllReceiver()
+        {
+            RegisterReceiver(OPCODE.MAIL, new BaseMailInbound(this), OnMailActions);
+        }
+
+        public void GetMails(short offset, short limit)
+        {
+            // Element order must match what the server reads: sub-opcode first, then offset and
+            // limit.
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.GET_MAILS, offset, limit});
+        }
+
+        public void CreateMail(string subject, string content, string senderName, long senderPlayerId, long receiverPlayerId)
+        {
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.CREATE_MAIL, subject, content, senderName, senderPlayerId, receiverPlayerId});
+        }
+
+        public void CreateFeedbackMail(string subject, string content)
+        {
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.CREATE_FEEDBACK_MAIL, subject, content});
+        }
+
+        public void OpenMail(string mailId)
+        {
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.OPEN_MAIL, mailId});
+        }
+
+        public void ClaimMailReward(string mailId)
+        {
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.CLAIM_MAIL_REWARD, mailId});
+        }
+
+        public void DeleteMail(string mailId)
+        {
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.DELETE_MAIL, mailId});
+        }
+
+        public void DeleteOpenedMails()
+        {
+            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.DELETE_OPENED_MAILS});
+        }
+
+        /// <summary>
+        /// Runs after OnMailActionsDeserialize has filled the shared inbound for the same
+        /// sub-opcode.
+        /// </summary>
+        private void OnMailActions(Inbound inbound)
+        {
+            BaseMailInbound mailInbound = (BaseMailInbound) inbound;
+            // Unknown sub-opcodes are dropped silently.
+            if (inbounds.TryGetValue(mailInbound.subOpCode, out Inbound handleInbound))
+            {
+                switch (mailInbound.subOpCode)
+                {
+                    case (byte) ActionAPI.GET_MAILS:
+                        // Invoked without a null check, so every callback must be assigned before
+                        // replies arrive, or this throws.
+                        onGetMails((GetMailsInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.NEW_MAIL_NOTIFICATION:
+                        onNewMailNotification((NewMailNotificationInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.CREATE_MAIL:
+                        onCreateMail((CreateMailInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.CREATE_FEEDBACK_MAIL:
+                        onCreateFeedbackMail((CreateFeedbackMailInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.OPEN_MAIL:
+                        onOpenMail((OpenMailInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.CLAIM_MAIL_REWARD:
+                        onClaimMailReward((ReceiveMailRewardInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.DELETE_MAIL:
+                        onDeleteMail((DeleteMailInbound) handleInbound);
+                        break;
+                    case (byte) ActionAPI.DELETE_OPENED_MAILS:
+                        onDeleteOpenedMails((DeleteOpenedMailsInbound) handleInbound);
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads the body into the cached inbound; unknown sub-opcodes leave the buffer unread.
+        /// </summary>
+        public void OnMailActionsDeserialize(byte subOpCode, ByteBuf buffer)
+        {
+            if (inbounds.TryGetValue(subOpCode, out Inbound handleInbound))
+            {
+                handleInbound.Deserialize(buffer);
+            }
+        }
+    }
+}

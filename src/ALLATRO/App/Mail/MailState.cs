@@ -1,0 +1,12 @@
+namespace ALLATRO.App.Mail
+{
+    /// <summary>
+    /// NEW is value 0, so a fresh MailState field reads as NEW.
+    /// </summary>
+    public enum MailState
+    {
+        NEW,
+        OPENED,
+        REWARD_RECEIVED
+    }
+}

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System;
+using UnityEngine;
+using UnityEngine.Networking;
+using Newtonsoft.Json;
+
+namespace ALLATRO.Sdk.AssetBundlesHelper
+{
+	/// <summary>
+	/// Hosts the downloader's coroutines. Init must run before any other member, because the
+	/// downloader is created there.
+	/// </summary>
+	public class AssetBundleHelper : MonoBehaviour
+	{
+		public string unityEditorManifestUrl;
+		public string androidManifestUrl;
+		public string iOSManifestUrl;
+		public string webGlManifestUrl;
+		public string windowsManifestUrl;
+		public string maxOSXManifestUrl;
+		public string linuxManifestUrl;
+
+		private AssetBundleDownloader downloader;
+
+		public void Init() 
+		{
+			downloader = new AssetBundleDownloader(this);
+		}
+
+		/// <summary>
+		/// Unload(false) keeps objects already loaded from the bundles alive.
+		/// </summary>
+		public void OnApplicationQuit() 
+		{
+			downloader.UnloadAssetBundles();
+		}
+
+		public void DownloadManifest(Action<BundleManifest> onSuccess, Action<string> onError)
+		{
+			// androidManifestUrl is used on every platform. The other URL fields are not read
+			// here.
+			downloader.StartDownloadManifest(androidManifestUrl, onSuccess, onError);		
+		}
+
+		public void DownloadAssetBundles(Action<List<AssetBundle>> onSuccess, Action<string> onError) 
+		{
+			downloader.StartDownloadAssetBundles(onSuccess, onError);
+		}
+
+		public AssetBundleInfo GetDownloadingAssetBundle() 
+		{
+			return downloader.GetDownloadingAssetBundle();
+		}
+
+		public float GetDownloadProgress()
+		{
+			return downloader.GetDownloadProgress();
+		}
+		public void UnloadAssetBundles() 
+		{
+			downloader.UnloadAssetBundles();
+		}
+
+		public DownloadState GetDownloadState()
+		{
+			return downloader.GetDownloadState();
+		}
+
+		public ulong GetDownloadedAssetBundleBytes()
+		{
+			return downloader.GetDownloadedAssetBundleBytes();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace ALLATRO.Sdk.Services.Tracking
+{
+	public class IOsSdkHelper
+	{
+		
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour with no protocol logic.
+/// </summary>
+public class AddCharacterDaultInbound : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}

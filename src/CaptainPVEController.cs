@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Character-specific controller; everything is inherited from PlayerPVEController.
+/// </summary>
+public class CaptainPVEController : PlayerPVEController
+{
+    
+}

@@ -1,0 +1,8 @@
+public class ChatData
+{
+	public long playerId;
+
+	public string playerName;
+
+	public string message;
+}

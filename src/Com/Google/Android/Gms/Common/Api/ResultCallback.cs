@@ -1,0 +1,13 @@
+using UnityEngine;
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+	/// <summary>
+	/// R must implement Result, so onResult can always read its status.
+	/// </summary>
+	public interface ResultCallback<R> where R : Result
+        {
+                void onResult(R arg_Result_1);
+        }
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries no fields; only its type matters.
+/// </summary>
+public class DataReceiveSpiningMiniGame
+{
+}

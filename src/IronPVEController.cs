@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// Character-specific controller; everything is inherited from PlayerPVEController.
+/// </summary>
+public class IronPVEController : PlayerPVEController
+{
+
+}

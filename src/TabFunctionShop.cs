@@ -1,0 +1,8 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty behaviour.
+/// </summary>
+public class TabFunctionShop : MonoBehaviour {
+}
