@@ -53,7 +53,7 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; } = new Rect(0f, 0f, 100f, 100f);
+		public Rect rect { get; private set; }
 		public Vector2 pivot { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
