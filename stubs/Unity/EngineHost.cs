@@ -129,6 +129,13 @@ namespace UnityEngine
 			}
 		}
 
+		// The first scene of a start: built at once, as the engine opens its first scene.
+		public static void StartScene(string name)
+		{
+			ActiveScene = name;
+			Build(Scenes[name]);
+		}
+
 		public static GameObject BuildAsset(Func<GameObject> builder)
 		{
 			bool outer = buildingAsset;
@@ -298,7 +305,8 @@ namespace UnityEngine
 			}
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects() => objects.ToArray().Where(go => !go.destroyed && !go.isAsset);
+		// Every live object of the loaded scenes, inactive ones included, in creation order.
+		public static IEnumerable<GameObject> SceneObjects() => objects.ToArray().Where(go => !go.destroyed && !go.isAsset);
 
 		internal static List<Object> FindObjects(Type type)
 		{

@@ -1,0 +1,94 @@
+// The scene table: for each scene the code loads by name, the root objects with their components and the serialized
+// values the code needs; and the Resources paths with what each prefab carries. Components are named by type, so
+// the table names the whole game while its classes come into the build one by one; a missing one is reported.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Play
+{
+	public static class SceneTable
+	{
+		public const string LoadingScene = "Loading";
+
+		public const string BootScene = "Boot";
+
+		public static readonly SortedSet<string> Missing = new SortedSet<string>();
+
+		public static string Host = "127.0.0.1";
+
+		public static int Port;
+
+		static readonly Dictionary<string, System.Type> types = typeof(GameObject).Assembly.GetTypes()
+			.Where(t => typeof(Component).IsAssignableFrom(t)).GroupBy(t => t.Name).ToDictionary(g => g.Key, g => g.First());
+
+		// The first scene: what exists from the start.
+		public static void Boot()
+		{
+			Root("GameManager", "GameManager");
+			Root("GameConnector", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP").Set("GameConnector", "hostNameLocal", Host)
+				.Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
+			Root("TimeOutController", "TimeOutController");
+			Root("SoundManager", "SoundManager");
+			Root("UILogin", "UILogin");
+			Root("LoadingAsync", "LoadingAsync");
+			Root("DialogBehaviour", "DialogBehaviour");
+			Root("WaitingRequest", "WaitingRequest");
+			Root("SceneFading", "SceneFading");
+			Root("ServerTimeController", "ServerTimeController");
+			Root("Notification", "NotificationController", "NotificationOffline");
+			Root("AdsController", "AdsController");
+			Root("FacebookManager", "FacebookManager");
+			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
+		}
+
+		public static void Register()
+		{
+			EngineHost.Scenes["Main"] = () => Root("MainManage", "MainManage");
+			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
+			EngineHost.Scenes["UILobbyLanII"] = () =>
+			{
+				Root("SceneUIController", "SceneUIController", "UILobbyController", "BoddyLobbyController", "UIMenuLobbyRight", "UIMenuLobbyLeft", "UILobbyClock",
+					"UILobbyChat", "LobbyChestController");
+				Root("canvasFriend", "FriendController", "RoomPVPController");
+				Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController", "UIChooseHeroCampaign");
+				Root("Inventory", "DataInventory", "InventoryUIControler");
+				Root("Shop", "ShopUIController", "DataShop");
+			};
+			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
+			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
+		}
+
+		// A root object carrying the named components (those in the build).
+		public static GameObject Root(string name, params string[] components)
+		{
+			GameObject go = new GameObject(name);
+			foreach (string typeName in components)
+			{
+				if (types.TryGetValue(typeName, out System.Type type))
+				{
+					go.AddComponent(type);
+				}
+				else
+				{
+					Missing.Add(typeName);
+				}
+			}
+			return go;
+		}
+
+		// Sets a serialized field of a component, as the editor would; enum values by name.
+		public static GameObject Set(this GameObject go, string component, string field, object value)
+		{
+			Component c = go.GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == component);
+			FieldInfo f = c?.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f != null)
+			{
+				f.SetValue(c, f.FieldType.IsEnum && value is string s ? Enum.Parse(f.FieldType, s) : Convert.ChangeType(value, f.FieldType));
+			}
+			return go;
+		}
+	}
+}
