@@ -30,6 +30,10 @@ namespace GameEvent
             return System.Text.Encoding.UTF8.GetBytes(value);
         }
 
+        public static byte[] ToByteArray(int value) { return GetBytes(value); }
+
+        public static short ToShort(byte[] value) { return ToInt16(value, 0); }
+
         public static int ToInt32(byte[] value, int startIndex)
         {
             if (BitConverter.IsLittleEndian)

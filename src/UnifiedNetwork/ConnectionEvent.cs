@@ -1,0 +1,4 @@
+namespace UnifiedNetwork
+{
+	public delegate void ConnectionEvent();
+}

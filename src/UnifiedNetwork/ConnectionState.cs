@@ -1,0 +1,10 @@
+namespace UnifiedNetwork
+{
+	public enum ConnectionState
+	{
+		DISCONNECTED,
+		CONNECTING,
+		CONNECTED,
+		DISCONNECTING
+	}
+}
