@@ -1,0 +1,234 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using UnifiedNetwork;
+using UnifiedNetwork.Test;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The network core (src/UnifiedNetwork) over loopback: against the game server stand-in, and against a
+/// bare socket where a test must choose how the bytes are cut into reads.
+/// </summary>
+public class NetworkTests
+{
+	/// <summary>
+	/// Runs frames until cond holds; the sockets work in real time, so it sleeps a little between frames.
+	/// </summary>
+	private static bool Pump(Func<bool> cond, double seconds = 5)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		while (!cond())
+		{
+			if (DateTime.UtcNow > end)
+			{
+				return false;
+			}
+			EngineHost.Step();
+			Thread.Sleep(2);
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// What Debug.Log writes while action runs.
+	/// </summary>
+	private static string Capture(Action action)
+	{
+		TextWriter original = Console.Out;
+		StringWriter captured = new StringWriter();
+		Console.SetOut(captured);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(original);
+		}
+		original.Write(captured.ToString());
+		return captured.ToString();
+	}
+
+	private static TestOutbound Sample(string text, int number)
+	{
+		TestOutbound outbound = new TestOutbound();
+		outbound.testString = text;
+		outbound.testByte = 7;
+		outbound.testShort = -300;
+		outbound.testInt = number;
+		outbound.testLong = 1000000000000;
+		outbound.testFloat = 1.23f;
+		return outbound;
+	}
+
+	/// <summary>
+	/// The bytes the game's own packer puts on the wire for one message.
+	/// </summary>
+	private static byte[] Frame(byte opCode, Outbound outbound)
+	{
+		MessagePacker packer = new MessagePacker(new ConnectorOptions("127.0.0.1", 0, ConnectionProtocol.TCP));
+		Message message = packer.BeginCreateMessageToSend(opCode);
+		outbound.Serialize(message.buffer);
+		packer.EndCreateMessageToSend(message);
+		return message.buffer.Data.Take(message.buffer.writePos).ToArray();
+	}
+
+	[Fact]
+	public void Connector_SendsHandshake_GetsHandshakeInboundThroughItsHandler_AndPings()
+	{
+		GameServer.Server server = new GameServer.Server();
+		int port = server.Start(0);
+		try
+		{
+			Connector connector = new Connector();
+			Assert.True(connector.Initialize(new ConnectorOptions("127.0.0.1", port, ConnectionProtocol.TCP)));
+			int handshakeCode = -1;
+			connector.RegisterReceiver(BaseOpCode.HAND_SHAKE, new HandshakeInbound(), inbound => handshakeCode = ((HandshakeInbound)inbound).code);
+			connector.OnConnected = () => connector.Send(BaseOpCode.HAND_SHAKE, new HandShakeOutbound());
+			connector.Connect();
+
+			Assert.True(Pump(() => handshakeCode >= 0));
+			Assert.Equal(0, handshakeCode);
+
+			Assert.True(connector.Ping());
+			Assert.True(Pump(() => connector.GetLatestLatency() > 0));
+			Assert.Equal(connector.GetLatestLatency(), connector.GetAverageLatency());
+
+			connector.Disconnect();
+			Assert.False(connector.IsConnected());
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void TestByteBuffer_NineTypesRoundTripThroughOneReusedByteBuf()
+	{
+		UnityEngine.Random.InitState(7);
+		TestByteBuffer test = new GameObject("TestByteBuffer").AddComponent<TestByteBuffer>();
+		string log = Capture(test.StartTest);
+		Assert.Equal(test.numberIterations, log.Split('\n').Count(line => line.Contains("ByteBuffer test ") && line.Contains(" done")));
+		Assert.DoesNotContain("Wrong", log);
+	}
+
+	[Fact]
+	public void MessageSplitAcrossTwoReads_IsDeliveredWhole()
+	{
+		TestOutbound sent = Sample("split ă â ẩ ơ", 123456);
+		byte[] frame = Frame(5, sent);
+		WithBareServer((connector, peer, received) =>
+		{
+			int cut = frame.Length / 2;
+			peer.Write(frame, 0, cut);
+			peer.Flush();
+			Thread.Sleep(200);
+			Pump(() => false, 0.2);
+			Assert.Empty(received);
+
+			peer.Write(frame, cut, frame.Length - cut);
+			Assert.True(Pump(() => received.Count == 1));
+			Assert.Equal((sent.testString, sent.testByte, sent.testShort, sent.testInt, sent.testLong, sent.testFloat), received[0]);
+		});
+	}
+
+	[Fact]
+	public void TwoMessagesInOneRead_AreBothDeliveredWhole()
+	{
+		TestOutbound first = Sample("first", 1);
+		TestOutbound second = Sample("second ễ", 2);
+		byte[] both = Frame(5, first).Concat(Frame(5, second)).ToArray();
+		WithBareServer((connector, peer, received) =>
+		{
+			peer.Write(both, 0, both.Length);
+			Assert.True(Pump(() => received.Count == 2));
+			// One TestInbound serves opcode 5, so each handler must run before the next message is read into it.
+			Assert.Equal(("first", 1), (received[0].Item1, received[0].Item4));
+			Assert.Equal(("second ễ", 2), (received[1].Item1, received[1].Item4));
+		});
+	}
+
+	/// <summary>
+	/// Connects a Connector, with TestInbound registered on opcode 5, to a bare loopback socket the test writes to.
+	/// </summary>
+	private static void WithBareServer(Action<Connector, NetworkStream, System.Collections.Generic.List<(string, byte, short, int, long, float)>> body)
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		try
+		{
+			var received = new System.Collections.Generic.List<(string, byte, short, int, long, float)>();
+			Connector connector = new Connector();
+			connector.Initialize(new ConnectorOptions("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, ConnectionProtocol.TCP));
+			connector.RegisterReceiver(5, new TestInbound(), inbound =>
+			{
+				TestInbound m = (TestInbound)inbound;
+				received.Add((m.testString, m.testByte, m.testShort, m.testInt, m.testLong, m.testFloat));
+			});
+			var accepted = listener.AcceptTcpClientAsync();
+			connector.Connect();
+			Assert.True(Pump(() => connector.IsConnected()));
+			using (TcpClient peer = accepted.Result)
+			{
+				peer.NoDelay = true;
+				body(connector, peer.GetStream(), received);
+			}
+			connector.Disconnect();
+		}
+		finally
+		{
+			listener.Stop();
+		}
+	}
+
+	[Fact]
+	public void TestConnector_ConnectsToTheServerStandIn_PingsPrintsLatency_AndDisconnects()
+	{
+		GameServer.Server server = new GameServer.Server();
+		int port = server.Start(0);
+		try
+		{
+			TestConnector test = new GameObject("TestConnector").AddComponent<TestConnector>();
+			test.hostName = "127.0.0.1";
+			test.port = port;
+			test.protocol = ConnectionProtocol.TCP;
+			test.unifiedNetworkLoggerMode = LoggerMode.ERROR;
+			EngineHost.Step();
+
+			Connector connector = null;
+			string log = Capture(() =>
+			{
+				test.Connect();
+				connector = (Connector)typeof(TestConnector).GetField("connector", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
+				Pump(() => connector.IsConnected());
+			});
+			Assert.Contains("Callback: connecting", log);
+			Assert.Contains("Callback: connected", log);
+
+			log = Capture(() =>
+			{
+				test.Ping();
+				Pump(() => connector.GetLatestLatency() > 0);
+				test.PrintLatency();
+				test.Disconnect();
+			});
+			Assert.Contains("Ping: True", log);
+			string latency = log.Split('\n').First(line => line.Contains("Latest latency: "));
+			latency = latency.Substring(latency.IndexOf("Latest latency: ") + "Latest latency: ".Length);
+			Assert.True(double.Parse(latency.Substring(0, latency.IndexOf("ms"))) > 0);
+			Assert.Contains("Callback: disconnecting", log);
+			Assert.Contains("Callback: disconnected", log);
+			Object.Destroy(test.gameObject);
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+}
