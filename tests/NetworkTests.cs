@@ -89,7 +89,8 @@ public class NetworkTests
 			Assert.True(connector.Initialize(new ConnectorOptions("127.0.0.1", port, ConnectionProtocol.TCP)));
 			int handshakeCode = -1;
 			connector.RegisterReceiver(BaseOpCode.HAND_SHAKE, new HandshakeInbound(), inbound => handshakeCode = ((HandshakeInbound)inbound).code);
-			connector.OnConnected = () => connector.Send(BaseOpCode.HAND_SHAKE, new HandShakeOutbound());
+			// The handshake carries the client version (Config.CLIENT_VERSION, 19) as an i16.
+			connector.OnConnected = () => connector.Send(BaseOpCode.HAND_SHAKE, (short)19);
 			connector.Connect();
 
 			Assert.True(Pump(() => handshakeCode >= 0));
