@@ -225,7 +225,7 @@ public class NetworkTests
 			Assert.True(double.Parse(latency.Substring(0, latency.IndexOf("ms"))) > 0);
 			Assert.Contains("Callback: disconnecting", log);
 			Assert.Contains("Callback: disconnected", log);
-			Object.Destroy(test.gameObject);
+			UnityEngine.Object.Destroy(test.gameObject);
 		}
 		finally
 		{
