@@ -222,26 +222,20 @@ namespace UnityEngine.Purchasing
 
 		public static void SetPaid(string productId)
 		{
-			lock (paid)
-			{
-				int count;
-				paid.TryGetValue(productId, out count);
-				paid[productId] = count + 1;
-			}
+			int count;
+			paid.TryGetValue(productId, out count);
+			paid[productId] = count + 1;
 		}
 
 		internal static bool TakePayment(string productId)
 		{
-			lock (paid)
+			int count;
+			if (!paid.TryGetValue(productId, out count) || count == 0)
 			{
-				int count;
-				if (!paid.TryGetValue(productId, out count) || count == 0)
-				{
-					return false;
-				}
-				paid[productId] = count - 1;
-				return true;
+				return false;
 			}
+			paid[productId] = count - 1;
+			return true;
 		}
 	}
 }
