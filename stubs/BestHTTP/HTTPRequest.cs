@@ -126,6 +126,16 @@ namespace BestHTTP
 		{
 			get { return Data == null ? string.Empty : System.Text.Encoding.UTF8.GetString(Data); }
 		}
+
+		public Texture2D DataAsTexture2D
+		{
+			get
+			{
+				Texture2D texture = new Texture2D(0, 0);
+				texture.LoadImage(Data);
+				return texture;
+			}
+		}
 	}
 
 	public static class HTTPManager
