@@ -1,4 +1,4 @@
-// Stand-in for namespaces of the studio's other code that the game imports in `using` lines and never uses: empty declarations. Not the real code.
+// Stand-in for namespaces that the game imports in `using` lines and nothing declares (studio code not in src/, and three of the game's own): empty declarations. Not the real code.
 namespace Blue
 {
 	internal static class NamespaceAnchor
