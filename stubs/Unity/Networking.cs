@@ -76,7 +76,7 @@ namespace UnityEngine.Networking
 		internal override void Receive(byte[] bytes, string url)
 		{
 			base.Receive(bytes, url);
-			assetBundle = new AssetBundle { name = new Uri(url).Segments[^1] };
+			assetBundle = new AssetBundle { name = url.Split('?')[0].TrimEnd('/').Split('/')[^1] };
 		}
 	}
 
