@@ -3,13 +3,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	// Keeps its parameters and the state last played; no animation runs.
+	// Keeps its parameters; no animation runs.
 	public class Animator : Behaviour
 	{
 		private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 		private readonly Dictionary<int, int> ints = new Dictionary<int, int>();
 		private readonly HashSet<int> triggers = new HashSet<int>();
-		public int playedState { get; private set; }
 
 		public static int StringToHash(string name)
 		{
@@ -26,14 +25,13 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { triggers.Add(StringToHash(name)); }
 		public void ResetTrigger(string name) { triggers.Remove(StringToHash(name)); }
-		public bool IsTriggerSet(string name) { return triggers.Contains(StringToHash(name)); }
 		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }
 		public void SetBool(int id, bool value) { bools[id] = value; }
 		public bool GetBool(string name) { return bools.TryGetValue(StringToHash(name), out bool v) && v; }
 		public void SetInteger(string name, int value) { ints[StringToHash(name)] = value; }
 		public int GetInteger(string name) { return ints.TryGetValue(StringToHash(name), out int v) ? v : 0; }
-		public void Play(string stateName) { playedState = StringToHash(stateName); }
-		public void Play(int stateNameHash) { playedState = stateNameHash; }
+		public void Play(string stateName) { }
+		public void Play(int stateNameHash) { }
 
 		public void Rebind()
 		{
@@ -195,8 +193,8 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions { get; private set; } = new Vector3[0];
-		public void SetVertexCount(int count) { Vector3[] p = positions; System.Array.Resize(ref p, count); positions = p; }
+		private Vector3[] positions = new Vector3[0];
+		public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 	}
 }
