@@ -5,10 +5,19 @@ namespace Play
 {
 	public static class Boot
 	{
+		// The game server stand-in, when this start runs its own.
+		public static GameServer.Server Server;
+
 		public static void Start(string server, int seed)
 		{
 			Random.InitState(seed);
-			if (server != null)
+			if (server == null)
+			{
+				Server = new GameServer.Server();
+				SceneTable.Port = Server.Start(0);
+				Debug.Log("[play] game server stand-in on 127.0.0.1:" + SceneTable.Port);
+			}
+			else
 			{
 				string[] hostPort = server.Split(':');
 				SceneTable.Host = hostPort[0];
@@ -25,6 +34,8 @@ namespace Play
 
 		public static void Stop()
 		{
+			Server?.Stop();
+			Server = null;
 		}
 	}
 }

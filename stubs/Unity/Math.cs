@@ -336,7 +336,7 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 
 		// Inclusive of both ends, as the engine's float form.
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+		public static float Range(float min, float max) => (float)(min + rng.NextDouble() * ((double)max - min));
 
 		public static float value => (float)rng.NextDouble();
 
