@@ -328,6 +328,13 @@ namespace UnityEngine
 			{
 				return go.transform;
 			}
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (go.GetComponent(required.m_Type0) == null)
+				{
+					AddComponent(go, required.m_Type0);
+				}
+			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.owner = go;
 			go.components.Add(c);
