@@ -94,7 +94,7 @@ namespace ALLATRO.Sdk.Services.Tracking
         /// </summary>
         public void LogLoginEvent(AuthenticationProvider provider, string eventAction, string eventLabel)
         {
-            ActivityType activityType = ActivityType.LOGIN_MIRALIO;
+            ActivityType activityType = ActivityType.LOGIN_VTC;
             switch (provider)
             {
                 case AuthenticationProvider.GOOGLE:

@@ -1,0 +1,10 @@
+// The device kind tracking sends (missing from the first commit, written for this build); it sits here so the name does not resolve to UnityEngine.DeviceType.
+namespace ALLATRO.Sdk.Services.Tracking
+{
+    public enum DeviceType
+    {
+        ANDROID,
+        IOS,
+        WEB
+    }
+}
