@@ -12,7 +12,7 @@ namespace ALLATRO.Sdk.AssetBundlesHelper
 		[Conditional("DEBUG_ENABLE")]
 		public static void Log(object message) 
 		{
-			Debug.Log(message);
+			UnityEngine.Debug.Log(message);
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace ALLATRO.Sdk.Utils
         [Conditional("DEBUG_ENABLE")]
         public static void Log(string message)
         {
-            Debug.Log(message);
+            UnityEngine.Debug.Log(message);
         }
 
         [Conditional("DEBUG_ENABLE")]
