@@ -31,7 +31,11 @@ namespace Play
 			Root("GameConnector", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP").Set("GameConnector", "hostNameLocal", Host)
 				.Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
 			Root("TimeOutController", "TimeOutController");
-			Root("SoundManager", "SoundManager");
+			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
+				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
+					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
+					"Lose", "Matching", "Matrix", "MeteoriteFalling", "Needle", "PushBomb", "Reward", "Roar", "RocketLaunch", "SkillReady", "Smoke", "StoneBreak", "Teleport",
+					"ThroughWall", "Victory", "batbomb", "christmas bomb", "fire dragon", "icedragon", "monster", "pumkind", "skullbomb", "spin"));
 			Root("UILogin", "UILogin");
 			Root("LoadingAsync", "LoadingAsync");
 			Root("DialogBehaviour", "DialogBehaviour");
@@ -39,6 +43,7 @@ namespace Play
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
+			Root("AdManager", "VungleController", "AdManager");
 			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
 			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
@@ -79,6 +84,9 @@ namespace Play
 			return go;
 		}
 
+		// Blank sound clips under the names the code plays them by.
+		static AudioClip[] Clips(params string[] names) => names.Select(n => new AudioClip { name = n }).ToArray();
+
 		// Sets a serialized field of a component, as the editor would; enum values by name.
 		public static GameObject Set(this GameObject go, string component, string field, object value)
 		{
@@ -86,7 +94,7 @@ namespace Play
 			FieldInfo f = c?.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (f != null)
 			{
-				f.SetValue(c, f.FieldType.IsEnum && value is string s ? Enum.Parse(f.FieldType, s) : Convert.ChangeType(value, f.FieldType));
+				f.SetValue(c, f.FieldType.IsEnum && value is string s ? Enum.Parse(f.FieldType, s) : f.FieldType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, f.FieldType));
 			}
 			return go;
 		}
