@@ -39,6 +39,11 @@ namespace GameServer
 
 		private readonly List<Session> sessions = new List<Session>();
 
+		/// <summary>
+		/// Every account, by device id. Touched only by handlers, which run one at a time.
+		/// </summary>
+		public readonly Accounts Accounts = new Accounts();
+
 		private TcpListener listener;
 
 		/// <summary>
@@ -103,6 +108,13 @@ namespace GameServer
 			lock (sessions)
 			{
 				sessions.Remove(session);
+			}
+			lock (gate)
+			{
+				if (session.Account != null && session.Account.Session == session)
+				{
+					session.Account.Session = null;
+				}
 			}
 		}
 

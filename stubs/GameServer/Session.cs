@@ -15,6 +15,13 @@ namespace GameServer
 
 		private readonly object sendLock = new object();
 
+		/// <summary>
+		/// The device id of the last login request, and the account logged in on this connection.
+		/// </summary>
+		public string DeviceId;
+
+		public Account Account;
+
 		public Session(Server server, TcpClient client)
 		{
 			this.server = server;

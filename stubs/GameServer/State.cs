@@ -1,0 +1,169 @@
+// Stand-in for the game's server: the state it keeps in memory, accounts by device id with their profiles.
+using System;
+using System.Collections.Generic;
+using System.Text.Json;
+
+namespace GameServer
+{
+	public class Accounts
+	{
+		private readonly Dictionary<string, Account> byDevice = new Dictionary<string, Account>();
+
+		private long nextUserId = 1001;
+
+		public Account Find(string deviceId)
+		{
+			Account account;
+			byDevice.TryGetValue(deviceId ?? string.Empty, out account);
+			return account;
+		}
+
+		/// <summary>
+		/// A new account for the device with its first hero (hero 1, the default hero, of the chosen
+		/// gender and element), started from data/config.json's "newAccount" and given the welcome mail.
+		/// </summary>
+		public Account Create(string deviceId, int gender, int element, string name)
+		{
+			JsonElement start = GameData.File("config").GetProperty("newAccount");
+			Account account = new Account();
+			account.UserId = nextUserId++;
+			account.DeviceId = deviceId;
+			account.Name = name;
+			account.Coin = start.GetProperty("coin").GetInt32();
+			account.Diamond = start.GetProperty("diamond").GetInt32();
+			account.Level = 1;
+			account.AvatarId = start.GetProperty("avatarId").GetInt32();
+			account.FlagId = start.GetProperty("flagId").GetInt32();
+			account.WinChestMaxScore = start.GetProperty("winChestMaxScore").GetInt32();
+			account.Heroes.Add(new HeroState { Id = 1, Level = 1, Star = 1, Element = element, Gender = gender });
+			foreach (JsonElement item in start.GetProperty("items").EnumerateArray())
+			{
+				account.Items.Add(new ItemState { Id = item.GetProperty("id").GetInt32(), Quantity = item.GetProperty("quantity").GetInt32() });
+			}
+			account.ReconnectKey = Guid.NewGuid().ToByteArray();
+			account.Mails.Add(MailState.Welcome(account));
+			byDevice[deviceId] = account;
+			return account;
+		}
+	}
+
+	public class Account
+	{
+		public long UserId;
+		public string DeviceId;
+		public string Name;
+		public int Coin;
+		public int Diamond;
+		public int Level;
+		public int Experience;
+		public int Mmr;
+		public int AvatarId;
+		public int FlagId;
+		public int RenameCount;
+		public List<HeroState> Heroes = new List<HeroState>();
+		public List<CampaignState> Campaign = new List<CampaignState>();
+		public List<ItemState> Items = new List<ItemState>();
+		public Dictionary<int, int> Statistics = new Dictionary<int, int>();
+		public List<int> AchievementsRewarded = new List<int>();
+		public bool DailyGiftReceived;
+		public int DailyLoginCount;
+		public byte[] ReconnectKey;
+		/// <summary>
+		/// When the free chest, the win chest and the free and video spins are ready (UTC).
+		/// </summary>
+		public DateTime FreeChestAt;
+		public int FreeChestVideos;
+		public int FreeChestVideoReduce;
+		public int WinChestScore;
+		public int WinChestMaxScore;
+		public DateTime WinChestAt;
+		public DateTime SpinFreeAt;
+		public DateTime SpinVideoAt;
+		public List<int> RoadMapAdsReceived = new List<int>();
+		public List<MailState> Mails = new List<MailState>();
+		/// <summary>
+		/// Where the player is (zone of op 80: 0 lobby, 1 campaign, 2 PVE, 3 PVP) and the session
+		/// logged in on it (null when offline).
+		/// </summary>
+		public int Zone;
+		public Session Session;
+
+		/// <summary>
+		/// Seconds left until the time, 0 once it has passed.
+		/// </summary>
+		public static int SecondsUntil(DateTime at)
+		{
+			return (int)Math.Max(0, Math.Ceiling((at - DateTime.UtcNow).TotalSeconds));
+		}
+	}
+
+	public class HeroState
+	{
+		public int Id;
+		public int Level;
+		public int Star;
+		public int Element;
+		public int Gender;
+	}
+
+	public class CampaignState
+	{
+		public int Id;
+		public int Star;
+	}
+
+	public class ItemState
+	{
+		public int Id;
+		public int Quantity;
+	}
+
+	public class MailState
+	{
+		public string MailId;
+		public int MailType;
+		public int DisplayType;
+		/// <summary>
+		/// 0 new, 1 opened, 2 reward received.
+		/// </summary>
+		public int State;
+		public long SentTime;
+		public long ExpireTime;
+		public List<RewardState> Rewards = new List<RewardState>();
+		public string Subject;
+		public string Content;
+		public string SenderName;
+		public long SenderPlayerId;
+		public int SenderType;
+
+		/// <summary>
+		/// The welcome mail of data/mail.json, sent by the system now.
+		/// </summary>
+		public static MailState Welcome(Account account)
+		{
+			JsonElement welcome = GameData.File("mail").GetProperty("welcome");
+			MailState mail = new MailState();
+			mail.MailId = account.UserId + "-1";
+			mail.SentTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			mail.ExpireTime = DateTimeOffset.UtcNow.AddDays(welcome.GetProperty("days").GetInt32()).ToUnixTimeMilliseconds();
+			mail.Subject = welcome.GetProperty("subject").GetString();
+			mail.Content = welcome.GetProperty("content").GetString();
+			mail.SenderName = welcome.GetProperty("senderName").GetString();
+			foreach (JsonElement reward in welcome.GetProperty("rewards").EnumerateArray())
+			{
+				mail.Rewards.Add(new RewardState { Type = reward.GetProperty("type").GetInt32(), SubType = reward.GetProperty("subType").GetInt32(), Value = reward.GetProperty("value").GetInt32() });
+			}
+			return mail;
+		}
+	}
+
+	/// <summary>
+	/// A mail reward (ALLATRO.App.Common.Reward): type (1 coin, 2 diamond, 3 item, 4 exp), sub type, value.
+	/// </summary>
+	public class RewardState
+	{
+		public int Type;
+		public int SubType;
+		public int Value;
+	}
+}
