@@ -9,7 +9,7 @@ namespace GameServer
 	/// bool, i16, u16, i32, i64, f32, str (u16 length), lstr (i32 length), days (epoch ms of now plus
 	/// that many days, i64), obj (a nested object of such fields). "type[]" is an array with no count
 	/// (the parser knows its length); "type[u8]" is an array after a u8 count. A key without a type
-	/// holding an object is written in place; keys starting with "_" are notes and are skipped. An
+	/// holding an object is written in place; a key without a type starting with "_" is a note. An
 	/// array inside an array is written in place (a map's rows).
 	/// </summary>
 	public static class Layout
@@ -18,11 +18,11 @@ namespace GameServer
 		{
 			foreach (JsonProperty field in fields.EnumerateObject())
 			{
-				if (field.Name.StartsWith("_"))
+				int colon = field.Name.LastIndexOf(':');
+				if (colon < 0 && field.Name.StartsWith("_"))
 				{
 					continue;
 				}
-				int colon = field.Name.LastIndexOf(':');
 				if (colon < 0)
 				{
 					Write(field.Value, writer);
