@@ -40,6 +40,7 @@ namespace GameServer
 
 		public void Send(byte[] frame)
 		{
+			bool failed = false;
 			lock (sendLock)
 			{
 				try
@@ -48,8 +49,13 @@ namespace GameServer
 				}
 				catch (Exception)
 				{
-					Close();
+					failed = true;
 				}
+			}
+			// Closed outside the send lock: closing takes the server's handler lock.
+			if (failed)
+			{
+				Close();
 			}
 		}
 

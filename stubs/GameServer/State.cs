@@ -80,6 +80,11 @@ namespace GameServer
 		public DateTime SpinFreeAt;
 		public DateTime SpinVideoAt;
 		public List<int> RoadMapAdsReceived = new List<int>();
+		/// <summary>
+		/// Today's daily missions: progress by mission id, and the ids whose reward was taken.
+		/// </summary>
+		public Dictionary<int, int> MissionProgress = new Dictionary<int, int>();
+		public List<int> MissionsRewarded = new List<int>();
 		public List<MailState> Mails = new List<MailState>();
 		/// <summary>
 		/// Where the player is (zone of op 80: 0 lobby, 1 campaign, 2 PVE, 3 PVP) and the session

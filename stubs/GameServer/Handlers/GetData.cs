@@ -1,4 +1,4 @@
-// Stand-in for the game's server: ops 6 and 7, the data request (GetDataOutbound: the client's 11 cached bundle versions). 6 gets the bundles, 7 the game config.
+// Stand-in for the game's server: ops 6 and 7, the data request (GetDataOutbound: the client's 11 cached bundle versions). 6 gets the bundles, the chest events (23) and today's missions (60); 7 the game config.
 using System;
 using System.Text.Json;
 
@@ -26,6 +26,36 @@ namespace GameServer.Handlers
 				}
 				server.Push(session, op, reply);
 			}
+			server.Push(session, 23, new Writer().PutBytes(GameData.Bytes(GameData.File("chestevents"))));
+			server.Push(session, 60, Missions(session.Account));
+		}
+
+		/// <summary>
+		/// DailyMissionInbound: today's missions of data/missions.json with the player's progress.
+		/// </summary>
+		private static Writer Missions(Account account)
+		{
+			JsonElement missions = GameData.File("missions").GetProperty("missions");
+			Writer writer = new Writer().PutByte((byte)missions.GetArrayLength());
+			foreach (JsonElement mission in missions.EnumerateArray())
+			{
+				int id = mission.GetProperty("id").GetInt32();
+				int progress = 0;
+				if (account != null)
+				{
+					account.MissionProgress.TryGetValue(id, out progress);
+				}
+				writer.PutByte((byte)id);
+				writer.PutShort((short)mission.GetProperty("descriptionId").GetInt32());
+				writer.PutShort((short)mission.GetProperty("quantity").GetInt32());
+				writer.PutShort((short)progress);
+				writer.PutShort((short)mission.GetProperty("coin").GetInt32());
+				writer.PutShort((short)mission.GetProperty("exp").GetInt32());
+				writer.PutByte((byte)mission.GetProperty("randomCardNum").GetInt32());
+				writer.PutBool(account != null && account.MissionsRewarded.Contains(id));
+				writer.PutByte((byte)mission.GetProperty("place").GetInt32());
+			}
+			return writer;
 		}
 
 		/// <summary>
