@@ -15,6 +15,13 @@ namespace GameServer
 
 		private readonly object sendLock = new object();
 
+		/// <summary>
+		/// The device id of the last login request, and the account logged in on this connection.
+		/// </summary>
+		public string DeviceId;
+
+		public Account Account;
+
 		public Session(Server server, TcpClient client)
 		{
 			this.server = server;
@@ -33,6 +40,7 @@ namespace GameServer
 
 		public void Send(byte[] frame)
 		{
+			bool failed = false;
 			lock (sendLock)
 			{
 				try
@@ -41,8 +49,13 @@ namespace GameServer
 				}
 				catch (Exception)
 				{
-					Close();
+					failed = true;
 				}
+			}
+			// Closed outside the send lock: closing takes the server's handler lock.
+			if (failed)
+			{
+				Close();
 			}
 		}
 
