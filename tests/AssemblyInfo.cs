@@ -1,4 +1,2 @@
-using Xunit;
-
-// The game's singletons are static, so one process holds one player: tests run one after another.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// The game's singletons are static: one process holds one player, so tests run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
