@@ -8,6 +8,7 @@ using UnityEngine.Events;
 
 namespace ALLATRO.Sdk.Game
 {
+    using Social = UnityEngine.Social;
     /// <summary>
     /// Singleton that wraps sign-in, achievements, leaderboards and one cloud save slot. While the
     /// user is signed out, every public call except ShowAchievement does nothing and never invokes

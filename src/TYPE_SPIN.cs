@@ -1,0 +1,6 @@
+// The game's own TYPE_SPIN (missing from the first commit): the spin kinds as AdsController names them
+// (SpinController.TypeSpin).
+public enum TYPE_SPIN
+{
+	ADS = (int)SpinController.TypeSpin.VIDEO
+}

@@ -1,0 +1,25 @@
+// The game's own PVP waiting panel (DialogBehaviour.waitingPvP, missing from the first commit): shown while the
+// opponent of a friend match gets ready.
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WaitingPvP : MonoBehaviour
+{
+	public Text txtName;
+
+	public GameObject gReady;
+
+	public void Waiting(string nameOpponent)
+	{
+		Debug.Log("[waiting] " + nameOpponent);
+		txtName.text = nameOpponent;
+		gReady.SetActive(false);
+		gameObject.SetActive(true);
+	}
+
+	public void SetReady()
+	{
+		Debug.Log("[waiting] ready");
+		gReady.SetActive(true);
+	}
+}
