@@ -352,6 +352,7 @@ public enum TYPE_SERVER
     PRODUCT,//Server thật,finish 100%
     SANBOX,
     DEVELOP,
+    RELEASE = PRODUCT,
 }
 
 //Loại trả tiền
@@ -656,7 +657,10 @@ public enum TYPE_MODE
     PVE,
     PVP,
     CAMPAIGN,
-    NONE
+    NONE,
+    ENDLESS,
+    Campain = CAMPAIGN,
+    PLAY_WITH_AI = PVE
 }
 //Loai mode
 public enum TYPE_MODE_PVP

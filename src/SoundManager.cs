@@ -74,13 +74,13 @@ public class SoundManager : MonoBehaviour
     #endregion
 
     #region play sound fx
-    public void PlayFxSound(string nameFx, bool isLoop)
+    public void PlayFxSound(string nameFx, bool isLoop = false)
     {
         // An unknown name throws KeyNotFoundException.
         fxSound.PlayOneShot(efxClips[nameFx]);
     }
 
-    public void PlayFxSoundShop(string nameFx, bool isLoop)
+    public void PlayFxSoundShop(string nameFx, bool isLoop = false)
     {
         fxSoundShop.PlayOneShot(efxClips[nameFx]);
     }

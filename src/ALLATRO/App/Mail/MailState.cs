@@ -7,6 +7,7 @@ namespace ALLATRO.App.Mail
     {
         NEW,
         OPENED,
-        REWARD_RECEIVED
+        REWARD_RECEIVED,
+        NOT_OPEN = NEW
     }
 }
