@@ -246,6 +246,8 @@ namespace UnityEngine
 		}
 		public static bool operator ==(Color x, Color y) => x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a;
 		public static bool operator !=(Color x, Color y) => !(x == y);
+		public static Color operator *(Color c, float f) => new Color(c.r * f, c.g * f, c.b * f, c.a * f);
+		public static Color operator /(Color c, float f) => new Color(c.r / f, c.g / f, c.b / f, c.a / f);
 		public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
 		public override bool Equals(object o) => o is Color c && this == c;
 		public override int GetHashCode() => r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode();
@@ -336,7 +338,7 @@ namespace UnityEngine
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 
 		// Inclusive of both ends, as the engine's float form.
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+		public static float Range(float min, float max) => (float)(min + rng.NextDouble() * ((double)max - min));
 
 		public static float value => (float)rng.NextDouble();
 
