@@ -7,7 +7,6 @@ namespace ALLATRO.App.Mail
     {
         NEW,
         OPENED,
-        REWARD_RECEIVED,
-        NOT_OPEN = NEW
+        REWARD_RECEIVED
     }
 }
