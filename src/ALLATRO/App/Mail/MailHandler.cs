@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnifiedNetwork;
+using ActionAPI = ALLATRO.App.Mail.MailSubOpCode;
 
 namespace ALLATRO.App.Mail
 {

@@ -6,6 +6,7 @@ namespace ALLATRO.App.Mail
     public enum MailState
     {
         NEW,
+        NOT_OPEN = NEW,
         OPENED,
         REWARD_RECEIVED
     }

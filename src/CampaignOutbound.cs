@@ -1,0 +1,14 @@
+using UnifiedNetwork;
+
+/// <summary>
+/// Campaign level request (op 30).
+/// </summary>
+public class CampaignOutbound : Outbound
+{
+	public byte levelCampaign;
+
+	public void Serialize(ByteBuf buffer)
+	{
+		buffer.PutByte(levelCampaign);
+	}
+}
