@@ -21,10 +21,10 @@ public class InfoFreeChestInbound : Inbound
             return;
         }
 
-        // Keeps the whole payload from offset 3 up to the write position as a raw copy, apart from
+        // Keeps the whole message from offset 2 (opcode) up to the write position as a raw copy, apart from
         // parsing it.
-        data = new byte[buffer.writePos - 3];
-		Buffer.BlockCopy (buffer.Data, 3, data, 0, buffer.writePos - 3);
+        data = new byte[buffer.writePos - 2];
+		Buffer.BlockCopy (buffer.Data, 2, data, 0, buffer.writePos - 2);
         
         _Deserialize(buffer);
     }

@@ -24,10 +24,10 @@ public class InfoWinChestInbound : Inbound
             return;
         }
 
-        // Copies the payload from offset 3 to the write position before parsing, so the raw bytes
+        // Copies the message from offset 2 (opcode) to the write position before parsing, so the raw bytes
         // can be kept.
-        data = new byte[buffer.writePos - 3];
-        Buffer.BlockCopy(buffer.Data, 3, data, 0, buffer.writePos - 3);
+        data = new byte[buffer.writePos - 2];
+        Buffer.BlockCopy(buffer.Data, 2, data, 0, buffer.writePos - 2);
 
         _Deserialize(buffer);
     }
