@@ -1,6 +1,6 @@
 // The game's own class behind GameManager.instance.data (missing from the first commit; its name is not in the code):
 // the profile, the game tables the data replies fill, the icon lists, and the event, chat and friend data of the
-// session. Its members with types still missing from src/ are in GameDataServer.cs.
+// session. The store's diamond packs are in GameDataServer.cs.
 using System.Collections.Generic;
 using System.Linq;
 using ALLATRO.App.Events;
@@ -107,6 +107,29 @@ public partial class GameData
 	public DataLinkDeviceReceiveCode dataLinkDevice = new DataLinkDeviceReceiveCode();
 
 	public DataIAPOntime iapOntimeData = new DataIAPOntime();
+
+	public DataFreeChestInbound freeChestData;
+
+	/// <summary>
+	/// The battle chests by the crowns they need (DataHandler sorts them).
+	/// </summary>
+	public List<DataWinChestInbound> winChestData = new List<DataWinChestInbound>();
+
+	public FriendInbound friendInfo;
+
+	/// <summary>
+	/// The enemy tables, by enemy id.
+	/// </summary>
+	public List<EnemyBase> listEnemy = new List<EnemyBase>();
+
+	/// <summary>
+	/// The battle chest the player is filling: the first that needs at least the crowns of the player's chest.
+	/// </summary>
+	public DataWinChestInbound GetWinChestData()
+	{
+		int crowns = profile.chestWin.maxScore;
+		return winChestData.FirstOrDefault(a => a.crown >= crowns) ?? winChestData.LastOrDefault();
+	}
 
 	/// <summary>
 	/// Drops the session's data before a new login: its replies fill it again.

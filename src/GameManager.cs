@@ -1,6 +1,6 @@
 // The game's own GameManager (missing from the first commit): the boot scene's singleton that outlives scene loads and
-// holds the connector, the cached game data and the player's choices. Its members with types still missing from src/
-// are in GameManagerServer.cs.
+// holds the connector, the cached game data and the player's choices. Its members whose types wait for the match
+// classes are in GameManagerServer.cs.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -49,6 +49,12 @@ public partial class GameManager : MonoBehaviour
 	public List<InfoDailyMissionInbound> listDailyMission = new List<InfoDailyMissionInbound>();
 
 	public List<InfoAchievementInbound> listAchievement = new List<InfoAchievementInbound>();
+
+	public PVEInbound infoPVE;
+
+	public List<CampaignBase> listCampaignBase = new List<CampaignBase>();
+
+	public CampaignBase campaignBase = new CampaignBase();
 
 	public bool isLoadSucessData;
 
@@ -161,5 +167,15 @@ public partial class GameManager : MonoBehaviour
 		newbiew = SceneManager.GetActiveScene().name == "UIChooseCharacter";
 		nameLoadingScene = "UILobbyLanII";
 		SceneManager.LoadScene(loadingScene);
+	}
+
+	/// <summary>
+	/// Plays the campaign level levelCamp (0-based) of the campaign bundle: its table, then the match scene.
+	/// </summary>
+	public void GetDataCampaign()
+	{
+		type_Mode = TYPE_MODE.CAMPAIGN;
+		campaignBase = listCampaignBase[levelCamp];
+		SceneFading.Instance.LoadLevelAsync("Main");
 	}
 }

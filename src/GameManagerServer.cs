@@ -1,5 +1,5 @@
-// The game's own GameManager, continued: the members whose types come with the protocol messages (GameConnector's
-// handlers, SaveDataServer's bundle inbounds, PVEInbound) and the campaign level (CampaignBase).
+// The game's own GameManager, continued: the members whose types wait for the match classes (GameConnector's handlers
+// and, through the store, SaveDataServer's shop bundle).
 using UnityEngine;
 
 public partial class GameManager
@@ -7,10 +7,6 @@ public partial class GameManager
 	public GameConnector gameConnector;
 
 	public SaveDataServer saveDataServer = new SaveDataServer();
-
-	public PVEInbound infoPVE;
-
-	public CampaignBase campaignBase = new CampaignBase();
 
 	/// <summary>
 	/// A new hero bundle: kept in the profile, then read back into the hero tables.
@@ -31,15 +27,5 @@ public partial class GameManager
 	{
 		saveDataServer.SaveShop(bytes);
 		saveDataServer.LoadShop();
-	}
-
-	/// <summary>
-	/// Plays the campaign level levelCamp: the level comes from the cached campaign bundle, then the match scene.
-	/// </summary>
-	public void GetDataCampaign()
-	{
-		type_Mode = TYPE_MODE.CAMPAIGN;
-		saveDataServer.LoadCampaignData();
-		SceneFading.Instance.LoadLevelAsync("Main");
 	}
 }

@@ -14,21 +14,16 @@ using Xunit;
 public class CoreTests
 {
 	/// <summary>
-	/// A phone with its own data folder, started with the boot objects named.
+	/// Starts a phone with its own data folder from play/'s boot scene; the phone has played the offline tutorial.
 	/// </summary>
-	private static void Start(string dataPath, params string[] roots)
+	private static void Start(string dataPath)
 	{
 		EngineHost.Reset();
 		EngineHost.Pace = 0f;
 		EngineHost.DataPath = dataPath;
+		PlayerPrefs.SetInt("tutorial", 1);
 		SceneTable.Register();
-		EngineHost.Scenes[SceneTable.BootScene] = () =>
-		{
-			foreach (string root in roots)
-			{
-				SceneTable.Root(root, root);
-			}
-		};
+		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
 		EngineHost.StartScene(SceneTable.BootScene);
 		EngineHost.Step(2);
 	}
@@ -41,7 +36,7 @@ public class CoreTests
 	[Fact]
 	public void LoginDataRepliesOpenTheLobbyThroughTheLoadingScene()
 	{
-		Start(NewPhone(), "GameManager", "SoundManager", "SceneFading");
+		Start(NewPhone());
 		GameManager manager = GameManager.instance;
 		for (int i = 1; i < manager.numFileData; i++)
 		{
@@ -126,17 +121,17 @@ public class CoreTests
 	public void TheProfileStaysOnTheDeviceAcrossStarts()
 	{
 		string phone = NewPhone();
-		Start(phone, "TimeOutController");
+		Start(phone);
 		Assert.Equal(0, (int)ProfileManager.userProfile.idPlayer);
 		ProfileManager.userProfile.idPlayer.Set(3);
 		ProfileManager.userProfile.bundleVersionEnemy.Set(7);
 		ProfileManager.userProfile.dataEnemy.Set("AAEC");
 
-		Start(NewPhone(), "TimeOutController");
+		Start(NewPhone());
 		Assert.Equal(0, (int)ProfileManager.userProfile.idPlayer);
 		Assert.Equal(string.Empty, ProfileManager.userProfile.dataEnemy.data);
 
-		Start(phone, "TimeOutController");
+		Start(phone);
 		Assert.Equal(3, (int)ProfileManager.userProfile.idPlayer);
 		Assert.Equal(7, (int)ProfileManager.userProfile.bundleVersionEnemy);
 		Assert.Equal("AAEC", ProfileManager.userProfile.dataEnemy.data);
