@@ -100,10 +100,10 @@ public class EventUIController : MonoBehaviour {
                     data.rewards,
                     OpenChestController.TypeChest.Normal,
                     ConvertId.IndexChest(uiEventSelected.shopCard._id),
-                    isBuyInShop: true
+                    isOpenFirst: true
                 );
             } else {
-                SceneUIController.instance.OpenCanvasOpenChest(data.rewards, OpenChestController.TypeChest.Special, 0, isBuyInShop: true);
+                SceneUIController.instance.OpenCanvasOpenChest(data.rewards, OpenChestController.TypeChest.Special, 0, isOpenFirst: true);
 
                 GAManager.TrackEvent("Shop", "BoxBuy", "Buy_Box4");
             }
