@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// Enemy bundle (op 43): version; if new, the number of power levels u8, then the enemies in id order, each an EnemyBase.
+/// Enemy bundle (op 43): version; if new, the number of power levels u8, then a count u8 and each
+/// enemy's EnemyBase, kept by its id.
 /// </summary>
 public class EnemyDataInbound : Inbound
 {
@@ -29,10 +30,11 @@ public class EnemyDataInbound : Inbound
 	{
 		int powerMax = buffer.GetByte();
 		int length = buffer.GetByte();
-		GameManager.instance.data.listEnemy = new List<EnemyBase>(length);
+		GameManager.instance.data.listEnemy = new Dictionary<int, EnemyBase>(length);
 		for (int i = 0; i < length; i++)
 		{
-			GameManager.instance.data.listEnemy.Add(new EnemyBase(buffer, powerMax));
+			EnemyBase enemy = new EnemyBase(buffer, powerMax);
+			GameManager.instance.data.listEnemy[enemy._id] = enemy;
 		}
 	}
 }

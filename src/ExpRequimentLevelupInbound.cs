@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// Level bundle (op 46): version; if new, the experience each level needs (a count u8, i32 each), then the level each flag and each avatar unlocks at (a count u8, then id u8 and level u8 each).
+/// Level bundle (op 46): version; if new, the experience each level needs (a count u8, i32 each),
+/// then the level each flag and each avatar unlocks at (a count u8, then id u8 and level u8 each).
 /// </summary>
 public class ExpRequimentLevelupInbound : Inbound
 {

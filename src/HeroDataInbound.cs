@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// Hero bundle (op 41): version; if new, levelMax u8, starMax u8, then per hero its server id u8, its HeroBase table and its skill.
+/// Hero bundle (op 41): version; if new, levelMax u8, starMax u8, then per hero its server id u8,
+/// its HeroBase table and its skill.
 /// </summary>
 public class HeroDataInbound : Inbound
 {

@@ -21,7 +21,7 @@ public class InfoFreeChestInbound : Inbound
             return;
         }
 
-        // Keeps the whole message from offset 2 (opcode) up to the write position as a raw copy, apart from
+        // Keeps the whole message from offset 2 (opcode) to the write position as a raw copy, apart from
         // parsing it.
         data = new byte[buffer.writePos - 2];
 		Buffer.BlockCopy (buffer.Data, 2, data, 0, buffer.writePos - 2);

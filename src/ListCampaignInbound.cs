@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// Campaign bundle (op 30): version; if new, a count u8, then each level's CampaignBase in level order.
+/// Campaign bundle (op 30): version; if new, a count u8, then each level's CampaignBase in level
+/// order (the first is level 0); the one of GameManager.levelCamp becomes campaignBase.
 /// </summary>
 public class ListCampaignInbound : Inbound
 {
@@ -28,12 +29,14 @@ public class ListCampaignInbound : Inbound
 	public void _Deserialize(ByteBuf buffer)
 	{
 		int length = buffer.GetByte();
-		GameManager.instance.listCampaignBase = new List<CampaignBase>(length);
 		for (int i = 0; i < length; i++)
 		{
 			CampaignBase campaign = new CampaignBase();
 			campaign.Deserialize(buffer);
-			GameManager.instance.listCampaignBase.Add(campaign);
+			if (i == GameManager.instance.levelCamp)
+			{
+				GameManager.instance.campaignBase = campaign;
+			}
 		}
 	}
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// Daily gift bundle (op 47): version; if new, a count of days u8, then each day's rewards (a count u8 and RewardServer each).
+/// Daily gift bundle (op 47): version; if new, a count of days u8, then each day's rewards (a count
+/// u8 and RewardServer each).
 /// </summary>
 public class ListDailyGiftInbound : Inbound
 {

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// Shop bundle (op 40): version; if new, the product groups in the order chest, skin, item, bomb style, bomb effect, coin, free coin, diamond, hero card, power-up card, combo, each a count u8 and its products. Every product goes into listProduct under its id with its group; the diamond packs' skus go to the store list.
+/// Shop bundle (op 40): version; if new, the product groups in the order chest, skin, item, bomb
+/// style, bomb effect, coin, free coin, diamond, hero card, power-up card, combo, each a count u8
+/// and its products. Every product goes into listProduct under its id with its group; the diamond
+/// packs' skus go to the store list.
 /// </summary>
 public class ShopDataInbound : Inbound
 {
