@@ -1,7 +1,6 @@
 using UnityEngine;
 using ALLATRO.App.Common.TimeSchedules;
 using ALLATRO.App.Events;
-using EvenType = ALLATRO.App.Events.EventDataType;
 
 /// <summary>
 /// Joins one promotion rule with the player's usage record and the event schedule. data and
