@@ -120,7 +120,7 @@ public partial class GameData
 	/// <summary>
 	/// The enemy tables, by enemy id.
 	/// </summary>
-	public List<EnemyBase> listEnemy = new List<EnemyBase>();
+	public Dictionary<int, EnemyBase> listEnemy = new Dictionary<int, EnemyBase>();
 
 	/// <summary>
 	/// The battle chest the player is filling: the first that needs at least the crowns of the player's chest.
