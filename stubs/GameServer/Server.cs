@@ -44,6 +44,11 @@ namespace GameServer
 		/// </summary>
 		public readonly Accounts Accounts = new Accounts();
 
+		/// <summary>
+		/// The matchmaking queue, friend rooms and matches, with the timer that runs them.
+		/// </summary>
+		public readonly Arena Arena = new Arena();
+
 		private TcpListener listener;
 
 		/// <summary>
@@ -57,6 +62,7 @@ namespace GameServer
 			accepter.IsBackground = true;
 			accepter.Name = "GameServer accept";
 			accepter.Start();
+			Arena.Start(this);
 			return ((IPEndPoint)listener.LocalEndpoint).Port;
 		}
 
@@ -80,6 +86,24 @@ namespace GameServer
 		public void Push(Session session, byte op, Writer payload)
 		{
 			session.Send(Wire.Frame(op, payload.ToArray()));
+		}
+
+		/// <summary>
+		/// Runs an action of another thread (the arena's timer) under the handlers' lock.
+		/// </summary>
+		public void Locked(Action action)
+		{
+			lock (gate)
+			{
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					Console.WriteLine("[GameServer] timer failed: " + e);
+				}
+			}
 		}
 
 		internal void Handle(Session session, byte op, Reader request)
@@ -113,6 +137,7 @@ namespace GameServer
 			{
 				if (session.Account != null && session.Account.Session == session)
 				{
+					Arena.Leave(this, session.Account);
 					session.Account.Session = null;
 				}
 			}

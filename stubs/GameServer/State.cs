@@ -45,6 +45,23 @@ namespace GameServer
 			byDevice[deviceId] = account;
 			return account;
 		}
+
+		#region Friends, rooms and matches (server-match)
+		/// <summary>
+		/// The account with that user id (or, with byFacebook, that Facebook id), null if none.
+		/// </summary>
+		public Account FindUser(long id, bool byFacebook = false)
+		{
+			foreach (Account account in byDevice.Values)
+			{
+				if ((byFacebook ? account.FacebookId : account.UserId) == id && id != 0)
+				{
+					return account;
+				}
+			}
+			return null;
+		}
+		#endregion
 	}
 
 	public class Account
@@ -92,6 +109,28 @@ namespace GameServer
 		/// </summary>
 		public int Zone;
 		public Session Session;
+
+		#region Friends, rooms and matches (server-match)
+		/// <summary>
+		/// Friends' user ids (both sides hold each other), the Facebook id of op 123, the friend room,
+		/// the match the player is in, and the PVE results already given, by the request's msgId.
+		/// </summary>
+		public List<long> Friends = new List<long>();
+		public long FacebookId;
+		public FriendRoom Room;
+		public Match Match;
+		public Dictionary<int, byte[]> PveResults = new Dictionary<int, byte[]>();
+
+		/// <summary>
+		/// Online and not free: in a campaign, PVE or PVP zone, in a room, queued or in a match.
+		/// </summary>
+		public bool Busy
+		{
+			get { return Zone != 0 || Room != null || Match != null || Queued; }
+		}
+
+		public bool Queued;
+		#endregion
 
 		/// <summary>
 		/// Seconds left until the time, 0 once it has passed.
