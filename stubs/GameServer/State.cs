@@ -35,6 +35,9 @@ namespace GameServer
 			account.AvatarId = start.GetProperty("avatarId").GetInt32();
 			account.FlagId = start.GetProperty("flagId").GetInt32();
 			account.WinChestMaxScore = start.GetProperty("winChestMaxScore").GetInt32();
+			account.DailyLoginCount = 1;
+			account.FreeChestVideos = GameData.File("config").GetProperty("lobby").GetProperty("freeChestVideos").GetInt32();
+			account.FreeChestVideoReduce = GameData.File("config").GetProperty("lobby").GetProperty("freeChestVideoReduce").GetInt32();
 			account.Heroes.Add(new HeroState { Id = 1, Level = 1, Star = 1, Element = element, Gender = gender });
 			foreach (JsonElement item in start.GetProperty("items").EnumerateArray())
 			{
@@ -45,6 +48,42 @@ namespace GameServer
 			byDevice[deviceId] = account;
 			return account;
 		}
+
+		#region lobby: link codes, store receipts, every account
+		/// <summary>
+		/// Link-device codes (op 17) to the account that asked for them; receipts already credited (op 22).
+		/// </summary>
+		public readonly Dictionary<string, Account> LinkCodes = new Dictionary<string, Account>();
+
+		public readonly HashSet<string> Receipts = new HashSet<string>();
+
+		public IEnumerable<Account> All
+		{
+			get { return new HashSet<Account>(byDevice.Values); }
+		}
+
+		public Account FindUser(long userId)
+		{
+			foreach (Account account in byDevice.Values)
+			{
+				if (account.UserId == userId)
+				{
+					return account;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The account now belongs to this device; its old device no longer finds it.
+		/// </summary>
+		public void MoveTo(Account account, string deviceId)
+		{
+			byDevice.Remove(account.DeviceId);
+			account.DeviceId = deviceId;
+			byDevice[deviceId] = account;
+		}
+		#endregion
 	}
 
 	public class Account
@@ -92,6 +131,19 @@ namespace GameServer
 		/// </summary>
 		public int Zone;
 		public Session Session;
+
+		#region lobby: link code, event purchases, results already answered
+		public string LinkCode;
+		public DateTime LinkCodeUntil;
+		/// <summary>
+		/// Purchases made through an event offer, by "eventId/ruleId/itemId".
+		/// </summary>
+		public Dictionary<string, int> EventBuys = new Dictionary<string, int>();
+		/// <summary>
+		/// Campaign results (op 31) by msgId, so a resend gets the same answer.
+		/// </summary>
+		public Dictionary<int, byte[]> CampaignResults = new Dictionary<int, byte[]>();
+		#endregion
 
 		/// <summary>
 		/// Seconds left until the time, 0 once it has passed.
