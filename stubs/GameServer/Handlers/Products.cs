@@ -204,6 +204,24 @@ namespace GameServer.Handlers
 				new[] { get("minGold"), get("maxGold") });
 		}
 
+		/// <summary>
+		/// What the client counts itself (Profile.UpdateMission, UpdateStatistic), counted here too
+		/// for the actions these handlers answer.
+		/// </summary>
+		public static void Mission(Account account, int id, int quantity)
+		{
+			int progress;
+			account.MissionProgress.TryGetValue(id, out progress);
+			account.MissionProgress[id] = progress + quantity;
+		}
+
+		public static void Statistic(Account account, int id, int quantity)
+		{
+			int value;
+			account.Statistics.TryGetValue(id, out value);
+			account.Statistics[id] = value + quantity;
+		}
+
 		public static int Lobby(string name)
 		{
 			return GameData.File("config").GetProperty("lobby").GetProperty(name).GetInt32();

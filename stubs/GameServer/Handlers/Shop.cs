@@ -81,6 +81,7 @@ namespace GameServer.Handlers
 				Products.AddItem(account, productId, offer != null ? offer.Quantity(quantity) : quantity);
 			}
 			Events.Count(account, offer);
+			Products.Mission(account, 10, 1);
 			return 0;
 		}
 
@@ -142,6 +143,7 @@ namespace GameServer.Handlers
 				account.Diamond -= price;
 			}
 			Events.Count(account, offer);
+			Products.Statistic(account, 13, 1);
 			List<Reward> rewards;
 			if (chest.Group == 1)
 			{
