@@ -1,5 +1,6 @@
-// Stand-in for the game's server: op 247, news. The list of data/news.json is pushed after each login (sub-op 1, GET_ALL_NEWS) and sent again if asked for.
+// Stand-in for the game's server: op 247, news. The list of data/news.json is pushed after each login (sub-op 1, GET_ALL_NEWS) and sent again if asked for; sub-op 2 (GET_NEWS) answers a page of it.
 using System;
+using System.Text.Json;
 
 namespace GameServer.Handlers
 {
@@ -9,6 +10,8 @@ namespace GameServer.Handlers
 
 		private const byte GET_ALL_NEWS = 1;
 
+		private const byte GET_NEWS = 2;
+
 		[Opcode(OPCODE)]
 		public static void Handle(Server server, Session session, Reader request)
 		{
@@ -16,6 +19,11 @@ namespace GameServer.Handlers
 			if (subOpCode == GET_ALL_NEWS)
 			{
 				Push(server, session);
+				return;
+			}
+			if (subOpCode == GET_NEWS)
+			{
+				Page(server, session, request.GetByte(), request.GetByte());
 				return;
 			}
 			Console.WriteLine("[GameServer] news sub-op " + subOpCode + " not answered");
@@ -28,6 +36,22 @@ namespace GameServer.Handlers
 		{
 			Writer reply = new Writer().PutByte(GET_ALL_NEWS).PutByte(0);
 			reply.PutBytes(GameData.Bytes(GameData.File("news")));
+			server.Push(session, OPCODE, reply);
+		}
+
+		/// <summary>
+		/// Sub-op 2, code 0, then the news from offset, at most limit of them.
+		/// </summary>
+		private static void Page(Server server, Session session, int offset, int limit)
+		{
+			JsonElement news = GameData.File("news").GetProperty("news:obj[u8]");
+			int start = Math.Min(offset, news.GetArrayLength());
+			int count = Math.Min(limit, news.GetArrayLength() - start);
+			Writer reply = new Writer().PutByte(GET_NEWS).PutByte(0).PutByte((byte)count);
+			for (int i = start; i < start + count; i++)
+			{
+				reply.PutBytes(GameData.Bytes(news[i]));
+			}
 			server.Push(session, OPCODE, reply);
 		}
 	}
