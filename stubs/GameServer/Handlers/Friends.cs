@@ -83,7 +83,7 @@ namespace GameServer.Handlers
 		[Opcode(153)]
 		public static void AddByFacebookId(Server server, Session session, Reader request)
 		{
-			Account friend = server.Accounts.FindUser(request.GetLong(), true);
+			Account friend = server.Accounts.FindFacebook(request.GetLong());
 			server.Push(session, 153, new Writer().PutByte(Add(session.Account, friend)));
 		}
 

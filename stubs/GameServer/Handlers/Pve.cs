@@ -82,7 +82,7 @@ namespace GameServer.Handlers
 			int score = reward.GetProperty("winChestScore").GetInt32();
 			account.Coin += coin;
 			account.Diamond += diamond;
-			account.Experience += exp;
+			Products.AddExperience(account, exp);
 			account.Mmr += mmr;
 			account.WinChestScore = System.Math.Min(account.WinChestMaxScore, account.WinChestScore + score);
 			Writer writer = new Writer().PutShort((short)coin).PutShort((short)diamond).PutShort((short)exp).PutShort((short)mmr);

@@ -315,6 +315,10 @@ namespace GameServer.Handlers
 			{
 				Reward(penalty, fighter, Rewards("leave"), match);
 			}
+			if (match.Mode != FRIENDS)
+			{
+				Count(fighter, true, match);
+			}
 			if (tellLeaver)
 			{
 				server.Push(account.Session, 147, penalty);
@@ -483,6 +487,7 @@ namespace GameServer.Handlers
 					Reward(reward, fighter, Rewards(result), match);
 				}
 				rewards[fighter] = reward;
+				Count(fighter, match.Mode == FRIENDS, match);
 			}
 			Console.WriteLine("[GameServer] match over: " + (winner == null ? "draw" : winner.Account.Name + " wins"));
 			foreach (Fighter fighter in players)
@@ -518,12 +523,27 @@ namespace GameServer.Handlers
 			int crown = reward.GetProperty("crown").GetInt32();
 			account.Coin += reward.GetProperty("coin").GetInt32();
 			account.Diamond += reward.GetProperty("diamond").GetInt32();
-			account.Experience += reward.GetProperty("exp").GetInt32();
+			Products.AddExperience(account, reward.GetProperty("exp").GetInt32());
 			account.Mmr += mmr;
 			account.WinChestScore = Math.Min(account.WinChestMaxScore, account.WinChestScore + crown);
 			writer.PutShort((short)reward.GetProperty("coin").GetInt32()).PutShort((short)reward.GetProperty("diamond").GetInt32());
 			writer.PutShort((short)reward.GetProperty("exp").GetInt32()).PutShort((short)mmr);
 			writer.PutByte(0).PutByte((byte)crown).PutByte((byte)fighter.Kills).PutByte((byte)(match.Fighters.Count - 1));
+		}
+
+		/// <summary>
+		/// What the client counts on 108 and 147: statistic 5 and mission 1 (played) where it does,
+		/// kills (statistic 27) and rivals (42).
+		/// </summary>
+		private static void Count(Fighter fighter, bool played, Match match)
+		{
+			if (played)
+			{
+				Products.Statistic(fighter.Account, 5, 1);
+				Products.Mission(fighter.Account, 1, 1);
+			}
+			Products.Statistic(fighter.Account, 27, fighter.Kills);
+			Products.Statistic(fighter.Account, 42, match.Fighters.Count - 1);
 		}
 
 		private static JsonElement Rewards(string result)
