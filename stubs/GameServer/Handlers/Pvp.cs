@@ -473,6 +473,11 @@ namespace GameServer.Handlers
 		/// </summary>
 		private static void End(Server server, Match match, Fighter winner)
 		{
+			// A send that fails closes its session, and the leave it causes may end the match first.
+			if (match.Over)
+			{
+				return;
+			}
 			match.Over = true;
 			server.Arena.Matches.Remove(match);
 			List<Fighter> players = match.Fighters.Where(f => !f.Left).ToList();
