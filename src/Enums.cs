@@ -53,7 +53,9 @@ public enum TYPE_STUN
     STUN_LOKI,
     //Bị Wonder woman
     STUN_WONDER,
-
+    FREEZE = EAT_ITEM,
+    LOKI = STUN_LOKI,
+    WONDERWOMAN = STUN_WONDER,
 }
 
 
@@ -224,6 +226,7 @@ public enum TypeSkill
 //Loại item rơi ngẫu nhiên
 public enum TypeItemIngame
 {
+    Defauld = 0,
     SPEED = 1, //Tăng tốc độ
     UP_NUMBER_BOMB, //Tăng số lượng bomb
     UP_RANGE_EXPLOSION, //Tăng phạm vi nổ

@@ -266,3 +266,55 @@ public static class Dir_Define
 	public const int UP = 2;
 	public const int DOWN = 3;
 }
+
+/// <summary>
+/// The item ids of a match as the server sends them: the pickups (TypeItemIngameServer) and the shop items used in a
+/// match (TypeItemShopServer).
+/// </summary>
+public enum ItemTypeServer
+{
+	SPEED = TypeItemIngameServer.SPEED,
+	BOMB = TypeItemIngameServer.UP_NUMBER_BOMB,
+	RANGE = TypeItemIngameServer.UP_RANGE_EXPLOSION,
+	POISON = TypeItemIngameServer.FREEZE,
+	MAGIC = TypeItemIngameServer.MAGIC,
+	GOLD = TypeItemIngameServer.COIN,
+	BOMB_TIMER = TypeItemShopServer.BOMB_TIMER,
+	HP = TypeItemShopServer.UP_HP,
+	ROCKET_BOMB = TypeItemShopServer.ITEM_BOMB_ROCKET,
+	PUSH_BOMB = TypeItemShopServer.ITEM_PUSH_BOMB,
+	THROUGHWALL = TypeItemShopServer.THROUGH_WALL,
+	SHIELD = TypeItemShopServer.SHIELD
+}
+
+public static class PublicConstant
+{
+	/// <summary>
+	/// The shop items a match uses by itself (TypeItemShopServer ids).
+	/// </summary>
+	public enum AUTO_INGAME_ITEM_ID
+	{
+		BOMB = TypeItemShopServer.BOMB_TIMER,
+		ROCKET = TypeItemShopServer.ITEM_BOMB_ROCKET,
+		POISON = TypeItemShopServer.FREEZED
+	}
+}
+
+/// <summary>
+/// A PVP map cell as the server sends it, in the map's own values (0 empty, 1 wall, 4 breakable element).
+/// </summary>
+public enum ObjectType
+{
+	Space = 0,
+	Block = 1,
+	Brick = 4
+}
+
+/// <summary>
+/// What a PVP trap does to the hero who touches it.
+/// </summary>
+public enum EFFECT_TYPE_PLAYER_TOUCH
+{
+	DAMAGE = 1,
+	STUN
+}
