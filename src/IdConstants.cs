@@ -246,23 +246,24 @@ public enum TYPE_STATISTIC
 }
 
 /// <summary>
-/// The grid moves as MoveHelper names them (Dir_Define).
+/// The grid moves in MoveHelper's order (MoveController passes 0 right, 1 left, 2 up, 3 down).
 /// </summary>
 public enum Direction
 {
-	UP = Dir_Define.UP,
-	DOWN = Dir_Define.DOWN,
-	LEFT = Dir_Define.LEFT,
-	RIGHT = Dir_Define.RIGHT
+	RIGHT = 0,
+	LEFT = 1,
+	UP = 2,
+	DOWN = 3
 }
 
 /// <summary>
-/// The four moves on the grid, in MoveHelper's order (MoveController passes 0 right, 1 left, 2 up, 3 down).
+/// The server's direction codes of trap skills (SpiderMineController passes 1 for up; the Hawkeyes arrows use 1 up,
+/// 2 right, 3 down, 4 left).
 /// </summary>
 public static class Dir_Define
 {
-	public const int RIGHT = 0;
-	public const int LEFT = 1;
-	public const int UP = 2;
+	public const int UP = 1;
+	public const int RIGHT = 2;
 	public const int DOWN = 3;
+	public const int LEFT = 4;
 }
