@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The Wolverin hero prefab's skill effect.
+/// </summary>
+public class DataWolverinOffline : MonoBehaviour
+{
+	public GameObject fxSkill;
+}

@@ -1,0 +1,9 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// The Loki hero in campaign and PVE.
+/// </summary>
+public class LokiOffline : PlayerOffline
+{
+}
