@@ -30,17 +30,12 @@ public class PlayerOffline : PlayerBehavior
 	}
 
 	/// <summary>
-	/// The local hero's first step opens the match: the controls show, the clocks start and
-	/// characters may move (a defence map starts after its tower hints instead).
+	/// The local hero keeps the match's enemy lists (the camera's intro starts the match).
 	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
 		MainManage mainManage = MainManage.instance;
-		if (mainManage.player != this)
-		{
-			return;
-		}
 		if (mainManage.campaignSceneManager != null)
 		{
 			listMonster = mainManage.campaignSceneManager.listMonster;
@@ -49,15 +44,6 @@ public class PlayerOffline : PlayerBehavior
 		if (mainManage.pveSceneManager != null)
 		{
 			listPVE = mainManage.pveSceneManager.listPlayerPVE;
-		}
-		mainManage.InitUI();
-		if (mainManage.campaignSceneManager != null && mainManage.campaignSceneManager.isMapDefence)
-		{
-			mainManage.campaignSceneManager.StartCoroutine(mainManage.campaignSceneManager.ShowTutDefend());
-		}
-		else if (!GameManager.instance.isSceneTutorial && !GameManager.instance.isSceneTutorialOffline)
-		{
-			mainManage.isStart = true;
 		}
 	}
 
