@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace Play
 {
-	public static class SceneTable
+	public static partial class SceneTable
 	{
 		public const string LoadingScene = "Loading";
 
@@ -51,7 +51,8 @@ namespace Play
 
 		public static void Register()
 		{
-			EngineHost.Scenes["Main"] = () => Root("MainManage", "MainManage");
+			EngineHost.Scenes["Main"] = MainScene;
+			MatchPrefabs();
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = () =>
 			{

@@ -1,0 +1,211 @@
+// The scene table's match part: the "Main" scene (MainScene; MainManage adds the mode's scene manager and map at run time) and the
+// Resources prefabs a match loads, each a GameObject with the components the code looks up on it. Art stays blank.
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace Play
+{
+	public static partial class SceneTable
+	{
+		// The root objects of "Main": the match coordinator with its data and pools, the camera, the match UI, the hp labels.
+		public static void MainScene()
+		{
+			GameObject main = Root("MainManage", "MainManage", "DataCampaign", "PoolController");
+			GameObject elements = Part(main, "itemMap", true, "ElementMap");
+			Fill(elements, "ElementMap", "arrayItemMapSnow", 43, i => Element(TypeMapSnow, i + 1));
+			Fill(elements, "ElementMap", "arrayItemMapDesert", 43, i => Element(TypeMapDesert, i + 1));
+			Fill(elements, "ElementMap", "arrayItemMapJungle", 43, i => Element(TypeMapSnow, i + 1));
+			Fill(elements, "ElementMap", "arrayItemMapCity", 43, i => Element(TypeMapSnow, i + 1));
+			main.Set("MainManage", "itemMap", elements.GetComponent(Type("ElementMap")));
+			// DataCampaign's inspector fields (the ones it does not load from Resources).
+			main.Set("DataCampaign", "bombInvisible", Asset("BombInvisible", "BombInvisible"));
+			Fill(main, "DataCampaign", "listPrefabBombPlayer", 1, i => Asset("BombPlayer", "BombPlayer").GetComponent(Type("BombPlayer")));
+			Type emotion = Type("Emotion");
+			int motions = emotion == null ? 0 : Convert.ToInt32(Enum.Parse(emotion, "NumberMotion"));
+			Fill(main, "DataCampaign", "listMotion", motions, i => Asset("Motion" + i, "EmotionController"));
+			main.Set("DataCampaign", "objMotionDie", Asset("MotionDie"));
+			main.Set("DataCampaign", "fxStunWonderWoman", Asset("FxStunWonderWoman"));
+			Fill(main, "DataCampaign", "alertBoss", 3, i => Part(main, "alertBoss" + i, false));
+			Fill(main, "DataCampaign", "listIconHeroPVE", 11, i => new Sprite { name = "hero" + i });
+
+			Root("Main Camera", "Camera", "CameraController", "CameraShake");
+
+			GameObject ui = Root("UIIngame", "Canvas", "UIIngame", "UISceneCampain", "UIScenePVE", "UIIngameOnline", "UISceneTutorial");
+			Part(ui, "panelJoystick", false);
+			Part(ui, "panelListButton", false);
+			Part(ui, "btPause", true, "Image", "Button");
+			Part(ui, "pauseController", false, "PauseController");
+			ui.Set("UIIngame", "panelJoystick", ui.transform.Find("panelJoystick").gameObject)
+				.Set("UIIngame", "panelListButton", ui.transform.Find("panelListButton").gameObject)
+				.Set("UIIngame", "btPause", ui.transform.Find("btPause").GetComponent(Type("Button")))
+				.Set("UIIngame", "pauseController", ui.transform.Find("pauseController").GetComponent(Type("PauseController")));
+			GameObject items = Part(ui, "uiControllerItem", true, "UiControllerItem");
+			Fill(items, "UiControllerItem", "btItems", 3, i => Part(items, "btItem" + i, false, "Image", "Button").GetComponent(Type("Button")));
+			Fill(items, "UiControllerItem", "txtTime", 3, i => Part(items, "txtTime" + i, true, "Text").GetComponent(Type("Text")));
+			Fill(items, "UiControllerItem", "imgIcon", 3, i => Part(items, "imgIcon" + i, true, "Image").GetComponent(Type("Image")));
+			Fill(items, "UiControllerItem", "imgLoading", 3, i => Part(items, "imgLoading" + i, true, "Image").GetComponent(Type("Image")));
+			GameObject saveMe = Part(ui, "saveMe", false, "UISaveMeControl");
+			ui.Set("UISceneCampain", "saveMe", saveMe.GetComponent(Type("UISaveMeControl")))
+				.Set("UISceneCampain", "prefabsUIWinCampaign", Asset("UIWinCampaign", "UIRewardCampaignWin"))
+				.Set("UISceneCampain", "prefabsUILoseCampaign", Asset("UILoseCampaign", "UIRewardCampaignLose"));
+
+			GameObject subHp = Root("UISubHp", "UISubHp");
+			GameObject label = Asset("SubHp", "ElementSubHp");
+			subHp.Set("UISubHp", "prefabSubHp", label);
+		}
+
+		const int TypeMapSnow = 2;
+
+		const int TypeMapDesert = 4;
+
+		// The map elements by theme and code (ElementMap.GetElement(typeMap, id)): the towers carry their scripts, the
+		// traps an Animator child and an alert child, the rest (walls, bricks, decoration) are plain.
+		static GameObject Element(int typeMap, int id)
+		{
+			bool snow = typeMap == TypeMapSnow;
+			if ((snow && id == 18) || (!snow && id == 7))
+			{
+				return Asset("TowerPlayer", "TowerPlayer");
+			}
+			if ((snow && id == 19) || (!snow && id == 8))
+			{
+				return Asset("TowerEnemy", "TowerEnemy");
+			}
+			if ((snow && (id == 38 || id == 39)) || (!snow && (id == 9 || id == 10)))
+			{
+				return EngineHost.BuildAsset(() =>
+				{
+					GameObject trap = Root("Trap" + id);
+					Part(trap, "ani", true, "Animator");
+					Part(trap, "alert", false);
+					return trap;
+				});
+			}
+			return Asset("Element" + id);
+		}
+
+		// The prefabs of Resources paths a match loads.
+		static void MatchPrefabs()
+		{
+			Prefab("Prefabs/Map/0");
+			Prefab("Prefabs/Map/1");
+			Prefab("Prefabs/Map/2");
+			Prefab("Prefabs/Map/3");
+			Prefab("Prefabs/Map/4");
+			string[] heroes = { "00 Default", "01 Captain", "02 IronMan", "03 Hulk", "04 Wolverin", "05 HumanTouch", "06 WonderWoman", "07 SpiderMan",
+				"08 Loki", "09 Hawkeye" };
+			string[] skills = { "DataDefaultOffline", null, null, "DataHulkOffline", "DataWolverinOffline", null, "DataWonderWomanOffline",
+				"DataSpiderManOffline", "DataLokiOffline", "DataHawkeyesOffline" };
+			for (int h = 0; h < heroes.Length; h++)
+			{
+				for (int skin = 0; skin < 4; skin++)
+				{
+					Prefab("Prefabs/Player/" + heroes[h] + "/" + skin, Hero(skills[h]));
+				}
+			}
+			Prefab("Prefabs/PlayerTutorials/0", Hero("DataDefaultOffline", "DefaultTutorial"));
+			Prefab("Prefabs/PlayerTutorials/1", Hero(null, "IronManTutorial"));
+			Prefab("Prefabs/PlayerTutorials/2", Hero("DataDefaultOffline", "DefaultTutorial"));
+			// Monsters by TypeMonster: the bomb layers first, then the movers.
+			for (int i = 0; i < 9; i++)
+			{
+				Prefab("Prefabs/Enemy/Monster/" + i, i < 5 ? "MonsterPlaceBomb" : "MonsterMove", "ColliderEnemyControl", "CharacterController");
+			}
+			for (int i = 0; i < 5; i++)
+			{
+				Prefab("Prefabs/Enemy/Dragon/" + i, "Dragon", "ColliderEnemyControl", "CharacterController");
+				Prefab("Prefabs/Enemy/Feature/" + i, "MonsterPlaceBomb", "ColliderEnemyControl", "CharacterController");
+				// The mini boss of the second map (land) throws bombs; the others build stone walls.
+				Prefab("Prefabs/Enemy/MimiBoss/" + i, i == 1 ? "ClayControl" : "HumanStone", "ColliderEnemyControl", "CharacterController");
+			}
+			Prefab("Prefabs/Enemy/Boss/0", "BossIce", "CharacterController");
+			Prefab("Prefabs/Enemy/Boss/1", "Saturn", "CharacterController");
+			// Enemy bombs by TypeBomb.
+			int bombTypes = Type("TypeBomb") == null ? 0 : Enum.GetValues(Type("TypeBomb")).Length;
+			for (int i = 0; i < bombTypes; i++)
+			{
+				Prefab("Prefabs/Bombs/BombEnemy/" + i.ToString("00"), "BombEnemy");
+			}
+			// Bomb skins and their blast effects, by model id.
+			for (int i = 0; i < 7; i++)
+			{
+				Prefab("Prefabs/Bombs/BombPlayer/" + i);
+				Prefab("Prefabs/FXBomb/BombAura/" + i);
+				Prefab("Prefabs/FXBomb/BombMid/" + i);
+			}
+			Prefab("Prefabs/FX/0");
+			Prefab("Prefabs/FX/1");
+			Prefab("Prefabs/FX/2", "SkillMeteorite");
+			Prefab("Prefabs/FX/3");
+			Prefab("Prefabs/FX/4", "Skill1BossSaturn");
+			// The pick-ups by TypeItemIngame order (speed, bomb, range, freeze, magic, coin).
+			for (int i = 0; i < 6; i++)
+			{
+				string type = new[] { "SPEED", "UP_NUMBER_BOMB", "UP_RANGE_EXPLOSION", "FREEZE", "MAGIC", "COIN" }[i];
+				EngineHost.Prefabs["Prefabs/ItemIngame/" + i] = () => Root(type, "ControlItem").Set("ControlItem", "typeItem", type);
+				Prefab("Prefabs/FXUseItemIngame/" + i);
+			}
+			Type typeItem = Type("Typeitem");
+			System.Reflection.FieldInfo stun = typeItem?.GetField("Stun02");
+			if (stun != null)
+			{
+				Prefab("Prefabs/FXUseItemIngame/" + stun.GetValue(null), "HideObjPool");
+			}
+			foreach (string shop in new[] { "uphp", "icehammer", "pushbomb", "matrixpower", "timerbomb", "bombrocket", "shield" })
+			{
+				Prefab("Prefabs/FXUseItemShop/" + shop);
+			}
+			Prefab("Prefabs/FXIce/Ice");
+			Prefab("Prefabs/FXIce/BreakIce");
+			Prefab("Prefabs/FXStorm/Storm", "Storm");
+			Prefab("UI/PVP/PVPInfo", "UIPVPInfo");
+			Prefab("UI/PVP/PVPResult", "PVPResultController");
+			Prefab("UI/PVP/prefabInfoPlayerIngame", "UIPlayerPVPElement");
+			Prefab("UI/PVP/prefabInfoPlayerComplete", "PVPResultElement");
+		}
+
+		// A hero model: the player script is added by the scene manager (a tutorial hero carries its own).
+		static string[] Hero(string skill, string tutorial = null)
+		{
+			return new[] { "PublicControllerPlayer", "CharacterController", "Animator", skill, tutorial }.Where(c => c != null).ToArray();
+		}
+
+		static void Prefab(string path, params string[] components)
+		{
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			EngineHost.Prefabs[path] = () => Root(name, components);
+		}
+
+		// A prefab held by a scene field rather than loaded by path.
+		static GameObject Asset(string name, params string[] components) => EngineHost.BuildAsset(() => Root(name, components));
+
+		// A child object carrying the named components.
+		static GameObject Part(GameObject parent, string name, bool active, params string[] components)
+		{
+			GameObject go = Root(name, components);
+			go.transform.SetParent(parent.transform, false);
+			go.SetActive(active);
+			return go;
+		}
+
+		// An array field given its size and its elements, as the editor's inspector list would.
+		static void Fill(GameObject go, string component, string field, int count, Func<int, object> element)
+		{
+			Component c = go.GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == component);
+			System.Reflection.FieldInfo f = c?.GetType().GetField(field);
+			if (f == null)
+			{
+				return;
+			}
+			Array array = Array.CreateInstance(f.FieldType.GetElementType(), count);
+			for (int i = 0; i < count; i++)
+			{
+				array.SetValue(element(i), i);
+			}
+			f.SetValue(c, array);
+		}
+
+		static Type Type(string name) => types.TryGetValue(name, out Type t) ? t : typeof(GameObject).Assembly.GetType(name);
+	}
+}
