@@ -56,6 +56,7 @@ public enum TYPE_STUN
     FREEZE = EAT_ITEM,
     LOKI = STUN_LOKI,
     WONDERWOMAN = STUN_WONDER,
+
 }
 
 
@@ -227,7 +228,6 @@ public enum TypeSkill
 //Loại item rơi ngẫu nhiên
 public enum TypeItemIngame
 {
-    Defauld = 0,
     SPEED = 1, //Tăng tốc độ
     UP_NUMBER_BOMB, //Tăng số lượng bomb
     UP_RANGE_EXPLOSION, //Tăng phạm vi nổ
@@ -280,6 +280,7 @@ public enum TypeItemIngameServer
     /// <summary>
     /// Same numbers as TypeItemIngame, 1 to 6, so a cast between them keeps the item.
     /// </summary>
+    Defauld = 0,
     SPEED = 1, //Tăng tốc độ
     UP_NUMBER_BOMB, //Tăng số lượng bomb
     UP_RANGE_EXPLOSION, //Tăng phạm vi nổ
