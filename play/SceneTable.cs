@@ -27,10 +27,11 @@ namespace Play
 		// The first scene: what exists from the start.
 		public static void Boot()
 		{
+			// First: its Start opens the profile (ProfileManager.Init) that the others' Start read.
+			Root("TimeOutController", "TimeOutController");
 			Root("GameManager", "GameManager");
 			Root("GameConnector", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP").Set("GameConnector", "hostNameLocal", Host)
 				.Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
-			Root("TimeOutController", "TimeOutController");
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
