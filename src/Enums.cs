@@ -155,6 +155,7 @@ public enum TypeEnemyFeature
     FEATURE_WOOD,
     FEATURE_IRON,
     FEATURE_FIRE,
+    FEATURE_NONE = NULL,
     NULL = -1
 }
 /// <summary>
