@@ -19,13 +19,26 @@ public class PlayerMineController : PlayerBehavior
 
 	/// <summary>
 	/// The hero is in the arena: the server is told the player is ready (op 111); it answers with
-	/// the match start (op 112, WaitingPvP.SetReady).
+	/// the match start (op 112, WaitingPvP.SetReady, which calls StartMatch).
 	/// </summary>
 	protected override void Start()
 	{
 		base.Start();
 		posSent = transform.position;
+		WaitingPvP.onReady = StartMatch;
 		GameManager.instance.gameConnector.pvpProtocol.ReadyPVPRequest();
+	}
+
+	/// <summary>
+	/// The match starts (op 112): damage counts (OnlineSceneManager.isReady, read by
+	/// MainManage.CheckStopGame), the controls and the clock show and the heroes may move.
+	/// </summary>
+	private void StartMatch()
+	{
+		WaitingPvP.onReady = null;
+		MainManage.instance.onlineSceneManage.isReady = true;
+		MainManage.instance.InitUI();
+		MainManage.instance.isStart = true;
 	}
 
 	protected override MoveController CreateMoveController()

@@ -200,7 +200,7 @@ public class PlayerOffline : PlayerBehavior
 		}
 		MainManage.instance.listBomb[cell] = bomb;
 		bomb.UpdateAreaExplosion();
-		SoundManager.instance.PlayFxSound("PlaceBomb");
+		SoundManager.instance.PlayFxSound("BombPlant");
 	}
 
 	protected BombPlayer SpawnBombPlayer()

@@ -17,9 +17,22 @@ public class WaitingPvP : MonoBehaviour
 		gameObject.SetActive(true);
 	}
 
+	/// <summary>
+	/// What the match does when the server starts it; the local PVP hero sets it (PlayerMineController).
+	/// </summary>
+	public static System.Action onReady;
+
+	/// <summary>
+	/// The server started the match (op 112): the panel goes and the match starts.
+	/// </summary>
 	public void SetReady()
 	{
 		Debug.Log("[waiting] ready");
 		gReady.SetActive(true);
+		gameObject.SetActive(false);
+		if (onReady != null)
+		{
+			onReady();
+		}
 	}
 }
