@@ -158,7 +158,7 @@ public enum TypeEnemyFeature
     FEATURE_WOOD,
     FEATURE_IRON,
     FEATURE_FIRE,
-    FEATURE_NONE = -1,
+    FEATURE_NONE = NULL,
     NULL = -1
 }
 /// <summary>
