@@ -27,11 +27,10 @@ namespace Play
 		// The first scene: what exists from the start.
 		public static void Boot()
 		{
-			// First: its Start opens the profile (ProfileManager.Init) that the others' Start read.
-			Root("TimeOutController", "TimeOutController");
-			Root("GameManager", "GameManager");
-			Root("GameConnector", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP").Set("GameConnector", "hostNameLocal", Host)
-				.Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
+			// One object that outlives scene loads (GameManager keeps it): TimeOutController first, its Start opens the profile
+			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
+			Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
+				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
@@ -57,8 +56,12 @@ namespace Play
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = () =>
 			{
-				Root("SceneUIController", "SceneUIController", "UILobbyController", "BoddyLobbyController", "UIMenuLobbyRight", "UIMenuLobbyLeft", "UILobbyClock",
-					"UILobbyChat", "LobbyChestController");
+				// The hub; the header (name, level, exp, coins, diamonds) and the body (menus, chat line, chests, clocks) each on
+				// their own canvas, as the hub shows and hides them.
+				GameObject hub = Root("SceneUIController", "SceneUIController");
+				GameObject header = Child(hub, "objLobby", "UILobbyController");
+				Child(header, "menuLeft", "UIMenuLobbyLeft");
+				hub.Set("SceneUIController", "objLobby", header).Set("SceneUIController", "canvasLobbyBody", Child(hub, "canvasLobbyBody", "BoddyLobbyController"));
 				Root("canvasFriend", "FriendController", "RoomPVPController");
 				Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController", "UIChooseHeroCampaign");
 				Root("Inventory", "DataInventory", "InventoryUIControler");
@@ -83,6 +86,14 @@ namespace Play
 					Missing.Add(typeName);
 				}
 			}
+			return go;
+		}
+
+		// A child object carrying the named components.
+		public static GameObject Child(GameObject parent, string name, params string[] components)
+		{
+			GameObject go = Root(name, components);
+			go.transform.SetParent(parent.transform, false);
 			return go;
 		}
 
