@@ -54,19 +54,8 @@ namespace Play
 			EngineHost.Scenes["Main"] = MainScene;
 			MatchPrefabs();
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
-			EngineHost.Scenes["UILobbyLanII"] = () =>
-			{
-				// The hub; the header (name, level, exp, coins, diamonds) and the body (menus, chat line, chests, clocks) each on
-				// their own canvas, as the hub shows and hides them.
-				GameObject hub = Root("SceneUIController", "SceneUIController");
-				GameObject header = Child(hub, "objLobby", "UILobbyController");
-				Child(header, "menuLeft", "UIMenuLobbyLeft");
-				hub.Set("SceneUIController", "objLobby", header).Set("SceneUIController", "canvasLobbyBody", Child(hub, "canvasLobbyBody", "BoddyLobbyController"));
-				Root("canvasFriend", "FriendController", "RoomPVPController");
-				Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController", "UIChooseHeroCampaign");
-				Root("Inventory", "DataInventory", "InventoryUIControler");
-				Root("Shop", "ShopUIController", "DataShop");
-			};
+			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
+			LobbyPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}
