@@ -43,7 +43,8 @@ public static class Phone
 		GameServer.Server running = Server;
 		EngineHost.SendToAll("OnApplicationQuit");
 		EngineHost.Reset();
-		EngineHost.Pace = 0f;
+		// Ten times real time: fast, yet the network's real round trips still fit in the game's waits.
+		EngineHost.Pace = 10f;
 		EngineHost.DataPath = device;
 		if (tutorialPlayed)
 		{

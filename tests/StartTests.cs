@@ -13,6 +13,8 @@ public class StartTests : IDisposable
 	{
 		EngineHost.SendToAll("OnApplicationQuit");
 		EngineHost.Reset();
+		// The tests that boot without a server find none.
+		Play.SceneTable.Port = 0;
 	}
 
 	/// <summary>
