@@ -1,6 +1,7 @@
 // The scene table's match part: the "Main" scene (MainScene; MainManage adds the mode's scene manager and map at run time) and the
 // Resources prefabs a match loads, each a GameObject with the components the code looks up on it. Art stays blank.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -45,6 +46,10 @@ namespace Play
 			Fill(items, "UiControllerItem", "txtTime", 3, i => Part(items, "txtTime" + i, true, "Text").GetComponent(Type("Text")));
 			Fill(items, "UiControllerItem", "imgIcon", 3, i => Part(items, "imgIcon" + i, true, "Image").GetComponent(Type("Image")));
 			Fill(items, "UiControllerItem", "imgLoading", 3, i => Part(items, "imgLoading" + i, true, "Image").GetComponent(Type("Image")));
+			// The tutorials' prefabs (UISceneTutorial.Init): the step controller, the text panel, the joystick layout chooser.
+			ui.Set("UISceneTutorial", "prefabTutControl", TutorialSteps())
+				.Set("UISceneTutorial", "prefabCanvasIntroduct", TutorialTexts())
+				.Set("UISceneTutorial", "gtutControl", Asset("TutChooseControl", "TutControl"));
 			GameObject saveMe = Part(ui, "saveMe", false, "UISaveMeControl");
 			ui.Set("UISceneCampain", "saveMe", saveMe.GetComponent(Type("UISaveMeControl")))
 				.Set("UISceneCampain", "prefabsUIWinCampaign", Asset("UIWinCampaign", "UIRewardCampaignWin"))
@@ -54,6 +59,35 @@ namespace Play
 			GameObject label = Asset("SubHp", "ElementSubHp");
 			subHp.Set("UISubHp", "prefabSubHp", label);
 		}
+
+		// The tutorial's step controller with its inspector values. Map 1 (the offline tutorial, hero on cell 38): the path
+		// down and right to cell 73, whose bomb opens the brick on 74 (the wall the next step puts back there), the blast
+		// fled on 89, the flight past column 6; arrow codes 0 up, 1 down, 2 right, 3 left. Map 2 (the item tutorial): the
+		// path to the timer bomb's cell, then away from it.
+		static GameObject TutorialSteps() => EngineHost.BuildAsset(() =>
+		{
+			GameObject steps = Root("TutControl", "TutorialController");
+			foreach (string part in new[] { "objHandTutorial", "objFinshMove", "fxGround", "objWall", "objArrowDirVertical" })
+			{
+				steps.Set("TutorialController", part, Part(steps, part, false));
+			}
+			return steps.Set("TutorialController", "listObjDir", Enumerable.Range(0, 8).Select(i => Part(steps, "arrow" + i, false)).ToList())
+				.Set("TutorialController", "listHandLevel1", Enumerable.Repeat(new Vector3(30, 0, 0), 5).ToList())
+				.Set("TutorialController", "listIndexArrowLevel1", new List<int> { 38, 55, 72, 73 })
+				.Set("TutorialController", "listDirArowLevel1", new List<int> { 1, 1, 2, 2 });
+		});
+
+		// The tutorial's text panel: the lower box tapped on (btNext) and the upper line.
+		static GameObject TutorialTexts() => EngineHost.BuildAsset(() =>
+		{
+			GameObject panel = Root("CanvasIntroduct", "Canvas", "PanelTutorialController");
+			GameObject down = Part(panel, "objTxtDown", false);
+			GameObject up = Part(panel, "objTextUp", false);
+			return panel.Set("PanelTutorialController", "objTxtDown", down).Set("PanelTutorialController", "objTextUp", up)
+				.Set("PanelTutorialController", "txtDown", Part(down, "txtDown", true, "Text").GetComponent(Type("Text")))
+				.Set("PanelTutorialController", "btNext", Part(down, "btNext", true, "Image", "Button").GetComponent(Type("Button")))
+				.Set("PanelTutorialController", "txtUp", Part(up, "txtUp", true, "Text").GetComponent(Type("Text")));
+		});
 
 		const int TypeMapSnow = 2;
 
@@ -103,6 +137,12 @@ namespace Play
 				{
 					Prefab("Prefabs/Player/" + heroes[h] + "/" + skin, Hero(skills[h]));
 				}
+			}
+			// What the tutorial's heroes and step controller find at run time (TutorialController.instance, the hero, the map).
+			foreach (string field in new[] { "IronManTutorial.tutorialController", "DefaultTutorial.tutorialController", "PlayerTutorial.tutorialController",
+				"TutorialController.defaultTutorial", "TutorialController.ironManTutorial", "TutorialController.mapControl", "TutorialController.panelTutorial" })
+			{
+				EngineHost.EmptyFields.Add(field);
 			}
 			Prefab("Prefabs/PlayerTutorials/0", Hero("DataDefaultOffline", "DefaultTutorial"));
 			Prefab("Prefabs/PlayerTutorials/1", Hero(null, "IronManTutorial"));

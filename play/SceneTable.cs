@@ -29,7 +29,9 @@ namespace Play
 		{
 			// First: its Start opens the profile (ProfileManager.Init) that the others' Start read.
 			Root("TimeOutController", "TimeOutController");
-			Root("GameManager", "GameManager");
+			// GameData's inspector list that the match UI reads by hero: the skill icons.
+			GameObject manager = Root("GameManager", "GameManager");
+			((dynamic)manager.GetComponent(Type("GameManager"))).data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
 			Root("GameConnector", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP").Set("GameConnector", "hostNameLocal", Host)
 				.Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))

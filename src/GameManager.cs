@@ -28,7 +28,7 @@ public partial class GameManager : MonoBehaviour
 
 	public TYPE_PLAYER_HEROS typePlayer;
 
-	public TYPE_MODE type_Mode = TYPE_MODE.NONE;
+	public TYPE_MODE type_Mode = TYPE_MODE.CAMPAIGN;
 
 	public int levelCamp;
 

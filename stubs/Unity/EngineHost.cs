@@ -28,6 +28,9 @@ namespace UnityEngine
 		// Field names that the filler makes into inactive templates besides those named *prefab*/*template*.
 		public static readonly HashSet<string> TemplateFields = new HashSet<string>();
 
+		// Fields ("Type.field") that the editor leaves empty (the code assigns them at run time): the filler leaves them null.
+		public static readonly HashSet<string> EmptyFields = new HashSet<string>();
+
 		public static string DataPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-device");
 
 		public static bool QuitRequested { get; internal set; }
@@ -881,7 +884,7 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(target.GetType()))
 			{
-				if (f.GetValue(target) != null || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "HideInInspector"))
+				if (f.GetValue(target) != null || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "HideInInspector") || EmptyFields.Contains(f.DeclaringType.Name + "." + f.Name))
 				{
 					continue;
 				}
