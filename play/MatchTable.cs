@@ -61,9 +61,8 @@ namespace Play
 		}
 
 		// The tutorial's step controller with its inspector values. Map 1 (the offline tutorial, hero on cell 38): the path
-		// down and right to cell 73, whose bomb opens the brick on 74 (the wall the next step puts back there), the blast
-		// fled on 89, the flight past column 6; arrow codes 0 up, 1 down, 2 right, 3 left. Map 2 (the item tutorial): the
-		// path to the timer bomb's cell, then away from it.
+		// down and right to cell 107, whose bomb breaks the brick on 108 (where the next step puts a wall), the blast fled
+		// on 89, then the flight over that wall past column 6; arrow codes 0 up, 1 down, 2 right, 3 left.
 		static GameObject TutorialSteps() => EngineHost.BuildAsset(() =>
 		{
 			GameObject steps = Root("TutControl", "TutorialController");
@@ -73,8 +72,8 @@ namespace Play
 			}
 			return steps.Set("TutorialController", "listObjDir", Enumerable.Range(0, 8).Select(i => Part(steps, "arrow" + i, false)).ToList())
 				.Set("TutorialController", "listHandLevel1", Enumerable.Repeat(new Vector3(30, 0, 0), 5).ToList())
-				.Set("TutorialController", "listIndexArrowLevel1", new List<int> { 38, 55, 72, 73 })
-				.Set("TutorialController", "listDirArowLevel1", new List<int> { 1, 1, 2, 2 });
+				.Set("TutorialController", "listIndexArrowLevel1", new List<int> { 38, 55, 72, 89, 106, 107 })
+				.Set("TutorialController", "listDirArowLevel1", new List<int> { 1, 1, 1, 1, 2, 2 });
 		});
 
 		// The tutorial's text panel: the lower box tapped on (btNext) and the upper line.

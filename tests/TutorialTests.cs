@@ -29,7 +29,7 @@ public class TutorialTests : IDisposable
 	{
 		IronManTutorial hero = (IronManTutorial)MainManage.instance.player;
 		TutorialController steps = TutorialController.instance;
-		return "cell " + hero.indexCellPlayer + " pos " + hero.transform.position + " step " + steps.countStepTurorial + " target " + steps.indexTarGet + " start " + MainManage.instance.isStart + " stop " + MainManage.instance.CheckStopGame() + " dont " + hero.isDontMove + " speed " + hero.characterInfo.speed + " move " + hero.playerState.isMove + " axis " + ControlFreak2.CF2Input.GetAxis("Vertical");
+		return "cell " + hero.indexCellPlayer + " pos " + hero.transform.position + " step " + steps.countStepTurorial + " target " + steps.indexTarGet + " start " + MainManage.instance.isStart + " stop " + MainManage.instance.CheckStopGame() + " dont " + hero.isDontMove + " monsters " + string.Join(",", MainManage.instance.campaignSceneManager.listMonster.ConvertAll(m => MainManage.instance.mapController.GetIndexCell(m.transform.position) + (m.enemyState.isDie ? "x" : ""))) + " move " + hero.playerState.isMove + " axis " + ControlFreak2.CF2Input.GetAxis("Vertical");
 	}
 
 	[Fact]
@@ -45,9 +45,9 @@ public class TutorialTests : IDisposable
 		Run("wait 1", "tap btConfirmLeft", "wait 6", "tap btNext", "tap btNext", "wait 1");
 		Console.WriteLine(Where());
 		string[] script = {
-			"axis Vertical -1", "wait 0.6", "axis Vertical 0", "axis Horizontal 1", "wait 0.3", "axis Horizontal 0", "wait 0.2",
-			"tap btPlaceBomb", "axis Horizontal -1", "wait 0.3", "axis Horizontal 0", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "wait 5",
-			"tap btSkill", "wait 0.5", "axis Vertical 1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 1" };
+			"axis Vertical -1", "wait 1.3", "axis Vertical 0", "axis Horizontal 1", "wait 0.3", "axis Horizontal 0", "wait 0.2",
+			"tap btPlaceBomb", "axis Horizontal -1", "wait 0.3", "axis Horizontal 0", "axis Vertical 1", "wait 0.35", "axis Vertical 0", "wait 5",
+			"tap btSkill", "wait 0.5", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 1" };
 		foreach (string line in script)
 		{
 			Run(line);
