@@ -25,7 +25,7 @@ namespace Play
 			Type emotion = Type("Emotion");
 			int motions = emotion == null ? 0 : Convert.ToInt32(Enum.Parse(emotion, "NumberMotion"));
 			Fill(main, "DataCampaign", "listMotion", motions, i => Asset("Motion" + i, "EmotionController"));
-			main.Set("DataCampaign", "objMotionDie", Asset("MotionDie"));
+			main.Set("DataCampaign", "objMotionDie", Asset("MotionDie", "EmotionController"));
 			main.Set("DataCampaign", "fxStunWonderWoman", Asset("FxStunWonderWoman"));
 			Fill(main, "DataCampaign", "alertBoss", 3, i => Part(main, "alertBoss" + i, false));
 			Fill(main, "DataCampaign", "listIconHeroPVE", 11, i => new Sprite { name = "hero" + i });
@@ -52,7 +52,17 @@ namespace Play
 				.Set("UISceneTutorial", "gtutControl", Asset("TutChooseControl", "TutControl"));
 			GameObject saveMe = Part(ui, "saveMe", false, "UISaveMeControl");
 			ui.Set("UISceneCampain", "saveMe", saveMe.GetComponent(Type("UISaveMeControl")))
-				.Set("UISceneCampain", "prefabsUIWinCampaign", Asset("UIWinCampaign", "UIRewardCampaignWin"))
+				.Set("UISceneCampain", "prefabsUIWinCampaign", EngineHost.BuildAsset(() =>
+				{
+					// The win panel with its reward card template and the card the chest opens to (its three quality effects).
+					GameObject win = Root("UIWinCampaign", "UIRewardCampaignWin");
+					GameObject reward = Part(win, "uiReward", true, "UIRewardCampaign");
+					GameObject card = Part(reward, "prefabCardReward", true, "ElementCardReward");
+					Fill(card, "ElementCardReward", "fxPowerupCard", 3, i => Part(card, "fxPowerupCard" + i, false));
+					reward.Set("UIRewardCampaign", "prefabCardReward", card.GetComponent(Type("ElementCardReward")));
+					return win.Set("UIRewardCampaignWin", "uiReward", reward.GetComponent(Type("UIRewardCampaign")))
+						.Set("UIRewardCampaignWin", "prefabElementCardResult", Part(win, "prefabElementCardResult", false, "ElementCardResult"));
+				}))
 				.Set("UISceneCampain", "prefabsUILoseCampaign", Asset("UILoseCampaign", "UIRewardCampaignLose"));
 
 			GameObject subHp = Root("UISubHp", "UISubHp");

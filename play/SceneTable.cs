@@ -29,9 +29,11 @@ namespace Play
 		{
 			// First: its Start opens the profile (ProfileManager.Init) that the others' Start read.
 			Root("TimeOutController", "TimeOutController");
-			// GameData's inspector list that the match UI reads by hero: the skill icons.
+			// GameData's inspector lists that the match UI reads: the skill icons by hero, the item icons by item.
 			GameObject manager = Root("GameManager", "GameManager");
-			((dynamic)manager.GetComponent(Type("GameManager"))).data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
+			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
+			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
+			data.listIconItem = Enumerable.Range(0, 10).Select(i => new Sprite { name = "item" + i }).ToArray();
 			Root("GameConnector", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP").Set("GameConnector", "hostNameLocal", Host)
 				.Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))

@@ -2,9 +2,11 @@
 // the icon lists), as DataShop fills ShopConfig's id lists.
 public static class ConvertId
 {
+	// Items are numbered from 18 (TypeItemShopServer), in the icon list's order: the offline tutorial's reward (item 18)
+	// asks before any shop data has come.
 	public static int Item(int id)
 	{
-		return ShopConfig.listIdItem.IndexOf(id);
+		return id - (int)TypeItemShopServer.BOMB_TIMER;
 	}
 
 	public static int Powerup(int id)

@@ -47,11 +47,16 @@ public class TutorialTests : IDisposable
 		string[] script = {
 			"axis Vertical -1", "wait 1.3", "axis Vertical 0", "axis Horizontal 1", "wait 0.3", "axis Horizontal 0", "wait 0.2",
 			"tap btPlaceBomb", "axis Horizontal -1", "wait 0.3", "axis Horizontal 0", "axis Vertical 1", "wait 0.35", "axis Vertical 0", "wait 5",
-			"tap btSkill", "wait 0.5", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 1" };
+			"tap btSkill", "wait 0.5", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 1",
+			"call MonsterMove.HP 70", "wait 5", "call MonsterMove.HP 70", "wait 5" };
 		foreach (string line in script)
 		{
 			Run(line);
 			Console.WriteLine(line + ": " + Where());
 		}
+		Run("wait 3", "show UIWinCampaign(Clone)", "tap btTapToScreen", "wait 1", "show UIWinCampaign(Clone)", "tap btTapToScreen", "wait 1");
+		Console.WriteLine("win " + MainManage.instance.isWin + " connector " + (GameManager.instance.gameConnector.connector != null) + " connected " + GameManager.instance.gameConnector.isConnected + " scene " + EngineHost.ActiveScene);
+		Run("wait 5");
+		Console.WriteLine("win " + MainManage.instance?.isWin + " connector " + (GameManager.instance.gameConnector.connector != null) + " connected " + GameManager.instance.gameConnector.isConnected + " scene " + EngineHost.ActiveScene);
 	}
 }
