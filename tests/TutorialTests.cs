@@ -9,7 +9,7 @@ using Xunit;
 /// </summary>
 public class TutorialTests : IDisposable
 {
-	private readonly Commands commands = new Commands(Console.Out);
+	private readonly StringWriter screen = new StringWriter();
 
 	public void Dispose()
 	{
@@ -19,17 +19,16 @@ public class TutorialTests : IDisposable
 
 	private void Run(params string[] lines)
 	{
+		Commands commands = new Commands(screen);
 		foreach (string line in lines)
 		{
 			commands.Run(line);
 		}
 	}
 
-	private static string Where()
+	private static int Step()
 	{
-		IronManTutorial hero = (IronManTutorial)MainManage.instance.player;
-		TutorialController steps = TutorialController.instance;
-		return "cell " + hero.indexCellPlayer + " pos " + hero.transform.position + " step " + steps.countStepTurorial + " target " + steps.indexTarGet + " start " + MainManage.instance.isStart + " stop " + MainManage.instance.CheckStopGame() + " dont " + hero.isDontMove + " monsters " + string.Join(",", MainManage.instance.campaignSceneManager.listMonster.ConvertAll(m => MainManage.instance.mapController.GetIndexCell(m.transform.position) + (m.enemyState.isDie ? "x" : ""))) + " move " + hero.playerState.isMove + " axis " + ControlFreak2.CF2Input.GetAxis("Vertical");
+		return TutorialController.instance.countStepTurorial;
 	}
 
 	[Fact]
@@ -41,22 +40,38 @@ public class TutorialTests : IDisposable
 		Boot.Start(null, 1);
 		Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null, 5f));
 		Assert.True(GameManager.instance.isSceneTutorialOffline);
+		Assert.Null(GameManager.instance.gameConnector.connector);
+		IronManTutorial hero = Assert.IsType<IronManTutorial>(MainManage.instance.player);
 
+		// The joystick layout, then the two texts of the lower box.
 		Run("wait 1", "tap btConfirmLeft", "wait 6", "tap btNext", "tap btNext", "wait 1");
-		Console.WriteLine(Where());
-		string[] script = {
-			"axis Vertical -1", "wait 1.3", "axis Vertical 0", "axis Horizontal 1", "wait 0.3", "axis Horizontal 0", "wait 0.2",
-			"tap btPlaceBomb", "axis Horizontal -1", "wait 0.3", "axis Horizontal 0", "axis Vertical 1", "wait 0.35", "axis Vertical 0", "wait 5",
-			"tap btSkill", "wait 0.5", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0", "wait 1",
-			"call MonsterMove.HP 70", "wait 5", "call MonsterMove.HP 70", "wait 5" };
-		foreach (string line in script)
-		{
-			Run(line);
-			Console.WriteLine(line + ": " + Where());
-		}
-		Run("wait 3", "show UIWinCampaign(Clone)", "tap btTapToScreen", "wait 1", "show UIWinCampaign(Clone)", "tap btTapToScreen", "wait 1");
-		Console.WriteLine("win " + MainManage.instance.isWin + " connector " + (GameManager.instance.gameConnector.connector != null) + " connected " + GameManager.instance.gameConnector.isConnected + " scene " + EngineHost.ActiveScene);
+		Assert.Equal(3, Step());
+		Assert.Equal(107, TutorialController.instance.indexTarGet);
+
+		// Along the arrows to cell 107; a bomb there, away from it to 89; the skill flies the hero over the new wall.
+		Run("axis Vertical -1", "wait 1.3", "axis Vertical 0", "axis Horizontal 1", "wait 0.3", "axis Horizontal 0");
+		Assert.Equal(4, Step());
+		Run("tap btPlaceBomb", "axis Horizontal -1", "wait 0.3", "axis Horizontal 0", "axis Vertical 1", "wait 0.35", "axis Vertical 0");
+		Assert.Equal(89, hero.indexCellPlayer);
 		Run("wait 5");
-		Console.WriteLine("win " + MainManage.instance?.isWin + " connector " + (GameManager.instance.gameConnector.connector != null) + " connected " + GameManager.instance.gameConnector.isConnected + " scene " + EngineHost.ActiveScene);
+		Assert.Equal(6, Step());
+		Run("tap btSkill", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 1", "axis Horizontal 0");
+		Assert.Equal(8, Step());
+		Assert.Equal(109, hero.indexCellPlayer);
+
+		// The blasts that get both monsters (hp 50, the hero's bombs do 70): the tutorial is won, with its local reward.
+		Run("call MonsterMove.HP 70", "wait 5", "call MonsterMove.HP 70", "wait 8");
+		Assert.True(MainManage.instance.isWin);
+		Run("tap btTapToScreen", "wait 1", "show prefabCardReward");
+		Assert.Contains("txtNameCard text=\"Bomb Timer\"", screen.ToString());
+		Run("show uiReward");
+		Assert.Contains("txtGold text=\"120\"", screen.ToString());
+		Assert.Null(GameManager.instance.gameConnector.connector);
+
+		// The last tap shows the gift and the game looks for its server: the login starts.
+		Run("tap btTapToScreen");
+		Assert.NotNull(GameManager.instance.gameConnector.connector);
+		Assert.True(EngineHost.RunUntil(() => GameManager.instance.gameConnector.isConnected, 5f));
+		Assert.Equal(1, PlayerPrefs.GetInt("tutorial", 0));
 	}
 }
