@@ -192,7 +192,13 @@ namespace Play
 			for (int i = 0; i < 6; i++)
 			{
 				string type = new[] { "SPEED", "UP_NUMBER_BOMB", "UP_RANGE_EXPLOSION", "FREEZE", "MAGIC", "COIN" }[i];
-				EngineHost.Prefabs["Prefabs/ItemIngame/" + i] = () => Root(type, "ControlItem").Set("ControlItem", "typeItem", type);
+				// Saved inactive, as pooled objects are: PoolController.SpawnItem switches a new copy off and on again.
+				EngineHost.Prefabs["Prefabs/ItemIngame/" + i] = () =>
+				{
+					GameObject item = Root(type, "ControlItem").Set("ControlItem", "typeItem", type);
+					item.SetActive(false);
+					return item;
+				};
 				Prefab("Prefabs/FXUseItemIngame/" + i);
 			}
 			Type typeItem = Type("Typeitem");
