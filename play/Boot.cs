@@ -8,6 +8,9 @@ namespace Play
 		// The game server stand-in, when this start runs its own.
 		public static GameServer.Server Server;
 
+		// The SDK web service stand-in, beside the game server stand-in.
+		public static GameServer.Sdk.SdkServer Sdk;
+
 		public static void Start(string server, int seed)
 		{
 			Random.InitState(seed);
@@ -16,6 +19,9 @@ namespace Play
 				Server = new GameServer.Server();
 				SceneTable.Port = Server.Start(0);
 				Debug.Log("[play] game server stand-in on 127.0.0.1:" + SceneTable.Port);
+				Sdk = new GameServer.Sdk.SdkServer(Server);
+				ALLATRO.Sdk.Services.Manager.SdkManager.serverAddress = Sdk.Start(0);
+				Debug.Log("[play] SDK web service stand-in on " + ALLATRO.Sdk.Services.Manager.SdkManager.serverAddress);
 			}
 			else
 			{
@@ -36,6 +42,8 @@ namespace Play
 		{
 			Server?.Stop();
 			Server = null;
+			Sdk?.Stop();
+			Sdk = null;
 		}
 	}
 }

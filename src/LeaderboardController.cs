@@ -229,7 +229,7 @@ public class LeaderboardController : MonoBehaviour {
             item.ShowData(pvpData[i], i, true);
 
             // if isMe
-            if (pvpData[i].UserId.Equals(GameManager.instance.data.profile.userId.ToString()))
+            if (pvpData[i].UserId.Equals(GameManager.instance.data.profile.userId))
                 item.OkIsMe();
         }
         
@@ -250,7 +250,7 @@ public class LeaderboardController : MonoBehaviour {
             item.ShowData(campaignData[i], i, false);
 
             // if isMe
-            if (campaignData[i].UserId.Equals(GameManager.instance.data.profile.userId.ToString()))
+            if (campaignData[i].UserId.Equals(GameManager.instance.data.profile.userId))
                 item.OkIsMe();
         }
 

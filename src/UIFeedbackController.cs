@@ -23,6 +23,8 @@ public class UIFeedbackController : MonoBehaviour
     public int starGraphics;
     public int starOther;
 
+    public static string feedbackAddress = System.Environment.GetEnvironmentVariable("FEEDBACK_ADDRESS");
+
     /// <summary>
     /// index is the number of stars, 1-based; stars before it light up. Index 0 or less lights none
     /// and leaves the stored value unchanged.
@@ -126,7 +128,7 @@ public class UIFeedbackController : MonoBehaviour
             + "\nOther: " + starOther + "*"
         );
 
-        using (UnityWebRequest www = UnityWebRequest.Post("https://docs.google.com/forms/d/e/YOUR_FORM_ID/formResponse", form))
+        using (UnityWebRequest www = UnityWebRequest.Post(feedbackAddress ?? ALLATRO.Sdk.Services.Manager.SdkManager.serverAddress + "feedback", form))
         {
             yield return www.Send();
 
