@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ALLATRO.Sdk.AssetBundlesHelper;
+using ALLATRO.Sdk.Authentication;
+using ALLATRO.Sdk.Services.Ads;
+using ALLATRO.Sdk.Services.Interfaces;
+using ALLATRO.Sdk.Services.Manager;
+using GameServer.Sdk;
+using Play;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The game's own SDK (src/ALLATRO/Sdk) against the SDK web service stand-in on loopback: the location that gates
+/// online play, the leaderboards, and one example each of the services nothing in the game calls.
+/// </summary>
+public class SdkTests : IDisposable
+{
+	private GameServer.Server server;
+
+	private SdkServer sdk;
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		server?.Stop();
+		sdk?.Stop();
+	}
+
+	/// <summary>
+	/// Starts a phone from play/'s boot scene with the game server and the SDK web service stand-ins, as play/ does.
+	/// The players named already have accounts on the game server: the first is this phone's.
+	/// </summary>
+	private void Start(params string[] players)
+	{
+		EngineHost.Reset();
+		EngineHost.Pace = 0f;
+		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "sdk-test-" + Guid.NewGuid().ToString("N"));
+		PlayerPrefs.SetInt("tutorial", 1);
+		server = new GameServer.Server();
+		SceneTable.Port = server.Start(0);
+		sdk = new SdkServer(server);
+		SdkManager.serverAddress = sdk.Start(0);
+		for (int i = 0; i < players.Length; i++)
+		{
+			server.Accounts.Create(i == 0 ? SystemInfo.deviceUniqueIdentifier : "device-" + i, 0, 1, players[i]);
+		}
+		SceneTable.Register();
+		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
+		EngineHost.StartScene(SceneTable.BootScene);
+	}
+
+	/// <summary>
+	/// Runs frames until cond holds; HTTP and sockets work in real time, so it sleeps a little between frames.
+	/// </summary>
+	private static bool Pump(Func<bool> cond, double seconds = 10)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		while (!cond())
+		{
+			if (DateTime.UtcNow > end)
+			{
+				return false;
+			}
+			EngineHost.Step();
+			Thread.Sleep(2);
+		}
+		return true;
+	}
+
+	[Fact]
+	public void LocationGivesTheCountryThatGatesOnlinePlay()
+	{
+		Start();
+		Assert.True(Pump(() => GameManager.instance.countryCode != string.Empty));
+		Assert.Equal(SdkServer.Country, GameManager.instance.countryCode);
+		// In this build no server list sends a countryConfig, so GetListServer's gate leaves online play open.
+		Assert.True(GameManager.instance.isAllowOnline);
+	}
+
+	[Fact]
+	public void LeaderboardScreenShowsBothBoardsWithTheOwnRowMarked()
+	{
+		Start("Me", "Rival");
+		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII", 20));
+		long me = GameManager.instance.data.profile.userId;
+		server.Locked(() =>
+		{
+			server.Accounts.FindUser(me).Mmr = 40;
+			server.Accounts.FindUser(me).Campaign.Add(new GameServer.CampaignState { Id = 1, Star = 3 });
+			server.Accounts.All.First(a => a.UserId != me).Mmr = 90;
+		});
+
+		// The screen as SceneUIController.OpenLeaderboard opens it (Resources "UI/LeaderboardController").
+		EngineHost.Prefabs["UI/LeaderboardController"] = () =>
+		{
+			GameObject row = EngineHost.BuildAsset(() => SceneTable.Root("Row", "ElementUILeaderboard")
+				.Set("ElementUILeaderboard", "sprOrders", new[] { new Sprite(), new Sprite(), new Sprite() }));
+			GameObject screen = SceneTable.Root("LeaderboardController", "Canvas", "LeaderboardController").Set("LeaderboardController", "gItemPrefab", row);
+			// The Facebook avatar sits in its own frame, which the header hides.
+			GameObject frame = SceneTable.Root("FbAvatarFrame");
+			frame.transform.SetParent(screen.transform, false);
+			GameObject fbAvatar = SceneTable.Root("FbAvatar", "Image");
+			fbAvatar.transform.SetParent(frame.transform, false);
+			return screen.Set("LeaderboardController", "imgMyFbAvatar", fbAvatar.GetComponent<Image>());
+		};
+		LeaderboardController screen = UnityEngine.Object.Instantiate((GameObject)Resources.Load("UI/LeaderboardController")).GetComponent<LeaderboardController>();
+		screen.Init();
+		Assert.True(Pump(() => screen.GetComponent<Canvas>().enabled));
+
+		List<ElementUILeaderboard> rows = screen.gItemContent.GetComponentsInChildren<ElementUILeaderboard>().ToList();
+		Assert.Equal(new[] { "Rival", "Me" }, rows.Select(r => r.data.Username));
+		Assert.Equal(new long[] { 90, 40 }, rows.Select(r => r.data.Value));
+		Assert.Same(rows[1].sprIsMe, rows[1].background.sprite);
+		Assert.NotSame(rows[0].sprIsMe, rows[0].background.sprite);
+		Assert.Equal("2.", screen.txtNum.text);
+
+		screen.OpenTabCampain();
+		EngineHost.Step();
+		rows = screen.gItemContent.GetComponentsInChildren<ElementUILeaderboard>().ToList();
+		Assert.Equal("Me", rows[0].data.Username);
+		Assert.Equal(3, rows[0].data.Value);
+		Assert.Same(rows[0].sprIsMe, rows[0].background.sprite);
+		Assert.Equal("1.", screen.txtNum.text);
+	}
+
+	[Fact]
+	public void BubbleAdsLoadShowAndOpenTheStore()
+	{
+		Start();
+		BubbleAdManager bubbles = null;
+		EngineHost.Build(() =>
+		{
+			GameObject go = SceneTable.Root("BubbleAd", "BubbleAdManager", "ImageLoader");
+			bubbles = go.GetComponent<BubbleAdManager>();
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject item = SceneTable.Root("Bubble" + i, "BubbleAdItem");
+				item.transform.SetParent(go.transform, false);
+				bubbles.listAdItem.Add(item.GetComponent<BubbleAdItem>());
+			}
+		});
+		// Hidden until shown, as in the editor.
+		bubbles.bubbleGroup.SetActive(false);
+		bubbles.panelAd.SetActive(false);
+		bool loaded = false;
+		bubbles.RegisterListener(() => loaded = true, null, null, null, null);
+		bubbles.LoadBubbleAd(true);
+		Assert.True(Pump(() => loaded && bubbles.listAdItem.All(item => item.icon.sprite != null)));
+
+		Assert.True(bubbles.ShowBubbleAd());
+		Assert.True(bubbles.bubbleGroup.activeSelf);
+		bubbles.ClickAd("com.example.game1");
+		Assert.False(bubbles.IsBubbleAdLoading());
+	}
+
+	[Fact]
+	public void AssetBundlesNeedTheirManifestFirst()
+	{
+		Start();
+		AssetBundleHelper helper = null;
+		EngineHost.Build(() => helper = SceneTable.Root("AssetBundles", "AssetBundleHelper").GetComponent<AssetBundleHelper>());
+		helper.Init();
+		List<string> errors = new List<string>();
+		helper.DownloadAssetBundles(null, errors.Add);
+		Assert.Equal("You need to download manifest first!", errors.Single());
+
+		// The manifest's address is set in the editor; no bundle host runs here, so the download reports its error.
+		helper.androidManifestUrl = "http://127.0.0.1:9/manifest.json";
+		helper.DownloadManifest(manifest => errors.Add("manifest"), errors.Add);
+		Assert.True(Pump(() => errors.Count == 2));
+		Assert.NotEqual("manifest", errors[1]);
+		Assert.Equal(DownloadState.NOT_START, helper.GetDownloadState());
+	}
+
+	[Fact]
+	public void AuthHasNoServerAddressSoEveryCallFailsAsABadRequest()
+	{
+		// The address is hidden in an encrypted string that is not decoded; the code passes "" to Decrypt anyway.
+		AuthManager auth = new AuthManager("api-key", string.Empty, true);
+		List<int> codes = new List<int>();
+		auth.onGetAccessTokenFail = (code, message, data) => codes.Add(code);
+		auth.onGetLinkIdCodeFail = (code, message, data) => codes.Add(code);
+		auth.onAuthLinkIdCodeFail = (code, message, data) => codes.Add(code);
+		auth.onGetAccessTokenSuccess = (token, userId) => codes.Add(200);
+
+		auth.GetAccessToken(Provider.SYSTEM, "device-key", "device-id", true);
+		auth.GetLinkIdCode(1001);
+		auth.AuthLinkId("123456", Provider.SYSTEM, "device-key", "device-id");
+		Assert.Equal(new[] { 400, 400, 400 }, codes);
+	}
+}
