@@ -52,6 +52,7 @@ public class SdkTests : IDisposable
 		SceneTable.Register();
 		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
 		EngineHost.StartScene(SceneTable.BootScene);
+		EngineHost.Step(2);
 	}
 
 	/// <summary>
@@ -192,5 +193,28 @@ public class SdkTests : IDisposable
 		auth.GetLinkIdCode(1001);
 		auth.AuthLinkId("123456", Provider.SYSTEM, "device-key", "device-id");
 		Assert.Equal(new[] { 400, 400, 400 }, codes);
+	}
+
+	[Fact]
+	public void FeedbackIsPostedToTheServiceOnThisMachine()
+	{
+		Start();
+		UIFeedbackController feedback = null;
+		EngineHost.Build(() =>
+		{
+			// Five stars in each row, as in the editor.
+			Image[] stars = Enumerable.Range(0, 5).Select(i => SceneTable.Root("Star" + i, "Image").GetComponent<Image>()).ToArray();
+			feedback = SceneTable.Root("Feedback", "UIFeedbackController").GetComponent<UIFeedbackController>();
+			feedback.listStarControl = feedback.listStarGameplay = feedback.listStarGraphics = feedback.listStarOther = stars;
+		});
+		feedback.textComment.text = "Fun";
+		feedback.ChooseStarControl(4);
+		feedback.ChooseStarGameplay(5);
+		feedback.ChooseStarGraphics(3);
+		feedback.ChooseStarOther(2);
+		feedback.ClickSend();
+		Assert.True(Pump(() => !feedback.gameObject.activeSelf));
+		Assert.Equal("Send feedback successful!", DialogBehaviour.Instance.txtMessage.text);
+		Assert.Contains("Comment: Fun\nControl: 4*\nGameplay: 5*\nGraphics: 3*\nOther: 2*", sdk.Feedback.Single());
 	}
 }
