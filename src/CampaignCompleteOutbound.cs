@@ -23,8 +23,25 @@ public class CampaignCompleteOutbound : Outbound
 		listItem = new List<int>();
 	}
 
+	/// <summary>
+	/// A level's end (CampaignSceneManager.DataCampaignComplete) counts its result in the match's
+	/// statistics; those are what is sent.
+	/// </summary>
 	public void Serialize(ByteBuf buffer)
 	{
+		StatisticDataIngame statistic = MainManage.instance != null ? MainManage.instance.statisticDataIngame : null;
+		if (statistic != null)
+		{
+			star = statistic.star;
+			usedItemNum = statistic.usedItemNum;
+			listItem = statistic.listItem;
+			usedSkillNum = statistic.usedSkillNum;
+			collectedItemNum = statistic.collectedItemNum;
+			killedBotNum = statistic.killedBotNum;
+			killedBossNum = statistic.killedBossNum;
+			destroyedFortressNum = statistic.destroyedFortressNum;
+			isMapClear = statistic.isMapClear;
+		}
 		buffer.PutInt(msgId);
 		buffer.PutShort((short)campainId);
 		buffer.PutByte((byte)star);

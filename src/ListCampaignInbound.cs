@@ -4,7 +4,7 @@ using UnifiedNetwork;
 
 /// <summary>
 /// Campaign bundle (op 30): version; if new, a count u8, then each level's CampaignBase in level
-/// order (the first is level 0); the one of GameManager.levelCamp becomes campaignBase.
+/// order (the first is level 0) into GameManager.listCampaignBase; the one of GameManager.levelCamp becomes campaignBase.
 /// </summary>
 public class ListCampaignInbound : Inbound
 {
@@ -29,10 +29,12 @@ public class ListCampaignInbound : Inbound
 	public void _Deserialize(ByteBuf buffer)
 	{
 		int length = buffer.GetByte();
+		GameManager.instance.listCampaignBase.Clear();
 		for (int i = 0; i < length; i++)
 		{
 			CampaignBase campaign = new CampaignBase();
 			campaign.Deserialize(buffer);
+			GameManager.instance.listCampaignBase.Add(campaign);
 			if (i == GameManager.instance.levelCamp)
 			{
 				GameManager.instance.campaignBase = campaign;
