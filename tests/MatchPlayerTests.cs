@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using Play;
 using UnityEngine;
 using Xunit;
 
@@ -14,69 +12,11 @@ public class MatchPlayerTests : IDisposable
 		EngineHost.Reset();
 	}
 
-	/// <summary>
-	/// Starts a phone from play/'s boot scene into the lobby (the data replies counted as CoreTests does), gives it the
-	/// tables the data bundles would bring (the default hero's, one campaign level: an open board, the hero on cell 18,
-	/// one pig in the far corner) and plays that level until the hero may move.
-	/// </summary>
-	private static MainManage StartCampaignLevel()
-	{
-		EngineHost.Reset();
-		EngineHost.Pace = 0f;
-		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "match-player-test-" + Guid.NewGuid().ToString("N"));
-		PlayerPrefs.SetInt("tutorial", 1);
-		SceneTable.Register();
-		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
-		EngineHost.StartScene(SceneTable.BootScene);
-		EngineHost.Step(2);
-		GameManager manager = GameManager.instance;
-		for (int i = 0; i < manager.numFileData; i++)
-		{
-			manager.LoadScene();
-		}
-		Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII", 5f));
-
-		HeroBase<Default> hero = manager.data.infoDefault;
-		hero.castSkill = 1f;
-		hero.hp_upgrade = Five(400);
-		hero.dmg_upgrade = Five(100);
-		hero.speed_default = Five(120);
-		hero.speed_max = Five(300);
-		hero.speed_per_item = new System.Collections.Generic.List<float> { 10, 10, 10, 10, 10 };
-		hero.bomb_quantity_default = Five(1);
-		hero.bomb_quantity_max = Five(5);
-		hero.bomb_radius_default = Five(2);
-		hero.bomb_radius_max = Five(6);
-		hero.bomb_delay = Five(3);
-		hero.skill_cooldown = new System.Collections.Generic.List<float> { 10, 10, 10, 10, 10 };
-		manager.data.listIconSkillCampaign = new Sprite[11];
-		manager.typePlayer = TYPE_PLAYER_HEROS.DEFAULT_GIRL;
-		manager.idSkinHero = -1;
-
-		CampaignBase level = new CampaignBase();
-		level.type = 0;
-		level.time = 120;
-		level.map = new int[187];
-		level.position = 18;
-		level.enemy = new System.Collections.Generic.List<EnemyCampaign>();
-		level.drop_item = new DropItem();
-		manager.listCampaignBase.Clear();
-		manager.listCampaignBase.Add(level);
-		manager.levelCamp = 0;
-		manager.GetDataCampaign();
-		Assert.True(EngineHost.RunUntil(() => MainManage.instance != null && MainManage.instance.isStart, 10f));
-		return MainManage.instance;
-	}
-
-	private static System.Collections.Generic.List<int> Five(int value)
-	{
-		return new System.Collections.Generic.List<int> { value, value, value, value, value };
-	}
-
 	[Fact]
 	public void TheHerosDeathOffersTheSaveMeAndThenLosesTheLevel()
 	{
-		MainManage main = StartCampaignLevel();
+		// An open board, the hero on cell 18, no enemies.
+		MainManage main = MatchLevel.Start(MatchLevel.Level(18, 0));
 		PlayerBehavior hero = main.player;
 		Assert.IsAssignableFrom<PlayerOffline>(hero);
 		float hpMax = hero.characterInfo.GetHPMax();
