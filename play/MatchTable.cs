@@ -31,13 +31,6 @@ namespace Play
 			Fill(main, "DataCampaign", "listIconHeroPVE", 11, i => new Sprite { name = "hero" + i });
 
 			Root("Main Camera", "Camera", "CameraController", "CameraShake");
-			// GameManager's inspector list of skill icons, one per hero type, that the match shows (the boot scene does
-			// not give it yet; it belongs there).
-			GameData data = GameManager.instance?.data;
-			if (data != null && data.listIconSkillCampaign.Length == 0)
-			{
-				data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
-			}
 
 			GameObject ui = Root("UIIngame", "Canvas", "UIIngame", "UISceneCampain", "UIScenePVE", "UIIngameOnline", "UISceneTutorial");
 			Part(ui, "panelJoystick", false);
