@@ -1,6 +1,7 @@
 // The scene table's match part: the "Main" scene (MainScene; MainManage adds the mode's scene manager and map at run time) and the
 // Resources prefabs a match loads, each a GameObject with the components the code looks up on it. Art stays blank.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -24,7 +25,7 @@ namespace Play
 			Type emotion = Type("Emotion");
 			int motions = emotion == null ? 0 : Convert.ToInt32(Enum.Parse(emotion, "NumberMotion"));
 			Fill(main, "DataCampaign", "listMotion", motions, i => Asset("Motion" + i, "EmotionController"));
-			main.Set("DataCampaign", "objMotionDie", Asset("MotionDie"));
+			main.Set("DataCampaign", "objMotionDie", Asset("MotionDie", "EmotionController"));
 			main.Set("DataCampaign", "fxStunWonderWoman", Asset("FxStunWonderWoman"));
 			Fill(main, "DataCampaign", "alertBoss", 3, i => Part(main, "alertBoss" + i, false));
 			Fill(main, "DataCampaign", "listIconHeroPVE", 11, i => new Sprite { name = "hero" + i });
@@ -45,15 +46,57 @@ namespace Play
 			Fill(items, "UiControllerItem", "txtTime", 3, i => Part(items, "txtTime" + i, true, "Text").GetComponent(Type("Text")));
 			Fill(items, "UiControllerItem", "imgIcon", 3, i => Part(items, "imgIcon" + i, true, "Image").GetComponent(Type("Image")));
 			Fill(items, "UiControllerItem", "imgLoading", 3, i => Part(items, "imgLoading" + i, true, "Image").GetComponent(Type("Image")));
+			// The tutorials' prefabs (UISceneTutorial.Init): the step controller, the text panel, the joystick layout chooser.
+			ui.Set("UISceneTutorial", "prefabTutControl", TutorialSteps())
+				.Set("UISceneTutorial", "prefabCanvasIntroduct", TutorialTexts())
+				.Set("UISceneTutorial", "gtutControl", Asset("TutChooseControl", "TutControl"));
 			GameObject saveMe = Part(ui, "saveMe", false, "UISaveMeControl");
 			ui.Set("UISceneCampain", "saveMe", saveMe.GetComponent(Type("UISaveMeControl")))
-				.Set("UISceneCampain", "prefabsUIWinCampaign", Asset("UIWinCampaign", "UIRewardCampaignWin"))
+				.Set("UISceneCampain", "prefabsUIWinCampaign", EngineHost.BuildAsset(() =>
+				{
+					// The win panel with its reward card template and the card the chest opens to (its three quality effects).
+					GameObject win = Root("UIWinCampaign", "UIRewardCampaignWin");
+					GameObject reward = Part(win, "uiReward", true, "UIRewardCampaign");
+					GameObject card = Part(reward, "prefabCardReward", true, "ElementCardReward");
+					Fill(card, "ElementCardReward", "fxPowerupCard", 3, i => Part(card, "fxPowerupCard" + i, false));
+					reward.Set("UIRewardCampaign", "prefabCardReward", card.GetComponent(Type("ElementCardReward")));
+					return win.Set("UIRewardCampaignWin", "uiReward", reward.GetComponent(Type("UIRewardCampaign")))
+						.Set("UIRewardCampaignWin", "prefabElementCardResult", Part(win, "prefabElementCardResult", false, "ElementCardResult"));
+				}))
 				.Set("UISceneCampain", "prefabsUILoseCampaign", Asset("UILoseCampaign", "UIRewardCampaignLose"));
 
 			GameObject subHp = Root("UISubHp", "UISubHp");
 			GameObject label = Asset("SubHp", "ElementSubHp");
 			subHp.Set("UISubHp", "prefabSubHp", label);
 		}
+
+		// The tutorial's step controller with its inspector values. Map 1 (the offline tutorial, hero on cell 38): the path
+		// down and right to cell 107, whose bomb breaks the brick on 108 (where the next step puts a wall), the blast fled
+		// on 89, then the flight over that wall past column 6; arrow codes 0 up, 1 down, 2 right, 3 left.
+		static GameObject TutorialSteps() => EngineHost.BuildAsset(() =>
+		{
+			GameObject steps = Root("TutControl", "TutorialController");
+			foreach (string part in new[] { "objHandTutorial", "objFinshMove", "fxGround", "objWall", "objArrowDirVertical" })
+			{
+				steps.Set("TutorialController", part, Part(steps, part, false));
+			}
+			return steps.Set("TutorialController", "listObjDir", Enumerable.Range(0, 8).Select(i => Part(steps, "arrow" + i, false)).ToList())
+				.Set("TutorialController", "listHandLevel1", Enumerable.Repeat(new Vector3(30, 0, 0), 5).ToList())
+				.Set("TutorialController", "listIndexArrowLevel1", new List<int> { 38, 55, 72, 89, 106, 107 })
+				.Set("TutorialController", "listDirArowLevel1", new List<int> { 1, 1, 1, 1, 2, 2 });
+		});
+
+		// The tutorial's text panel: the lower box tapped on (btNext) and the upper line.
+		static GameObject TutorialTexts() => EngineHost.BuildAsset(() =>
+		{
+			GameObject panel = Root("CanvasIntroduct", "Canvas", "PanelTutorialController");
+			GameObject down = Part(panel, "objTxtDown", false);
+			GameObject up = Part(panel, "objTextUp", false);
+			return panel.Set("PanelTutorialController", "objTxtDown", down).Set("PanelTutorialController", "objTextUp", up)
+				.Set("PanelTutorialController", "txtDown", Part(down, "txtDown", true, "Text").GetComponent(Type("Text")))
+				.Set("PanelTutorialController", "btNext", Part(down, "btNext", true, "Image", "Button").GetComponent(Type("Button")))
+				.Set("PanelTutorialController", "txtUp", Part(up, "txtUp", true, "Text").GetComponent(Type("Text")));
+		});
 
 		const int TypeMapSnow = 2;
 
@@ -104,6 +147,12 @@ namespace Play
 					Prefab("Prefabs/Player/" + heroes[h] + "/" + skin, Hero(skills[h]));
 				}
 			}
+			// What the tutorial's heroes and step controller find at run time (TutorialController.instance, the hero, the map).
+			foreach (string field in new[] { "IronManTutorial.tutorialController", "DefaultTutorial.tutorialController", "PlayerTutorial.tutorialController",
+				"TutorialController.defaultTutorial", "TutorialController.ironManTutorial", "TutorialController.mapControl", "TutorialController.panelTutorial" })
+			{
+				EngineHost.EmptyFields.Add(field);
+			}
 			Prefab("Prefabs/PlayerTutorials/0", Hero("DataDefaultOffline", "DefaultTutorial"));
 			Prefab("Prefabs/PlayerTutorials/1", Hero(null, "IronManTutorial"));
 			Prefab("Prefabs/PlayerTutorials/2", Hero("DataDefaultOffline", "DefaultTutorial"));
@@ -143,7 +192,13 @@ namespace Play
 			for (int i = 0; i < 6; i++)
 			{
 				string type = new[] { "SPEED", "UP_NUMBER_BOMB", "UP_RANGE_EXPLOSION", "FREEZE", "MAGIC", "COIN" }[i];
-				EngineHost.Prefabs["Prefabs/ItemIngame/" + i] = () => Root(type, "ControlItem").Set("ControlItem", "typeItem", type);
+				// Saved inactive, as pooled objects are: PoolController.SpawnItem switches a new copy off and on again.
+				EngineHost.Prefabs["Prefabs/ItemIngame/" + i] = () =>
+				{
+					GameObject item = Root(type, "ControlItem").Set("ControlItem", "typeItem", type);
+					item.SetActive(false);
+					return item;
+				};
 				Prefab("Prefabs/FXUseItemIngame/" + i);
 			}
 			Type typeItem = Type("Typeitem");

@@ -29,8 +29,12 @@ namespace Play
 		{
 			// One object that outlives scene loads (GameManager keeps it): TimeOutController first, its Start opens the profile
 			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
-			Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
+			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
 				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
+			// GameData's inspector lists that the match UI reads: the skill icons by hero, the item icons by item.
+			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
+			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
+			data.listIconItem = Enumerable.Range(0, 10).Select(i => new Sprite { name = "item" + i }).ToArray();
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
