@@ -81,9 +81,12 @@ namespace Play
 
 		static Component ComponentOf(GameObject go, string typeName) => go?.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == typeName);
 
+		// tap NAME [N]: the button of that name, or the Nth shown one of several (a list's cells share a name).
 		void Tap(string name)
 		{
-			GameObject go = Find(name);
+			string[] nth = name.Split(' ');
+			GameObject go = nth.Length == 2 && int.TryParse(nth[1], out int n)
+				? EngineHost.SceneObjects().Where(g => g.name == nth[0] && g.activeInHierarchy).Skip(n - 1).FirstOrDefault() : Find(name);
 			dynamic button = ComponentOf(go, "Button");
 			dynamic toggle = ComponentOf(go, "Toggle");
 			if (go == null || (button == null && toggle == null))

@@ -35,6 +35,9 @@ namespace Play
 			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
 			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
 			data.listIconItem = Enumerable.Range(0, 10).Select(i => new Sprite { name = "item" + i }).ToArray();
+			// The avatars and flags a player may choose, by id - 1 (data/levels.json's unlock levels).
+			data.listAvatarPlayer = Enumerable.Range(1, 6).Select(i => new Sprite { name = "avatar" + i }).ToArray();
+			data.listFlag = new[] { "Brazil", "Canada", "Chile", "France", "Japan", "Vietnam" }.Select(n => new Sprite { name = n }).ToArray();
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
@@ -60,6 +63,7 @@ namespace Play
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
 			LobbyPrefabs();
+			MetaPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}

@@ -157,14 +157,15 @@ public partial class GameData
 		return Icon(listIconHero, ShopConfig.listIdTypeHero.IndexOf((int)hero));
 	}
 
+	// Avatar and flag ids start at 1 (the profile's ids; the change panels send list index + 1).
 	public Sprite GetAvatar(int id)
 	{
-		return Icon(listAvatarPlayer, id);
+		return Icon(listAvatarPlayer, id - 1);
 	}
 
 	public Sprite GetFlag(int id)
 	{
-		return Icon(listFlag, id);
+		return Icon(listFlag, id - 1);
 	}
 
 	public Sprite GetGold(int index)
