@@ -1,7 +1,9 @@
 // The scene table's meta part: the screens of the profile, the spin, the missions, the settings and the road map ads, as
 // Resources "UI/<name>" prefabs with the item templates their controllers instantiate. Art stays blank.
+using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Play
 {
@@ -24,6 +26,33 @@ namespace Play
 				Child(profile, "changeFlagController", "ChangeFlagController").Set("ChangeFlagController", "gGroupFlagPrefab", group)
 					.Set("ChangeFlagController", "gFlagItemPrefab", Asset("FlagItem", "ElementUIChangeFlag"));
 				return profile;
+			};
+			// The spin: eight prize tiles, one per wheel slot; the wheel's start and finish events call the controller, as
+			// wired in the editor.
+			EngineHost.Prefabs["UI/SpinController"] = () =>
+			{
+				GameObject layer = Root("SpinController", "Canvas", "SpinController");
+				Component spin = layer.GetComponent(Type("SpinController"));
+				GameObject wheel = Child(layer, "wheel", "PrizeWheel");
+				Items(layer, "SpinController", "listGifts", Enumerable.Range(1, 8).Select(i => Child(wheel, "gift" + i, "ElementGiftSpin").GetComponent(Type("ElementGiftSpin"))));
+				I2.MiniGames.PrizeWheel prizeWheel = wheel.GetComponent<I2.MiniGames.PrizeWheel>();
+				prizeWheel.onStartSpinning.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), spin, "StartSpining"));
+				prizeWheel.onFinishSpinning.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), spin, "FinishSpin"));
+				return layer;
+			};
+			// The missions and achievements: one row template for both lists, its claim button wired to RecieveGift as in the
+			// editor.
+			EngineHost.Prefabs["UI/MissionController"] = () =>
+			{
+				GameObject layer = Root("MissionController", "Canvas", "MissionController");
+				GameObject row = EngineHost.BuildAsset(() =>
+				{
+					GameObject r = Root("ElementMission", "ElementMission");
+					Child(r, "btMission", "Button").GetComponent<UnityEngine.UI.Button>().onClick
+						.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), r.GetComponent(Type("ElementMission")), "RecieveGift"));
+					return r;
+				});
+				return layer.Set("MissionController", "prefabElementMission", row);
 			};
 		}
 	}

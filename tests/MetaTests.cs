@@ -80,4 +80,134 @@ public class MetaTests : IDisposable
 		Assert.Equal(2, account.FlagId);
 		Assert.Equal(3, GameManager.instance.data.profile.avatarId);
 	}
+
+	/// <summary>
+	/// The same device started again: it logs straight into the lobby.
+	/// </summary>
+	private static void Restart()
+	{
+		Phone.Start(EngineHost.DataPath);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		EngineHost.Step(2);
+	}
+
+	/// <summary>
+	/// Job 16: today's gift (day 1, 100 coins) is claimed once (op 13); the other days only show their rewards.
+	/// </summary>
+	[Fact]
+	public void TheDailyGiftIsClaimedOnce_AndTheOtherDaysOnlyShowTheirRewards()
+	{
+		Account account = Lobby("Gina");
+		string gift = Phone.Run("tap btGift", "wait 0.5", "show DailyGiftController");
+		Assert.Contains("txtBtReceive text=\"RECEIVE\"", gift);
+		Assert.Contains("txtQuantity text=\"100\"", gift);
+		Phone.Run("tap btReceive", "wait 1");
+		Assert.Equal(1100, account.Coin);
+		Assert.True(GameManager.instance.data.profile.isReciveDailyGift);
+		Assert.Contains("txtBtReceive text=\"RECEIVED\"", Phone.Run("show DailyGiftController"));
+		Assert.Contains("txtQuantityCoin text=\"1100\"", Phone.Run("show objLobby"));
+
+		// A second tap sends nothing.
+		Phone.Run("tap btReceive", "wait 1");
+		Assert.Equal(1100, account.Coin);
+		Assert.Equal(1100, GameManager.instance.data.profile.coin);
+
+		// Day 3 shows its 5 diamonds without a receive button; day 7 its 20 diamonds and an item.
+		gift = Phone.Run("tap btSelect 3", "wait 0.5", "show DailyGiftController");
+		Assert.Contains("txtName text=\"Diamond\"", gift);
+		Assert.Contains("txtQuantity text=\"5\"", gift);
+		Assert.Contains("btReceive [hidden]", gift);
+		gift = Phone.Run("tap btSelect 7", "wait 0.5", "show DailyGiftController");
+		Assert.Contains("txtQuantity text=\"20\"", gift);
+		Assert.Contains("txtQuantity text=\"x1\"", gift);
+	}
+
+	/// <summary>
+	/// Job 17: a player who bought in the shop (mission 10) and has a kill (achievement 1) claims both (ops 61, 66)
+	/// from the missions screen.
+	/// </summary>
+	[Fact]
+	public void ADoneMissionAndAReachedAchievementAreClaimedOnce()
+	{
+		Account account = Lobby("Mila");
+		account.MissionProgress[10] = 1;
+		account.Statistics[1] = 1;
+		Restart();
+		string missions = Phone.Run("tap btMisson", "wait 0.5", "show contentDailymission");
+		Assert.Contains("txtProgress text=\"COMPLETE!\"", missions);
+		Assert.Contains("txtProgress text=\"0/3\"", missions);
+
+		// Mission 10 gives 150 coins, 30 experience and a power-up card.
+		Phone.Run("tap btMission 2", "wait 1");
+		Assert.Contains(10, account.MissionsRewarded);
+		Assert.Equal(1150, account.Coin);
+		Assert.Contains("txtProgress text=\"DONE!\"", Phone.Run("show contentDailymission"));
+		string header = Phone.Run("show objLobby");
+		Assert.Contains("txtQuantityCoin text=\"1150\"", header);
+		Assert.Contains("txtExp text=\"30/100\"", header);
+
+		// Achievement 1 gives 5 diamonds and 50 experience, once.
+		Phone.Run("tap btAchievementOff", "wait 0.5", "tap btMission 4", "wait 1");
+		Assert.Contains(1, account.AchievementsRewarded);
+		Assert.Equal(55, account.Diamond);
+		Assert.Contains(1, GameManager.instance.data.profile.listAchievementRewarded);
+		Assert.Contains("txtQuantityDiamond text=\"55\"", Phone.Run("show objLobby"));
+	}
+
+	/// <summary>
+	/// Job 23: sound and music turned off and the second control scheme are kept for the next start; Rate opens the
+	/// store page.
+	/// </summary>
+	[Fact]
+	public void SoundMusicAndControlSettings_AreKeptForTheNextStart()
+	{
+		Lobby("Sami");
+		Phone.Run("tap btSetting", "wait 0.5", "tap btSoundOn", "tap btMusicOn", "call UISetting.Controll 1");
+		Assert.Equal(0, SoundManager.instance.fxSound.volume);
+		Assert.Equal(0, SoundManager.instance.bgMusic.volume);
+		TextWriter console = Console.Out;
+		StringWriter opened = new StringWriter();
+		Console.SetOut(opened);
+		try
+		{
+			Phone.Run("tap btRate");
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Contains("[open url] market://details?id=com.example.app", opened.ToString());
+
+		Restart();
+		Assert.Equal(0, SoundManager.instance.fxSound.volume);
+		Assert.Equal(0, SoundManager.instance.bgMusic.volume);
+		string settings = Phone.Run("tap btSetting", "wait 0.5", "show UISetting");
+		Assert.Contains("btSoundOn [hidden]", settings);
+		Assert.Contains("btMusicOn [hidden]", settings);
+		Assert.Equal(1, SceneUIController.instance.uiSetting.control.value);
+
+		// Sound on again.
+		Phone.Run("tap btSoundOff");
+		Assert.Equal(1, SoundManager.instance.fxSound.volume);
+		Assert.Equal(1, PlayerPrefs.GetInt("SoundOn"));
+	}
+
+	/// <summary>
+	/// Job 24: pausing the app schedules the reminders (come back, free spin, free chest, daily gift), coming back
+	/// clears them; once today's gift is taken, the next pause leaves today's gift reminder out.
+	/// </summary>
+	[Fact]
+	public void PausingSchedulesTheReminders_AndATakenGiftDropsItsReminder()
+	{
+		Lobby("Nora");
+		EngineHost.SendToAll("OnApplicationPause", true);
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 8, 9 }, LocalNotification.scheduled.ConvertAll(n => n.id).ToArray());
+		Assert.Equal(1, PlayerPrefs.GetInt("SendNoti"));
+		EngineHost.SendToAll("OnApplicationPause", false);
+		Assert.Empty(LocalNotification.scheduled);
+
+		Phone.Run("tap btGift", "wait 0.5", "tap btReceive", "wait 1");
+		EngineHost.SendToAll("OnApplicationPause", true);
+		Assert.Equal(new[] { 1, 2, 3, 4, 5, 9 }, LocalNotification.scheduled.ConvertAll(n => n.id).ToArray());
+	}
 }

@@ -1,5 +1,4 @@
-// Stand-in for I2 MiniGames: PrizeWheel.StartSpinning raises its start event and, after a fixed spin time, its finish event with the chosen slot. Not the real library.
-using System;
+// Stand-in for I2 MiniGames: PrizeWheel.StartSpinning raises its start event and, after a fixed spin time, its finish event. Not the real library.
 using System.Collections;
 using UnityEngine;
 using UnityEngine.Events;
@@ -8,25 +7,20 @@ namespace I2.MiniGames
 {
 	public class PrizeWheel : MonoBehaviour
 	{
-		[Serializable]
-		public class SlotEvent : UnityEvent<int>
-		{
-		}
-
 		public float spinTime = 2f;
 		public UnityEvent onStartSpinning = new UnityEvent();
-		public SlotEvent onFinishSpinning = new SlotEvent();
+		public UnityEvent onFinishSpinning = new UnityEvent();
 
 		public void StartSpinning(int forcedSlot)
 		{
 			onStartSpinning.Invoke();
-			StartCoroutine(Spin(forcedSlot));
+			StartCoroutine(Spin());
 		}
 
-		private IEnumerator Spin(int slot)
+		private IEnumerator Spin()
 		{
 			yield return new WaitForSeconds(spinTime);
-			onFinishSpinning.Invoke(slot);
+			onFinishSpinning.Invoke();
 		}
 	}
 }

@@ -1102,6 +1102,11 @@ namespace UnityEngine
 
 		static object CloneValue(object value, Dictionary<object, object> map, bool allFields)
 		{
+			// A listener set in the editor on a component of the copied tree calls that component's copy.
+			if (value is Delegate call && call.Target is Object && map.TryGetValue(call.Target, out object target))
+			{
+				return Delegate.CreateDelegate(call.GetType(), target, call.Method);
+			}
 			if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is Delegate)
 			{
 				return value;
