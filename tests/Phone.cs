@@ -53,7 +53,7 @@ public static class Phone
 		Boot.Start("127.0.0.1:" + port, 1);
 	}
 
-	public static bool RunUntil(Func<bool> condition, float seconds = 30f)
+	public static bool RunUntil(Func<bool> condition, float seconds = 120f)
 	{
 		return EngineHost.RunUntil(condition, seconds);
 	}

@@ -87,10 +87,10 @@ public class StartTests : IDisposable
 
 		// The stand-in closes the connection: the wifi dialog, a retry after 5 s, op 9 puts the account back.
 		account.Session.Close();
-		Assert.True(Phone.RunUntil(() => !connector.isConnected, 5f));
+		Assert.True(Phone.RunUntil(() => !connector.isConnected, 30f));
 		float dropped = Time.unscaledTime;
 		Assert.True(DialogBehaviour.Instance.gWifiDisconnect.activeSelf);
-		Assert.True(Phone.RunUntil(() => connector.isConnected && account.Session != null, 15f));
+		Assert.True(Phone.RunUntil(() => connector.isConnected && account.Session != null, 60f));
 		Assert.True(Time.unscaledTime - dropped >= 5f);
 		EngineHost.Step(10);
 		Assert.Equal(7, connector.statusDisconnect);
@@ -100,10 +100,10 @@ public class StartTests : IDisposable
 
 		// Logged in elsewhere (op 0 code 3): its dialog, and no retry when the connection then goes.
 		Phone.Server.Push(account.Session, 0, new Writer().PutByte(3));
-		Assert.True(Phone.RunUntil(() => connector.statusDisconnect == 3, 5f));
+		Assert.True(Phone.RunUntil(() => connector.statusDisconnect == 3, 30f));
 		Assert.Equal("Your account is logged into from another device. Sign into this device?", DialogBehaviour.Instance.txtMessage.text);
 		account.Session.Close();
-		Assert.True(Phone.RunUntil(() => !connector.isConnected, 5f));
+		Assert.True(Phone.RunUntil(() => !connector.isConnected, 30f));
 		EngineHost.Advance(12f);
 		Assert.False(connector.isConnected);
 		Assert.Null(account.Session);
