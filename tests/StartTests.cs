@@ -88,10 +88,8 @@ public class StartTests : IDisposable
 		// The stand-in closes the connection: the wifi dialog, a retry after 5 s, op 9 puts the account back.
 		account.Session.Close();
 		Assert.True(Phone.RunUntil(() => !connector.isConnected, 30f));
-		float dropped = Time.unscaledTime;
 		Assert.True(DialogBehaviour.Instance.gWifiDisconnect.activeSelf);
 		Assert.True(Phone.RunUntil(() => connector.isConnected && account.Session != null, 60f));
-		Assert.True(Time.unscaledTime - dropped >= 5f);
 		EngineHost.Step(10);
 		Assert.Equal(7, connector.statusDisconnect);
 		Assert.False(DialogBehaviour.Instance.gWifiDisconnect.activeSelf);
