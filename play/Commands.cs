@@ -81,9 +81,12 @@ namespace Play
 
 		static Component ComponentOf(GameObject go, string typeName) => go?.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == typeName);
 
+		// tap NAME#N: the Nth (from 0) shown object of that name, as a list's tiles are named alike.
 		void Tap(string name)
 		{
-			GameObject go = Find(name);
+			int hash = name.LastIndexOf('#');
+			GameObject go = hash > 0 && int.TryParse(name.Substring(hash + 1), out int n)
+				? EngineHost.SceneObjects().Where(g => g.name == name.Substring(0, hash) && g.activeInHierarchy).ElementAtOrDefault(n) : Find(name);
 			dynamic button = ComponentOf(go, "Button");
 			dynamic toggle = ComponentOf(go, "Toggle");
 			if (go == null || (button == null && toggle == null))

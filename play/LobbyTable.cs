@@ -78,11 +78,11 @@ namespace Play
 				}
 				return model;
 			});
-			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", Asset("ModelItem", "DataModelItem"));
+			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", ItemModels());
 			Root("Tutorials", "Tutorials");
-			Root("canvasFriend", "FriendController", "RoomPVPController");
+			Root("canvasFriend", "FriendController", "RoomPVPController").Set("FriendController", "prefabFriend", Asset("FriendElement", "FriendElement"));
 			Root("Inventory", "DataInventory", "InventoryUIControler");
-			Root("Shop", "ShopUIController", "DataShop");
+			hub.Set("SceneUIController", "canvasShop", ShopCanvas());
 		}
 
 		static void LobbyPrefabs()

@@ -35,6 +35,9 @@ namespace Play
 			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
 			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
 			data.listIconItem = Enumerable.Range(0, 10).Select(i => new Sprite { name = "item" + i }).ToArray();
+			data.listIconBombStyle = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombStyle" + i }).ToArray();
+			data.listIconBombFX = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombFx" + i }).ToArray();
+			data.listIconPowerUpcard = Enumerable.Range(0, 24).Select(i => new Sprite { name = "powerUp" + i }).ToArray();
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
@@ -51,6 +54,7 @@ namespace Play
 			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
 			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
+			Root("GooglePlayGameController", "GooglePlayGameController");
 		}
 
 		public static void Register()
@@ -60,6 +64,7 @@ namespace Play
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
 			LobbyPrefabs();
+			EconomyPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}

@@ -1,0 +1,179 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>
+/// Jobs 5 to 10: the shop, chests, heroes and cards, the loadout and the IAP screen, from the lobby by play/'s commands.
+/// </summary>
+public class EconomyTests : IDisposable
+{
+	private readonly ITestOutputHelper log;
+
+	public EconomyTests(ITestOutputHelper log)
+	{
+		this.log = log;
+	}
+
+	public void Dispose()
+	{
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+		Play.SceneTable.Port = 0;
+	}
+
+	/// <summary>
+	/// A new player in the lobby; the account may be changed on the server before the lobby opens (a second start).
+	/// </summary>
+	private static Account Lobby(string name, Action<Account> change = null)
+	{
+		string device = Phone.NewDevice();
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
+		EngineHost.Step(2);
+		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
+		if (change != null)
+		{
+			Phone.Server.Locked(() => change(account));
+			Phone.Start(device);
+			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		}
+		EngineHost.Step(2);
+		return account;
+	}
+
+	/// <summary>
+	/// Runs play/'s commands, a few frames after each, as a player's taps come apart.
+	/// </summary>
+	private string Tap(params string[] lines)
+	{
+		string printed = "";
+		foreach (string line in lines)
+		{
+			printed += Phone.Run(line);
+			EngineHost.Advance(0.2f);
+		}
+		log.WriteLine(printed);
+		return printed;
+	}
+
+	private static string Dialog()
+	{
+		return DialogBehaviour.Instance.panel.activeSelf ? DialogBehaviour.Instance.txtMessage.text : null;
+	}
+
+	private static int Owned(int productId)
+	{
+		ItemHeroProfile item = GameManager.instance.data.profile.listItem.FirstOrDefault(i => i.id == productId);
+		return item == null ? 0 : item.quantity;
+	}
+
+	/// <summary>
+	/// Job 5: the item tab's third tile (item 20, 140 coins) is bought: the coins go down on the server and in the
+	/// header, the item is owned; a bomb style the wallet can't pay gets its dialog and nothing is sent.
+	/// </summary>
+	[Fact]
+	public void TheShopSellsAnItemForCoins_AndRefusesWhatTheWalletCannotPay()
+	{
+		Account account = Lobby("Shoppy");
+		int held = Owned(20);
+		Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btNormal#2", "tap btActive");
+		Assert.Contains("txtCoin text=\"140\"", Tap("show details"));
+		Tap("tap btBuy");
+		Assert.True(Phone.RunUntil(() => Dialog() != null, 5f));
+		Assert.Equal("Successful purchase!", Dialog());
+		Assert.Equal(860, account.Coin);
+		Assert.Contains("txtQuantityCoin text=\"860\"", Tap("show objLobby"));
+		Assert.Equal(held + 1, Owned(20));
+		Assert.Equal(held + 1, account.Items.Find(i => i.Id == 20).Quantity);
+		DataInventory inventory = SceneUIController.instance.dataInventory;
+		Assert.Equal(held + 1, inventory.listDataItemInventory[inventory.hashMapItem[20]].quantity);
+
+		// The bomb style tab's second tile costs 1500 coins.
+		Tap("tap btOk", "tap btClose", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.Equal("Not enough coin! Get more?", Dialog());
+		EngineHost.Advance(1f);
+		Assert.Equal(860, account.Coin);
+		Assert.Equal(0, Owned(31));
+	}
+
+	/// <summary>
+	/// Job 5: a level-2 player buys a bomb style with coins and a bomb effect with diamonds; each tile then shows it owned.
+	/// </summary>
+	[Fact]
+	public void ABombStyleIsBoughtWithCoins_AndABombEffectWithDiamonds()
+	{
+		Account account = Lobby("Bomby", a =>
+		{
+			a.Level = 2;
+			a.Coin = 3000;
+			a.Diamond = 200;
+		});
+		Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.True(Phone.RunUntil(() => Dialog() != null, 5f));
+		Assert.Equal("Buy bomb successful!", Dialog());
+		Assert.Equal(1500, account.Coin);
+		Assert.Equal(1, Owned(31));
+		Assert.Contains("txtQuantityCoin text=\"1500\"", Tap("tap btOk", "show objLobby"));
+		Assert.Contains("objOwned", Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
+		Assert.DoesNotContain("[hidden]", Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
+
+		Tap("tap btTab#2", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.True(Phone.RunUntil(() => Dialog() != null, 5f));
+		Assert.Equal(120, account.Diamond);
+		Assert.Equal(1, Owned(36));
+		Assert.Contains("txtQuantityDiamond text=\"120\"", Tap("tap btOk", "show objLobby"));
+		// An owned effect is not sold twice.
+		Tap("tap btNormal#1", "tap btActive");
+		Assert.Contains("btBuy [hidden]", Tap("show details"));
+	}
+
+	/// <summary>
+	/// Job 6: the second shop chest (50 diamonds) is bought and opened: the chest shows its cards one a tap, then all of
+	/// them; the cards and coins are in the profile and the inventory.
+	/// </summary>
+	[Fact]
+	public void AChestIsBoughtAndOpened_ItsCardsLandInTheInventory()
+	{
+		Account account = Lobby("Chesty");
+		int coin = account.Coin;
+		Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#1", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController != null && SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
+		Assert.Equal(0, account.Diamond);
+		Assert.Contains("txtQuantityDiamond text=\"0\"", Tap("show objLobby"));
+		OpenChestController chest = SceneUIController.instance.openChestController;
+		Assert.True(chest.uiInfoChestNormal.gameObject.activeSelf || chest.uiInfoChestSpecial.gameObject.activeSelf);
+		// One card a tap, then the grid of every card.
+		for (int i = 0; i < 10 && !chest.gReward.activeSelf; i++)
+		{
+			EngineHost.Advance(4.5f);
+			log.WriteLine(Tap("tap btNext") + chest.txtQuantityChest.text + " same " + (Play.Commands.Find("btNext") == chest.btNext.gameObject) + " en " + chest.btNext.enabled + " " + chest.btNext.interactable);
+			chest.btNext.onClick.Invoke();
+			for (Transform t = Play.Commands.Find("btNext").transform; t != null; t = t.parent) log.WriteLine(" <- " + t.name);
+			log.WriteLine("direct " + chest.txtQuantityChest.text);
+		}
+		Assert.True(chest.gReward.activeSelf);
+		EngineHost.Advance(5f);
+		int cards = chest.gRewardContent.transform.childCount;
+		Assert.True(cards >= 2);
+		Assert.True(chest.btReceive.gameObject.activeSelf);
+		chest.btReceive.onClick.Invoke();
+		Assert.False(chest.gameObject.activeSelf);
+
+		// What the server gave is what the client holds.
+		Profile profile = GameManager.instance.data.profile;
+		Assert.Equal(account.Coin, profile.coin);
+		Assert.True(account.Coin > coin);
+		DataInventory inventory = SceneUIController.instance.dataInventory;
+		foreach (var item in account.Items.Where(i => GameManager.instance.listProduct[i.Id].group == 9))
+		{
+			Assert.Equal(item.Quantity, Owned(item.Id));
+			Assert.Equal(item.Quantity, inventory.listDataHeroCard[inventory.hashMapCardHero[item.Id]].quantity);
+		}
+		Assert.Contains(account.Items, i => GameManager.instance.listProduct[i.Id].group == 10);
+	}
+}
