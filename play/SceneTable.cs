@@ -38,6 +38,9 @@ namespace Play
 			// The avatars and flags a player may choose, by id - 1 (data/levels.json's unlock levels).
 			data.listAvatarPlayer = Enumerable.Range(1, 6).Select(i => new Sprite { name = "avatar" + i }).ToArray();
 			data.listFlag = new[] { "Brazil", "Canada", "Chile", "France", "Japan", "Vietnam" }.Select(n => new Sprite { name = n }).ToArray();
+			data.listIconBombStyle = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombStyle" + i }).ToArray();
+			data.listIconBombFX = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombFx" + i }).ToArray();
+			data.listIconPowerUpcard = Enumerable.Range(0, 24).Select(i => new Sprite { name = "powerUp" + i }).ToArray();
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
@@ -64,6 +67,7 @@ namespace Play
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
 			LobbyPrefabs();
 			MetaPrefabs();
+			EconomyPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}

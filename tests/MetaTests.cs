@@ -70,9 +70,9 @@ public class MetaTests : IDisposable
 		Assert.Equal("Robert20", account.Name);
 
 		// Avatar 5 unlocks at level 3: a tip, nothing sent; avatar 3 and flag 2 are free at level 1.
-		Phone.Run("tap btCancel", "tap btChangeAvatar", "wait 0.5", "tap btAvatar 5");
+		Phone.Run("tap btCancel", "tap btChangeAvatar", "wait 0.5", "tap btAvatar#4");
 		Assert.Equal("Unlock with level 3", SceneUIController.instance.profileController.changeAvatarController.txtTip.text);
-		Phone.Run("tap btAvatar 3", "wait 1", "tap btChangeFlag", "wait 0.5", "tap btFlag 2", "wait 1");
+		Phone.Run("tap btAvatar#2", "wait 1", "tap btChangeFlag", "wait 0.5", "tap btFlag#1", "wait 1");
 		info = Phone.Run("show infoController");
 		Assert.Contains("imgAvatar image=avatar3", info);
 		Assert.Contains("imgFlag image=Canada", info);
@@ -113,11 +113,11 @@ public class MetaTests : IDisposable
 		Assert.Equal(1100, GameManager.instance.data.profile.coin);
 
 		// Day 3 shows its 5 diamonds without a receive button; day 7 its 20 diamonds and an item.
-		gift = Phone.Run("tap btSelect 3", "wait 0.5", "show DailyGiftController");
+		gift = Phone.Run("tap btSelect#2", "wait 0.5", "show DailyGiftController");
 		Assert.Contains("txtName text=\"Diamond\"", gift);
 		Assert.Contains("txtQuantity text=\"5\"", gift);
 		Assert.Contains("btReceive [hidden]", gift);
-		gift = Phone.Run("tap btSelect 7", "wait 0.5", "show DailyGiftController");
+		gift = Phone.Run("tap btSelect#6", "wait 0.5", "show DailyGiftController");
 		Assert.Contains("txtQuantity text=\"20\"", gift);
 		Assert.Contains("txtQuantity text=\"x1\"", gift);
 	}
@@ -138,7 +138,7 @@ public class MetaTests : IDisposable
 		Assert.Contains("txtProgress text=\"0/3\"", missions);
 
 		// Mission 10 gives 150 coins, 30 experience and a power-up card.
-		Phone.Run("tap btMission 2", "wait 1");
+		Phone.Run("tap btMission#1", "wait 1");
 		Assert.Contains(10, account.MissionsRewarded);
 		Assert.Equal(1150, account.Coin);
 		Assert.Contains("txtProgress text=\"DONE!\"", Phone.Run("show contentDailymission"));
@@ -147,7 +147,7 @@ public class MetaTests : IDisposable
 		Assert.Contains("txtExp text=\"30/100\"", header);
 
 		// Achievement 1 gives 5 diamonds and 50 experience, once.
-		Phone.Run("tap btAchievementOff", "wait 0.5", "tap btMission 4", "wait 1");
+		Phone.Run("tap btAchievementOff", "wait 0.5", "tap btMission#3", "wait 1");
 		Assert.Contains(1, account.AchievementsRewarded);
 		Assert.Equal(55, account.Diamond);
 		Assert.Contains(1, GameManager.instance.data.profile.listAchievementRewarded);
