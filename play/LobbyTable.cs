@@ -81,7 +81,7 @@ namespace Play
 			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", ItemModels());
 			Root("Tutorials", "Tutorials");
 			Root("canvasFriend", "FriendController", "RoomPVPController").Set("FriendController", "prefabFriend", Asset("FriendElement", "FriendElement"));
-			Root("Inventory", "DataInventory", "InventoryUIControler");
+			hub.Set("SceneUIController", "canvasInventory", InventoryCanvas());
 			hub.Set("SceneUIController", "canvasShop", ShopCanvas());
 		}
 

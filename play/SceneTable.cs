@@ -40,6 +40,7 @@ namespace Play
 			data.listFlag = new[] { "Brazil", "Canada", "Chile", "France", "Japan", "Vietnam" }.Select(n => new Sprite { name = n }).ToArray();
 			data.listIconBombStyle = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombStyle" + i }).ToArray();
 			data.listIconBombFX = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombFx" + i }).ToArray();
+			data.listIconHero = Enumerable.Range(0, 10).Select(i => new Sprite { name = "hero" + i }).ToArray();
 			data.listIconPowerUpcard = Enumerable.Range(0, 24).Select(i => new Sprite { name = "powerUp" + i }).ToArray();
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
@@ -68,6 +69,7 @@ namespace Play
 			LobbyPrefabs();
 			MetaPrefabs();
 			EconomyPrefabs();
+			CardPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}

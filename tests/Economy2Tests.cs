@@ -1,0 +1,158 @@
+using System;
+using System.Linq;
+using GameServer;
+using GameServer.Handlers;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+/// <summary>
+/// Jobs 7 to 10: heroes and cards, the loadout, the free and battle chests, the IAP screen, from the lobby by play/'s
+/// commands.
+/// </summary>
+public class Economy2Tests : IDisposable
+{
+	private readonly ITestOutputHelper log;
+
+	public Economy2Tests(ITestOutputHelper log)
+	{
+		this.log = log;
+	}
+
+	public void Dispose()
+	{
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+		Play.SceneTable.Port = 0;
+	}
+
+	/// <summary>
+	/// A new player in the lobby; the account may be changed on the server, then the phone starts again.
+	/// </summary>
+	private static Account Lobby(string name, Action<Account> change = null)
+	{
+		string device = Phone.NewDevice();
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
+		EngineHost.Step(2);
+		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
+		if (change != null)
+		{
+			Phone.Server.Locked(() => change(account));
+			Phone.Start(device);
+			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		}
+		EngineHost.Step(2);
+		return account;
+	}
+
+	/// <summary>
+	/// Runs play/'s commands, a fifth of a second after each, and returns what they printed.
+	/// </summary>
+	private string Tap(params string[] lines)
+	{
+		string printed = "";
+		foreach (string line in lines)
+		{
+			printed += Phone.Run(line);
+			EngineHost.Advance(0.2f);
+		}
+		log.WriteLine(printed);
+		return printed;
+	}
+
+	private static string Dialog()
+	{
+		return DialogBehaviour.Instance.panel.activeSelf ? DialogBehaviour.Instance.txtMessage.text : null;
+	}
+
+	private static int Owned(int productId)
+	{
+		ItemHeroProfile item = GameManager.instance.data.profile.listItem.FirstOrDefault(i => i.id == productId);
+		return item == null ? 0 : item.quantity;
+	}
+
+	/// <summary>
+	/// Job 8: ten Iron cards unlock Iron (hero 11, the third hero tile) for no coins; the default hero's upgrade screen
+	/// takes its twenty cards and 2000 coins to star 2 and then shows the next star's cost.
+	/// </summary>
+	[Fact]
+	public void AHeroIsUnlockedFromItsCards_AndAStarIsRaisedOnTheUpgradeScreen()
+	{
+		Account account = Lobby("Heroic", a =>
+		{
+			Products.AddItem(a, 61, 10);
+			Products.AddItem(a, 58, 25);
+			a.Coin = 3000;
+		});
+		Tap("call UILobbyController.ClickBtMenuRight CARD", "tap btCard#2", "tap btUnlock");
+		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.GetStarHero(11) == 1, 5f));
+		Assert.Equal(1, account.Heroes.Find(h => h.Id == 11).Star);
+		Assert.Equal(0, Products.Quantity(account, 61));
+		Assert.Equal(0, Owned(61));
+		Assert.Contains("icon image=hero2", Tap("show cardsHero"));
+
+		Tap("tap btCard#0", "tap btUpGrades");
+		string screen = Tap("show UpgradeHero");
+		Assert.Contains("txtProgress text=\"25/20\"", screen);
+		Assert.Contains("txtGoldUprage text=\"2000\"", screen);
+		Assert.Contains("txtHpBonus text=\"+20\"", screen);
+		Tap("tap btUpgrate");
+		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.GetStarHero(1) == 2, 5f));
+		EngineHost.Advance(5f);
+		screen = Tap("show UpgradeHero");
+		Assert.Contains("star1 image", screen);
+		Assert.Contains("star2 [hidden]", screen);
+		Assert.Contains("txtHp text=\"20\"", screen);
+		Assert.Contains("txtProgress text=\"5/50\"", screen);
+		Assert.Contains("txtGoldUprage text=\"5000\"", screen);
+		Assert.Contains("btUpgrate [hidden]", screen);
+		Assert.Equal(2, account.Heroes.Find(h => h.Id == 1).Star);
+		Assert.Equal(1000, account.Coin);
+		Assert.Equal(5, Products.Quantity(account, 58));
+		Assert.Equal(5, Owned(58));
+		Assert.Contains("txtQuantityCoin text=\"1000\"", Tap("show txtQuantityCoin"));
+	}
+
+	/// <summary>
+	/// Job 8: five common damage cards (64) and 500 coins combine into a rare one (65) from the power-up tab's details;
+	/// the result panel shows it; four cards are one too few.
+	/// </summary>
+	[Fact]
+	public void PowerUpCardsAreCombinedIntoTheNextTier_AndTooFewCardsAreRefused()
+	{
+		Account account = Lobby("Combiner", a =>
+		{
+			Products.AddItem(a, 64, 5);
+			Products.AddItem(a, 67, 4);
+			a.Coin = 600;
+		});
+		string details = Tap("call UILobbyController.ClickBtMenuRight CARD", "tap btCardTab#2", "tap btCard#0", "tap btUpGrades", "show detailsPowerUp");
+		Assert.Contains("txtUpgrades text=\"5/5\"", details);
+		Assert.Contains("txtCoin text=\"500\"", details);
+		Tap("tap btCombine");
+		Assert.True(Phone.RunUntil(() => Owned(65) == 1, 5f));
+		string result = Tap("show panelCombined");
+		Assert.Contains("iconPowerup image=powerUp1", result);
+		Assert.Contains("txtBonus text=\"+10%\"", result);
+		Assert.Equal(1, Products.Quantity(account, 65));
+		Assert.Equal(0, Products.Quantity(account, 64));
+		Assert.Equal(0, Owned(64));
+		Assert.Equal(100, account.Coin);
+		Assert.Contains("txtQuantityCoin text=\"100\"", Tap("show txtQuantityCoin"));
+		string cards = Tap("show cardsPowerUp");
+		Assert.Contains("txtQuantity text=\"0/5\"", cards);
+		Assert.Contains("txtQuantity text=\"1/10\"", cards);
+
+		// Four bomb quantity cards (67): the tile offers only its info, whose combine button says what is missing.
+		Tap("tap btCloseUpgrades", "tap btCard#3");
+		ElementItemInventory tile = SceneUIController.instance.controllerInventory.powerUpCardController.listElementCard[3];
+		Assert.False(tile.objBtUpgrades.activeSelf);
+		Assert.True(tile.objBtInfo.activeSelf);
+		Tap("tap btInfo", "tap btCombine");
+		Assert.Equal("Not enough card! Get more?", Dialog());
+		Assert.Equal(4, Products.Quantity(account, 67));
+	}
+}
