@@ -67,6 +67,7 @@ namespace Play
 				}
 				return level.GetComponent(Type("LevelElement"));
 			}));
+			ChooseHeroScreen(map);
 			// The shared 3D models the hub instantiates once (InitModel): every hero with its four skins, the item models.
 			GameObject hero = EngineHost.BuildAsset(() =>
 			{

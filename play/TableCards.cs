@@ -101,6 +101,45 @@ namespace Play
 			return tile;
 		}
 
+		// The hero choice before a match (on the campaign map's canvas): a tile per owned hero, the slots of the loadout
+		// (3 items, 3 power-up cards, skin, bomb style, bomb effect; their taps are wired in the editor to
+		// SetActiveListItem/SetActiveListPowerCard/SetActiveSkin/SetActiveBombStyle/SetActiveBombFx), the hero's stars,
+		// and the card list (ChooseCard) whose cells each carry their equip button.
+		static void ChooseHeroScreen(GameObject map)
+		{
+			GameObject heroTile = EngineHost.BuildAsset(() =>
+			{
+				GameObject tile = Root("ElementHeroCampaign", "ElementHeroCampaign");
+				return tile.Set("ElementHeroCampaign", "button", Child(tile, "btHero", "Image", "Button").GetComponent(Type("Button")));
+			});
+			map.Set("UIChooseHeroCampaign", "prefabElementHeroCampaign", heroTile).Set("UIChooseHeroCampaign", "transListHero", Child(map, "transListHero").transform);
+			Items(map, "UIChooseHeroCampaign", "listInfoItemSelect", Enumerable.Range(0, 3).Select(i => Child(map, "slotItem" + i, "InfoItemSelect").GetComponent(Type("InfoItemSelect"))));
+			Items(map, "UIChooseHeroCampaign", "listInfoPowerupCardSelect", Enumerable.Range(0, 3).Select(i => Child(map, "slotPowerUp" + i, "InfoItemSelect").GetComponent(Type("InfoItemSelect"))));
+			foreach (string slot in new[] { "skinSelect", "bombStyleSelect", "bombFxSelect" })
+			{
+				map.Set("UIChooseHeroCampaign", slot, Child(map, slot, "InfoItemSelect").GetComponent(Type("InfoItemSelect")));
+			}
+			GameObject info = Child(map, "infoHero", "InfoHeroCampaign");
+			Items(info, "InfoHeroCampaign", "listStarHero", Enumerable.Range(0, 5).Select(i => Child(info, "star" + i)));
+			map.Set("UIChooseHeroCampaign", "infoHero", info.GetComponent(Type("InfoHeroCampaign")));
+			GameObject panel = Child(map, "panelSelectCard", "ChooseCard");
+			panel.SetActive(false);
+			GameObject content = Child(panel, "content", "GridLayoutGroup", "ContentSizeFitter", "CrollViewController");
+			GameObject cell = EngineHost.BuildAsset(() =>
+			{
+				GameObject c = Root("InfoItem", "InfoItem");
+				Child(c, "g_plus").SetActive(false);
+				GameObject choose = Child(c, "bgChoose");
+				GameObject equip = Child(choose, "btEquip", "Image", "Button");
+				return c.Set("InfoItem", "rec", c.transform).Set("InfoItem", "bt", Child(c, "btChoice", "Image", "Button").GetComponent(Type("Button"))).Set("InfoItem", "bgChoose", choose)
+					.Set("InfoItem", "btEquip", equip.GetComponent(Type("Button"))).Set("InfoItem", "imgEquip", equip.GetComponent(Type("Image")))
+					.Set("InfoItem", "txtEquip", Child(equip, "txtEquip", "Text").GetComponent(Type("Text")));
+			});
+			panel.Set("ChooseCard", "content", content.transform).Set("ChooseCard", "prefabElement", cell).Set("ChooseCard", "layoutGroup", content.GetComponent(Type("GridLayoutGroup")))
+				.Set("ChooseCard", "contentSizeFitter", content.GetComponent(Type("ContentSizeFitter"))).Set("ChooseCard", "crollViewController", content.GetComponent(Type("CrollViewController")));
+			map.Set("UIChooseHeroCampaign", "panelSelectCard", panel.GetComponent(Type("ChooseCard")));
+		}
+
 		static void CardPrefabs()
 		{
 			// A tile's controller is the tab that spawns it.

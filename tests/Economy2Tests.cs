@@ -155,4 +155,57 @@ public class Economy2Tests : IDisposable
 		Assert.Equal("Not enough card! Get more?", Dialog());
 		Assert.Equal(4, Products.Quantity(account, 67));
 	}
+
+	/// <summary>
+	/// Job 9: on the hero choice before a campaign level, three items, three power-up cards, a bomb style and a bomb
+	/// effect are equipped on the default hero, and Iron gets its skin (the default hero has none); the loadout is
+	/// kept on the phone for each hero and comes back on the next start.
+	/// </summary>
+	[Fact]
+	public void TheLoadoutIsEquippedHeroByHero_AndKeptOnThePhone()
+	{
+		Account account = Lobby("Loader", a =>
+		{
+			foreach (int id in new[] { 18, 19, 20, 64, 67, 70, 31, 36, 4 })
+			{
+				Products.AddItem(a, id, 2);
+			}
+			a.Heroes.Add(new HeroState { Id = 11, Level = 1, Star = 1 });
+		});
+		string device = EngineHost.DataPath;
+		Tap("tap btCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Tap("call UIChooseHeroCampaign.SetActiveListItem 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
+		Tap("call UIChooseHeroCampaign.SetActiveListPowerCard 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
+		Tap("call UIChooseHeroCampaign.SetActiveBombStyle", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
+		Tap("call UIChooseHeroCampaign.SetActiveBombFx", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
+		Tap("call UIChooseHeroCampaign.SetActiveSkin");
+		Assert.Equal("Default hero doesn't have a costume", Dialog());
+		GameManager game = GameManager.instance;
+		Assert.Equal(new[] { 18, 19, 20 }, game.listIndexItemPlayer.OrderBy(i => i).ToArray());
+		Assert.Equal(new[] { 64, 67, 70 }, game.listIndexPowerup.OrderBy(i => i).ToArray());
+		Assert.Equal(31, game.idStyleBombHero);
+		Assert.Equal(36, game.idFXbombHero);
+		string screen = Tap("tap btOk", "show slotItem2", "show slotPowerUp2", "show bombStyleSelect", "show bombFxSelect");
+		Assert.DoesNotContain("panelIcon [hidden]", screen);
+		Assert.Contains("icon image=bombStyle1", screen);
+		Assert.Contains("icon image=bombFx1", screen);
+
+		// Iron (the second hero tile) starts empty and takes its skin.
+		Tap("tap btHero#1");
+		Assert.Equal(-1, game.listIndexItemPlayer[0]);
+		Tap("call UIChooseHeroCampaign.SetActiveSkin", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
+		Assert.Equal(4, game.idSkinHero);
+		Assert.Equal(TYPE_PLAYER_HEROS.IRON_MAN, game.typePlayer);
+
+		// The next start: both heroes' loadouts are read back from the phone.
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		EngineHost.Step(2);
+		Tap("tap btCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Assert.Equal(4, GameManager.instance.idSkinHero);
+		Tap("tap btHero#0");
+		Assert.Equal(new[] { 18, 19, 20 }, GameManager.instance.listIndexItemPlayer.OrderBy(i => i).ToArray());
+		Assert.Equal(new[] { 64, 67, 70 }, GameManager.instance.listIndexPowerup.OrderBy(i => i).ToArray());
+		Assert.Equal(36, GameManager.instance.idFXbombHero);
+	}
 }
