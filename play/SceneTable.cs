@@ -54,10 +54,12 @@ namespace Play
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
-			Root("AdManager", "VungleController", "AdManager");
-			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
-			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			// The SDK object outlives scene loads (its managers keep it); the ads live under it, as the lobby's chest, spin
+			// and road map ads need them.
+			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			Child(sdk, "AdManager", "VungleController", "AdManager");
+			Child(sdk, "AdsController", "AdsController");
 		}
 
 		public static void Register()

@@ -208,4 +208,73 @@ public class Economy2Tests : IDisposable
 		Assert.Equal(new[] { 64, 67, 70 }, GameManager.instance.listIndexPowerup.OrderBy(i => i).ToArray());
 		Assert.Equal(36, GameManager.instance.idFXbombHero);
 	}
+
+	/// <summary>
+	/// Job 7: the free chest is opened (its cards land in the profile) and then counts down from four hours; an ad
+	/// takes 30 minutes off; a tap while it counts down shows the chest's info instead. The battle chest, its ten
+	/// crowns won, is opened and starts its hour.
+	/// </summary>
+	[Fact]
+	public void TheFreeAndBattleChestsOpen_ThenCountDown_AndAnAdShortensTheFreeOne()
+	{
+		Account account = Lobby("Chester", a => a.WinChestScore = 10);
+		Assert.DoesNotContain("gOpen [hidden]", Tap("show uiChestFree"));
+		int coin = account.Coin;
+		Tap("tap btOpenFree");
+		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController != null && SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
+		Receive();
+		Assert.True(account.Coin > coin);
+		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
+		Assert.Contains("txtQuantityCoin text=\"" + account.Coin + "\"", Tap("show txtQuantityCoin"));
+		string chest = Tap("show uiChestFree");
+		Assert.Contains("gOpen [hidden]", chest);
+		Assert.Contains("txtTime text=\"03:5", chest);
+		Assert.Contains("txtVideoTime text=\"-30m\"", chest);
+		ChestFreeProfile free = GameManager.instance.data.profile.chestFree;
+		int countdown = (int)free.countdown;
+		EngineHost.Advance(10f);
+		Assert.InRange(countdown - (int)free.countdown, 9, 11);
+
+		// The ad plays to its end and the server takes half an hour off.
+		countdown = (int)free.countdown;
+		Tap("tap btVideoAdsFree");
+		Assert.True(Phone.RunUntil(() => account.FreeChestVideos == 2, 5f));
+		EngineHost.Advance(1f);
+		// The phone runs ten times faster than the server's clock, whose wait it takes over: a little less than 30 minutes.
+		Assert.InRange(countdown - (int)free.countdown, 1700, 1805);
+		Assert.Contains("txtTime text=\"03:2", Tap("show uiChestFree"));
+		Assert.Equal(2, free.countWatchVideo);
+
+		// Counting down: a tap shows what the chest holds.
+		Tap("tap btOpenFree");
+		Assert.True(SceneUIController.instance.chestInfoUIController.gameObject.activeSelf);
+		Tap("tap btClose");
+
+		coin = account.Coin;
+		Tap("tap btOpenWin");
+		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
+		Receive();
+		Assert.True(account.Coin > coin);
+		Assert.Equal(0, account.WinChestScore);
+		chest = Tap("show uiChestWin");
+		Assert.Contains("gOpen [hidden]", chest);
+		Assert.Contains("txtTime text=\"00:5", chest);
+	}
+
+	/// <summary>
+	/// Taps through an opened chest's cards to its grid, and takes them.
+	/// </summary>
+	private void Receive()
+	{
+		OpenChestController chest = SceneUIController.instance.openChestController;
+		for (int i = 0; i < 10 && !chest.gReward.activeSelf; i++)
+		{
+			EngineHost.Advance(4.5f);
+			Tap("tap btNext");
+		}
+		Assert.True(chest.gReward.activeSelf);
+		EngineHost.Advance(5f);
+		Tap("tap btReceive");
+		Assert.False(chest.gameObject.activeSelf);
+	}
 }

@@ -17,6 +17,11 @@ public static class Vungle
 
 	public static void init(string androidAppId, string iosAppId, string winAppId)
 	{
+		// The app starts: listeners of an earlier run (a phone started before in this process) are gone.
+		onAdStartedEvent = null;
+		onAdFinishedEvent = null;
+		adPlayableEvent = null;
+		onLogEvent = null;
 		EngineHost.Post(() =>
 		{
 			if (adPlayableEvent != null)
