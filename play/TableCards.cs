@@ -1,6 +1,8 @@
 // The scene table's card part: the lobby's inventory canvas (its tab row; a grid of card tiles per tab for hero cards,
 // skins, power-up cards and items; the power-up details and combine result panels) and the hero upgrade prefab
-// (UI/UpgradeHeroController). Sizes follow ShopConfig's id lists and the server stand-in's catalogue. Art stays blank.
+// (UI/UpgradeHeroController); the hero choice before a match with its loadout slots; the IAP screen (UI/ShopIAPController:
+// coin packs for diamonds, diamond packs from the store). Sizes follow ShopConfig's id lists and the server stand-in's
+// catalogue. Art stays blank.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -158,6 +160,39 @@ namespace Play
 				}
 				return layer.Set("UpgradeHero", "btUpgrate", Child(layer, "btUpgrate", "Image", "Button").GetComponent(Type("Button")))
 					.Set("UpgradeHero", "btClose", Child(layer, "btCloseUpgrade", "Image", "Button").GetComponent(Type("Button")));
+			};
+			// The IAP screen: a tab per kind (coin packs, diamond packs), a tile per pack (the diamond tiles are made from
+			// the coin tile), the pack's details with its buy button.
+			EngineHost.Prefabs["UI/ShopIAPController"] = () =>
+			{
+				GameObject layer = Root("ShopIAPController", "Canvas", "IAPUIController");
+				GameObject tab = EngineHost.BuildAsset(() =>
+				{
+					GameObject element = Root("ElementFunctionIAP", "ElementFunctionShop");
+					return element.Set("ElementFunctionShop", "btNormal", Child(element, "btIapTab", "Image", "Button").GetComponent(Type("Button")))
+						.Set("ElementFunctionShop", "objIconActive", Child(Child(element, "iconHolder"), "objIconActive", "Image"))
+						.Set("ElementFunctionShop", "objIconNormal", Child(element, "objIconNormal", "Image"));
+				});
+				GameObject tile = EngineHost.BuildAsset(() =>
+				{
+					GameObject element = Root("ElementIAP", "ElementIAP");
+					return element.Set("ElementIAP", "btSelect", Child(element, "btPack", "Image", "Button").GetComponent(Type("Button")));
+				});
+				GameObject coins = Child(layer, "mainCoin");
+				GameObject diamonds = Child(layer, "mainDiamond");
+				GameObject details = Child(layer, "objDetails", "DetailsShopCoin");
+				details.Set("DetailsShopCoin", "panelDetailsAll", details).Set("DetailsShopCoin", "btBuy", Child(details, "btBuyPack", "Image", "Button").GetComponent(Type("Button")))
+					.Set("DetailsShopCoin", "btClose", Child(details, "btClosePack", "Image", "Button").GetComponent(Type("Button")));
+				layer.Set("IAPUIController", "prefabElementFunc", tab).Set("IAPUIController", "parentContentElementFunc", Child(layer, "tabs").transform)
+					.Set("IAPUIController", "prefabElementCoin", tile).Set("IAPUIController", "parentContentElementCoin", Child(coins, "gridCoin").transform)
+					.Set("IAPUIController", "parentContentElementDiamond", Child(diamonds, "gridDiamond").transform)
+					.Set("IAPUIController", "listMain", new List<GameObject> { coins, diamonds }).Set("IAPUIController", "objDetails", details)
+					.Set("IAPUIController", "detailsController", details.GetComponent(Type("DetailsShopCoin")))
+					.Set("IAPUIController", "btCloseIAP", Child(layer, "btCloseIAP", "Image", "Button").GetComponent(Type("Button")));
+				Items(layer, "IAPUIController", "listIconCoin", Sprites("coinPack", 2));
+				Items(layer, "IAPUIController", "listIconDiamond", Sprites("diamondPack", 2));
+				Items(layer, "IAPUIController", "listIconFucn", Sprites("iapTab", 2));
+				return layer;
 			};
 		}
 	}

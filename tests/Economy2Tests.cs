@@ -262,6 +262,54 @@ public class Economy2Tests : IDisposable
 	}
 
 	/// <summary>
+	/// Job 10: from the header's coin button, the second coin pack (5500 coins for 50 diamonds) is bought; a diamond
+	/// pack goes to the store, which answers unpaid: no diamonds. The one-time offer opens by itself when the lobby
+	/// shows again, its buy fails the same way, and it closes.
+	/// </summary>
+	[Fact]
+	public void CoinPacksAreBoughtWithDiamonds_TheStoreAnswersUnpaid_AndTheOfferOpensAndCloses()
+	{
+		Account account = Lobby("Buyer", a =>
+		{
+			a.Diamond = 60;
+			a.Statistics[19] = 1;
+		});
+		string packs = Tap("call UILobbyController.ClickAddCoin", "show gridCoin");
+		Assert.Contains("txtQuantityRecieve text=\"5500\"", packs);
+		Assert.Contains("txtPrice text=\"50\"", packs);
+		Tap("tap btPack#1", "tap btBuyPack");
+		Assert.Equal("Do you want to buy coin package?", Dialog());
+		Tap("tap btOk");
+		Assert.True(Phone.RunUntil(() => Dialog() == "Buy coin successful!", 5f));
+		Assert.Equal(10, account.Diamond);
+		Assert.Equal(6500, account.Coin);
+		string header = Tap("show objLobby");
+		Assert.Contains("txtQuantityCoin text=\"6500\"", header);
+		Assert.Contains("txtQuantityDiamond text=\"10\"", header);
+
+		// Too few diamonds left for it: its dialog leads to the diamond packs.
+		Tap("tap btOk", "tap btPack#1", "tap btBuyPack");
+		Assert.Equal("Not enough diamond! Get more?", Dialog());
+		Tap("tap btOk");
+		Assert.Contains("txtQuantityRecieve text=\"550\"", Tap("show gridDiamond"));
+		Tap("tap btPack#0", "tap btBuyPack");
+		Assert.True(Phone.RunUntil(() => Dialog() == "Fail purchase", 5f));
+		EngineHost.Advance(1f);
+		Assert.Equal(10, account.Diamond);
+		Assert.Equal(10, GameManager.instance.data.profile.diamond);
+
+		// Back to the lobby from the shop: the offer shows; its purchase fails unpaid; it closes.
+		Tap("tap btOk", "tap btCloseIAP", "call UILobbyController.ClickBtMenuRight SHOP", "call UILobbyController.ClickBtMenuRight BATTLE");
+		IAPUiOntime offer = SceneUIController.instance.iapOntimeController;
+		Assert.True(offer.gameObject.activeInHierarchy);
+		Tap("tap btBuy");
+		Assert.True(Phone.RunUntil(() => Dialog() == "Fail purchase", 5f));
+		Tap("tap btOk", "tap btClose");
+		Assert.False(offer.gameObject.activeInHierarchy);
+		Assert.Equal(10, account.Diamond);
+	}
+
+	/// <summary>
 	/// Taps through an opened chest's cards to its grid, and takes them.
 	/// </summary>
 	private void Receive()
