@@ -55,7 +55,7 @@ namespace Play
 			Items(win, "UIChestWin", "sprIcons", Sprites("chestWin", 2));
 			Items(win, "UIChestWin", "gProgressItems", Enumerable.Range(0, 5).Select(i => Child(win, "crown" + i)));
 			// The campaign map: a level button for each of the 40 levels.
-			GameObject map = Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController", "UIChooseHeroCampaign");
+			GameObject map = Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController");
 			Items(map, "UIChooseLevelController", "listElementChoseLevel", Enumerable.Range(1, 40).Select(i =>
 			{
 				GameObject level = Child(map, "level" + i, "LevelElement").Set("LevelElement", "level", i);
@@ -80,7 +80,8 @@ namespace Play
 			});
 			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", Asset("ModelItem", "DataModelItem"));
 			Root("Tutorials", "Tutorials");
-			Root("canvasFriend", "FriendController", "RoomPVPController");
+			// The friend rows FriendController.SpawnElement makes (CloseFriend, in every CloseALl, walks them).
+			Root("canvasFriend", "FriendController", "RoomPVPController").Set("FriendController", "prefabFriend", Asset("FriendElement", "FriendElement"));
 			Root("Inventory", "DataInventory", "InventoryUIControler");
 			Root("Shop", "ShopUIController", "DataShop");
 		}

@@ -31,6 +31,9 @@ namespace Play
 			Fill(main, "DataCampaign", "listIconHeroPVE", 11, i => new Sprite { name = "hero" + i });
 
 			Root("Main Camera", "Camera", "CameraController", "CameraShake");
+			// The match's Facebook share panel (FacebookManager.Instance finds it and keeps it; a won level posts its score).
+			GameObject facebook = Root("FacebookManager", "FacebookManager");
+			facebook.Set("FacebookManager", "panelShare", Part(facebook, "panelShare", false)).Set("FacebookManager", "panelInvite", Part(facebook, "panelInvite", false));
 
 			GameObject ui = Root("UIIngame", "Canvas", "UIIngame", "UISceneCampain", "UIScenePVE", "UIIngameOnline", "UISceneTutorial");
 			Part(ui, "panelJoystick", false);
@@ -55,7 +58,7 @@ namespace Play
 				.Set("UISceneCampain", "prefabsUIWinCampaign", EngineHost.BuildAsset(() =>
 				{
 					// The win panel with its reward card template and the card the chest opens to (its three quality effects).
-					GameObject win = Root("UIWinCampaign", "UIRewardCampaignWin");
+					GameObject win = Root("UIWinCampaign", "UIRewardCampaignWin", "EventClickButtonComplete");
 					GameObject reward = Part(win, "uiReward", true, "UIRewardCampaign");
 					GameObject card = Part(reward, "prefabCardReward", true, "ElementCardReward");
 					Fill(card, "ElementCardReward", "fxPowerupCard", 3, i => Part(card, "fxPowerupCard" + i, false));
@@ -63,7 +66,7 @@ namespace Play
 					return win.Set("UIRewardCampaignWin", "uiReward", reward.GetComponent(Type("UIRewardCampaign")))
 						.Set("UIRewardCampaignWin", "prefabElementCardResult", Part(win, "prefabElementCardResult", false, "ElementCardResult"));
 				}))
-				.Set("UISceneCampain", "prefabsUILoseCampaign", Asset("UILoseCampaign", "UIRewardCampaignLose"));
+				.Set("UISceneCampain", "prefabsUILoseCampaign", Asset("UILoseCampaign", "UIRewardCampaignLose", "EventClickButtonComplete"));
 
 			GameObject subHp = Root("UISubHp", "UISubHp");
 			GameObject label = Asset("SubHp", "ElementSubHp");
@@ -169,7 +172,12 @@ namespace Play
 				Prefab("Prefabs/Enemy/MimiBoss/" + i, i == 1 ? "ClayControl" : "HumanStone", "ColliderEnemyControl", "CharacterController");
 			}
 			Prefab("Prefabs/Enemy/Boss/0", "BossIce", "CharacterController");
-			Prefab("Prefabs/Enemy/Boss/1", "Saturn", "CharacterController");
+			// Saturn's laser line (skill1) is a template: its second skill sets it up (TestLine.Init), then turns it on.
+			EngineHost.Prefabs["Prefabs/Enemy/Boss/1"] = () =>
+			{
+				GameObject saturn = Root("1", "Saturn", "CharacterController");
+				return saturn.Set("Saturn", "skill1", Part(saturn, "skill1", false, "TestLine").GetComponent(Type("TestLine")));
+			};
 			// Enemy bombs by TypeBomb.
 			int bombTypes = Type("TypeBomb") == null ? 0 : Enum.GetValues(Type("TypeBomb")).Length;
 			for (int i = 0; i < bombTypes; i++)

@@ -42,7 +42,10 @@ namespace Play
 					"ThroughWall", "Victory", "batbomb", "christmas bomb", "fire dragon", "icedragon", "monster", "pumkind", "skullbomb", "spin"));
 			Root("UILogin", "UILogin");
 			Root("LoadingAsync", "LoadingAsync");
-			Root("DialogBehaviour", "DialogBehaviour");
+			GameObject dialogs = Root("DialogBehaviour", "DialogBehaviour");
+			// The rate prompt counts the matches played across scenes (RateAppControl.instance), on the kept dialog canvas.
+			GameObject rate = Child(dialogs, "RateAppControl", "RateAppControl");
+			rate.Set("RateAppControl", "popupLike", Hidden(rate, "popupLike")).Set("RateAppControl", "popupRate", Hidden(rate, "popupRate"));
 			Root("WaitingRequest", "WaitingRequest");
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
@@ -59,6 +62,7 @@ namespace Play
 			MatchPrefabs();
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
+			EngineHost.Scenes["UILobbyLanII"] += CampaignScreens;
 			LobbyPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
@@ -87,6 +91,13 @@ namespace Play
 		{
 			GameObject go = Root(name, components);
 			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
+
+		static GameObject Hidden(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.SetActive(false);
 			return go;
 		}
 

@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 25 to 27 from the lobby, against the server stand-in: a campaign level chosen on the map and played with the
+/// equipped hero, a PVE match against the AI heroes, a PVP match between two players.
+/// </summary>
+public class MatchJobsTests : IDisposable
+{
+	public void Dispose()
+	{
+		EngineHost.SetAxis("Horizontal", 0f);
+		EngineHost.SetAxis("Vertical", 0f);
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+	}
+
+	private static int Cell(int row, int column)
+	{
+		return row * MatchLevel.Columns + column;
+	}
+
+	private static bool InLobby()
+	{
+		return EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null;
+	}
+
+	/// <summary>
+	/// A new player in the lobby (hero chosen, name given) who has opened a chest once, so the lobby's chest tutorial,
+	/// which holds the campaign button back, is over: the account is given that statistic and the phone started again.
+	/// </summary>
+	private static Account LobbyPlayer(string name)
+	{
+		string device = Phone.NewDevice();
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
+		EngineHost.Step(2);
+		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
+		Assert.True(Phone.RunUntil(InLobby));
+		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
+		account.Statistics[19] = 1;
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(InLobby));
+		EngineHost.Step(2);
+		return account;
+	}
+
+	/// <summary>
+	/// The first level on the map, replaced (as MatchTests' corridor) by walls everywhere but the hero's row (0,0)-(0,2)
+	/// with a brick on (0,3), a way down at (1,0)-(2,0) and a pocket under (0,2) where its one spider stands; the
+	/// default hero's bombs reach two cells and kill a spider at once, as there.
+	/// </summary>
+	private static void CorridorAsFirstLevel()
+	{
+		CampaignBase level = MatchLevel.Level(Cell(0, 0), 1);
+		level.id = 1;
+		foreach (int free in new[] { Cell(0, 0), Cell(0, 1), Cell(0, 2), Cell(1, 0), Cell(2, 0), Cell(1, 2), Cell(2, 2) })
+		{
+			level.map[free] = 0;
+		}
+		level.map[Cell(0, 3)] = 4;
+		MatchLevel.AddEnemy(level, 1, Cell(2, 2));
+		GameManager.instance.listCampaignBase[0] = level;
+		GameManager.instance.data.infoDefault.bomb_radius_default = Enumerable.Repeat(2, 5).ToList();
+		GameManager.instance.data.infoDefault.dmg_upgrade = Enumerable.Repeat(100, 5).ToList();
+	}
+
+	/// <summary>
+	/// The map's level 1, its Ready, the hero screen's Play: the level loads with the equipped hero.
+	/// </summary>
+	private static MainManage PlayFirstLevel()
+	{
+		Phone.Run("call BoddyLobbyController.ClickCampaign", "wait 0.5", "call UIChooseLevelController.ChoseLevel 1", "wait 0.5", "tap btCampaignReady", "wait 0.5");
+		Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
+		Phone.Run("call UIChooseHeroCampaign.Play");
+		Assert.True(Phone.RunUntil(() => MainManage.instance != null && MainManage.instance.isStart));
+		return MainManage.instance;
+	}
+
+	[Fact]
+	public void ACampaignLevelChosenOnTheMapIsWonAndItsStarsAndRewardsLandInTheProfile()
+	{
+		Account account = LobbyPlayer("Cora");
+		int coin = account.Coin;
+		CorridorAsFirstLevel();
+		MainManage main = PlayFirstLevel();
+		Assert.Equal(TYPE_MODE.CAMPAIGN, GameManager.instance.type_Mode);
+		Assert.IsType<DefaultOffline>(main.player);
+
+		// As MatchTests plays it: along the row, a bomb by the brick, out of its lines while it goes off.
+		PlayerBehavior hero = main.player;
+		MatchLevel.Walk(hero, "Horizontal", 1f, Cell(0, 2));
+		Phone.Run("tap btPlaceBomb");
+		MatchLevel.Walk(hero, "Horizontal", -1f, Cell(0, 0));
+		MatchLevel.Walk(hero, "Vertical", -1f, Cell(1, 0));
+		MatchLevel.Walk(hero, "Vertical", -1f, Cell(2, 0));
+		Assert.True(Phone.RunUntil(() => main.isWin, 10f));
+
+		// Op 31 answers the rewards; the win panel shows them.
+		Assert.True(Phone.RunUntil(() => main.isComplete, 10f));
+		int reward = GameServer.Handlers.Products.Lobby("campaignCoinPerStar") * 3;
+		UIRewardCampaignWin panel = main.campaignSceneManager.uiSceneCampain.uiRewardCampaignWin;
+		Assert.True(panel.gameObject.activeInHierarchy);
+		Assert.Equal(3, main.statisticDataIngame.star);
+		Assert.Equal(reward.ToString(), panel.uiReward.txtGold.text);
+		Assert.Equal(3, account.Campaign.Single(c => c.Id == 1).Star);
+		Assert.Equal(coin + reward, account.Coin);
+		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
+		Assert.Equal(3, GameManager.instance.data.profile.listCampaign.Single().star);
+
+		// Back to the map: the lobby comes first, with the item tutorial of level 2 (a first level won, the starter item
+		// 18 in the bag) pointing at the campaign button; the map shows level 1's three stars, level 2 open.
+		Phone.Run("call EventClickButtonComplete.ChooseMap");
+		Assert.True(Phone.RunUntil(InLobby));
+		EngineHost.Step(2);
+		Assert.True(Tutorials.instance.isTutorialUseItem);
+		Phone.Run("call BoddyLobbyController.ClickCampaign");
+		Assert.True(SceneUIController.instance.canvasChooseLevel.activeSelf);
+		UIChooseLevelController map = UIChooseLevelController.instance;
+		Assert.Equal(2, map.levelCampaignUnlock);
+		Assert.True(map.listElementChoseLevel[0].starGold[2].activeSelf);
+		Assert.False(map.listElementChoseLevel[0].starGold[0].activeSelf);
+	}
+}
