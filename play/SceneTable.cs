@@ -31,6 +31,9 @@ namespace Play
 			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
 			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
 				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
+			// The first revive's diamonds (doubling each time), an inspector value no reply carries: the server stand-in's
+			// lobby.reviveDiamond charges the same.
+			manager.Set("GameManager", "diamondRiquirement", 10);
 			// GameData's inspector lists that the match UI reads: the skill icons by hero, the item icons by item.
 			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
 			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
@@ -50,10 +53,12 @@ namespace Play
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
-			Root("AdManager", "VungleController", "AdManager");
-			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
-			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
+			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
+			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
+			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
+			Child(sdk, "AdManager", "VungleController", "AdManager");
+			Child(sdk, "AdsController", "AdsController");
 		}
 
 		public static void Register()

@@ -124,4 +124,51 @@ public class MatchJobsTests : IDisposable
 		Assert.True(map.listElementChoseLevel[0].starGold[2].activeSelf);
 		Assert.False(map.listElementChoseLevel[0].starGold[0].activeSelf);
 	}
+
+	/// <summary>
+	/// The hero stays on his own bomb (its blast does the table's 100 of his 100 hp).
+	/// </summary>
+	private static void DieOnOwnBomb(MainManage main)
+	{
+		Phone.Run("tap btPlaceBomb");
+		Assert.NotNull(main.listBomb[main.player.indexCellPlayer]);
+		Assert.True(Phone.RunUntil(() => main.campaignSceneManager.uiSceneCampain.saveMe.gameObject.activeSelf, 10f));
+		Assert.True(main.player.playerState.isDie);
+		Assert.False(main.isLose);
+	}
+
+	[Fact]
+	public void DyingOffersSaveMe_DiamondsReviveTheHero_ClosingItLosesTheLevel()
+	{
+		Account account = LobbyPlayer("Sam");
+		int diamond = account.Diamond;
+		// The corridor with the spider walled into its pocket.
+		CorridorAsFirstLevel();
+		GameManager.instance.listCampaignBase[0].map[Cell(1, 2)] = 1;
+		MainManage main = PlayFirstLevel();
+		UISaveMeControl saveMe = main.campaignSceneManager.uiSceneCampain.saveMe;
+
+		// The offer: 10 diamonds, or an ad (the ad slots are loaded).
+		DieOnOwnBomb(main);
+		Assert.Equal("10", saveMe.txtDiamond.text);
+		Assert.True(saveMe.btnVideo.interactable);
+		Phone.Run("call UISaveMeControl.ClickSaveDiamon");
+		Assert.True(Phone.RunUntil(() => !main.player.playerState.isDie && !saveMe.gameObject.activeSelf, 5f));
+		Assert.Equal(diamond - 10, account.Diamond);
+		Assert.Equal(account.Diamond, GameManager.instance.data.profile.diamond);
+		Assert.Equal(main.player.characterInfo.GetHPMax(), main.player.characterInfo.hp);
+
+		// The second offer costs twice as much; closing it loses the level: op 31 with no stars, the lose panel.
+		Assert.True(Phone.RunUntil(() => !main.isStop && !main.player.characterInfo.isNeverDie, 10f));
+		DieOnOwnBomb(main);
+		Assert.Equal("20", saveMe.txtDiamond.text);
+		Phone.Run("call UISaveMeControl.CloseSave");
+		Assert.True(main.isLose);
+		Assert.True(Phone.RunUntil(() => main.isComplete, 5f));
+		Assert.True(main.campaignSceneManager.uiSceneCampain.uiRewardCampaignLose.gameObject.activeInHierarchy);
+		Assert.Equal(0, main.statisticDataIngame.star);
+		Assert.Empty(account.Campaign);
+		Assert.Empty(GameManager.instance.data.profile.listCampaign);
+		Assert.Equal(diamond - 10, account.Diamond);
+	}
 }
