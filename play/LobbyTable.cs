@@ -80,7 +80,7 @@ namespace Play
 			});
 			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", Asset("ModelItem", "DataModelItem"));
 			Root("Tutorials", "Tutorials");
-			Root("canvasFriend", "FriendController", "RoomPVPController");
+			FriendScreens(hub);
 			Root("Inventory", "DataInventory", "InventoryUIControler");
 			Root("Shop", "ShopUIController", "DataShop");
 		}

@@ -13,6 +13,17 @@ public static class Phone
 
 	private static int port;
 
+	/// <summary>
+	/// The port the server stand-in listens on, for a second player's connection.
+	/// </summary>
+	public static int Port
+	{
+		get
+		{
+			return Server == null ? 0 : port;
+		}
+	}
+
 	public static GameServer.Server Server
 	{
 		get

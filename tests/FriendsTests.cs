@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 20, 21 and 4: the friend list with its online marks, add and delete; a friend room from the invitation to
+/// the match; moving an account to another device with a link code. The phone is one player; the others are
+/// accounts in the server stand-in's state, online through a plain connection speaking the game's wire.
+/// </summary>
+public class FriendsTests : IDisposable
+{
+	private readonly List<IDisposable> others = new List<IDisposable>();
+
+	public void Dispose()
+	{
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+		foreach (IDisposable other in others)
+		{
+			other.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// A player who has played before: a device with its id and the server's account for it, past the lobby's chest
+	/// tutorial (statistic 19: a chest bought), so the lobby's screens open.
+	/// </summary>
+	private static Account Player(string name, out string device)
+	{
+		device = Phone.NewDevice();
+		Directory.CreateDirectory(device);
+		string id = Guid.NewGuid().ToString("N").Substring(0, 16);
+		File.WriteAllText(Path.Combine(device, "device-id"), id);
+		Account account = null;
+		Phone.Server.Locked(() =>
+		{
+			account = Phone.Server.Accounts.Create(id, Config.FEMALE, 0, name);
+			account.Statistics[19] = 1;
+		});
+		return account;
+	}
+
+	private static Account Player(string name)
+	{
+		string device;
+		return Player(name, out device);
+	}
+
+	private static void Friends(Account one, Account other)
+	{
+		Phone.Server.Locked(() =>
+		{
+			one.Friends.Add(other.UserId);
+			other.Friends.Add(one.UserId);
+		});
+	}
+
+	/// <summary>
+	/// The phone starts on the device and comes to the lobby.
+	/// </summary>
+	private static void Lobby(string device)
+	{
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null && FriendController.instance != null));
+		EngineHost.Step(2);
+	}
+
+	/// <summary>
+	/// Another player's phone where its screen does not matter: a plain connection that shakes hands and logs in by
+	/// the account's device id, then keeps every message it is sent.
+	/// </summary>
+	private Other Online(Account account)
+	{
+		Other other = new Other(account);
+		others.Add(other);
+		Assert.True(SpinWait.SpinUntil(() => account.Session != null, 5000));
+		return other;
+	}
+
+	private sealed class Other : IDisposable
+	{
+		private readonly TcpClient client = new TcpClient();
+
+		public readonly List<KeyValuePair<byte, byte[]>> Received = new List<KeyValuePair<byte, byte[]>>();
+
+		public Other(Account account)
+		{
+			client.Connect("127.0.0.1", Phone.Port);
+			Send(2, new Writer());
+			Send(3, new Writer().PutString("", true).PutString(account.DeviceId, true).PutString("", true));
+			new Thread(Read) { IsBackground = true }.Start();
+		}
+
+		public void Send(byte op, Writer payload)
+		{
+			byte[] frame = Wire.Frame(op, payload.ToArray());
+			client.GetStream().Write(frame, 0, frame.Length);
+		}
+
+		private void Read()
+		{
+			try
+			{
+				NetworkStream stream = client.GetStream();
+				byte[] header = new byte[2];
+				while (Fill(stream, header))
+				{
+					byte[] body = new byte[header[0] | header[1] << 8];
+					if (!Fill(stream, body))
+					{
+						return;
+					}
+					lock (Received)
+					{
+						Received.Add(new KeyValuePair<byte, byte[]>(body[0], body));
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		private static bool Fill(NetworkStream stream, byte[] buffer)
+		{
+			for (int read = 0, n; read < buffer.Length; read += n)
+			{
+				if ((n = stream.Read(buffer, read, buffer.Length - read)) == 0)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		public void Dispose()
+		{
+			client.Close();
+		}
+	}
+
+	private static FriendElement Row(Transform rows, string name)
+	{
+		return rows.GetComponentsInChildren<FriendElement>(true).FirstOrDefault(row => row.gameObject.activeSelf && row.txtName.text == name);
+	}
+
+	[Fact]
+	public void TheFriendListAddsByIdAndDeletes_TheInviteListShowsWhoIsOnline_AndTheFacebookTabStaysSignedOut()
+	{
+		string device;
+		Account ann = Player("Ann", out device);
+		Account ben = Player("Ben");
+		Account cat = Player("Cat");
+		Account dan = Player("Dan");
+		Friends(ann, cat);
+		Friends(ann, dan);
+		Online(ben);
+		Online(dan);
+		Phone.Server.Locked(() => dan.Queued = true);
+		Lobby(device);
+		Transform rows = FriendController.instance.parentTransFriend;
+
+		// The FRIEND tab: the list (150) with Cat and Dan.
+		Phone.Run("call UILobbyController.ClickFriend");
+		Assert.True(Phone.RunUntil(() => Row(rows, "Cat") != null && Row(rows, "Dan") != null, 5f));
+		Assert.True(SceneUIController.instance.canvasFriend.activeSelf);
+		Assert.Equal(2, rows.GetComponentsInChildren<FriendElement>(false).Length);
+		Assert.Equal("1", Row(rows, "Cat").txtLevel.text);
+
+		// Add Ben by his id (151): "Friend added", and its OK reloads the list, Ben in it.
+		Phone.Run("type inputFieldIdPlayer " + ben.UserId, "tap btAddfriend");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.panel.activeSelf, 5f));
+		Assert.Equal("Friend added", DialogBehaviour.Instance.txtMessage.text);
+		Assert.Contains(ben.UserId, ann.Friends);
+		Assert.Contains(ann.UserId, ben.Friends);
+		Phone.Run("tap btOk");
+		Assert.True(Phone.RunUntil(() => Row(rows, "Ben") != null, 5f));
+
+		// The same id again: the server refuses, and its dialog says so.
+		Phone.Run("tap btAddfriend");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "You are already friends or friend list is full", 5f));
+		Phone.Run("tap btOk");
+
+		// Delete Cat (154) after the confirmation: the list comes back without her.
+		Row(rows, "Cat").btnDelete.onClick.Invoke();
+		Assert.Equal("Are you sure to delete this friend?", DialogBehaviour.Instance.txtMessage.text);
+		Phone.Run("tap btOk");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "Remove friend successful!", 5f));
+		Assert.DoesNotContain(cat.UserId, ann.Friends);
+		Assert.DoesNotContain(ann.UserId, cat.Friends);
+		Phone.Run("tap btOk");
+		Assert.True(Phone.RunUntil(() => Row(rows, "Cat") == null && Row(rows, "Ben") != null, 5f));
+
+		// The Facebook tab: signed out, so its login panel, and the login fails.
+		Phone.Run("tap btTapFriendFBOff");
+		Assert.True(FriendController.instance.panelLogginFB_TapFriend.activeSelf);
+		Assert.False(FriendController.instance.panelAddFriendFacebook.activeSelf);
+		Phone.Run("tap btLoginFB_TapFriend");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "Login failed!", 5f));
+		Phone.Run("tap btOk");
+
+		// The body's friend battle: the invite list (150) with the online marks (155), Ben free to invite, Dan busy.
+		Phone.Run("call UILobbyController.ClickFight", "tap btFriendBattle");
+		Transform invite = FriendController.instance.parentTransInvite;
+		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").bgOnline.activeSelf, 5f));
+		Assert.True(FriendController.instance.contentInvite.activeSelf);
+		Assert.True(FriendController.instance.panelLogginFB.activeSelf);
+		Assert.True(Row(invite, "Ben").toggleSelect.gameObject.activeSelf);
+		Assert.True(Row(invite, "Dan").txtBusy.activeSelf);
+		Assert.False(Row(invite, "Dan").toggleSelect.gameObject.activeSelf);
+	}
+}
