@@ -1,6 +1,8 @@
 // The scene table's friend part: in the lobby the friend screen (its in-game and Facebook tabs) and the friend room's
 // popups: the invite list, the invitation, the room with its four slots, the matching timer. FriendController and
-// RoomPVPController live on one object that stays on, as the room's popups show over every lobby screen.
+// RoomPVPController live on one object that stays on, as the room's popups show over every lobby screen. In the settings
+// layer the link-device panel, hidden until its button opens it.
+using System;
 using System.Linq;
 using UnityEngine;
 
@@ -67,6 +69,32 @@ namespace Play
 			GameObject matching = Part(friends, "popupMatching", false);
 			friends.Set("RoomPVPController", "popupMatching", matching)
 				.Set("RoomPVPController", "txtTimeMatching", Part(matching, "txtTimeMatching", true, "Text").GetComponent(Type("Text")));
+		}
+
+		// The settings layer's link-device panel: the choice (old or new device), the old device's code and its time
+		// left, the new device's code field and its OK (named btLinkOk, apart from the dialog's btOk).
+		static void LinkDevicePanel()
+		{
+			Func<GameObject> settings = EngineHost.Prefabs["UI/SettingController"];
+			EngineHost.Prefabs["UI/SettingController"] = () =>
+			{
+				GameObject layer = settings();
+				GameObject link = Part(layer, "linkDeviceController", false, "LinkDeviceController");
+				layer.Set("UISetting", "linkDeviceController", link.GetComponent(Type("LinkDeviceController")));
+				GameObject info = Part(link, "objPanelInfo", true);
+				GameObject old = Part(link, "objPanelOld", false);
+				GameObject enter = Part(link, "objPanelNew", false);
+				link.Set("LinkDeviceController", "objPanelInfo", info).Set("LinkDeviceController", "objPanelOld", old).Set("LinkDeviceController", "objPanelNew", enter)
+					.Set("LinkDeviceController", "btOldDevice", Part(info, "btOldDevice", true, "Image", "Button").GetComponent(Type("Button")))
+					.Set("LinkDeviceController", "btNewDevice", Part(info, "btNewDevice", true, "Image", "Button").GetComponent(Type("Button")))
+					.Set("LinkDeviceController", "txtOldCode", Part(old, "txtOldCode", true, "Text").GetComponent(Type("Text")))
+					.Set("LinkDeviceController", "txtTimeValid", Part(old, "txtTimeValid", true, "Text").GetComponent(Type("Text")))
+					.Set("LinkDeviceController", "inputFied", Part(enter, "inputFied", true, "InputField").GetComponent(Type("InputField")))
+					.Set("LinkDeviceController", "btOk", Part(enter, "btLinkOk", true, "Image", "Button").GetComponent(Type("Button")))
+					.Set("LinkDeviceController", "imgCheckValid", Part(enter, "imgCheckValid", false, "Image").GetComponent(Type("Image")))
+					.Set("LinkDeviceController", "btBack", Part(link, "btBack", false, "Image", "Button").GetComponent(Type("Button")));
+				return layer;
+			};
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
@@ -28,8 +29,8 @@ public class FriendsTests : IDisposable
 	}
 
 	/// <summary>
-	/// A player who has played before: a device with its id and the server's account for it, past the lobby's chest
-	/// tutorial (statistic 19: a chest bought), so the lobby's screens open.
+	/// A player who has played before: a device with its id, past the offline tutorial, and the server's account for
+	/// it, past the lobby's chest tutorial (statistic 19: a chest bought), so the lobby's screens open.
 	/// </summary>
 	private static Account Player(string name, out string device)
 	{
@@ -37,6 +38,7 @@ public class FriendsTests : IDisposable
 		Directory.CreateDirectory(device);
 		string id = Guid.NewGuid().ToString("N").Substring(0, 16);
 		File.WriteAllText(Path.Combine(device, "device-id"), id);
+		File.WriteAllText(Path.Combine(device, "PlayerPrefs.json"), "{\"tutorial\":[\"i\",\"1\"]}");
 		Account account = null;
 		Phone.Server.Locked(() =>
 		{
@@ -145,6 +147,87 @@ public class FriendsTests : IDisposable
 		}
 	}
 
+	/// <summary>
+	/// A second phone whose screen matters: play/'s start in its own process on its own device, against the test's
+	/// server stand-in, fed play's commands on its standard input; what it prints is kept.
+	/// </summary>
+	private SecondPhone Start(string device)
+	{
+		SecondPhone phone = new SecondPhone(device);
+		others.Add(phone);
+		return phone;
+	}
+
+	private sealed class SecondPhone : IDisposable
+	{
+		private readonly Process process;
+
+		private readonly List<string> lines = new List<string>();
+
+		public SecondPhone(string device)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("dotnet")
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				UseShellExecute = false,
+			};
+			foreach (string argument in new[] { Path.Combine(AppContext.BaseDirectory, "play.dll"), "--server", "127.0.0.1:" + Phone.Port, "--data", device })
+			{
+				start.ArgumentList.Add(argument);
+			}
+			process = Process.Start(start);
+			process.OutputDataReceived += (sender, line) =>
+			{
+				lock (lines)
+				{
+					lines.Add(line.Data ?? "");
+				}
+			};
+			process.BeginOutputReadLine();
+		}
+
+		public void Run(params string[] commands)
+		{
+			foreach (string command in commands)
+			{
+				process.StandardInput.WriteLine(command);
+			}
+			process.StandardInput.Flush();
+		}
+
+		/// <summary>
+		/// Waits until it has printed a line holding the text, in real time.
+		/// </summary>
+		public bool Printed(string text, int seconds = 30)
+		{
+			return SpinWait.SpinUntil(() =>
+			{
+				lock (lines)
+				{
+					return lines.Any(line => line.Contains(text));
+				}
+			}, seconds * 1000);
+		}
+
+		public override string ToString()
+		{
+			lock (lines)
+			{
+				return string.Join("\n", lines);
+			}
+		}
+
+		public void Dispose()
+		{
+			if (!process.HasExited)
+			{
+				process.Kill();
+			}
+			process.Dispose();
+		}
+	}
+
 	private static FriendElement Row(Transform rows, string name)
 	{
 		return rows.GetComponentsInChildren<FriendElement>(true).FirstOrDefault(row => row.gameObject.activeSelf && row.txtName.text == name);
@@ -214,5 +297,47 @@ public class FriendsTests : IDisposable
 		Assert.True(Row(invite, "Ben").toggleSelect.gameObject.activeSelf);
 		Assert.True(Row(invite, "Dan").txtBusy.activeSelf);
 		Assert.False(Row(invite, "Dan").toggleSelect.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheOldDeviceShowsItsCodeCountingDown_AndTheNewDeviceEntersItAndTakesTheAccountOver()
+	{
+		string oldDevice, newDevice;
+		Account ann = Player("Ann", out oldDevice);
+		Account zed = Player("Zed", out newDevice);
+		Lobby(oldDevice);
+
+		// Settings → link device → old device: the code (17) and the time it lives, counting down.
+		Phone.Run("call BoddyLobbyController.ClickSetting");
+		Assert.True(Phone.RunUntil(() => SceneUIController.instance.uiSetting != null, 2f));
+		EngineHost.Step(2);
+		Phone.Run("tap btLinkDevice");
+		EngineHost.Step(2);
+		Phone.Run("tap btOldDevice");
+		LinkDeviceController link = SceneUIController.instance.uiSetting.linkDeviceController;
+		Assert.True(Phone.RunUntil(() => link.txtOldCode.text != "", 5f));
+		Assert.Equal(ann.LinkCode, link.txtOldCode.text);
+		Assert.Equal("5 MIN 0 SEC", link.txtTimeValid.text);
+		EngineHost.Advance(2.5f);
+		Assert.Equal("4 MIN 58 SEC", link.txtTimeValid.text);
+
+		// The new device, its own player's lobby: settings → link device → new device; a wrong code is refused (18).
+		SecondPhone second = Start(newDevice);
+		Assert.True(second.Printed("[scene] UILobbyLanII"), second.ToString());
+		second.Run("wait 1", "call BoddyLobbyController.ClickSetting", "wait 0.5", "tap btLinkDevice", "wait 0.5", "tap btNewDevice",
+			"type inputFied WRONG1", "tap btLinkOk", "wait 1", "show txtMessage");
+		Assert.True(second.Printed("txtMessage text=\"Change Account Fail!\""));
+		Assert.Same(zed, Phone.Server.Accounts.Find(zed.DeviceId));
+
+		// The right code: the account is the new device's, and the old device is told it logged in elsewhere.
+		second.Run("tap btOk", "type inputFied " + link.txtOldCode.text, "tap btLinkOk", "wait 1", "show txtMessage");
+		Assert.True(second.Printed("txtMessage text=\"Change Account sucess!\""));
+		Assert.Same(ann, Phone.Server.Accounts.Find(zed.DeviceId));
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "Your account is logged into from another device. Sign into this device?", 5f));
+
+		// The new device's next start logs Ann in.
+		second.Run("quit");
+		Lobby(newDevice);
+		Assert.Contains("txtName text=\"Ann\"", Phone.Run("show objLobby"));
 	}
 }

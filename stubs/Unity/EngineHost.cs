@@ -301,10 +301,11 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			objects.Add(go);
+			// The filler's objects for an asset are made after its build count is down: they are the asset's too.
+			go.isAsset = buildingAsset;
 			if (building > 0)
 			{
 				built.Add(go);
-				go.isAsset = buildingAsset;
 			}
 		}
 
