@@ -340,4 +340,41 @@ public class FriendsTests : IDisposable
 		Lobby(newDevice);
 		Assert.Contains("txtName text=\"Ann\"", Phone.Run("show objLobby"));
 	}
+
+	[Fact]
+	public void AFriendGetsTheRoomsInvitationAndAccepts_TheRoomShowsBoth_AndTheFriendMatchStarts()
+	{
+		string hostDevice, friendDevice;
+		Account ann = Player("Ann", out hostDevice);
+		Account ben = Player("Ben", out friendDevice);
+		Friends(ann, ben);
+		SecondPhone friend = Start(friendDevice);
+		Lobby(hostDevice);
+		Assert.True(friend.Printed("[scene] UILobbyLanII"), friend.ToString());
+		Assert.True(SpinWait.SpinUntil(() => ben.Session != null, 5000));
+
+		// The host: friend battle → the invite list (150, 155) → select Ben → invite (103): the room, Ben waiting.
+		Phone.Run("tap btFriendBattle");
+		Transform invite = FriendController.instance.parentTransInvite;
+		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").toggleSelect.gameObject.activeSelf, 5f));
+		Assert.Contains("[tap] btnInvite can't be tapped now", Phone.Run("tap btnInvite"));
+		Phone.Run("call FriendElement.ChangeSelectFriend", "tap btnInvite");
+		RoomPVPController room = RoomPVPController.instance;
+		Assert.True(Phone.RunUntil(() => room.popupCreated.activeSelf && room.listFriendJoin[1].txtProgress.text == "Waiting", 5f));
+		Assert.False(FriendController.instance.contentInvite.activeSelf);
+		Assert.Equal("Ann", room.listFriendJoin[0].txtProgress.text);
+		Assert.Equal(TypeFriendRoom.HOST, room.typeFriendRoom);
+
+		// The friend gets the invitation (106) with its countdown and accepts (104).
+		friend.Run("show popupInvite");
+		Assert.True(friend.Printed("txtContentInvite text=\"Ann want to challenger you. Beat him!"), friend.ToString());
+		friend.Run("call RoomPVPController.ClickAcceptInvite");
+
+		// The room shows both (105), then the match starts for both (109, mode 3: friends).
+		Assert.True(Phone.RunUntil(() => room.listFriendJoin[1].txtProgress.text == "Ben", 5f));
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "PVPLoading", 10f));
+		Assert.Equal(3, GameManager.instance.data.pvpInfo.modeID);
+		Assert.Equal(new[] { "Ann", "Ben" }, GameManager.instance.data.pvpInfo.listPlayer.Select(player => player.name).OrderBy(name => name));
+		Assert.True(friend.Printed("[scene] PVPLoading"), friend.ToString());
+	}
 }
