@@ -80,7 +80,7 @@ namespace Play
 			});
 			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", ItemModels());
 			Root("Tutorials", "Tutorials");
-			Root("canvasFriend", "FriendController", "RoomPVPController").Set("FriendController", "prefabFriend", Asset("FriendElement", "FriendElement"));
+			FriendScreens(hub);
 			Root("Inventory", "DataInventory", "InventoryUIControler");
 			hub.Set("SceneUIController", "canvasShop", ShopCanvas());
 		}

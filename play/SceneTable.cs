@@ -68,6 +68,7 @@ namespace Play
 			LobbyPrefabs();
 			MetaPrefabs();
 			EconomyPrefabs();
+			LinkDevicePanel();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}
