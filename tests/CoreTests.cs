@@ -22,6 +22,8 @@ public class CoreTests
 		EngineHost.Pace = 0f;
 		EngineHost.DataPath = dataPath;
 		PlayerPrefs.SetInt("tutorial", 1);
+		// No server: the phone boots alone whatever an earlier test pointed the table at.
+		SceneTable.Port = 0;
 		SceneTable.Register();
 		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
 		EngineHost.StartScene(SceneTable.BootScene);

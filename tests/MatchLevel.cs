@@ -50,6 +50,8 @@ public static class MatchLevel
 		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "match-test-" + Guid.NewGuid().ToString("N"));
 		UnityEngine.Random.InitState(7);
 		PlayerPrefs.SetInt("tutorial", 1);
+		// No server: the phone boots alone whatever an earlier test pointed the table at.
+		SceneTable.Port = 0;
 		SceneTable.Register();
 		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
 		EngineHost.StartScene(SceneTable.BootScene);

@@ -64,9 +64,13 @@ public static class Phone
 		Boot.Start("127.0.0.1:" + port, 1);
 	}
 
+	/// <summary>
+	/// Runs frames until the condition holds; a reply from the network or a second player gets at least a minute of
+	/// game time (six seconds at this pace), so a loaded machine does not fail the test.
+	/// </summary>
 	public static bool RunUntil(Func<bool> condition, float seconds = 120f)
 	{
-		return EngineHost.RunUntil(condition, seconds);
+		return EngineHost.RunUntil(condition, Math.Max(seconds, 60f));
 	}
 
 	/// <summary>
