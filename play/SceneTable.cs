@@ -30,7 +30,7 @@ namespace Play
 			// One object that outlives scene loads (GameManager keeps it): TimeOutController first, its Start opens the profile
 			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
 			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
-				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
+				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP").Set("GameConnector", "loggerMode", "ERROR");
 			// The first revive's diamonds (doubling each time), an inspector value no reply carries: the server stand-in's
 			// lobby.reviveDiamond charges the same.
 			manager.Set("GameManager", "diamondRiquirement", 10);
@@ -38,6 +38,12 @@ namespace Play
 			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
 			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
 			data.listIconItem = Enumerable.Range(0, 10).Select(i => new Sprite { name = "item" + i }).ToArray();
+			// The avatars and flags a player may choose, by id - 1 (data/levels.json's unlock levels).
+			data.listAvatarPlayer = Enumerable.Range(1, 6).Select(i => new Sprite { name = "avatar" + i }).ToArray();
+			data.listFlag = new[] { "Brazil", "Canada", "Chile", "France", "Japan", "Vietnam" }.Select(n => new Sprite { name = n }).ToArray();
+			data.listIconBombStyle = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombStyle" + i }).ToArray();
+			data.listIconBombFX = Enumerable.Range(0, 2).Select(i => new Sprite { name = "bombFx" + i }).ToArray();
+			data.listIconPowerUpcard = Enumerable.Range(0, 24).Select(i => new Sprite { name = "powerUp" + i }).ToArray();
 			Root("SoundManager", "SoundManager").Set("SoundManager", "musicList", Clips("BGMusic", "BgInventory", "BgLoading", "BgMap1", "BgMap2", "Bgshop"))
 				.Set("SoundManager", "audioList", Clips("Armor", "BadItem", "Blast", "BombPlant", "BombToss", "BreakObstacle", "Button", "CharacterDie", "Coin", "CountingStar",
 					"DfExplode", "Draw", "EnemyWeapon", "Freeze", "FullHP", "GoodItem", "HpRecover", "HumanBlast", "IceHammer", "IronLanding", "ItemToss", "Landing", "LevelUp",
@@ -56,7 +62,7 @@ namespace Play
 			Root("FacebookManager", "FacebookManager");
 			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
 			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
-			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
+			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
 			Child(sdk, "AdManager", "VungleController", "AdManager");
 			Child(sdk, "AdsController", "AdsController");
 		}
@@ -69,6 +75,9 @@ namespace Play
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
 			EngineHost.Scenes["UILobbyLanII"] += CampaignScreens;
 			LobbyPrefabs();
+			MetaPrefabs();
+			EconomyPrefabs();
+			LinkDevicePanel();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}

@@ -301,10 +301,11 @@ namespace UnityEngine
 		internal static void Register(GameObject go)
 		{
 			objects.Add(go);
+			// The filler's objects for an asset are made after its build count is down: they are the asset's too.
+			go.isAsset = buildingAsset;
 			if (building > 0)
 			{
 				built.Add(go);
-				go.isAsset = buildingAsset;
 			}
 		}
 
@@ -1102,6 +1103,11 @@ namespace UnityEngine
 
 		static object CloneValue(object value, Dictionary<object, object> map, bool allFields)
 		{
+			// A listener set in the editor on a component of the copied tree calls that component's copy.
+			if (value is Delegate call && call.Target is Object && map.TryGetValue(call.Target, out object target))
+			{
+				return Delegate.CreateDelegate(call.GetType(), target, call.Method);
+			}
 			if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum || value is Delegate)
 			{
 				return value;
