@@ -222,8 +222,23 @@ namespace Play
 			Prefab("Prefabs/FXIce/Ice");
 			Prefab("Prefabs/FXIce/BreakIce");
 			Prefab("Prefabs/FXStorm/Storm", "Storm");
-			Prefab("UI/PVP/PVPInfo", "UIPVPInfo");
-			Prefab("UI/PVP/PVPResult", "PVPResultController");
+			// The players' panel with its three ping icons (good, fair, poor).
+			EngineHost.Prefabs["UI/PVP/PVPInfo"] = () =>
+			{
+				GameObject info = Root("PVPInfo", "UIPVPInfo");
+				Fill(info, "UIPVPInfo", "listSprite", 3, i => new Sprite { name = "ping" + i });
+				return info;
+			};
+			// The result panel: its win, lose and draw banners hidden until the result shows one, the rows' list.
+			EngineHost.Prefabs["UI/PVP/PVPResult"] = () =>
+			{
+				GameObject result = Root("PVPResult", "PVPResultController");
+				foreach (string banner in new[] { "win", "lose", "draw" })
+				{
+					result.Set("PVPResultController", banner, Part(result, banner, false));
+				}
+				return result.Set("PVPResultController", "trans", Part(result, "trans", true).transform);
+			};
 			Prefab("UI/PVP/prefabInfoPlayerIngame", "UIPlayerPVPElement");
 			Prefab("UI/PVP/prefabInfoPlayerComplete", "PVPResultElement");
 		}

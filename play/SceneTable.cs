@@ -78,7 +78,7 @@ namespace Play
 			MetaPrefabs();
 			EconomyPrefabs();
 			LinkDevicePanel();
-			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
+			EngineHost.Scenes["PVPLoading"] = PvpLoadingScene;
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}
 

@@ -1,6 +1,6 @@
-// The scene table's campaign part of the lobby: the level map the hub opens (its canvas is the map's own object) and the
-// hero screen a level's Ready opens (UIChooseHeroCampaign: the hero tiles, the hero's stats, the item, card, bomb and
-// skin slots, Play). Art stays blank.
+// The scene table's way into a match: in the lobby, the level map the hub opens (its canvas is the map's own object) and
+// the hero screen a level's Ready, PVE or PVP opens (UIChooseHeroCampaign: the hero tiles, the hero's stats, the item,
+// card, bomb and skin slots, Play); the "PVPLoading" scene with a card per player. Art stays blank.
 using System.Linq;
 using UnityEngine;
 
@@ -34,6 +34,21 @@ namespace Play
 		{
 			GameObject slot = Child(screen, name, "InfoItemSelect");
 			return slot.GetComponent(Type("InfoItemSelect"));
+		}
+	
+		// "PVPLoading": the players' cards (the own one first, up to four), the heroes' pictures by client hero id.
+		public static void PvpLoadingScene()
+		{
+			GameObject loading = Root("PVPLoadingController", "PVPLoadingController");
+			GameObject list = Child(loading, "uiListPlayer", "GridLayoutGroup");
+			loading.Set("PVPLoadingController", "uiListPlayer", list).Set("PVPLoadingController", "imgVS", Hidden(loading, "imgVS"));
+			Items(loading, "PVPLoadingController", "listPlayerJoin", Enumerable.Range(0, 4).Select(i =>
+			{
+				GameObject card = Child(list, "player" + i, "UIPlayerPVPElement");
+				card.SetActive(i == 0);
+				return card.GetComponent(Type("UIPlayerPVPElement"));
+			}));
+			Items(loading, "PVPLoadingController", "listHero", Sprites("hero", 11));
 		}
 	}
 }

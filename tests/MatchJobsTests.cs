@@ -30,9 +30,10 @@ public class MatchJobsTests : IDisposable
 
 	/// <summary>
 	/// A new player in the lobby (hero chosen, name given) who has opened a chest once, so the lobby's chest tutorial,
-	/// which holds the campaign button back, is over: the account is given that statistic and the phone started again.
+	/// which holds the campaign button back, is over, and has cleared the first levels given: the account is given them
+	/// and the phone started again.
 	/// </summary>
-	private static Account LobbyPlayer(string name)
+	private static Account LobbyPlayer(string name, int levelsCleared = 0)
 	{
 		string device = Phone.NewDevice();
 		Phone.Start(device);
@@ -42,6 +43,10 @@ public class MatchJobsTests : IDisposable
 		Assert.True(Phone.RunUntil(InLobby));
 		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
 		account.Statistics[19] = 1;
+		for (int id = 1; id <= levelsCleared; id++)
+		{
+			account.Campaign.Add(new CampaignState { Id = id, Star = 3 });
+		}
 		Phone.Start(device);
 		Assert.True(Phone.RunUntil(InLobby));
 		EngineHost.Step(2);
@@ -170,5 +175,53 @@ public class MatchJobsTests : IDisposable
 		Assert.Empty(account.Campaign);
 		Assert.Empty(GameManager.instance.data.profile.listCampaign);
 		Assert.Equal(diamond - 10, account.Diamond);
+	}
+
+	/// <summary>
+	/// PVE from the lobby's PVE button and the hero screen's Play: op 100's match in "Main" after "PVPLoading".
+	/// </summary>
+	private static MainManage PlayPve()
+	{
+		Phone.Run("call BoddyLobbyController.ClickPVE", "wait 0.5");
+		Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
+		Phone.Run("call UIChooseHeroCampaign.Play");
+		bool loading = false;
+		Assert.True(Phone.RunUntil(() =>
+		{
+			loading |= EngineHost.ActiveScene == "PVPLoading";
+			return EngineHost.ActiveScene == "Main" && MainManage.instance != null && MainManage.instance.isStart;
+		}, 20f));
+		Assert.True(loading);
+		Assert.Equal(TYPE_MODE.PVE, GameManager.instance.type_Mode);
+		return MainManage.instance;
+	}
+
+	[Fact]
+	public void APveMatchAgainstTheAiHeroes_TheHeroDiesOnHisBombAndLoses()
+	{
+		// Three levels cleared: PVE is open (config: unlockPvpLevel 3).
+		Account account = LobbyPlayer("Pia", 3);
+		int coin = account.Coin;
+		// The default hero's bombs do 100, his hp (as the heroes bundle gives it).
+		GameManager.instance.data.infoDefault.dmg_upgrade = Enumerable.Repeat(100, 5).ToList();
+		MainManage main = PlayPve();
+		// The hero and op 100's three bots, each an AI hero on its spawn cell.
+		Assert.Equal(4, main.pveSceneManager.listPlayerPVE.Count);
+		PlayerBehavior[] bots = main.pveSceneManager.listPlayerPVE.Skip(1).ToArray();
+		Assert.All(bots, bot => Assert.NotNull(bot.GetComponent<PlayerPVEMove>()));
+		Vector3[] spawned = bots.Select(bot => bot.transform.position).ToArray();
+		Phone.Run("wait 3");
+		Assert.Contains(bots, bot => Vector3.Distance(bot.transform.position, spawned[Array.IndexOf(bots, bot)]) > 0.3f);
+
+		// The hero stays on his bomb (100 of his 100 hp): lost, op 110 (result 3) answers the loser's rewards, the result panel shows it.
+		Phone.Run("tap btPlaceBomb");
+		Assert.True(Phone.RunUntil(() => main.isLose, 10f));
+		Assert.True(Phone.RunUntil(() => main.isComplete, 10f));
+		PVPResultController result = UnityEngine.Object.FindObjectOfType<PVPResultController>();
+		Assert.True(result.lose.activeSelf);
+		Assert.False(result.win.activeSelf);
+		int reward = 10;
+		Assert.Equal(coin + reward, account.Coin);
+		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
 	}
 }
