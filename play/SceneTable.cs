@@ -30,7 +30,7 @@ namespace Play
 			// One object that outlives scene loads (GameManager keeps it): TimeOutController first, its Start opens the profile
 			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
 			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
-				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP");
+				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP").Set("GameConnector", "loggerMode", "ERROR");
 			// GameData's inspector lists that the match UI reads: the skill icons by hero, the item icons by item.
 			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
 			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
@@ -60,6 +60,7 @@ namespace Play
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
 			LobbyPrefabs();
+			SocialPrefabs();
 			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using GameServer;
+using GameServer.Handlers;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 12 to 15: the mail box, world chat, the event offers and the news banners, each used from the lobby as a
+/// player does.
+/// </summary>
+public class SocialTests : IDisposable
+{
+	public void Dispose()
+	{
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+		Play.SceneTable.Port = 0;
+	}
+
+	/// <summary>
+	/// A new device chooses its hero and reaches the lobby; returns the account the server keeps for it.
+	/// </summary>
+	private static Account Lobby(string name)
+	{
+		Phone.Start(Phone.NewDevice());
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
+		EngineHost.Step(2);
+		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		EngineHost.Step(2);
+		return Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
+	}
+
+	private static bool Shown(string name)
+	{
+		GameObject go = Play.Commands.Find(name);
+		return go != null && go.activeInHierarchy;
+	}
+
+	[Fact]
+	public void TheMailBoxOpens_ItsRewardIsClaimed_TheMailDeleted_AndANewMailLightsTheBadge()
+	{
+		Account account = Lobby("Mia");
+		MailState welcome = account.Mails.Single();
+		Assert.True(Shown("gNoteMail"));
+
+		// The list (sub 1) opens the screen on its first mail, whose reward waits to be claimed.
+		Phone.Run("tap btMail");
+		Assert.True(Phone.RunUntil(() => Shown("MailItem(Clone)")));
+		EngineHost.Step(2);
+		string screen = Phone.Run("show MailUIController");
+		Assert.Contains("txtTitle text=\"" + welcome.Subject + "\"", screen);
+		Assert.Contains("txtFrom text=\"" + welcome.SenderName + "\"", screen);
+		Assert.Contains("txtQuantity text=\"" + welcome.Rewards[0].Value + "\"", screen);
+		MailUIController mail = SceneUIController.instance.mailUIController;
+		Assert.True(mail.btReceive.gameObject.activeSelf);
+
+		// Claim (sub 21): the coins land in the profile and the header, the reward popup opens, Receive becomes Delete.
+		int coin = GameManager.instance.data.profile.coin;
+		Phone.Run("call MailUIController.ClickReceive");
+		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.coin == coin + welcome.Rewards[0].Value));
+		Assert.Equal(2, welcome.State);
+		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
+		Assert.Contains("txtQuantityCoin text=\"" + account.Coin + "\"", Phone.Run("show objLobby"));
+		Assert.True(SceneUIController.instance.rewardController.gameObject.activeSelf);
+		Assert.False(mail.btReceive.gameObject.activeSelf);
+		Assert.True(mail.btDelete.gameObject.activeSelf);
+
+		// Delete (sub 30): the row goes, on the server too.
+		Phone.Run("call MailUIController.ClickDelete");
+		Assert.True(Phone.RunUntil(() => !Shown("MailItem(Clone)")));
+		Assert.Empty(account.Mails);
+		Phone.Run("call MailUIController.ClickExit");
+		EngineHost.Step(2);
+		Assert.False(Shown("gNoteMail"));
+
+		// A mail put in the box tells the phone (sub 2): the badge lights. Opened, it is read (sub 20) at once.
+		Phone.Server.Locked(() => Mail.Give(Phone.Server, account, new MailState { Subject = "Hello", Content = "See you in the arena.", SenderName = "Zed" }));
+		Assert.True(Phone.RunUntil(() => Shown("gNoteMail")));
+		Phone.Run("tap btMail");
+		Assert.True(Phone.RunUntil(() => account.Mails.Single().State == 1));
+		EngineHost.Step(2);
+		screen = Phone.Run("show MailItem(Clone)");
+		Assert.Contains("txtTitle text=\"Hello\"", screen);
+		Assert.Contains("gNotify [hidden]", screen);
+		Assert.Contains("txtContent text=\"See you in the arena.\"", Phone.Run("show MailUIController"));
+		Phone.Run("call MailUIController.ClickExit");
+		EngineHost.Step(2);
+		Assert.False(Shown("gNoteMail"));
+	}
+}
