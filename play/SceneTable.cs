@@ -50,7 +50,7 @@ namespace Play
 			Root("AdManager", "VungleController", "AdManager");
 			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
-			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager");
+			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
 		}
 
 		public static void Register()

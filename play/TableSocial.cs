@@ -20,7 +20,16 @@ namespace Play
 				string[] tabs = { "SaleOff", "Quest" };
 				Items(layer, "EventUIController", "btTabs", tabs.Select(t => Child(layer, "btTab" + t, "Image", "Button").GetComponent(Type("Button"))));
 				Items(layer, "EventUIController", "gTabOpens", tabs.Select(t => (object)Child(layer, "gTabOpen" + t)));
-				GameObject offer = Asset("EventItem", "ElementUIEvent").Set("ElementUIEvent", "gRewardPrefab", Asset("EventReward", "ElementUIEventReward"));
+				// An offer row: its badge, currency icons and level tag start hidden; the row shows those that apply.
+				GameObject offer = EngineHost.BuildAsset(() =>
+				{
+					GameObject row = Root("EventItem", "ElementUIEvent").Set("ElementUIEvent", "gRewardPrefab", Asset("EventReward", "ElementUIEventReward"));
+					foreach (string part in new[] { "gSaleOff", "gIconCoin", "gIconDiamond", "gLevelRequire" })
+					{
+						row.Set("ElementUIEvent", part, Part(row, part, false));
+					}
+					return row;
+				});
 				return layer.Set("EventUIController", "gEventPrefab", offer);
 			};
 			EngineHost.Prefabs["UI/NewsController"] = () => Root("NewsController", "Canvas", "NewsController")

@@ -89,4 +89,58 @@ public class SocialTests : IDisposable
 		EngineHost.Step(2);
 		Assert.False(Shown("gNoteMail"));
 	}
+
+	private static ElementUIEvent Row(int itemId)
+	{
+		return SceneUIController.instance.eventUIController.gEventContent.GetComponentsInChildren<ElementUIEvent>().Single(r => r.eventData.itemId == itemId);
+	}
+
+	[Fact]
+	public void TheEventScreenListsTheOffers_AndAnOfferIsBoughtUpToItsLimit()
+	{
+		Account account = Lobby("Eve");
+		Offer pack = Events.All().First(o => o.Type == 1 && o.Time > 0);
+		Offer bonus = Events.All().First(o => o.Type == 2);
+		Assert.True(Shown("objNoteEvent"));
+
+		// The sale-off tab lists the offers of op 253: the coin pack at half its diamond price, the diamond pack with a fifth more.
+		Phone.Run("tap btEvent");
+		Assert.True(Phone.RunUntil(() => Shown("EventItem(Clone)")));
+		EngineHost.Step(2);
+		ShopCoin coins = (ShopCoin)GameManager.instance.listProduct[pack.ItemId];
+		ElementUIEvent row = Row(pack.ItemId);
+		Assert.Equal("-" + pack.Value + "%", row.txtSaleOff.text);
+		Assert.Equal(ElementUIEvent.TypePrice.DIAMOND, row.typePrice);
+		Assert.Equal(pack.Price(coins.diamond).ToString(), row.txtBtName.text);
+		Assert.True(row.gIconDiamond.activeSelf);
+		Assert.False(row.gIconCoin.activeSelf);
+		Assert.Contains("0</color>", row.txtTitle.text);
+		Assert.Equal("+" + bonus.Value + "%", Row(bonus.ItemId).txtSaleOff.text);
+		ShopDaimond diamonds = GameManager.instance.data.listShopDaimond.First(d => d._id == bonus.ItemId);
+		Assert.Equal(bonus.Quantity(diamonds.diamond).ToString(), Row(bonus.ItemId).uiRewards.Single().txtQuantity.text);
+
+		// Bought (op 20): the coins land, the diamonds go, on the server and in the header; the row counts the purchase.
+		int coin = account.Coin, diamond = account.Diamond;
+		Phone.Run("tap btAction");
+		Assert.True(Phone.RunUntil(() => pack.Bought(account) == 1 && GameManager.instance.data.profile.coin == account.Coin));
+		EngineHost.Step(2);
+		Assert.Equal(coin + coins.coin, account.Coin);
+		Assert.Equal(diamond - pack.Price(coins.diamond), account.Diamond);
+		string header = Phone.Run("show objLobby");
+		Assert.Contains("txtQuantityCoin text=\"" + account.Coin + "\"", header);
+		Assert.Contains("txtQuantityDiamond text=\"" + account.Diamond + "\"", header);
+		Assert.True(SceneUIController.instance.rewardController.gameObject.activeSelf);
+		Assert.Contains("1</color>", Row(pack.ItemId).txtTitle.text);
+
+		// At its limit the offer can't be bought again.
+		for (int i = 2; i <= pack.Time; i++)
+		{
+			Phone.Run("tap btAction");
+			Assert.True(Phone.RunUntil(() => GameManager.instance.data.GetEventDataByItemId(pack.ItemId).GetTimed() == i));
+			EngineHost.Step(2);
+		}
+		Assert.False(Row(pack.ItemId).btAction.interactable);
+		Assert.Contains("can't be tapped now", Phone.Run("tap btAction"));
+		Assert.Equal(pack.Time, pack.Bought(account));
+	}
 }
