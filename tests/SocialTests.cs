@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using GameServer;
 using GameServer.Handlers;
+using GameServer.Sdk;
 using UnityEngine;
 using Xunit;
 
@@ -142,5 +143,30 @@ public class SocialTests : IDisposable
 		Assert.False(Row(pack.ItemId).btAction.interactable);
 		Assert.Contains("can't be tapped now", Phone.Run("tap btAction"));
 		Assert.Equal(pack.Time, pack.Bought(account));
+	}
+
+	[Fact]
+	public void TheNewsTheServerPushesShowAsBanners_WithTheirImages()
+	{
+		// The banner images come from the web service beside the server.
+		string web = Phone.Server.WebAddress;
+		SdkServer images = new SdkServer(Phone.Server);
+		images.Start(0);
+		try
+		{
+			Lobby("Nia");
+			Phone.Run("tap btNew");
+			Assert.True(Phone.RunUntil(() => Shown("NewsItem(Clone)")));
+			NewsController news = SceneUIController.instance.newsController;
+			ElementUINews[] banners = news.gNewItemContent.GetComponentsInChildren<ElementUINews>();
+			Assert.Equal(2, banners.Length);
+			Assert.True(Phone.RunUntil(() => banners.All(b => b.img.sprite != null), 10f));
+			Assert.All(banners, b => Assert.Equal(1, b.img.sprite.texture.width));
+		}
+		finally
+		{
+			images.Stop();
+			Phone.Server.WebAddress = web;
+		}
 	}
 }

@@ -49,6 +49,11 @@ namespace GameServer
 		/// </summary>
 		public readonly Arena Arena = new Arena();
 
+		/// <summary>
+		/// The web service beside this server (the SDK stand-in: its Start sets it), which serves the news images.
+		/// </summary>
+		public string WebAddress = "http://127.0.0.1:8090/";
+
 		private TcpListener listener;
 
 		/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: op 247, news. The list of data/news.json is pushed after each login (sub-op 1, GET_ALL_NEWS) and sent again if asked for; sub-op 2 (GET_NEWS) answers a page of it.
+// Stand-in for the game's server: op 247, news. The list of data/news.json (its banner images on the web service beside the server) is pushed after each login (sub-op 1, GET_ALL_NEWS) and sent again if asked for; sub-op 2 (GET_NEWS) answers a page of it.
 using System;
 using System.Text.Json;
 
@@ -35,8 +35,19 @@ namespace GameServer.Handlers
 		public static void Push(Server server, Session session)
 		{
 			Writer reply = new Writer().PutByte(GET_ALL_NEWS).PutByte(0);
-			reply.PutBytes(GameData.Bytes(GameData.File("news")));
+			reply.PutBytes(GameData.Bytes(List(server)));
 			server.Push(session, OPCODE, reply);
+		}
+
+		/// <summary>
+		/// The news of data/news.json, their images ("{web}" in ImageUrl) on the web service beside the server.
+		/// </summary>
+		private static JsonElement List(Server server)
+		{
+			using (JsonDocument news = JsonDocument.Parse(GameData.File("news").GetRawText().Replace("{web}", server.WebAddress)))
+			{
+				return news.RootElement.Clone();
+			}
 		}
 
 		/// <summary>
@@ -44,7 +55,7 @@ namespace GameServer.Handlers
 		/// </summary>
 		private static void Page(Server server, Session session, int offset, int limit)
 		{
-			JsonElement news = GameData.File("news").GetProperty("news:obj[u8]");
+			JsonElement news = List(server).GetProperty("news:obj[u8]");
 			int start = Math.Min(offset, news.GetArrayLength());
 			int count = Math.Min(limit, news.GetArrayLength() - start);
 			Writer reply = new Writer().PutByte(GET_NEWS).PutByte(0).PutByte((byte)count);

@@ -1,4 +1,4 @@
-// Stand-in for the studio's SDK web service (the HTTP server of SdkManager.serverAddress): location, leaderboards, the studio's own ads and the feedback form, on 127.0.0.1.
+// Stand-in for the studio's SDK web service (the HTTP server of SdkManager.serverAddress): location, leaderboards, the studio's own ads, the feedback form and the news images, on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -30,6 +30,8 @@ namespace GameServer.Sdk
 
 		private readonly Leaderboards leaderboards;
 
+		private readonly Server server;
+
 		private HttpListener listener;
 
 		private string address;
@@ -37,6 +39,7 @@ namespace GameServer.Sdk
 		public SdkServer(Server server)
 		{
 			leaderboards = new Leaderboards(server);
+			this.server = server;
 		}
 
 		/// <summary>
@@ -52,6 +55,7 @@ namespace GameServer.Sdk
 				probe.Stop();
 			}
 			address = "http://127.0.0.1:" + port + "/";
+			server.WebAddress = address;
 			listener = new HttpListener();
 			listener.Prefixes.Add(address);
 			listener.Start();
@@ -125,7 +129,7 @@ namespace GameServer.Sdk
 						reply = Envelope(0, null);
 						break;
 					default:
-						if (request.HttpMethod == "GET" && route.StartsWith("ads/image/"))
+						if (request.HttpMethod == "GET" && (route.StartsWith("ads/image/") || route.StartsWith("news/image/")))
 						{
 							raw = Ads.Image;
 						}
