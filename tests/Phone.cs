@@ -27,6 +27,14 @@ public static class Phone
 	}
 
 	/// <summary>
+	/// The port the server stand-in listens on, for a phone started in a process of its own.
+	/// </summary>
+	public static int Port
+	{
+		get { return Server == null ? 0 : port; }
+	}
+
+	/// <summary>
 	/// A new device: a data folder of its own.
 	/// </summary>
 	public static string NewDevice()

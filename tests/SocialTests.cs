@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Text;
 using GameServer;
 using GameServer.Handlers;
 using GameServer.Sdk;
@@ -167,6 +170,134 @@ public class SocialTests : IDisposable
 		{
 			images.Stop();
 			Phone.Server.WebAddress = web;
+		}
+	}
+
+	/// <summary>
+	/// A second player: play/ started in a process of its own against the same server stand-in (the game's singletons
+	/// are static, so one process holds one player), fed typed commands on its standard input.
+	/// </summary>
+	private sealed class OtherPhone : IDisposable
+	{
+		private readonly Process process;
+
+		private readonly StringBuilder output = new StringBuilder();
+
+		public OtherPhone(string name)
+		{
+			string root = AppContext.BaseDirectory;
+			while (!File.Exists(Path.Combine(root, "play", "play.csproj")))
+			{
+				root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+			}
+			string device = Phone.NewDevice();
+			Directory.CreateDirectory(device);
+			File.WriteAllText(Path.Combine(device, "PlayerPrefs.json"), "{\"tutorial\":[\"i\",\"1\"]}");
+			ProcessStartInfo start = new ProcessStartInfo("dotnet", "run --project " + Path.Combine(root, "play") + " --no-build -- --server 127.0.0.1:" + Phone.Port + " --data " + device)
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				UseShellExecute = false
+			};
+			process = Process.Start(start);
+			process.OutputDataReceived += (sender, line) =>
+			{
+				lock (output)
+				{
+					output.AppendLine(line.Data);
+				}
+			};
+			process.BeginOutputReadLine();
+			WaitFor("[scene] UIChooseCharacter");
+			Run("wait 1", "call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
+			WaitFor("[scene] UILobbyLanII");
+			Run("wait 1");
+		}
+
+		public void Run(params string[] lines)
+		{
+			foreach (string line in lines)
+			{
+				process.StandardInput.WriteLine(line);
+			}
+			process.StandardInput.Flush();
+		}
+
+		/// <summary>
+		/// Runs this process's phone until the other one has printed the text.
+		/// </summary>
+		public void WaitFor(string text)
+		{
+			Assert.True(Phone.RunUntil(() =>
+			{
+				lock (output)
+				{
+					return output.ToString().Contains(text);
+				}
+			}, 600f), "the second phone never printed " + text);
+		}
+
+		public void Dispose()
+		{
+			Run("quit");
+			if (!process.WaitForExit(5000))
+			{
+				process.Kill();
+			}
+			process.Dispose();
+		}
+	}
+
+	private static ElementUIChat[] Lines()
+	{
+		return SceneUIController.instance.chatController.gChatItemContent.GetComponentsInChildren<ElementUIChat>();
+	}
+
+	[Fact]
+	public void WorldChatGoesBetweenTwoPlayers_EmptyOrLongMessagesGetTheirNotice_AndAChatLineAddsAFriend()
+	{
+		Account account = Lobby("Cal");
+		Phone.Run("tap btChat");
+		EngineHost.Step(2);
+		using (OtherPhone other = new OtherPhone("Zed"))
+		{
+			Account zed = Phone.Server.Accounts.All.Single(a => a.Name == "Zed");
+
+			// Zed's message (op 255 sub 1) reaches this phone (sub 2): a line with his name.
+			other.Run("tap btChat", "wait 1", "type inputMessage Hi Cal", "tap btSend");
+			Assert.True(Phone.RunUntil(() => Lines().Any(l => l.txtContent.text == "Hi Cal"), 600f));
+			ElementUIChat line = Lines().Single(l => l.txtContent.text == "Hi Cal");
+			Assert.Equal("Zed", line.txtName.text);
+			Assert.True(line.txtName.gameObject.activeSelf);
+			Assert.Equal(zed.UserId, line.playerId);
+
+			// This phone's answer comes back to it as its own line (the name hidden) and reaches Zed.
+			Phone.Run("type inputMessage Hello Zed", "tap btSend");
+			Assert.True(Phone.RunUntil(() => Lines().Any(l => l.txtContent.text == "Hello Zed"), 60f));
+			Assert.False(Lines().Single(l => l.txtContent.text == "Hello Zed").txtName.gameObject.activeSelf);
+			other.Run("wait 1", "show gChatItemContent");
+			other.WaitFor("txtContent text=\"Hello Zed\"");
+
+			// An empty message and one over 160 characters are not sent; each gets the notice.
+			int lines = GameManager.instance.data.chatData.Count;
+			EngineHost.Advance(2.5f);
+			Phone.Run("type inputMessage   ", "tap btSend");
+			EngineHost.Step(2);
+			Assert.Equal("Your message cannot exceed 160 characters", NotificationController.instance.txtNotifyTemp.text);
+			EngineHost.Advance(2f);
+			Phone.Run("type inputMessage " + new string('a', 161), "tap btSend");
+			EngineHost.Step(2);
+			Assert.Equal("Your message cannot exceed 160 characters", NotificationController.instance.txtNotifyTemp.text);
+			EngineHost.Advance(2f);
+			Assert.Equal(lines, GameManager.instance.data.chatData.Count);
+
+			// Zed's line: add him as a friend (op 151).
+			line.btItem.onClick.Invoke();
+			Assert.True(SceneUIController.instance.chatController.gActionContent.activeSelf);
+			Phone.Run("tap btAddFriend");
+			Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.panel.activeSelf, 10f));
+			Assert.Equal("Friend added", DialogBehaviour.Instance.txtMessage.text);
+			Assert.Contains(zed.UserId, account.Friends);
 		}
 	}
 }

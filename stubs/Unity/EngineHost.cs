@@ -962,6 +962,7 @@ namespace UnityEngine
 		static GameObject Child(GameObject host, string name)
 		{
 			GameObject child = new GameObject(name);
+			child.isAsset = host.isAsset;
 			child.transform.SetParent(host.transform, false);
 			return child;
 		}
