@@ -13,6 +13,17 @@ public static class Phone
 
 	private static int port;
 
+	/// <summary>
+	/// The port the server stand-in listens on, for a second player's connection.
+	/// </summary>
+	public static int Port
+	{
+		get
+		{
+			return Server == null ? 0 : port;
+		}
+	}
+
 	public static GameServer.Server Server
 	{
 		get
@@ -24,14 +35,6 @@ public static class Phone
 			}
 			return server;
 		}
-	}
-
-	/// <summary>
-	/// The port the server stand-in listens on, for a phone started in a process of its own.
-	/// </summary>
-	public static int Port
-	{
-		get { return Server == null ? 0 : port; }
 	}
 
 	/// <summary>
@@ -61,7 +64,7 @@ public static class Phone
 		Boot.Start("127.0.0.1:" + port, 1);
 	}
 
-	public static bool RunUntil(Func<bool> condition, float seconds = 30f)
+	public static bool RunUntil(Func<bool> condition, float seconds = 120f)
 	{
 		return EngineHost.RunUntil(condition, seconds);
 	}

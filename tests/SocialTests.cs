@@ -185,20 +185,19 @@ public class SocialTests : IDisposable
 
 		public OtherPhone(string name)
 		{
-			string root = AppContext.BaseDirectory;
-			while (!File.Exists(Path.Combine(root, "play", "play.csproj")))
-			{
-				root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-			}
 			string device = Phone.NewDevice();
 			Directory.CreateDirectory(device);
 			File.WriteAllText(Path.Combine(device, "PlayerPrefs.json"), "{\"tutorial\":[\"i\",\"1\"]}");
-			ProcessStartInfo start = new ProcessStartInfo("dotnet", "run --project " + Path.Combine(root, "play") + " --no-build -- --server 127.0.0.1:" + Phone.Port + " --data " + device)
+			ProcessStartInfo start = new ProcessStartInfo("dotnet")
 			{
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,
 				UseShellExecute = false
 			};
+			foreach (string argument in new[] { Path.Combine(AppContext.BaseDirectory, "play.dll"), "--server", "127.0.0.1:" + Phone.Port, "--data", device })
+			{
+				start.ArgumentList.Add(argument);
+			}
 			process = Process.Start(start);
 			process.OutputDataReceived += (sender, line) =>
 			{

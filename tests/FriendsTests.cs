@@ -1,0 +1,383 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 20, 21 and 4: the friend list with its online marks, add and delete; a friend room from the invitation to
+/// the match; moving an account to another device with a link code. The phone is one player; the others are
+/// accounts in the server stand-in's state, online through a plain connection speaking the game's wire.
+/// </summary>
+public class FriendsTests : IDisposable
+{
+	private readonly List<IDisposable> others = new List<IDisposable>();
+
+	public void Dispose()
+	{
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+		foreach (IDisposable other in others)
+		{
+			other.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// A player who has played before: a device with its id, past the offline tutorial, and the server's account for
+	/// it, past the lobby's chest tutorial (statistic 19: a chest bought), so the lobby's screens open.
+	/// </summary>
+	private static Account Player(string name, out string device)
+	{
+		device = Phone.NewDevice();
+		Directory.CreateDirectory(device);
+		string id = Guid.NewGuid().ToString("N").Substring(0, 16);
+		File.WriteAllText(Path.Combine(device, "device-id"), id);
+		File.WriteAllText(Path.Combine(device, "PlayerPrefs.json"), "{\"tutorial\":[\"i\",\"1\"]}");
+		Account account = null;
+		Phone.Server.Locked(() =>
+		{
+			account = Phone.Server.Accounts.Create(id, Config.FEMALE, 0, name);
+			account.Statistics[19] = 1;
+		});
+		return account;
+	}
+
+	private static Account Player(string name)
+	{
+		string device;
+		return Player(name, out device);
+	}
+
+	private static void Friends(Account one, Account other)
+	{
+		Phone.Server.Locked(() =>
+		{
+			one.Friends.Add(other.UserId);
+			other.Friends.Add(one.UserId);
+		});
+	}
+
+	/// <summary>
+	/// The phone starts on the device and comes to the lobby.
+	/// </summary>
+	private static void Lobby(string device)
+	{
+		Phone.Start(device);
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null && FriendController.instance != null));
+		EngineHost.Step(2);
+	}
+
+	/// <summary>
+	/// Another player's phone where its screen does not matter: a plain connection that shakes hands and logs in by
+	/// the account's device id, then keeps every message it is sent.
+	/// </summary>
+	private Other Online(Account account)
+	{
+		Other other = new Other(account);
+		others.Add(other);
+		Assert.True(SpinWait.SpinUntil(() => account.Session != null, 5000));
+		return other;
+	}
+
+	private sealed class Other : IDisposable
+	{
+		private readonly TcpClient client = new TcpClient();
+
+		public readonly List<KeyValuePair<byte, byte[]>> Received = new List<KeyValuePair<byte, byte[]>>();
+
+		public Other(Account account)
+		{
+			client.Connect("127.0.0.1", Phone.Port);
+			Send(2, new Writer());
+			Send(3, new Writer().PutString("", true).PutString(account.DeviceId, true).PutString("", true));
+			new Thread(Read) { IsBackground = true }.Start();
+		}
+
+		public void Send(byte op, Writer payload)
+		{
+			byte[] frame = Wire.Frame(op, payload.ToArray());
+			client.GetStream().Write(frame, 0, frame.Length);
+		}
+
+		private void Read()
+		{
+			try
+			{
+				NetworkStream stream = client.GetStream();
+				byte[] header = new byte[2];
+				while (Fill(stream, header))
+				{
+					byte[] body = new byte[header[0] | header[1] << 8];
+					if (!Fill(stream, body))
+					{
+						return;
+					}
+					lock (Received)
+					{
+						Received.Add(new KeyValuePair<byte, byte[]>(body[0], body));
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		private static bool Fill(NetworkStream stream, byte[] buffer)
+		{
+			for (int read = 0, n; read < buffer.Length; read += n)
+			{
+				if ((n = stream.Read(buffer, read, buffer.Length - read)) == 0)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		public void Dispose()
+		{
+			client.Close();
+		}
+	}
+
+	/// <summary>
+	/// A second phone whose screen matters: play/'s start in its own process on its own device, against the test's
+	/// server stand-in, fed play's commands on its standard input; what it prints is kept.
+	/// </summary>
+	private SecondPhone Start(string device)
+	{
+		SecondPhone phone = new SecondPhone(device);
+		others.Add(phone);
+		return phone;
+	}
+
+	private sealed class SecondPhone : IDisposable
+	{
+		private readonly Process process;
+
+		private readonly List<string> lines = new List<string>();
+
+		public SecondPhone(string device)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("dotnet")
+			{
+				RedirectStandardInput = true,
+				RedirectStandardOutput = true,
+				UseShellExecute = false,
+			};
+			foreach (string argument in new[] { Path.Combine(AppContext.BaseDirectory, "play.dll"), "--server", "127.0.0.1:" + Phone.Port, "--data", device })
+			{
+				start.ArgumentList.Add(argument);
+			}
+			process = Process.Start(start);
+			process.OutputDataReceived += (sender, line) =>
+			{
+				lock (lines)
+				{
+					lines.Add(line.Data ?? "");
+				}
+			};
+			process.BeginOutputReadLine();
+		}
+
+		public void Run(params string[] commands)
+		{
+			foreach (string command in commands)
+			{
+				process.StandardInput.WriteLine(command);
+			}
+			process.StandardInput.Flush();
+		}
+
+		/// <summary>
+		/// Waits until it has printed a line holding the text, in real time.
+		/// </summary>
+		public bool Printed(string text, int seconds = 30)
+		{
+			return SpinWait.SpinUntil(() =>
+			{
+				lock (lines)
+				{
+					return lines.Any(line => line.Contains(text));
+				}
+			}, seconds * 1000);
+		}
+
+		public override string ToString()
+		{
+			lock (lines)
+			{
+				return string.Join("\n", lines);
+			}
+		}
+
+		public void Dispose()
+		{
+			if (!process.HasExited)
+			{
+				process.Kill();
+			}
+			process.Dispose();
+		}
+	}
+
+	private static FriendElement Row(Transform rows, string name)
+	{
+		return rows.GetComponentsInChildren<FriendElement>(true).FirstOrDefault(row => row.gameObject.activeSelf && row.txtName.text == name);
+	}
+
+	[Fact]
+	public void TheFriendListAddsByIdAndDeletes_TheInviteListShowsWhoIsOnline_AndTheFacebookTabStaysSignedOut()
+	{
+		string device;
+		Account ann = Player("Ann", out device);
+		Account ben = Player("Ben");
+		Account cat = Player("Cat");
+		Account dan = Player("Dan");
+		Friends(ann, cat);
+		Friends(ann, dan);
+		Online(ben);
+		Online(dan);
+		Phone.Server.Locked(() => dan.Queued = true);
+		Lobby(device);
+		Transform rows = FriendController.instance.parentTransFriend;
+
+		// The FRIEND tab: the list (150) with Cat and Dan.
+		Phone.Run("call UILobbyController.ClickFriend");
+		Assert.True(Phone.RunUntil(() => Row(rows, "Cat") != null && Row(rows, "Dan") != null, 5f));
+		Assert.True(SceneUIController.instance.canvasFriend.activeSelf);
+		Assert.Equal(2, rows.GetComponentsInChildren<FriendElement>(false).Length);
+		Assert.Equal("1", Row(rows, "Cat").txtLevel.text);
+
+		// Add Ben by his id (151): "Friend added", and its OK reloads the list, Ben in it.
+		Phone.Run("type inputFieldIdPlayer " + ben.UserId, "tap btAddfriend");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.panel.activeSelf, 5f));
+		Assert.Equal("Friend added", DialogBehaviour.Instance.txtMessage.text);
+		Assert.Contains(ben.UserId, ann.Friends);
+		Assert.Contains(ann.UserId, ben.Friends);
+		Phone.Run("tap btOk");
+		Assert.True(Phone.RunUntil(() => Row(rows, "Ben") != null, 5f));
+
+		// The same id again: the server refuses, and its dialog says so.
+		Phone.Run("tap btAddfriend");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "You are already friends or friend list is full", 5f));
+		Phone.Run("tap btOk");
+
+		// Delete Cat (154) after the confirmation: the list comes back without her.
+		Row(rows, "Cat").btnDelete.onClick.Invoke();
+		Assert.Equal("Are you sure to delete this friend?", DialogBehaviour.Instance.txtMessage.text);
+		Phone.Run("tap btOk");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "Remove friend successful!", 5f));
+		Assert.DoesNotContain(cat.UserId, ann.Friends);
+		Assert.DoesNotContain(ann.UserId, cat.Friends);
+		Phone.Run("tap btOk");
+		Assert.True(Phone.RunUntil(() => Row(rows, "Cat") == null && Row(rows, "Ben") != null, 5f));
+
+		// The Facebook tab: signed out, so its login panel, and the login fails.
+		Phone.Run("tap btTapFriendFBOff");
+		Assert.True(FriendController.instance.panelLogginFB_TapFriend.activeSelf);
+		Assert.False(FriendController.instance.panelAddFriendFacebook.activeSelf);
+		Phone.Run("tap btLoginFB_TapFriend");
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "Login failed!", 5f));
+		Phone.Run("tap btOk");
+
+		// The body's friend battle: the invite list (150) with the online marks (155), Ben free to invite, Dan busy.
+		Phone.Run("call UILobbyController.ClickFight", "tap btFriendBattle");
+		Transform invite = FriendController.instance.parentTransInvite;
+		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").bgOnline.activeSelf, 5f));
+		Assert.True(FriendController.instance.contentInvite.activeSelf);
+		Assert.True(FriendController.instance.panelLogginFB.activeSelf);
+		Assert.True(Row(invite, "Ben").toggleSelect.gameObject.activeSelf);
+		Assert.True(Row(invite, "Dan").txtBusy.activeSelf);
+		Assert.False(Row(invite, "Dan").toggleSelect.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void TheOldDeviceShowsItsCodeCountingDown_AndTheNewDeviceEntersItAndTakesTheAccountOver()
+	{
+		string oldDevice, newDevice;
+		Account ann = Player("Ann", out oldDevice);
+		Account zed = Player("Zed", out newDevice);
+		Lobby(oldDevice);
+
+		// Settings → link device → old device: the code (17) and the time it lives, counting down.
+		Phone.Run("call BoddyLobbyController.ClickSetting");
+		Assert.True(Phone.RunUntil(() => SceneUIController.instance.uiSetting != null, 2f));
+		EngineHost.Step(2);
+		Phone.Run("tap btLinkDevice");
+		EngineHost.Step(2);
+		Phone.Run("tap btOldDevice");
+		LinkDeviceController link = SceneUIController.instance.uiSetting.linkDeviceController;
+		Assert.True(Phone.RunUntil(() => link.txtOldCode.text != "", 5f));
+		Assert.Equal(ann.LinkCode, link.txtOldCode.text);
+		Assert.Equal("5 MIN 0 SEC", link.txtTimeValid.text);
+		EngineHost.Advance(2.5f);
+		Assert.Equal("4 MIN 58 SEC", link.txtTimeValid.text);
+
+		// The new device, its own player's lobby: settings → link device → new device; a wrong code is refused (18).
+		SecondPhone second = Start(newDevice);
+		Assert.True(second.Printed("[scene] UILobbyLanII"), second.ToString());
+		second.Run("wait 1", "call BoddyLobbyController.ClickSetting", "wait 0.5", "tap btLinkDevice", "wait 0.5", "tap btNewDevice",
+			"type inputFied WRONG1", "tap btLinkOk", "wait 1", "show txtMessage");
+		Assert.True(second.Printed("txtMessage text=\"Change Account Fail!\""));
+		Assert.Same(zed, Phone.Server.Accounts.Find(zed.DeviceId));
+
+		// The right code: the account is the new device's, and the old device is told it logged in elsewhere.
+		second.Run("tap btOk", "type inputFied " + link.txtOldCode.text, "tap btLinkOk", "wait 1", "show txtMessage");
+		Assert.True(second.Printed("txtMessage text=\"Change Account sucess!\""));
+		Assert.Same(ann, Phone.Server.Accounts.Find(zed.DeviceId));
+		Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.txtMessage.text == "Your account is logged into from another device. Sign into this device?", 5f));
+
+		// The new device's next start logs Ann in.
+		second.Run("quit");
+		Lobby(newDevice);
+		Assert.Contains("txtName text=\"Ann\"", Phone.Run("show objLobby"));
+	}
+
+	[Fact]
+	public void AFriendGetsTheRoomsInvitationAndAccepts_TheRoomShowsBoth_AndTheFriendMatchStarts()
+	{
+		string hostDevice, friendDevice;
+		Account ann = Player("Ann", out hostDevice);
+		Account ben = Player("Ben", out friendDevice);
+		Friends(ann, ben);
+		SecondPhone friend = Start(friendDevice);
+		Lobby(hostDevice);
+		Assert.True(friend.Printed("[scene] UILobbyLanII"), friend.ToString());
+		// The friend's lobby has started (its header holds the name) before the invitation comes.
+		friend.Run("wait 1", "show objLobby");
+		Assert.True(friend.Printed("txtName text=\"Ben\""), friend.ToString());
+		Assert.True(SpinWait.SpinUntil(() => ben.Session != null, 5000));
+
+		// The host: friend battle → the invite list (150, 155) → select Ben → invite (103): the room, Ben waiting.
+		Phone.Run("tap btFriendBattle");
+		Transform invite = FriendController.instance.parentTransInvite;
+		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").toggleSelect.gameObject.activeSelf, 5f));
+		Assert.Contains("[tap] btnInvite can't be tapped now", Phone.Run("tap btnInvite"));
+		Phone.Run("call FriendElement.ChangeSelectFriend", "tap btnInvite");
+		RoomPVPController room = RoomPVPController.instance;
+		Assert.True(Phone.RunUntil(() => room.popupCreated.activeSelf && room.listFriendJoin[1].txtProgress.text == "Waiting", 5f));
+		Assert.False(FriendController.instance.contentInvite.activeSelf);
+		Assert.Equal("Ann", room.listFriendJoin[0].txtProgress.text);
+		Assert.Equal(TypeFriendRoom.HOST, room.typeFriendRoom);
+
+		// The friend gets the invitation (106) with its countdown and accepts (104).
+		friend.Run("show popupInvite");
+		Assert.True(friend.Printed("txtContentInvite text=\"Ann want to challenger you. Beat him!"), friend.ToString());
+		friend.Run("call RoomPVPController.ClickAcceptInvite");
+
+		// The room shows both (105), then the match starts for both (109, mode 3: friends).
+		Assert.True(Phone.RunUntil(() => room.listFriendJoin[1].txtProgress.text == "Ben", 5f));
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "PVPLoading", 10f));
+		Assert.Equal(3, GameManager.instance.data.pvpInfo.modeID);
+		Assert.Equal(new[] { "Ann", "Ben" }, GameManager.instance.data.pvpInfo.listPlayer.Select(player => player.name).OrderBy(name => name));
+		Assert.True(friend.Printed("[scene] PVPLoading"), friend.ToString());
+	}
+}
