@@ -149,7 +149,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void TheNewsTheServerPushesShowAsBanners_WithTheirImages()
+	public void TheNewsTheServerPushesShowAsBanners_AndABannersActionOpensItsShop()
 	{
 		// The banner images come from the web service beside the server.
 		string web = Phone.Server.WebAddress;
@@ -165,6 +165,14 @@ public class SocialTests : IDisposable
 			Assert.Equal(2, banners.Length);
 			Assert.True(Phone.RunUntil(() => banners.All(b => b.img.sprite != null), 10f));
 			Assert.All(banners, b => Assert.Equal(1, b.img.sprite.texture.width));
+
+			// The season banner (action 1) closes the news and opens the shop on its box tab.
+			Phone.Run("tap btItem");
+			EngineHost.Step(2);
+			Assert.Null(SceneUIController.instance.newsController);
+			Assert.True(SceneUIController.instance.canvasShop.activeSelf);
+			Assert.True(SceneUIController.instance.shopController.tabFuncControler.listElement[1].objBgActive.activeSelf);
+			Assert.Equal(ENUM_ACTION_UI.ID_SCENE_SHOP, SceneUIController.instance.actionUICurent);
 		}
 		finally
 		{
@@ -253,7 +261,7 @@ public class SocialTests : IDisposable
 	}
 
 	[Fact]
-	public void WorldChatGoesBetweenTwoPlayers_EmptyOrLongMessagesGetTheirNotice_AndAChatLineAddsAFriend()
+	public void WorldChatGoesBetweenTwoPlayers_EmptyOrLongMessagesGetTheirNotice_AndAChatLineAddsAFriendOrChallengesHim()
 	{
 		Account account = Lobby("Cal");
 		Phone.Run("tap btChat");
@@ -297,6 +305,17 @@ public class SocialTests : IDisposable
 			Assert.True(Phone.RunUntil(() => DialogBehaviour.Instance.panel.activeSelf, 10f));
 			Assert.Equal("Friend added", DialogBehaviour.Instance.txtMessage.text);
 			Assert.Contains(zed.UserId, account.Friends);
+
+			// Zed's line: challenge him; the chat closes, a friend room (op 103) invites him and he gets the invitation (106).
+			Phone.Run("tap btOk");
+			EngineHost.Step(2);
+			line.btItem.onClick.Invoke();
+			Phone.Run("tap btBattle");
+			Assert.False(SceneUIController.instance.chatController.gameObject.activeSelf);
+			Assert.True(Phone.RunUntil(() => account.Room != null && RoomPVPController.instance.popupCreated.activeSelf, 10f));
+			Assert.Equal(zed, account.Room.Guests.Single().Account);
+			other.Run("wait 1", "show popupInvite");
+			other.WaitFor("txtContentInvite text=\"Cal want to challenger you.");
 		}
 	}
 }
