@@ -366,8 +366,12 @@ public class FriendsTests : IDisposable
 		Assert.Equal(TypeFriendRoom.HOST, room.typeFriendRoom);
 
 		// The friend gets the invitation (106) with its countdown and accepts (104).
-		friend.Run("show popupInvite");
-		Assert.True(friend.Printed("txtContentInvite text=\"Ann want to challenger you. Beat him!"), friend.ToString());
+		// It reaches the friend's phone over the network: look until it shows.
+		Assert.True(SpinWait.SpinUntil(() =>
+		{
+			friend.Run("show popupInvite");
+			return friend.Printed("txtContentInvite text=\"Ann want to challenger you. Beat him!", 1);
+		}, 30000), friend.ToString());
 		friend.Run("call RoomPVPController.ClickAcceptInvite");
 
 		// The room shows both (105), then the match starts for both (109, mode 3: friends).
