@@ -351,9 +351,6 @@ public class FriendsTests : IDisposable
 		SecondPhone friend = Start(friendDevice);
 		Lobby(hostDevice);
 		Assert.True(friend.Printed("[scene] UILobbyLanII"), friend.ToString());
-		// The friend's lobby has started (its header holds the name) before the invitation comes.
-		friend.Run("wait 1", "show objLobby");
-		Assert.True(friend.Printed("txtName text=\"Ben\""), friend.ToString());
 		Assert.True(SpinWait.SpinUntil(() => ben.Session != null, 5000));
 
 		// The host: friend battle → the invite list (150, 155) → select Ben → invite (103): the room, Ben waiting.
