@@ -45,6 +45,7 @@ namespace Play
 				.Select(b => Child(menus, "bt" + b, "ElementBtLobby").Set("ElementBtLobby", "buttonType", b).GetComponent(Type("ElementBtLobby"))));
 			GameObject body = Child(hub, "canvasLobbyBody", "BoddyLobbyController");
 			hub.Set("SceneUIController", "objLobby", header).Set("SceneUIController", "canvasLobbyBody", body);
+			LobbyEffects(header);
 			// The free chest and the battle (win) chest: their two looks (closed, ready) and the win chest's five crown pips.
 			GameObject chests = Child(body, "lbChestController", "LobbyChestController");
 			GameObject free = Child(chests, "uiChestFree", "UIChestFree");
@@ -67,6 +68,7 @@ namespace Play
 				}
 				return level.GetComponent(Type("LevelElement"));
 			}));
+			CampaignMap(hub, map);
 			// The shared 3D models the hub instantiates once (InitModel): every hero with its four skins, the item models.
 			GameObject hero = EngineHost.BuildAsset(() =>
 			{

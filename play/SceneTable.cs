@@ -53,10 +53,10 @@ namespace Play
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
-			Root("AdManager", "VungleController", "AdManager");
-			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
-			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			// The SDK object, kept across scenes (its location and leaderboard services keep it): the ad manager with its Vungle
+			// network, and the game's AdsController over it, which the lobby's spin and road map and the match's save-me use.
+			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController", "VungleController", "AdManager", "AdsController");
 		}
 
 		public static void Register()

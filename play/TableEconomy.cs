@@ -82,7 +82,8 @@ namespace Play
 		static void EconomyPrefabs()
 		{
 			// The chest opening: the chest (a Spine skeleton per shop chest, event chest and reward chest, each with its
-			// bone for the count and its effect), a card per tap, then the grid of every card.
+			// bone for the count and its effect; reward chests 0 and 1 are the lobby's free and win chests, 2 the spin's and
+			// daily gift's item), a card per tap, then the grid of every card.
 			EngineHost.Prefabs["UI/OpenChestController"] = () =>
 			{
 				GameObject layer = Root("OpenChestController", "Canvas", "OpenChestController");
@@ -96,7 +97,7 @@ namespace Play
 				GameObject anim = Child(open, "chestAnim", "ChestAnim");
 				Items(anim, "ChestAnim", "skeletonShopChests", Enumerable.Range(0, 3).Select(i => Skeleton(anim, "shopChest" + i)));
 				Items(anim, "ChestAnim", "skeletonSpecialChests", Enumerable.Range(0, 1).Select(i => Skeleton(anim, "specialChest" + i)));
-				Items(anim, "ChestAnim", "skeletonRewardChests", Enumerable.Range(0, 2).Select(i => Skeleton(anim, "rewardChest" + i)));
+				Items(anim, "ChestAnim", "skeletonRewardChests", Enumerable.Range(0, 3).Select(i => Skeleton(anim, "rewardChest" + i)));
 				foreach (string name in new[] { "appear", "appearOpen", "idleClose", "idleOpen", "openFirst", "open", "effect1", "effect2" })
 				{
 					anim.Set("ChestAnim", name, name);

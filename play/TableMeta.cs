@@ -9,6 +9,33 @@ namespace Play
 {
 	public static partial class SceneTable
 	{
+		// The header's flying coins and diamonds (spin, missions, daily gift): five icons each that fly to the counter.
+		static void LobbyEffects(GameObject header)
+		{
+			foreach (string field in new[] { "effectCoin", "effectDiamond" })
+			{
+				GameObject effect = Child(header, field, "LobbyEffectReceive").Set("LobbyEffectReceive", "speed", 600f)
+					.Set("LobbyEffectReceive", "timeScaleAppear", 0.3f).Set("LobbyEffectReceive", "rangeAppear", 40f);
+				Items(effect, "LobbyEffectReceive", "gItems", Enumerable.Range(0, 5).Select(i =>
+				{
+					GameObject icon = Child(effect, "icon" + i);
+					icon.SetActive(false);
+					return icon;
+				}));
+				header.Set("UILobbyController", field, effect.GetComponent(Type("LobbyEffectReceive")));
+			}
+		}
+
+		// The campaign map is the hub's map canvas; its turn for each band of five levels (CheckLevelPos): the map's angle
+		// and its arrow's, which stays between the scroll's first and end positions (0 and 240) and picks the clay models
+		// from 87 degrees on.
+		static void CampaignMap(GameObject hub, GameObject map)
+		{
+			hub.Set("SceneUIController", "canvasChooseLevel", map);
+			map.Set("ScrollMapController", "rotateLevelMap", Enumerable.Range(0, 8).Select(i => i * 30f).ToArray())
+				.Set("ScrollMapController", "rotateArrow", Enumerable.Range(0, 8).Select(i => i * 30f).ToArray());
+		}
+
 		static void MetaPrefabs()
 		{
 			// The profile: the avatar cells, and the flag cells sorted under a letter group whose header text is the first

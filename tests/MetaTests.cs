@@ -19,7 +19,7 @@ public class MetaTests : IDisposable
 	/// <summary>
 	/// A new device chooses its hero and name and lands in the lobby; returns its account on the server.
 	/// </summary>
-	private static Account Lobby(string name)
+	internal static Account Lobby(string name)
 	{
 		Phone.Start(Phone.NewDevice());
 		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
@@ -84,7 +84,7 @@ public class MetaTests : IDisposable
 	/// <summary>
 	/// The same device started again: it logs straight into the lobby.
 	/// </summary>
-	private static void Restart()
+	internal static void Restart()
 	{
 		Phone.Start(EngineHost.DataPath);
 		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));

@@ -17,6 +17,10 @@ public static class Vungle
 
 	public static void init(string androidAppId, string iosAppId, string winAppId)
 	{
+		// One process starts phone after phone (the tests): the listeners of an earlier phone's destroyed objects go.
+		onAdStartedEvent = Live(onAdStartedEvent);
+		onAdFinishedEvent = Live(onAdFinishedEvent);
+		adPlayableEvent = Live(adPlayableEvent);
 		EngineHost.Post(() =>
 		{
 			if (adPlayableEvent != null)
@@ -52,5 +56,10 @@ public static class Vungle
 				adPlayableEvent(true);
 			}
 		});
+	}
+
+	static T Live<T>(T handlers) where T : Delegate
+	{
+		return handlers == null ? null : (T)Delegate.Combine(Array.FindAll(handlers.GetInvocationList(), d => !(d.Target is UnityEngine.Object o) || o != null));
 	}
 }
