@@ -54,9 +54,11 @@ namespace Play
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
 			Root("FacebookManager", "FacebookManager");
-			// The SDK object, kept across scenes (its location and leaderboard services keep it): the ad manager with its Vungle
-			// network, and the game's AdsController over it, which the lobby's spin and road map and the match's save-me use.
-			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController", "VungleController", "AdManager", "AdsController");
+			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
+			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
+			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			Child(sdk, "AdManager", "VungleController", "AdManager");
+			Child(sdk, "AdsController", "AdsController");
 		}
 
 		public static void Register()

@@ -80,8 +80,9 @@ public class Meta2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 22: a player who cleared levels 1 and 2 sees the ad badge on level 2 of the map; its panel shows the 200 coins
-	/// of data/roadmapads.json; the video plays and op 75 gives them once; the badge goes.
+	/// Job 22: a player who cleared levels 1 and 2 sees the ad badge on level 2 of the map (level 3, the next to play, has
+	/// none yet); its panel shows the 200 coins of data/roadmapads.json; the video plays and op 75 gives them; the badge
+	/// is gone, also after the next start.
 	/// </summary>
 	[Fact]
 	public void TheRoadMapBadgeOnAClearedLevel_GivesItsCoinsAfterTheVideo_Once()
@@ -90,10 +91,25 @@ public class Meta2Tests : IDisposable
 		account.Campaign.Add(new CampaignState { Id = 1, Star = 3 });
 		account.Campaign.Add(new CampaignState { Id = 2, Star = 2 });
 		MetaTests.Restart();
-		string map = Phone.Run("call BoddyLobbyController.ClickCampaign", "wait 2", "show level2", "show level3");
-		Console.WriteLine(map);
-		Console.WriteLine(Phone.Run("tap btAds", "wait 1", "show RoadMapAdsController"));
-		Console.WriteLine(Phone.Run("tap btViewVideo", "wait 2", "show RoadMapAdsController", "show RewardController", "show level2"));
-		Console.WriteLine(account.Coin + " " + GameManager.instance.data.profile.coin);
+		Phone.Run("call BoddyLobbyController.ClickCampaign", "wait 1");
+		UIChooseLevelController map = UIChooseLevelController.instance;
+		Assert.True(map.listElementChoseLevel[1].gAds.activeSelf);
+		Assert.False(map.listElementChoseLevel[0].gAds.activeSelf);
+		Assert.False(map.listElementChoseLevel[2].gAds.activeSelf);
+
+		string panel = Phone.Run("tap btAds", "wait 0.5", "show RoadMapAdsController");
+		Assert.Contains("icon image=sprCoin", panel);
+		Assert.Contains("txtQuantity text=\"200\"", panel);
+		Phone.Run("tap btViewVideo", "wait 1");
+		Assert.Equal(1200, account.Coin);
+		Assert.Contains(2, account.RoadMapAdsReceived);
+		Assert.Equal(1200, GameManager.instance.data.profile.coin);
+		Assert.Contains(2, GameManager.instance.data.profile.listRoadMapAdReceiveds);
+		Assert.False(map.listElementChoseLevel[1].gAds.activeSelf);
+
+		MetaTests.Restart();
+		Phone.Run("call BoddyLobbyController.ClickCampaign", "wait 1");
+		Assert.False(UIChooseLevelController.instance.listElementChoseLevel[1].gAds.activeSelf);
+		Assert.Equal(1200, GameManager.instance.data.profile.coin);
 	}
 }
