@@ -53,10 +53,12 @@ namespace Play
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
-			Root("AdManager", "VungleController", "AdManager");
-			Root("AdsController", "AdsController");
 			Root("FacebookManager", "FacebookManager");
-			Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
+			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
+			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			Child(sdk, "AdManager", "VungleController", "AdManager");
+			Child(sdk, "AdsController", "AdsController");
 		}
 
 		public static void Register()
