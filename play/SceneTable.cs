@@ -78,6 +78,7 @@ namespace Play
 			MetaPrefabs();
 			EconomyPrefabs();
 			LinkDevicePanel();
+			SocialPrefabs();
 			EngineHost.Scenes["PVPLoading"] = PvpLoadingScene;
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}
