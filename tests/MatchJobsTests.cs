@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Sockets;
+using System.Threading;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -223,5 +226,125 @@ public class MatchJobsTests : IDisposable
 		int reward = 10;
 		Assert.Equal(coin + reward, account.Coin);
 		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
+	}
+
+	/// <summary>
+	/// The other PVP player: a plain TCP client on the server stand-in's wire (stubs/GameServer/Wire.cs), logged in by
+	/// its device id, keeping what it is sent.
+	/// </summary>
+	private sealed class Rival : IDisposable
+	{
+		private readonly TcpClient client = new TcpClient();
+
+		private readonly List<byte[]> received = new List<byte[]>();
+
+		public Rival(Account account)
+		{
+			client.Connect("127.0.0.1", Phone.Port);
+			Send(2, new Writer());
+			Send(3, new Writer().PutString("", true).PutString(account.DeviceId, true).PutString("", true));
+			new Thread(Read) { IsBackground = true }.Start();
+		}
+
+		public void Send(byte op, Writer payload)
+		{
+			byte[] frame = Wire.Frame(op, payload.ToArray());
+			client.GetStream().Write(frame, 0, frame.Length);
+		}
+
+		/// <summary>
+		/// The messages of one opcode it was sent so far, each without its opcode.
+		/// </summary>
+		public List<Reader> Got(byte op)
+		{
+			lock (received)
+			{
+				return received.Where(m => m[0] == op).Select(m => new Reader(m, 1)).ToList();
+			}
+		}
+
+		private void Read()
+		{
+			try
+			{
+				NetworkStream stream = client.GetStream();
+				byte[] header = new byte[2];
+				while (Fill(stream, header))
+				{
+					byte[] body = new byte[header[0] | header[1] << 8];
+					if (!Fill(stream, body))
+					{
+						return;
+					}
+					lock (received)
+					{
+						received.Add(body);
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		private static bool Fill(NetworkStream stream, byte[] buffer)
+		{
+			for (int read = 0, n; read < buffer.Length; read += n)
+			{
+				if ((n = stream.Read(buffer, read, buffer.Length - read)) == 0)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		public void Dispose()
+		{
+			client.Close();
+		}
+	}
+
+	[Fact]
+	public void TwoPlayersArePairedForPvp_BombsGoOffOnTheServer_TheLeaverIsPenalisedAndTheOtherWins()
+	{
+		Account account = LobbyPlayer("Ann", 3);
+		Account other = Phone.Server.Accounts.Create("rival-" + Guid.NewGuid().ToString("N"), 0, 1, "Ben");
+		using (Rival rival = new Rival(other))
+		{
+			// Ann presses PVP (1 vs 1) and Play on the hero screen: op 101, matching.
+			Phone.Run("call BoddyLobbyController.ClickPVP 1", "wait 0.5");
+			Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
+			Phone.Run("call UIChooseHeroCampaign.Play");
+			Assert.True(Phone.RunUntil(() => account.Queued));
+			// Ben joins with the default hero: the two are paired (109), each loads the match and says so (zone 3), the
+			// server starts it (112).
+			rival.Send(101, new Writer().PutByte(1).PutByte(1).PutByte(0).PutByte(0).PutByte(0).PutByte(0).PutByte(0));
+			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null && MainManage.instance.onlineSceneManage != null));
+			Assert.Equal(TYPE_MODE.PVP, GameManager.instance.type_Mode);
+			Assert.Equal("Ben", GameManager.instance.data.pvpInfo.listPlayer[1].name);
+			Assert.Single(rival.Got(109));
+			rival.Send(80, new Writer().PutByte(3));
+			MainManage main = MainManage.instance;
+			Assert.True(Phone.RunUntil(() => main.onlineSceneManage.isReady));
+			Assert.Single(rival.Got(112));
+
+			// Ann's bomb where she stands: the server places it (131 to both) and sets it off after its fuse (134 to
+			// both), her hp from the server's count.
+			PlayerBehavior ann = main.player;
+			float hp = ann.characterInfo.hp;
+			Phone.Run("tap btPlaceBomb");
+			Assert.True(Phone.RunUntil(() => rival.Got(134).Count > 0));
+			Assert.Single(rival.Got(131));
+			Assert.True(Phone.RunUntil(() => ann.characterInfo.hp < hp, 5f));
+			Assert.False(ann.playerState.isDie);
+
+			// Ben leaves: his penalty (147), Ann is told (113) and wins (108), her result screen shows it.
+			rival.Send(102, new Writer());
+			Assert.True(Phone.RunUntil(() => rival.Got(147).Count > 0 && UnityEngine.Object.FindObjectOfType<PVPResultController>() != null));
+			PVPResultController result = UnityEngine.Object.FindObjectOfType<PVPResultController>();
+			Assert.True(Phone.RunUntil(() => result.win.activeSelf, 5f));
+			Assert.Null(account.Match);
+		}
 	}
 }

@@ -99,10 +99,19 @@ namespace GameServer
 			{
 				equip.PowerUps.Add(request.GetByte());
 			}
-			equip.Bomb = request.GetByte();
-			equip.Effect = request.GetByte();
-			equip.Skin = request.GetByte();
+			equip.Bomb = None(request.GetByte());
+			equip.Effect = None(request.GetByte());
+			equip.Skin = None(request.GetByte());
 			return equip;
+		}
+
+		/// <summary>
+		/// The client sends an empty slot as -1 (255 in its byte); the records a match sends back use 0 for none, as
+		/// CharacterInfo(InfoPVP) reads a skin.
+		/// </summary>
+		private static int None(int id)
+		{
+			return id == 255 ? 0 : id;
 		}
 	}
 

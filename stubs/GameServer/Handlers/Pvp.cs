@@ -611,10 +611,10 @@ namespace GameServer.Handlers
 			{
 				if (hero.GetProperty("id:u8").GetInt32() == equip.Hero)
 				{
-					int level = fighter.Level - 1;
 					int star = fighter.Star - 1;
-					fighter.Hp = At(hero, "hp_default:i16[]", level) + At(hero, "hp_upgrade:i16[]", star);
-					fighter.Damage = At(hero, "dmg_default:i16[]", level) + At(hero, "dmg_upgrade:i16[]", star);
+					// The hero's hp and damage at his star, as the client's CharacterInfo reads them.
+					fighter.Hp = At(hero, "hp_upgrade:i16[]", star);
+					fighter.Damage = At(hero, "dmg_upgrade:i16[]", star);
 					fighter.Range = At(hero, "bomb_radius_default:u8[]", star);
 					fighter.MaxBombs = At(hero, "bomb_quantity_default:u8[]", star);
 					fighter.Fuse = At(hero, "bomb_delay:u8[]", star);
