@@ -329,9 +329,13 @@ public class MatchJobsTests : IDisposable
 			Assert.True(Phone.RunUntil(() => main.onlineSceneManage.isReady));
 			Assert.Single(rival.Got(112));
 
+			// Ann walks from her spawn (cell 18) to the next cell: her moves go to the server (130), which relays them.
+			PlayerBehavior ann = main.player;
+			MatchLevel.Walk(ann, "Horizontal", 1f, 19);
+			Assert.True(Phone.RunUntil(() => rival.Got(130).Count > 0 && account.Match.Fighters.Single(f => f.Account == account).Cell == 19, 5f));
+
 			// Ann's bomb where she stands: the server places it (131 to both) and sets it off after its fuse (134 to
 			// both), her hp from the server's count.
-			PlayerBehavior ann = main.player;
 			float hp = ann.characterInfo.hp;
 			Phone.Run("tap btPlaceBomb");
 			Assert.True(Phone.RunUntil(() => rival.Got(134).Count > 0));
