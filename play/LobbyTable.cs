@@ -45,6 +45,7 @@ namespace Play
 				.Select(b => Child(menus, "bt" + b, "ElementBtLobby").Set("ElementBtLobby", "buttonType", b).GetComponent(Type("ElementBtLobby"))));
 			GameObject body = Child(hub, "canvasLobbyBody", "BoddyLobbyController");
 			hub.Set("SceneUIController", "objLobby", header).Set("SceneUIController", "canvasLobbyBody", body);
+			LobbyEffects(header);
 			// The free chest and the battle (win) chest: their two looks (closed, ready) and the win chest's five crown pips.
 			GameObject chests = Child(body, "lbChestController", "LobbyChestController");
 			GameObject free = Child(chests, "uiChestFree", "UIChestFree");
@@ -55,7 +56,7 @@ namespace Play
 			Items(win, "UIChestWin", "sprIcons", Sprites("chestWin", 2));
 			Items(win, "UIChestWin", "gProgressItems", Enumerable.Range(0, 5).Select(i => Child(win, "crown" + i)));
 			// The campaign map: a level button for each of the 40 levels.
-			GameObject map = Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController", "UIChooseHeroCampaign");
+			GameObject map = Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController");
 			Items(map, "UIChooseLevelController", "listElementChoseLevel", Enumerable.Range(1, 40).Select(i =>
 			{
 				GameObject level = Child(map, "level" + i, "LevelElement").Set("LevelElement", "level", i);
@@ -67,7 +68,7 @@ namespace Play
 				}
 				return level.GetComponent(Type("LevelElement"));
 			}));
-			ChooseHeroScreen(map);
+			CampaignMap(hub, map);
 			// The shared 3D models the hub instantiates once (InitModel): every hero with its four skins, the item models.
 			GameObject hero = EngineHost.BuildAsset(() =>
 			{
@@ -81,7 +82,7 @@ namespace Play
 			});
 			hub.Set("SceneUIController", "modelHero", hero).Set("SceneUIController", "modelItem", ItemModels());
 			Root("Tutorials", "Tutorials");
-			Root("canvasFriend", "FriendController", "RoomPVPController").Set("FriendController", "prefabFriend", Asset("FriendElement", "FriendElement"));
+			FriendScreens(hub);
 			hub.Set("SceneUIController", "canvasInventory", InventoryCanvas());
 			hub.Set("SceneUIController", "canvasShop", ShopCanvas());
 		}
@@ -93,7 +94,9 @@ namespace Play
 			EngineHost.Prefabs["UI/CanvasIAPOnTime"] = () =>
 			{
 				GameObject layer = Root("CanvasIAPOnTime", "Canvas");
-				Child(layer, "panel", "IAPUiOntime");
+				GameObject panel = Child(layer, "panel", "IAPUiOntime");
+				panel.Set("IAPUiOntime", "btClose", Child(panel, "btCloseOffer", "Image", "Button").GetComponent(Type("Button")))
+					.Set("IAPUiOntime", "btBuy", Child(panel, "btBuyOffer", "Image", "Button").GetComponent(Type("Button")));
 				return layer;
 			};
 			foreach (string[] layer in layers)

@@ -31,6 +31,9 @@ namespace Play
 			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
 			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
 				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP").Set("GameConnector", "loggerMode", "ERROR");
+			// The first revive's diamonds (doubling each time), an inspector value no reply carries: the server stand-in's
+			// lobby.reviveDiamond charges the same.
+			manager.Set("GameManager", "diamondRiquirement", 10);
 			// GameData's inspector lists that the match UI reads: the skill icons by hero, the item icons by item.
 			dynamic data = ((dynamic)manager.GetComponent(Type("GameManager"))).data;
 			data.listIconSkillCampaign = Enumerable.Range(0, 11).Select(i => new Sprite { name = "skill" + i }).ToArray();
@@ -49,14 +52,17 @@ namespace Play
 					"ThroughWall", "Victory", "batbomb", "christmas bomb", "fire dragon", "icedragon", "monster", "pumkind", "skullbomb", "spin"));
 			Root("UILogin", "UILogin");
 			Root("LoadingAsync", "LoadingAsync");
-			Root("DialogBehaviour", "DialogBehaviour");
+			GameObject dialogs = Root("DialogBehaviour", "DialogBehaviour");
+			// The rate prompt counts the matches played across scenes (RateAppControl.instance), on the kept dialog canvas.
+			GameObject rate = Child(dialogs, "RateAppControl", "RateAppControl");
+			rate.Set("RateAppControl", "popupLike", Hidden(rate, "popupLike")).Set("RateAppControl", "popupRate", Hidden(rate, "popupRate"));
 			Root("WaitingRequest", "WaitingRequest");
 			Root("SceneFading", "SceneFading");
 			Root("ServerTimeController", "ServerTimeController");
 			Root("Notification", "NotificationController", "NotificationOffline");
 			Root("FacebookManager", "FacebookManager");
-			// The SDK object outlives scene loads (its managers keep it); the ads live under it, as the lobby's chest, spin
-			// and road map ads need them.
+			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
+			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
 			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
 			Child(sdk, "AdManager", "VungleController", "AdManager");
 			Child(sdk, "AdsController", "AdsController");
@@ -68,11 +74,15 @@ namespace Play
 			MatchPrefabs();
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");
 			EngineHost.Scenes["UILobbyLanII"] = LobbyScene;
+			EngineHost.Scenes["UILobbyLanII"] += CampaignScreens;
+			EngineHost.Scenes["UILobbyLanII"] += ChooseCardPanel;
 			LobbyPrefabs();
 			MetaPrefabs();
 			EconomyPrefabs();
 			CardPrefabs();
-			EngineHost.Scenes["PVPLoading"] = () => Root("PVPLoadingController", "PVPLoadingController");
+			LinkDevicePanel();
+			SocialPrefabs();
+			EngineHost.Scenes["PVPLoading"] = PvpLoadingScene;
 			EngineHost.Scenes[LoadingScene] = () => Root("UILoading", "UILoading");
 		}
 
@@ -99,6 +109,13 @@ namespace Play
 		{
 			GameObject go = Root(name, components);
 			go.transform.SetParent(parent.transform, false);
+			return go;
+		}
+
+		static GameObject Hidden(GameObject parent, string name)
+		{
+			GameObject go = Child(parent, name);
+			go.SetActive(false);
 			return go;
 		}
 

@@ -103,28 +103,13 @@ namespace Play
 			return tile;
 		}
 
-		// The hero choice before a match (on the campaign map's canvas): a tile per owned hero, the slots of the loadout
-		// (3 items, 3 power-up cards, skin, bomb style, bomb effect; their taps are wired in the editor to
-		// SetActiveListItem/SetActiveListPowerCard/SetActiveSkin/SetActiveBombStyle/SetActiveBombFx), the hero's stars,
-		// and the card list (ChooseCard) whose cells each carry their equip button.
-		static void ChooseHeroScreen(GameObject map)
+		// The hero screen's card list (ChooseCard), opened by its loadout slots (their taps are wired in the editor to
+		// SetActiveListItem/SetActiveListPowerCard/SetActiveSkin/SetActiveBombStyle/SetActiveBombFx): a cell per owned
+		// card, each with its equip button. Runs after CampaignScreens, before the filler.
+		static void ChooseCardPanel()
 		{
-			GameObject heroTile = EngineHost.BuildAsset(() =>
-			{
-				GameObject tile = Root("ElementHeroCampaign", "ElementHeroCampaign");
-				return tile.Set("ElementHeroCampaign", "button", Child(tile, "btHero", "Image", "Button").GetComponent(Type("Button")));
-			});
-			map.Set("UIChooseHeroCampaign", "prefabElementHeroCampaign", heroTile).Set("UIChooseHeroCampaign", "transListHero", Child(map, "transListHero").transform);
-			Items(map, "UIChooseHeroCampaign", "listInfoItemSelect", Enumerable.Range(0, 3).Select(i => Child(map, "slotItem" + i, "InfoItemSelect").GetComponent(Type("InfoItemSelect"))));
-			Items(map, "UIChooseHeroCampaign", "listInfoPowerupCardSelect", Enumerable.Range(0, 3).Select(i => Child(map, "slotPowerUp" + i, "InfoItemSelect").GetComponent(Type("InfoItemSelect"))));
-			foreach (string slot in new[] { "skinSelect", "bombStyleSelect", "bombFxSelect" })
-			{
-				map.Set("UIChooseHeroCampaign", slot, Child(map, slot, "InfoItemSelect").GetComponent(Type("InfoItemSelect")));
-			}
-			GameObject info = Child(map, "infoHero", "InfoHeroCampaign");
-			Items(info, "InfoHeroCampaign", "listStarHero", Enumerable.Range(0, 5).Select(i => Child(info, "star" + i)));
-			map.Set("UIChooseHeroCampaign", "infoHero", info.GetComponent(Type("InfoHeroCampaign")));
-			GameObject panel = Child(map, "panelSelectCard", "ChooseCard");
+			GameObject screen = EngineHost.SceneObjects().First(g => g.name == "canvasChooseHero");
+			GameObject panel = Child(screen, "panelSelectCard", "ChooseCard");
 			panel.SetActive(false);
 			GameObject content = Child(panel, "content", "GridLayoutGroup", "ContentSizeFitter", "CrollViewController");
 			GameObject cell = EngineHost.BuildAsset(() =>
@@ -139,7 +124,7 @@ namespace Play
 			});
 			panel.Set("ChooseCard", "content", content.transform).Set("ChooseCard", "prefabElement", cell).Set("ChooseCard", "layoutGroup", content.GetComponent(Type("GridLayoutGroup")))
 				.Set("ChooseCard", "contentSizeFitter", content.GetComponent(Type("ContentSizeFitter"))).Set("ChooseCard", "crollViewController", content.GetComponent(Type("CrollViewController")));
-			map.Set("UIChooseHeroCampaign", "panelSelectCard", panel.GetComponent(Type("ChooseCard")));
+			screen.Set("UIChooseHeroCampaign", "panelSelectCard", panel.GetComponent(Type("ChooseCard")));
 		}
 
 		static void CardPrefabs()

@@ -105,7 +105,7 @@ public class Economy2Tests : IDisposable
 		screen = Tap("show UpgradeHero");
 		Assert.Contains("star1 image", screen);
 		Assert.Contains("star2 [hidden]", screen);
-		Assert.Contains("txtHp text=\"20\"", screen);
+		Assert.Contains("txtHp text=\"120\"", screen);
 		Assert.Contains("txtProgress text=\"5/50\"", screen);
 		Assert.Contains("txtGoldUprage text=\"5000\"", screen);
 		Assert.Contains("btUpgrate [hidden]", screen);
@@ -171,9 +171,10 @@ public class Economy2Tests : IDisposable
 				Products.AddItem(a, id, 2);
 			}
 			a.Heroes.Add(new HeroState { Id = 11, Level = 1, Star = 1 });
+			a.Statistics[19] = 1;
 		});
 		string device = EngineHost.DataPath;
-		Tap("tap btCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
 		Tap("call UIChooseHeroCampaign.SetActiveListItem 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
 		Tap("call UIChooseHeroCampaign.SetActiveListPowerCard 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
 		Tap("call UIChooseHeroCampaign.SetActiveBombStyle", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
@@ -185,13 +186,14 @@ public class Economy2Tests : IDisposable
 		Assert.Equal(new[] { 64, 67, 70 }, game.listIndexPowerup.OrderBy(i => i).ToArray());
 		Assert.Equal(31, game.idStyleBombHero);
 		Assert.Equal(36, game.idFXbombHero);
-		string screen = Tap("tap btOk", "show slotItem2", "show slotPowerUp2", "show bombStyleSelect", "show bombFxSelect");
+		string screen = Tap("tap btOk", "show item2", "show powerupCard2", "show bombStyle", "show bombFx");
 		Assert.DoesNotContain("panelIcon [hidden]", screen);
 		Assert.Contains("icon image=bombStyle1", screen);
 		Assert.Contains("icon image=bombFx1", screen);
 
-		// Iron (the second hero tile) starts empty and takes its skin.
-		Tap("tap btHero#1");
+		// Iron (his hero tile's tap) starts empty and takes its skin.
+		TYPE_PLAYER_HEROS first = game.typePlayer;
+		Tap("call UIChooseHeroCampaign.ChooseHero " + (int)TYPE_PLAYER_HEROS.IRON_MAN);
 		Assert.Equal(-1, game.listIndexItemPlayer[0]);
 		Tap("call UIChooseHeroCampaign.SetActiveSkin", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
 		Assert.Equal(4, game.idSkinHero);
@@ -201,9 +203,9 @@ public class Economy2Tests : IDisposable
 		Phone.Start(device);
 		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
 		EngineHost.Step(2);
-		Tap("tap btCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
 		Assert.Equal(4, GameManager.instance.idSkinHero);
-		Tap("tap btHero#0");
+		Tap("call UIChooseHeroCampaign.ChooseHero " + (int)first);
 		Assert.Equal(new[] { 18, 19, 20 }, GameManager.instance.listIndexItemPlayer.OrderBy(i => i).ToArray());
 		Assert.Equal(new[] { 64, 67, 70 }, GameManager.instance.listIndexPowerup.OrderBy(i => i).ToArray());
 		Assert.Equal(36, GameManager.instance.idFXbombHero);
@@ -302,9 +304,9 @@ public class Economy2Tests : IDisposable
 		Tap("tap btOk", "tap btCloseIAP", "call UILobbyController.ClickBtMenuRight SHOP", "call UILobbyController.ClickBtMenuRight BATTLE");
 		IAPUiOntime offer = SceneUIController.instance.iapOntimeController;
 		Assert.True(offer.gameObject.activeInHierarchy);
-		Tap("tap btBuy");
+		Tap("tap btBuyOffer");
 		Assert.True(Phone.RunUntil(() => Dialog() == "Fail purchase", 5f));
-		Tap("tap btOk", "tap btClose");
+		Tap("tap btOk", "tap btCloseOffer");
 		Assert.False(offer.gameObject.activeInHierarchy);
 		Assert.Equal(10, account.Diamond);
 	}
