@@ -150,11 +150,8 @@ public class EconomyTests : IDisposable
 		// One card a tap, then the grid of every card.
 		for (int i = 0; i < 10 && !chest.gReward.activeSelf; i++)
 		{
-			EngineHost.Advance(4.5f);
-			log.WriteLine(Tap("tap btNext") + chest.txtQuantityChest.text + " same " + (Play.Commands.Find("btNext") == chest.btNext.gameObject) + " en " + chest.btNext.enabled + " " + chest.btNext.interactable);
-			chest.btNext.onClick.Invoke();
-			for (Transform t = Play.Commands.Find("btNext").transform; t != null; t = t.parent) log.WriteLine(" <- " + t.name);
-			log.WriteLine("direct " + chest.txtQuantityChest.text);
+			Assert.True(Phone.RunUntil(() => chest.btNext.enabled));
+			Tap("tap btNext");
 		}
 		Assert.True(chest.gReward.activeSelf);
 		EngineHost.Advance(5f);
