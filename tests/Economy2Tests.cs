@@ -4,7 +4,6 @@ using GameServer;
 using GameServer.Handlers;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
 /// Jobs 7 to 10: heroes and cards, the loadout, the free and battle chests, the IAP screen, from the lobby by play/'s
@@ -12,60 +11,11 @@ using Xunit.Abstractions;
 /// </summary>
 public class Economy2Tests : IDisposable
 {
-	private readonly ITestOutputHelper log;
-
-	public Economy2Tests(ITestOutputHelper log)
-	{
-		this.log = log;
-	}
-
 	public void Dispose()
 	{
 		EngineHost.SendToAll("OnApplicationQuit");
 		EngineHost.Reset();
 		Play.SceneTable.Port = 0;
-	}
-
-	/// <summary>
-	/// A new player in the lobby; the account may be changed on the server, then the phone starts again.
-	/// </summary>
-	private static Account Lobby(string name, Action<Account> change = null)
-	{
-		string device = Phone.NewDevice();
-		Phone.Start(device);
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
-		EngineHost.Step(2);
-		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
-		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
-		if (change != null)
-		{
-			Phone.Server.Locked(() => change(account));
-			Phone.Start(device);
-			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
-		}
-		EngineHost.Step(2);
-		return account;
-	}
-
-	/// <summary>
-	/// Runs play/'s commands, a fifth of a second after each, and returns what they printed.
-	/// </summary>
-	private string Tap(params string[] lines)
-	{
-		string printed = "";
-		foreach (string line in lines)
-		{
-			printed += Phone.Run(line);
-			EngineHost.Advance(0.2f);
-		}
-		log.WriteLine(printed);
-		return printed;
-	}
-
-	private static string Dialog()
-	{
-		return DialogBehaviour.Instance.panel.activeSelf ? DialogBehaviour.Instance.txtMessage.text : null;
 	}
 
 	private static int Owned(int productId)
@@ -81,28 +31,28 @@ public class Economy2Tests : IDisposable
 	[Fact]
 	public void AHeroIsUnlockedFromItsCards_AndAStarIsRaisedOnTheUpgradeScreen()
 	{
-		Account account = Lobby("Heroic", a =>
+		Account account = Phone.Lobby("Heroic", a =>
 		{
 			Products.AddItem(a, 61, 10);
 			Products.AddItem(a, 58, 25);
 			a.Coin = 3000;
 		});
-		Tap("call UILobbyController.ClickBtMenuRight CARD", "tap btCard#2", "tap btUnlock");
+		Phone.Tap("call UILobbyController.ClickBtMenuRight CARD", "tap btCard#2", "tap btUnlock");
 		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.GetStarHero(11) == 1, 5f));
 		Assert.Equal(1, account.Heroes.Find(h => h.Id == 11).Star);
 		Assert.Equal(0, Products.Quantity(account, 61));
 		Assert.Equal(0, Owned(61));
-		Assert.Contains("icon image=hero2", Tap("show cardsHero"));
+		Assert.Contains("icon image=hero2", Phone.Tap("show cardsHero"));
 
-		Tap("tap btCard#0", "tap btUpGrades");
-		string screen = Tap("show UpgradeHero");
+		Phone.Tap("tap btCard#0", "tap btUpGrades");
+		string screen = Phone.Tap("show UpgradeHero");
 		Assert.Contains("txtProgress text=\"25/20\"", screen);
 		Assert.Contains("txtGoldUprage text=\"2000\"", screen);
 		Assert.Contains("txtHpBonus text=\"+20\"", screen);
-		Tap("tap btUpgrate");
+		Phone.Tap("tap btUpgrate");
 		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.GetStarHero(1) == 2, 5f));
 		EngineHost.Advance(5f);
-		screen = Tap("show UpgradeHero");
+		screen = Phone.Tap("show UpgradeHero");
 		Assert.Contains("star1 image", screen);
 		Assert.Contains("star2 [hidden]", screen);
 		Assert.Contains("txtHp text=\"120\"", screen);
@@ -113,7 +63,7 @@ public class Economy2Tests : IDisposable
 		Assert.Equal(1000, account.Coin);
 		Assert.Equal(5, Products.Quantity(account, 58));
 		Assert.Equal(5, Owned(58));
-		Assert.Contains("txtQuantityCoin text=\"1000\"", Tap("show txtQuantityCoin"));
+		Assert.Contains("txtQuantityCoin text=\"1000\"", Phone.Tap("show txtQuantityCoin"));
 	}
 
 	/// <summary>
@@ -123,36 +73,36 @@ public class Economy2Tests : IDisposable
 	[Fact]
 	public void PowerUpCardsAreCombinedIntoTheNextTier_AndTooFewCardsAreRefused()
 	{
-		Account account = Lobby("Combiner", a =>
+		Account account = Phone.Lobby("Combiner", a =>
 		{
 			Products.AddItem(a, 64, 5);
 			Products.AddItem(a, 67, 4);
 			a.Coin = 600;
 		});
-		string details = Tap("call UILobbyController.ClickBtMenuRight CARD", "tap btCardTab#2", "tap btCard#0", "tap btUpGrades", "show detailsPowerUp");
+		string details = Phone.Tap("call UILobbyController.ClickBtMenuRight CARD", "tap btCardTab#2", "tap btCard#0", "tap btUpGrades", "show detailsPowerUp");
 		Assert.Contains("txtUpgrades text=\"5/5\"", details);
 		Assert.Contains("txtCoin text=\"500\"", details);
-		Tap("tap btCombine");
+		Phone.Tap("tap btCombine");
 		Assert.True(Phone.RunUntil(() => Owned(65) == 1, 5f));
-		string result = Tap("show panelCombined");
+		string result = Phone.Tap("show panelCombined");
 		Assert.Contains("iconPowerup image=powerUp1", result);
 		Assert.Contains("txtBonus text=\"+10%\"", result);
 		Assert.Equal(1, Products.Quantity(account, 65));
 		Assert.Equal(0, Products.Quantity(account, 64));
 		Assert.Equal(0, Owned(64));
 		Assert.Equal(100, account.Coin);
-		Assert.Contains("txtQuantityCoin text=\"100\"", Tap("show txtQuantityCoin"));
-		string cards = Tap("show cardsPowerUp");
+		Assert.Contains("txtQuantityCoin text=\"100\"", Phone.Tap("show txtQuantityCoin"));
+		string cards = Phone.Tap("show cardsPowerUp");
 		Assert.Contains("txtQuantity text=\"0/5\"", cards);
 		Assert.Contains("txtQuantity text=\"1/10\"", cards);
 
 		// Four bomb quantity cards (67): the tile offers only its info, whose combine button says what is missing.
-		Tap("tap btCloseUpgrades", "tap btCard#3");
+		Phone.Tap("tap btCloseUpgrades", "tap btCard#3");
 		ElementItemInventory tile = SceneUIController.instance.controllerInventory.powerUpCardController.listElementCard[3];
 		Assert.False(tile.objBtUpgrades.activeSelf);
 		Assert.True(tile.objBtInfo.activeSelf);
-		Tap("tap btInfo", "tap btCombine");
-		Assert.Equal("Not enough card! Get more?", Dialog());
+		Phone.Tap("tap btInfo", "tap btCombine");
+		Assert.Equal("Not enough card! Get more?", Phone.Dialog());
 		Assert.Equal(4, Products.Quantity(account, 67));
 	}
 
@@ -164,7 +114,7 @@ public class Economy2Tests : IDisposable
 	[Fact]
 	public void TheLoadoutIsEquippedHeroByHero_AndKeptOnThePhone()
 	{
-		Account account = Lobby("Loader", a =>
+		Account account = Phone.Lobby("Loader", a =>
 		{
 			foreach (int id in new[] { 18, 19, 20, 64, 67, 70, 31, 36, 4 })
 			{
@@ -174,28 +124,28 @@ public class Economy2Tests : IDisposable
 			a.Statistics[19] = 1;
 		});
 		string device = EngineHost.DataPath;
-		Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
-		Tap("call UIChooseHeroCampaign.SetActiveListItem 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
-		Tap("call UIChooseHeroCampaign.SetActiveListPowerCard 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
-		Tap("call UIChooseHeroCampaign.SetActiveBombStyle", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
-		Tap("call UIChooseHeroCampaign.SetActiveBombFx", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
-		Tap("call UIChooseHeroCampaign.SetActiveSkin");
-		Assert.Equal("Default hero doesn't have a costume", Dialog());
+		Phone.Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Phone.Tap("call UIChooseHeroCampaign.SetActiveListItem 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
+		Phone.Tap("call UIChooseHeroCampaign.SetActiveListPowerCard 0", "tap btChoice#0", "tap btEquip", "tap btChoice#1", "tap btEquip", "tap btChoice#2", "tap btEquip", "call ChooseCard.Close");
+		Phone.Tap("call UIChooseHeroCampaign.SetActiveBombStyle", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
+		Phone.Tap("call UIChooseHeroCampaign.SetActiveBombFx", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
+		Phone.Tap("call UIChooseHeroCampaign.SetActiveSkin");
+		Assert.Equal("Default hero doesn't have a costume", Phone.Dialog());
 		GameManager game = GameManager.instance;
 		Assert.Equal(new[] { 18, 19, 20 }, game.listIndexItemPlayer.OrderBy(i => i).ToArray());
 		Assert.Equal(new[] { 64, 67, 70 }, game.listIndexPowerup.OrderBy(i => i).ToArray());
 		Assert.Equal(31, game.idStyleBombHero);
 		Assert.Equal(36, game.idFXbombHero);
-		string screen = Tap("tap btOk", "show item2", "show powerupCard2", "show bombStyle", "show bombFx");
+		string screen = Phone.Tap("tap btOk", "show item2", "show powerupCard2", "show bombStyle", "show bombFx");
 		Assert.DoesNotContain("panelIcon [hidden]", screen);
 		Assert.Contains("icon image=bombStyle1", screen);
 		Assert.Contains("icon image=bombFx1", screen);
 
 		// Iron (his hero tile's tap) starts empty and takes its skin.
 		TYPE_PLAYER_HEROS first = game.typePlayer;
-		Tap("call UIChooseHeroCampaign.ChooseHero " + (int)TYPE_PLAYER_HEROS.IRON_MAN);
+		Phone.Tap("call UIChooseHeroCampaign.ChooseHero " + (int)TYPE_PLAYER_HEROS.IRON_MAN);
 		Assert.Equal(-1, game.listIndexItemPlayer[0]);
-		Tap("call UIChooseHeroCampaign.SetActiveSkin", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
+		Phone.Tap("call UIChooseHeroCampaign.SetActiveSkin", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close");
 		Assert.Equal(4, game.idSkinHero);
 		Assert.Equal(TYPE_PLAYER_HEROS.IRON_MAN, game.typePlayer);
 
@@ -203,9 +153,9 @@ public class Economy2Tests : IDisposable
 		Phone.Start(device);
 		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
 		EngineHost.Step(2);
-		Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Phone.Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
 		Assert.Equal(4, GameManager.instance.idSkinHero);
-		Tap("call UIChooseHeroCampaign.ChooseHero " + (int)first);
+		Phone.Tap("call UIChooseHeroCampaign.ChooseHero " + (int)first);
 		Assert.Equal(new[] { 18, 19, 20 }, GameManager.instance.listIndexItemPlayer.OrderBy(i => i).ToArray());
 		Assert.Equal(new[] { 64, 67, 70 }, GameManager.instance.listIndexPowerup.OrderBy(i => i).ToArray());
 		Assert.Equal(36, GameManager.instance.idFXbombHero);
@@ -219,16 +169,16 @@ public class Economy2Tests : IDisposable
 	[Fact]
 	public void TheFreeAndBattleChestsOpen_ThenCountDown_AndAnAdShortensTheFreeOne()
 	{
-		Account account = Lobby("Chester", a => a.WinChestScore = 10);
-		Assert.DoesNotContain("gOpen [hidden]", Tap("show uiChestFree"));
+		Account account = Phone.Lobby("Chester", a => a.WinChestScore = 10);
+		Assert.DoesNotContain("gOpen [hidden]", Phone.Tap("show uiChestFree"));
 		int coin = account.Coin;
-		Tap("tap btOpenFree");
+		Phone.Tap("tap btOpenFree");
 		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController != null && SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
 		Receive();
 		Assert.True(account.Coin > coin);
 		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
-		Assert.Contains("txtQuantityCoin text=\"" + account.Coin + "\"", Tap("show txtQuantityCoin"));
-		string chest = Tap("show uiChestFree");
+		Assert.Contains("txtQuantityCoin text=\"" + account.Coin + "\"", Phone.Tap("show txtQuantityCoin"));
+		string chest = Phone.Tap("show uiChestFree");
 		Assert.Contains("gOpen [hidden]", chest);
 		Assert.Contains("txtTime text=\"03:5", chest);
 		Assert.Contains("txtVideoTime text=\"-30m\"", chest);
@@ -239,26 +189,26 @@ public class Economy2Tests : IDisposable
 
 		// The ad plays to its end and the server takes half an hour off.
 		countdown = (int)free.countdown;
-		Tap("tap btVideoAdsFree");
+		Phone.Tap("tap btVideoAdsFree");
 		Assert.True(Phone.RunUntil(() => account.FreeChestVideos == 2, 5f));
 		EngineHost.Advance(1f);
 		// The phone runs ten times faster than the server's clock, whose wait it takes over: a little less than 30 minutes.
 		Assert.InRange(countdown - (int)free.countdown, 1700, 1805);
-		Assert.Contains("txtTime text=\"03:2", Tap("show uiChestFree"));
+		Assert.Contains("txtTime text=\"03:2", Phone.Tap("show uiChestFree"));
 		Assert.Equal(2, free.countWatchVideo);
 
 		// Counting down: a tap shows what the chest holds.
-		Tap("tap btOpenFree");
+		Phone.Tap("tap btOpenFree");
 		Assert.True(SceneUIController.instance.chestInfoUIController.gameObject.activeSelf);
-		Tap("tap btClose");
+		Phone.Tap("tap btClose");
 
 		coin = account.Coin;
-		Tap("tap btOpenWin");
+		Phone.Tap("tap btOpenWin");
 		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
 		Receive();
 		Assert.True(account.Coin > coin);
 		Assert.Equal(0, account.WinChestScore);
-		chest = Tap("show uiChestWin");
+		chest = Phone.Tap("show uiChestWin");
 		Assert.Contains("gOpen [hidden]", chest);
 		Assert.Contains("txtTime text=\"00:5", chest);
 	}
@@ -271,42 +221,42 @@ public class Economy2Tests : IDisposable
 	[Fact]
 	public void CoinPacksAreBoughtWithDiamonds_TheStoreAnswersUnpaid_AndTheOfferOpensAndCloses()
 	{
-		Account account = Lobby("Buyer", a =>
+		Account account = Phone.Lobby("Buyer", a =>
 		{
 			a.Diamond = 60;
 			a.Statistics[19] = 1;
 		});
-		string packs = Tap("call UILobbyController.ClickAddCoin", "show gridCoin");
+		string packs = Phone.Tap("call UILobbyController.ClickAddCoin", "show gridCoin");
 		Assert.Contains("txtQuantityRecieve text=\"5500\"", packs);
 		Assert.Contains("txtPrice text=\"50\"", packs);
-		Tap("tap btPack#1", "tap btBuyPack");
-		Assert.Equal("Do you want to buy coin package?", Dialog());
-		Tap("tap btOk");
-		Assert.True(Phone.RunUntil(() => Dialog() == "Buy coin successful!", 5f));
+		Phone.Tap("tap btPack#1", "tap btBuyPack");
+		Assert.Equal("Do you want to buy coin package?", Phone.Dialog());
+		Phone.Tap("tap btOk");
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() == "Buy coin successful!", 5f));
 		Assert.Equal(10, account.Diamond);
 		Assert.Equal(6500, account.Coin);
-		string header = Tap("show objLobby");
+		string header = Phone.Tap("show objLobby");
 		Assert.Contains("txtQuantityCoin text=\"6500\"", header);
 		Assert.Contains("txtQuantityDiamond text=\"10\"", header);
 
 		// Too few diamonds left for it: its dialog leads to the diamond packs.
-		Tap("tap btOk", "tap btPack#1", "tap btBuyPack");
-		Assert.Equal("Not enough diamond! Get more?", Dialog());
-		Tap("tap btOk");
-		Assert.Contains("txtQuantityRecieve text=\"550\"", Tap("show gridDiamond"));
-		Tap("tap btPack#0", "tap btBuyPack");
-		Assert.True(Phone.RunUntil(() => Dialog() == "Fail purchase", 5f));
+		Phone.Tap("tap btOk", "tap btPack#1", "tap btBuyPack");
+		Assert.Equal("Not enough diamond! Get more?", Phone.Dialog());
+		Phone.Tap("tap btOk");
+		Assert.Contains("txtQuantityRecieve text=\"550\"", Phone.Tap("show gridDiamond"));
+		Phone.Tap("tap btPack#0", "tap btBuyPack");
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() == "Fail purchase", 5f));
 		EngineHost.Advance(1f);
 		Assert.Equal(10, account.Diamond);
 		Assert.Equal(10, GameManager.instance.data.profile.diamond);
 
 		// Back to the lobby from the shop: the offer shows; its purchase fails unpaid; it closes.
-		Tap("tap btOk", "tap btCloseIAP", "call UILobbyController.ClickBtMenuRight SHOP", "call UILobbyController.ClickBtMenuRight BATTLE");
+		Phone.Tap("tap btOk", "tap btCloseIAP", "call UILobbyController.ClickBtMenuRight SHOP", "call UILobbyController.ClickBtMenuRight BATTLE");
 		IAPUiOntime offer = SceneUIController.instance.iapOntimeController;
 		Assert.True(offer.gameObject.activeInHierarchy);
-		Tap("tap btBuyOffer");
-		Assert.True(Phone.RunUntil(() => Dialog() == "Fail purchase", 5f));
-		Tap("tap btOk", "tap btCloseOffer");
+		Phone.Tap("tap btBuyOffer");
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() == "Fail purchase", 5f));
+		Phone.Tap("tap btOk", "tap btCloseOffer");
 		Assert.False(offer.gameObject.activeInHierarchy);
 		Assert.Equal(10, account.Diamond);
 	}
@@ -320,11 +270,11 @@ public class Economy2Tests : IDisposable
 		for (int i = 0; i < 10 && !chest.gReward.activeSelf; i++)
 		{
 			EngineHost.Advance(4.5f);
-			Tap("tap btNext");
+			Phone.Tap("tap btNext");
 		}
 		Assert.True(chest.gReward.activeSelf);
 		EngineHost.Advance(5f);
-		Tap("tap btReceive");
+		Phone.Tap("tap btReceive");
 		Assert.False(chest.gameObject.activeSelf);
 	}
 }

@@ -3,67 +3,17 @@ using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 /// <summary>
-/// Jobs 5 to 10: the shop, chests, heroes and cards, the loadout and the IAP screen, from the lobby by play/'s commands.
+/// Jobs 5 and 6: the shop and its chests, from the lobby by play/'s commands.
 /// </summary>
 public class EconomyTests : IDisposable
 {
-	private readonly ITestOutputHelper log;
-
-	public EconomyTests(ITestOutputHelper log)
-	{
-		this.log = log;
-	}
-
 	public void Dispose()
 	{
 		EngineHost.SendToAll("OnApplicationQuit");
 		EngineHost.Reset();
 		Play.SceneTable.Port = 0;
-	}
-
-	/// <summary>
-	/// A new player in the lobby; the account may be changed on the server before the lobby opens (a second start).
-	/// </summary>
-	private static Account Lobby(string name, Action<Account> change = null)
-	{
-		string device = Phone.NewDevice();
-		Phone.Start(device);
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
-		EngineHost.Step(2);
-		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
-		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
-		if (change != null)
-		{
-			Phone.Server.Locked(() => change(account));
-			Phone.Start(device);
-			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
-		}
-		EngineHost.Step(2);
-		return account;
-	}
-
-	/// <summary>
-	/// Runs play/'s commands, a few frames after each, as a player's taps come apart.
-	/// </summary>
-	private string Tap(params string[] lines)
-	{
-		string printed = "";
-		foreach (string line in lines)
-		{
-			printed += Phone.Run(line);
-			EngineHost.Advance(0.2f);
-		}
-		log.WriteLine(printed);
-		return printed;
-	}
-
-	private static string Dialog()
-	{
-		return DialogBehaviour.Instance.panel.activeSelf ? DialogBehaviour.Instance.txtMessage.text : null;
 	}
 
 	private static int Owned(int productId)
@@ -79,23 +29,23 @@ public class EconomyTests : IDisposable
 	[Fact]
 	public void TheShopSellsAnItemForCoins_AndRefusesWhatTheWalletCannotPay()
 	{
-		Account account = Lobby("Shoppy");
+		Account account = Phone.Lobby("Shoppy");
 		int held = Owned(20);
-		Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btNormal#2", "tap btActive");
-		Assert.Contains("txtCoin text=\"140\"", Tap("show details"));
-		Tap("tap btBuy");
-		Assert.True(Phone.RunUntil(() => Dialog() != null, 5f));
-		Assert.Equal("Successful purchase!", Dialog());
+		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btNormal#2", "tap btActive");
+		Assert.Contains("txtCoin text=\"140\"", Phone.Tap("show details"));
+		Phone.Tap("tap btBuy");
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() != null, 5f));
+		Assert.Equal("Successful purchase!", Phone.Dialog());
 		Assert.Equal(860, account.Coin);
-		Assert.Contains("txtQuantityCoin text=\"860\"", Tap("show objLobby"));
+		Assert.Contains("txtQuantityCoin text=\"860\"", Phone.Tap("show objLobby"));
 		Assert.Equal(held + 1, Owned(20));
 		Assert.Equal(held + 1, account.Items.Find(i => i.Id == 20).Quantity);
 		DataInventory inventory = SceneUIController.instance.dataInventory;
 		Assert.Equal(held + 1, inventory.listDataItemInventory[inventory.hashMapItem[20]].quantity);
 
 		// The bomb style tab's second tile costs 1500 coins.
-		Tap("tap btOk", "tap btClose", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
-		Assert.Equal("Not enough coin! Get more?", Dialog());
+		Phone.Tap("tap btOk", "tap btClose", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.Equal("Not enough coin! Get more?", Phone.Dialog());
 		EngineHost.Advance(1f);
 		Assert.Equal(860, account.Coin);
 		Assert.Equal(0, Owned(31));
@@ -107,29 +57,29 @@ public class EconomyTests : IDisposable
 	[Fact]
 	public void ABombStyleIsBoughtWithCoins_AndABombEffectWithDiamonds()
 	{
-		Account account = Lobby("Bomby", a =>
+		Account account = Phone.Lobby("Bomby", a =>
 		{
 			a.Level = 2;
 			a.Coin = 3000;
 			a.Diamond = 200;
 		});
-		Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
-		Assert.True(Phone.RunUntil(() => Dialog() != null, 5f));
-		Assert.Equal("Buy bomb successful!", Dialog());
+		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() != null, 5f));
+		Assert.Equal("Buy bomb successful!", Phone.Dialog());
 		Assert.Equal(1500, account.Coin);
 		Assert.Equal(1, Owned(31));
-		Assert.Contains("txtQuantityCoin text=\"1500\"", Tap("tap btOk", "show objLobby"));
-		Assert.Contains("objOwned", Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
-		Assert.DoesNotContain("[hidden]", Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
+		Assert.Contains("txtQuantityCoin text=\"1500\"", Phone.Tap("tap btOk", "show objLobby"));
+		Assert.Contains("objOwned", Phone.Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
+		Assert.DoesNotContain("[hidden]", Phone.Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
 
-		Tap("tap btTab#2", "tap btNormal#1", "tap btActive", "tap btBuy");
-		Assert.True(Phone.RunUntil(() => Dialog() != null, 5f));
+		Phone.Tap("tap btTab#2", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() != null, 5f));
 		Assert.Equal(120, account.Diamond);
 		Assert.Equal(1, Owned(36));
-		Assert.Contains("txtQuantityDiamond text=\"120\"", Tap("tap btOk", "show objLobby"));
+		Assert.Contains("txtQuantityDiamond text=\"120\"", Phone.Tap("tap btOk", "show objLobby"));
 		// An owned effect is not sold twice.
-		Tap("tap btNormal#1", "tap btActive");
-		Assert.Contains("btBuy [hidden]", Tap("show details"));
+		Phone.Tap("tap btNormal#1", "tap btActive");
+		Assert.Contains("btBuy [hidden]", Phone.Tap("show details"));
 	}
 
 	/// <summary>
@@ -139,19 +89,19 @@ public class EconomyTests : IDisposable
 	[Fact]
 	public void AChestIsBoughtAndOpened_ItsCardsLandInTheInventory()
 	{
-		Account account = Lobby("Chesty");
+		Account account = Phone.Lobby("Chesty");
 		int coin = account.Coin;
-		Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#1", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#1", "tap btNormal#1", "tap btActive", "tap btBuy");
 		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController != null && SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
 		Assert.Equal(0, account.Diamond);
-		Assert.Contains("txtQuantityDiamond text=\"0\"", Tap("show objLobby"));
+		Assert.Contains("txtQuantityDiamond text=\"0\"", Phone.Tap("show objLobby"));
 		OpenChestController chest = SceneUIController.instance.openChestController;
 		Assert.True(chest.uiInfoChestNormal.gameObject.activeSelf || chest.uiInfoChestSpecial.gameObject.activeSelf);
 		// One card a tap, then the grid of every card.
 		for (int i = 0; i < 10 && !chest.gReward.activeSelf; i++)
 		{
 			Assert.True(Phone.RunUntil(() => chest.btNext.enabled));
-			Tap("tap btNext");
+			Phone.Tap("tap btNext");
 		}
 		Assert.True(chest.gReward.activeSelf);
 		EngineHost.Advance(5f);

@@ -54,7 +54,7 @@ public class Meta2Tests : IDisposable
 	[Fact]
 	public void AFreeSpinThenAVideoSpin_AddTheServersPrizes_ThenNoSpinIsLeft()
 	{
-		Account account = MetaTests.Lobby("Spinny");
+		Account account = Phone.Lobby("Spinny");
 		Assert.Contains("txtTalk text=\"Touch here to spin!\"", Phone.Run("tap btSpin", "wait 0.5", "show txtTalk"));
 		SpinController spin = SceneUIController.instance.spinController;
 		Assert.Equal(8, spin.listGifts.Count);
@@ -87,7 +87,7 @@ public class Meta2Tests : IDisposable
 	[Fact]
 	public void TheRoadMapBadgeOnAClearedLevel_GivesItsCoinsAfterTheVideo_Once()
 	{
-		Account account = MetaTests.Lobby("Rhoda");
+		Account account = Phone.Lobby("Rhoda");
 		account.Campaign.Add(new CampaignState { Id = 1, Star = 3 });
 		account.Campaign.Add(new CampaignState { Id = 2, Star = 2 });
 		MetaTests.Restart();

@@ -17,27 +17,13 @@ public class MetaTests : IDisposable
 	}
 
 	/// <summary>
-	/// A new device chooses its hero and name and lands in the lobby; returns its account on the server.
-	/// </summary>
-	internal static Account Lobby(string name)
-	{
-		Phone.Start(Phone.NewDevice());
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
-		EngineHost.Step(2);
-		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
-		EngineHost.Step(2);
-		return Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
-	}
-
-	/// <summary>
 	/// Job 11: the profile shows the player's stats; the first rename is free, the next costs 5 diamonds, then twice
 	/// that each time, until the diamonds run short; an avatar or flag is chosen among the unlocked ones (op 15).
 	/// </summary>
 	[Fact]
 	public void TheProfileRenamesFreeThenForDiamonds_AndChangesAvatarAndFlag()
 	{
-		Account account = Lobby("Bobby");
+		Account account = Phone.Lobby("Bobby");
 		string info = Phone.Run("tap btProfile", "wait 0.5", "show infoController");
 		Assert.Contains("txtName text=\"Bobby\"", info);
 		Assert.Contains("txtId text=\"ID: " + account.UserId + "\"", info);
@@ -97,7 +83,7 @@ public class MetaTests : IDisposable
 	[Fact]
 	public void TheDailyGiftIsClaimedOnce_AndTheOtherDaysOnlyShowTheirRewards()
 	{
-		Account account = Lobby("Gina");
+		Account account = Phone.Lobby("Gina");
 		string gift = Phone.Run("tap btGift", "wait 0.5", "show DailyGiftController");
 		Assert.Contains("txtBtReceive text=\"RECEIVE\"", gift);
 		Assert.Contains("txtQuantity text=\"100\"", gift);
@@ -129,7 +115,7 @@ public class MetaTests : IDisposable
 	[Fact]
 	public void ADoneMissionAndAReachedAchievementAreClaimedOnce()
 	{
-		Account account = Lobby("Mila");
+		Account account = Phone.Lobby("Mila");
 		account.MissionProgress[10] = 1;
 		account.Statistics[1] = 1;
 		Restart();
@@ -161,7 +147,7 @@ public class MetaTests : IDisposable
 	[Fact]
 	public void SoundMusicAndControlSettings_AreKeptForTheNextStart()
 	{
-		Lobby("Sami");
+		Phone.Lobby("Sami");
 		Phone.Run("tap btSetting", "wait 0.5", "tap btSoundOn", "tap btMusicOn", "call UISetting.Controll 1");
 		Assert.Equal(0, SoundManager.instance.fxSound.volume);
 		Assert.Equal(0, SoundManager.instance.bgMusic.volume);
@@ -199,7 +185,7 @@ public class MetaTests : IDisposable
 	[Fact]
 	public void PausingSchedulesTheReminders_AndATakenGiftDropsItsReminder()
 	{
-		Lobby("Nora");
+		Phone.Lobby("Nora");
 		EngineHost.SendToAll("OnApplicationPause", true);
 		Assert.Equal(new[] { 1, 2, 3, 4, 5, 8, 9 }, LocalNotification.scheduled.ConvertAll(n => n.id).ToArray());
 		Assert.Equal(1, PlayerPrefs.GetInt("SendNoti"));

@@ -86,4 +86,49 @@ public static class Phone
 		}
 		return output.ToString();
 	}
+
+	/// <summary>
+	/// A new player in the lobby: a new device chooses its hero and name. The account may then be changed on the
+	/// server (what other jobs would have done), and the phone starts again with it.
+	/// </summary>
+	public static GameServer.Account Lobby(string name, Action<GameServer.Account> change = null)
+	{
+		string device = NewDevice();
+		Start(device);
+		Xunit.Assert.True(RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
+		EngineHost.Step(2);
+		Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
+		Xunit.Assert.True(RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		GameServer.Account account = Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
+		if (change != null)
+		{
+			Server.Locked(() => change(account));
+			Start(device);
+			Xunit.Assert.True(RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+		}
+		EngineHost.Step(2);
+		return account;
+	}
+
+	/// <summary>
+	/// Runs play/'s commands, a fifth of a second after each, as a player's taps come apart; returns what they printed.
+	/// </summary>
+	public static string Tap(params string[] lines)
+	{
+		string printed = "";
+		foreach (string line in lines)
+		{
+			printed += Run(line);
+			EngineHost.Advance(0.2f);
+		}
+		return printed;
+	}
+
+	/// <summary>
+	/// The message of the dialog on screen, or null.
+	/// </summary>
+	public static string Dialog()
+	{
+		return DialogBehaviour.Instance.panel.activeSelf ? DialogBehaviour.Instance.txtMessage.text : null;
+	}
 }

@@ -22,20 +22,6 @@ public class SocialTests : IDisposable
 		Play.SceneTable.Port = 0;
 	}
 
-	/// <summary>
-	/// A new device chooses its hero and reaches the lobby; returns the account the server keeps for it.
-	/// </summary>
-	private static Account Lobby(string name)
-	{
-		Phone.Start(Phone.NewDevice());
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
-		EngineHost.Step(2);
-		Phone.Run("call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
-		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
-		EngineHost.Step(2);
-		return Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
-	}
-
 	private static bool Shown(string name)
 	{
 		GameObject go = Play.Commands.Find(name);
@@ -45,7 +31,7 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void TheMailBoxOpens_ItsRewardIsClaimed_TheMailDeleted_AndANewMailLightsTheBadge()
 	{
-		Account account = Lobby("Mia");
+		Account account = Phone.Lobby("Mia");
 		MailState welcome = account.Mails.Single();
 		Assert.True(Shown("gNoteMail"));
 
@@ -102,7 +88,7 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void TheEventScreenListsTheOffers_AndAnOfferIsBoughtUpToItsLimit()
 	{
-		Account account = Lobby("Eve");
+		Account account = Phone.Lobby("Eve");
 		Offer pack = Events.All().First(o => o.Type == 1 && o.Time > 0);
 		Offer bonus = Events.All().First(o => o.Type == 2);
 		Assert.True(Shown("objNoteEvent"));
@@ -157,7 +143,7 @@ public class SocialTests : IDisposable
 		images.Start(0);
 		try
 		{
-			Lobby("Nia");
+			Phone.Lobby("Nia");
 			Phone.Run("tap btNew");
 			Assert.True(Phone.RunUntil(() => Shown("NewsItem(Clone)")));
 			NewsController news = SceneUIController.instance.newsController;
@@ -263,7 +249,7 @@ public class SocialTests : IDisposable
 	[Fact]
 	public void WorldChatGoesBetweenTwoPlayers_EmptyOrLongMessagesGetTheirNotice_AndAChatLineAddsAFriendOrChallengesHim()
 	{
-		Account account = Lobby("Cal");
+		Account account = Phone.Lobby("Cal");
 		Phone.Run("tap btChat");
 		EngineHost.Step(2);
 		using (OtherPhone other = new OtherPhone("Zed"))
