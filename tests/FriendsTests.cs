@@ -77,75 +77,14 @@ public class FriendsTests : IDisposable
 	/// Another player's phone where its screen does not matter: a plain connection that shakes hands and logs in by
 	/// the account's device id, then keeps every message it is sent.
 	/// </summary>
-	private Other Online(Account account)
+	private WireClient Online(Account account)
 	{
-		Other other = new Other(account);
+		WireClient other = new WireClient(account);
 		others.Add(other);
 		Assert.True(SpinWait.SpinUntil(() => account.Session != null, 5000));
 		return other;
 	}
 
-	private sealed class Other : IDisposable
-	{
-		private readonly TcpClient client = new TcpClient();
-
-		public readonly List<KeyValuePair<byte, byte[]>> Received = new List<KeyValuePair<byte, byte[]>>();
-
-		public Other(Account account)
-		{
-			client.Connect("127.0.0.1", Phone.Port);
-			Send(2, new Writer());
-			Send(3, new Writer().PutString("", true).PutString(account.DeviceId, true).PutString("", true));
-			new Thread(Read) { IsBackground = true }.Start();
-		}
-
-		public void Send(byte op, Writer payload)
-		{
-			byte[] frame = Wire.Frame(op, payload.ToArray());
-			client.GetStream().Write(frame, 0, frame.Length);
-		}
-
-		private void Read()
-		{
-			try
-			{
-				NetworkStream stream = client.GetStream();
-				byte[] header = new byte[2];
-				while (Fill(stream, header))
-				{
-					byte[] body = new byte[header[0] | header[1] << 8];
-					if (!Fill(stream, body))
-					{
-						return;
-					}
-					lock (Received)
-					{
-						Received.Add(new KeyValuePair<byte, byte[]>(body[0], body));
-					}
-				}
-			}
-			catch (Exception)
-			{
-			}
-		}
-
-		private static bool Fill(NetworkStream stream, byte[] buffer)
-		{
-			for (int read = 0, n; read < buffer.Length; read += n)
-			{
-				if ((n = stream.Read(buffer, read, buffer.Length - read)) == 0)
-				{
-					return false;
-				}
-			}
-			return true;
-		}
-
-		public void Dispose()
-		{
-			client.Close();
-		}
-	}
 
 	/// <summary>
 	/// A second phone whose screen matters: play/'s start in its own process on its own device, against the test's
@@ -158,75 +97,6 @@ public class FriendsTests : IDisposable
 		return phone;
 	}
 
-	private sealed class SecondPhone : IDisposable
-	{
-		private readonly Process process;
-
-		private readonly List<string> lines = new List<string>();
-
-		public SecondPhone(string device)
-		{
-			ProcessStartInfo start = new ProcessStartInfo("dotnet")
-			{
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				UseShellExecute = false,
-			};
-			foreach (string argument in new[] { Path.Combine(AppContext.BaseDirectory, "play.dll"), "--server", "127.0.0.1:" + Phone.Port, "--data", device })
-			{
-				start.ArgumentList.Add(argument);
-			}
-			process = Process.Start(start);
-			process.OutputDataReceived += (sender, line) =>
-			{
-				lock (lines)
-				{
-					lines.Add(line.Data ?? "");
-				}
-			};
-			process.BeginOutputReadLine();
-		}
-
-		public void Run(params string[] commands)
-		{
-			foreach (string command in commands)
-			{
-				process.StandardInput.WriteLine(command);
-			}
-			process.StandardInput.Flush();
-		}
-
-		/// <summary>
-		/// Waits until it has printed a line holding the text, in real time.
-		/// </summary>
-		public bool Printed(string text, int seconds = 30)
-		{
-			return SpinWait.SpinUntil(() =>
-			{
-				lock (lines)
-				{
-					return lines.Any(line => line.Contains(text));
-				}
-			}, seconds * 1000);
-		}
-
-		public override string ToString()
-		{
-			lock (lines)
-			{
-				return string.Join("\n", lines);
-			}
-		}
-
-		public void Dispose()
-		{
-			if (!process.HasExited)
-			{
-				process.Kill();
-			}
-			process.Dispose();
-		}
-	}
 
 	private static FriendElement Row(Transform rows, string name)
 	{

@@ -228,89 +228,13 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
 	}
 
-	/// <summary>
-	/// The other PVP player: a plain TCP client on the server stand-in's wire (stubs/GameServer/Wire.cs), logged in by
-	/// its device id, keeping what it is sent.
-	/// </summary>
-	private sealed class Rival : IDisposable
-	{
-		private readonly TcpClient client = new TcpClient();
-
-		private readonly List<byte[]> received = new List<byte[]>();
-
-		public Rival(Account account)
-		{
-			client.Connect("127.0.0.1", Phone.Port);
-			Send(2, new Writer());
-			Send(3, new Writer().PutString("", true).PutString(account.DeviceId, true).PutString("", true));
-			new Thread(Read) { IsBackground = true }.Start();
-		}
-
-		public void Send(byte op, Writer payload)
-		{
-			byte[] frame = Wire.Frame(op, payload.ToArray());
-			client.GetStream().Write(frame, 0, frame.Length);
-		}
-
-		/// <summary>
-		/// The messages of one opcode it was sent so far, each without its opcode.
-		/// </summary>
-		public List<Reader> Got(byte op)
-		{
-			lock (received)
-			{
-				return received.Where(m => m[0] == op).Select(m => new Reader(m, 1)).ToList();
-			}
-		}
-
-		private void Read()
-		{
-			try
-			{
-				NetworkStream stream = client.GetStream();
-				byte[] header = new byte[2];
-				while (Fill(stream, header))
-				{
-					byte[] body = new byte[header[0] | header[1] << 8];
-					if (!Fill(stream, body))
-					{
-						return;
-					}
-					lock (received)
-					{
-						received.Add(body);
-					}
-				}
-			}
-			catch (Exception)
-			{
-			}
-		}
-
-		private static bool Fill(NetworkStream stream, byte[] buffer)
-		{
-			for (int read = 0, n; read < buffer.Length; read += n)
-			{
-				if ((n = stream.Read(buffer, read, buffer.Length - read)) == 0)
-				{
-					return false;
-				}
-			}
-			return true;
-		}
-
-		public void Dispose()
-		{
-			client.Close();
-		}
-	}
 
 	[Fact]
 	public void TwoPlayersArePairedForPvp_BombsGoOffOnTheServer_TheLeaverIsPenalisedAndTheOtherWins()
 	{
 		Account account = LobbyPlayer("Ann", 3);
 		Account other = Phone.Server.Accounts.Create("rival-" + Guid.NewGuid().ToString("N"), 0, 1, "Ben");
-		using (Rival rival = new Rival(other))
+		using (WireClient rival = new WireClient(other))
 		{
 			// Ann presses PVP (1 vs 1) and Play on the hero screen: op 101, matching.
 			Phone.Run("call BoddyLobbyController.ClickPVP 1", "wait 0.5");

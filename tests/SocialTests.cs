@@ -167,79 +167,6 @@ public class SocialTests : IDisposable
 		}
 	}
 
-	/// <summary>
-	/// A second player: play/ started in a process of its own against the same server stand-in (the game's singletons
-	/// are static, so one process holds one player), fed typed commands on its standard input.
-	/// </summary>
-	private sealed class OtherPhone : IDisposable
-	{
-		private readonly Process process;
-
-		private readonly StringBuilder output = new StringBuilder();
-
-		public OtherPhone(string name)
-		{
-			string device = Phone.NewDevice();
-			Directory.CreateDirectory(device);
-			File.WriteAllText(Path.Combine(device, "PlayerPrefs.json"), "{\"tutorial\":[\"i\",\"1\"]}");
-			ProcessStartInfo start = new ProcessStartInfo("dotnet")
-			{
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				UseShellExecute = false
-			};
-			foreach (string argument in new[] { Path.Combine(AppContext.BaseDirectory, "play.dll"), "--server", "127.0.0.1:" + Phone.Port, "--data", device })
-			{
-				start.ArgumentList.Add(argument);
-			}
-			process = Process.Start(start);
-			process.OutputDataReceived += (sender, line) =>
-			{
-				lock (output)
-				{
-					output.AppendLine(line.Data);
-				}
-			};
-			process.BeginOutputReadLine();
-			WaitFor("[scene] UIChooseCharacter");
-			Run("wait 1", "call ChooseHeroLogin.ChooseHero 1", "type ifName " + name, "call ChooseHeroLogin.ClickConfirm");
-			WaitFor("[scene] UILobbyLanII");
-			Run("wait 1");
-		}
-
-		public void Run(params string[] lines)
-		{
-			foreach (string line in lines)
-			{
-				process.StandardInput.WriteLine(line);
-			}
-			process.StandardInput.Flush();
-		}
-
-		/// <summary>
-		/// Runs this process's phone until the other one has printed the text.
-		/// </summary>
-		public void WaitFor(string text)
-		{
-			Assert.True(Phone.RunUntil(() =>
-			{
-				lock (output)
-				{
-					return output.ToString().Contains(text);
-				}
-			}, 600f), "the second phone never printed " + text);
-		}
-
-		public void Dispose()
-		{
-			Run("quit");
-			if (!process.WaitForExit(5000))
-			{
-				process.Kill();
-			}
-			process.Dispose();
-		}
-	}
 
 	private static ElementUIChat[] Lines()
 	{
@@ -252,7 +179,7 @@ public class SocialTests : IDisposable
 		Account account = Phone.Lobby("Cal");
 		Phone.Run("tap btChat");
 		EngineHost.Step(2);
-		using (OtherPhone other = new OtherPhone("Zed"))
+		using (SecondPhone other = SecondPhone.NewPlayer("Zed"))
 		{
 			Account zed = Phone.Server.Accounts.All.Single(a => a.Name == "Zed");
 
