@@ -64,6 +64,12 @@ namespace Play
 			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
 			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
 			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			// The more-games rows (four fit the landscape panel), in the manager's list as the editor fills it.
+			ALLATRO.Sdk.Services.Ads.MoreGameManager moreGames = sdk.GetComponent<ALLATRO.Sdk.Services.Ads.MoreGameManager>();
+			for (int i = 0; i < 4; i++)
+			{
+				moreGames.listAdItem.Add(Child(sdk, "MoreGameItem" + i, "MoreGameItem").GetComponent<ALLATRO.Sdk.Services.Ads.MoreGameItem>());
+			}
 			Child(sdk, "AdManager", "VungleController", "AdManager");
 			Child(sdk, "AdsController", "AdsController");
 		}

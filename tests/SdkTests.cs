@@ -217,4 +217,45 @@ public class SdkTests : IDisposable
 		Assert.Equal("Send feedback successful!", DialogBehaviour.Instance.txtMessage.text);
 		Assert.Contains("Comment: Fun\nControl: 4*\nGameplay: 5*\nGraphics: 3*\nOther: 2*", sdk.Feedback.Single());
 	}
+
+	[Fact]
+	public void MoreGamesLoadWithTheLobbyMenuAndShowFromTheSettings()
+	{
+		Start("Me");
+		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		EngineHost.Step(2);
+		MoreGameManager moreGames = (MoreGameManager)SdkManager.Instance.MoreGamesManager;
+		// The lobby's other-games menu loads the list; the settings' button shows it.
+		Phone.Run("tap btOpenMenuOther");
+		Assert.True(Pump(() => moreGames.listAdItem[0].txtName.text == "Example Game 1" && moreGames.listAdItem[0].imageIcon.sprite != null));
+		Phone.Run("tap btSetting");
+		EngineHost.Step(2);
+		Phone.Run("tap btMoreGame");
+		Assert.True(moreGames.IsMoreGamesShowing());
+		Assert.True(moreGames.panelAd.activeSelf);
+		Assert.Equal(new[] { "Example Game 1", "Example Game 2", "Example Game 3" }, moreGames.listAdItem.Take(3).Select(item => item.txtName.text));
+		Assert.False(moreGames.listAdItem[3].gameObject.activeSelf);
+		// The first two pay coins on their first click; the third has no reward and is not installed.
+		Assert.True(moreGames.listAdItem[0].imageCoin.gameObject.activeSelf);
+		Assert.Equal("INSTALL", moreGames.listAdItem[2].textButton.text);
+		// Back closes it, as SceneUIController's back key does.
+		Assert.True(moreGames.OnBack());
+		Assert.True(Pump(() => !moreGames.panelAd.activeSelf));
+	}
+
+	[Fact]
+	public void AchievementsStaySignedOutAndTheButtonAsksForALogin()
+	{
+		Start("Me");
+		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		EngineHost.Step(2);
+		// A statistic's second step goes to Google Play, which is signed out: nothing is sent, nothing fails.
+		Profile profile = GameManager.instance.data.profile;
+		profile.UpdateStatistic(20, 1);
+		profile.UpdateStatistic(20, 1);
+		Assert.Equal(2, profile.playerStatistic[20]);
+		Phone.Run("tap btAchievement");
+		Assert.True(Pump(() => Phone.Dialog() != null));
+		Assert.Equal("Please login your google account!", Phone.Dialog());
+	}
 }
