@@ -63,7 +63,9 @@ namespace Play
 			Root("FacebookManager", "FacebookManager");
 			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
 			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
-			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController");
+			// Its tracking service takes GAManager's events; their posts go to the placeholder host the code names, which
+			// fails to resolve here, and the code's callback lets a failed post go.
+			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController", "TrackingManager");
 			// The more-games rows (four fit the landscape panel), in the manager's list as the editor fills it.
 			ALLATRO.Sdk.Services.Ads.MoreGameManager moreGames = sdk.GetComponent<ALLATRO.Sdk.Services.Ads.MoreGameManager>();
 			for (int i = 0; i < 4; i++)

@@ -8,6 +8,7 @@ using ALLATRO.Sdk.Authentication;
 using ALLATRO.Sdk.Services.Ads;
 using ALLATRO.Sdk.Services.Interfaces;
 using ALLATRO.Sdk.Services.Manager;
+using ALLATRO.Sdk.Services.Tracking;
 using GameServer.Sdk;
 using Play;
 using UnityEngine;
@@ -257,5 +258,27 @@ public class SdkTests : IDisposable
 		Phone.Run("tap btAchievement");
 		Assert.True(Pump(() => Phone.Dialog() != null));
 		Assert.Equal("Please login your google account!", Phone.Dialog());
+	}
+
+	[Fact]
+	public void GameEventsReachTheTrackingServiceWhosePostsFailQuietly()
+	{
+		Start("Me");
+		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		EngineHost.Step(2);
+		Assert.IsType<TrackingManager>(SdkManager.Instance.TrackingManager);
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			// The lobby's achievements button tracks an event; its post goes to the host the code names, which has no address here.
+			Phone.Run("tap btAchievement");
+			Assert.True(Pump(() => printed.ToString().Contains("HTTP Post http://sandbox-api.example/sdk/app/activity failed")));
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
 	}
 }
