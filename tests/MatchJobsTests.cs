@@ -229,29 +229,41 @@ public class MatchJobsTests : IDisposable
 	}
 
 
+	/// <summary>
+	/// Ann (the phone) presses PVP (1 vs 1) and Play on the hero screen: op 101, matching. Ben (the rival on the wire)
+	/// joins with the default hero: the two are paired (109), each loads the match and says so (zone 3), the server
+	/// starts it (112).
+	/// </summary>
+	private static MainManage PairForPvp(Account account, WireClient rival)
+	{
+		Phone.Run("call BoddyLobbyController.ClickPVP 1", "wait 0.5");
+		Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
+		Phone.Run("call UIChooseHeroCampaign.Play");
+		Assert.True(Phone.RunUntil(() => account.Queued));
+		rival.Send(101, new Writer().PutByte(1).PutByte(1).PutByte(0).PutByte(0).PutByte(0).PutByte(0).PutByte(0));
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null && MainManage.instance.onlineSceneManage != null));
+		Assert.Equal(TYPE_MODE.PVP, GameManager.instance.type_Mode);
+		Assert.Equal("Ben", GameManager.instance.data.pvpInfo.listPlayer[1].name);
+		Assert.Single(rival.Got(109));
+		rival.Send(80, new Writer().PutByte(3));
+		MainManage main = MainManage.instance;
+		Assert.True(Phone.RunUntil(() => main.onlineSceneManage.isReady));
+		Assert.Single(rival.Got(112));
+		return main;
+	}
+
+	private static Account Rival()
+	{
+		return Phone.Server.Accounts.Create("rival-" + Guid.NewGuid().ToString("N"), 0, 1, "Ben");
+	}
+
 	[Fact]
 	public void TwoPlayersArePairedForPvp_BombsGoOffOnTheServer_TheLeaverIsPenalisedAndTheOtherWins()
 	{
 		Account account = LobbyPlayer("Ann", 3);
-		Account other = Phone.Server.Accounts.Create("rival-" + Guid.NewGuid().ToString("N"), 0, 1, "Ben");
-		using (WireClient rival = new WireClient(other))
+		using (WireClient rival = new WireClient(Rival()))
 		{
-			// Ann presses PVP (1 vs 1) and Play on the hero screen: op 101, matching.
-			Phone.Run("call BoddyLobbyController.ClickPVP 1", "wait 0.5");
-			Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
-			Phone.Run("call UIChooseHeroCampaign.Play");
-			Assert.True(Phone.RunUntil(() => account.Queued));
-			// Ben joins with the default hero: the two are paired (109), each loads the match and says so (zone 3), the
-			// server starts it (112).
-			rival.Send(101, new Writer().PutByte(1).PutByte(1).PutByte(0).PutByte(0).PutByte(0).PutByte(0).PutByte(0));
-			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null && MainManage.instance.onlineSceneManage != null));
-			Assert.Equal(TYPE_MODE.PVP, GameManager.instance.type_Mode);
-			Assert.Equal("Ben", GameManager.instance.data.pvpInfo.listPlayer[1].name);
-			Assert.Single(rival.Got(109));
-			rival.Send(80, new Writer().PutByte(3));
-			MainManage main = MainManage.instance;
-			Assert.True(Phone.RunUntil(() => main.onlineSceneManage.isReady));
-			Assert.Single(rival.Got(112));
+			MainManage main = PairForPvp(account, rival);
 
 			// Ann walks from her spawn (cell 18) to the next cell: her moves go to the server (130), which relays them.
 			PlayerBehavior ann = main.player;
@@ -273,6 +285,39 @@ public class MatchJobsTests : IDisposable
 			PVPResultController result = UnityEngine.Object.FindObjectOfType<PVPResultController>();
 			Assert.True(Phone.RunUntil(() => result.win.activeSelf, 5f));
 			Assert.Null(account.Match);
+		}
+	}
+
+	[Fact]
+	public void APvpRivalDiesOnHisBombs_TheServerEndsTheMatch_AndThePhoneShowsTheWin()
+	{
+		Account account = LobbyPlayer("Ann", 3);
+		Account other = Rival();
+		using (WireClient rival = new WireClient(other))
+		{
+			MainManage main = PairForPvp(account, rival);
+			int coin = account.Coin;
+			PlayerBehavior ben = main.onlineSceneManage.dicPlayerPVP[2];
+
+			// Ben stays on his spawn and sets his bombs off there at once (131, then 134): 20 of his 100 hp each, the
+			// fifth kills him (146), the server ends the match (108): Ann wins, her result screen says so.
+			Fighter benFighter = account.Match.Fighters.Single(f => f.Account == other);
+			for (int bomb = 1; bomb <= 5; bomb++)
+			{
+				rival.Send(131, new Writer().PutShort((short)benFighter.Cell));
+				Assert.True(Phone.RunUntil(() => rival.Got(131).Count == bomb, 5f));
+				rival.Send(134, new Writer());
+				Assert.True(Phone.RunUntil(() => rival.Got(134).Count == bomb, 5f));
+			}
+			Assert.Single(rival.Got(146));
+			Assert.True(Phone.RunUntil(() => ben.playerState.isDie && UnityEngine.Object.FindObjectOfType<PVPResultController>() != null, 10f));
+			PVPResultController result = UnityEngine.Object.FindObjectOfType<PVPResultController>();
+			Assert.True(Phone.RunUntil(() => result.win.activeSelf, 5f));
+			Assert.False(result.lose.activeSelf);
+			Assert.False(main.player.playerState.isDie);
+			Assert.Null(account.Match);
+			Assert.Equal(coin + 100, account.Coin);
+			Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
 		}
 	}
 }
