@@ -18,7 +18,7 @@ public sealed class WireClient : IDisposable
 	public WireClient(Account account)
 	{
 		client.Connect("127.0.0.1", Phone.Port);
-		Send(2, new Writer());
+		Send(2, new Writer().PutShort(19));
 		Send(3, new Writer().PutString("", true).PutString(account.DeviceId, true).PutString("", true));
 		new Thread(Read) { IsBackground = true }.Start();
 	}
