@@ -10,7 +10,7 @@ public class BombPlayer : Bomb
 {
     private bool isExploded;
 
-    private void OnEnable()
+    protected virtual void OnEnable()
     {
         // Reused from the pool: start a new fuse. The cell comes from the position Active gave it.
         timeWait = 0;
@@ -56,12 +56,12 @@ public class BombPlayer : Bomb
         isPushBomb = false;
         isRocketBomb = false;
         base.Explosion();
-        SoundManager.instance.PlayFxSound("DfExplode", false);
         Despawn();
     }
 
-    private void Despawn()
+    protected virtual void Despawn()
     {
+        SoundManager.instance.PlayFxSound("DfExplode", false);
         gameObject.SetActive(false);
         MainManage.instance.poolManager.bombPlayerDefault.Store(this);
     }
