@@ -18,31 +18,6 @@ public class DefaultOffline : PlayerOffline
 		base.Awake();
 	}
 
-	protected override void Start()
-	{
-		base.Start();
-	}
-
-	protected override void FixedUpdate()
-	{
-		base.FixedUpdate();
-	}
-
-	public override void PlaceBomb()
-	{
-		base.PlaceBomb();
-	}
-
-	public override void HP(float hp)
-	{
-		base.HP(hp);
-	}
-
-	public override void Move(Vector3 direct)
-	{
-		base.Move(direct);
-	}
-
 	public override void Skill()
 	{
 		if (timeAnimation == null)

@@ -12,31 +12,6 @@ public class IronOffline : PlayerOffline
 	private IEnumerator skillIE;
 	private int rangeBeforeSkill;
 
-	protected override void Start()
-	{
-		base.Start();
-	}
-
-	protected override void FixedUpdate()
-	{
-		base.FixedUpdate();
-	}
-
-	public override void PlaceBomb()
-	{
-		base.PlaceBomb();
-	}
-
-	public override void HP(float hp)
-	{
-		base.HP(hp);
-	}
-
-	public override void Move(Vector3 direct)
-	{
-		base.Move(direct);
-	}
-
 	public override void Skill()
 	{
 		if (timeAnimation == null)

@@ -24,11 +24,6 @@ public class PlayerOffline : PlayerBehavior
 	private int numberBombTimer;
 	private WaitForSeconds waitTrap1 = new WaitForSeconds(1f);
 
-	public override void Awake()
-	{
-		base.Awake();
-	}
-
 	/// <summary>
 	/// The local hero keeps the match's enemy lists (the camera's intro starts the match).
 	/// </summary>
@@ -126,11 +121,6 @@ public class PlayerOffline : PlayerBehavior
 			node.ProcessColliderTrap1MapThuy(this);
 			StartCoroutine(node.IETrap1(waitTrap1));
 		}
-	}
-
-	public override void Move(Vector3 direct)
-	{
-		base.Move(direct);
 	}
 
 	/// <summary>
@@ -267,16 +257,6 @@ public class PlayerOffline : PlayerBehavior
 			}
 		}
 		MainManage.instance.Lose();
-	}
-
-	public override void HP(float hp)
-	{
-		base.HP(hp);
-	}
-
-	public override void AddHp(float hp)
-	{
-		base.AddHp(hp);
 	}
 
 	/// <summary>

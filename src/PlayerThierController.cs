@@ -9,11 +9,6 @@ public class PlayerThierController : PlayerBehavior
 {
 	protected WaitForSeconds timeWaitCountdowmSkill;
 
-	protected override void Start()
-	{
-		base.Start();
-	}
-
 	protected override MoveController CreateMoveController()
 	{
 		MoveControllerOnline move = gameObject.AddComponent<MoveControllerOnline>();
