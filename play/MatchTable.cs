@@ -261,28 +261,14 @@ namespace Play
 		// A child object carrying the named components.
 		static GameObject Part(GameObject parent, string name, bool active, params string[] components)
 		{
-			GameObject go = Root(name, components);
-			go.transform.SetParent(parent.transform, false);
+			GameObject go = Child(parent, name, components);
 			go.SetActive(active);
 			return go;
 		}
 
 		// An array field given its size and its elements, as the editor's inspector list would.
-		static void Fill(GameObject go, string component, string field, int count, Func<int, object> element)
-		{
-			Component c = go.GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == component);
-			System.Reflection.FieldInfo f = c?.GetType().GetField(field);
-			if (f == null)
-			{
-				return;
-			}
-			Array array = Array.CreateInstance(f.FieldType.GetElementType(), count);
-			for (int i = 0; i < count; i++)
-			{
-				array.SetValue(element(i), i);
-			}
-			f.SetValue(c, array);
-		}
+		static void Fill(GameObject go, string component, string field, int count, Func<int, object> element) =>
+			Items(go, component, field, Enumerable.Range(0, count).Select(element));
 
 		static Type Type(string name) => types.TryGetValue(name, out Type t) ? t : typeof(GameObject).Assembly.GetType(name);
 	}

@@ -120,12 +120,7 @@ namespace Play
 			return go;
 		}
 
-		static GameObject Hidden(GameObject parent, string name)
-		{
-			GameObject go = Child(parent, name);
-			go.SetActive(false);
-			return go;
-		}
+		static GameObject Hidden(GameObject parent, string name) => Part(parent, name, false);
 
 		// Blank sound clips under the names the code plays them by.
 		static AudioClip[] Clips(params string[] names) => names.Select(n => new AudioClip { name = n }).ToArray();
