@@ -29,7 +29,6 @@ namespace UnityEngine
 		public void SetBool(int id, bool value) { bools[id] = value; }
 		public bool GetBool(string name) { return bools.TryGetValue(StringToHash(name), out bool v) && v; }
 		public void SetInteger(string name, int value) { ints[StringToHash(name)] = value; }
-		public int GetInteger(string name) { return ints.TryGetValue(StringToHash(name), out int v) ? v : 0; }
 		public void Play(string stateName) { }
 		public void Play(int stateNameHash) { }
 

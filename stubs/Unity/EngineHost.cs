@@ -182,16 +182,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void SetMouse(int button, bool pressed, Vector3 position)
-		{
-			Input.mousePosition = position;
-			if (Input.mouseHeld[button] != pressed)
-			{
-				(pressed ? Input.mouseDown : Input.mouseUp)[button] = true;
-			}
-			Input.mouseHeld[button] = pressed;
-		}
-
 		// Clears the world: every object goes, DontDestroyOnLoad ones included (tests start each phone afresh).
 		public static void Reset()
 		{
@@ -791,7 +781,6 @@ namespace UnityEngine
 				DestroyNow(go);
 			}
 			ActiveScene = name;
-			Time.levelLoadTime = Time.time;
 			Console.WriteLine("[scene] " + name);
 			Build(Scenes[name]);
 			op.Complete();

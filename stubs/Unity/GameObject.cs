@@ -60,13 +60,9 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isStatic { get; set; }
-
 		public Scene scene => SceneManagement.SceneManager.GetActiveScene();
 
 		public void SetActive(bool value) => EngineHost.SetActive(this, value);
-
-		public bool CompareTag(string t) => tag == t;
 
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -167,19 +163,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-
-		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.SceneObjects().Where(go => go.activeInHierarchy && go.tag == tag).ToArray();
 	}
 
 	public struct Scene
 	{
 		public string name;
-
-		public bool isLoaded => name != null;
-
-		public int buildIndex;
 	}
 }

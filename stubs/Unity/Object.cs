@@ -21,8 +21,6 @@ namespace UnityEngine
 			set { objectName = value ?? ""; }
 		}
 
-		public int GetInstanceID() => instanceId;
-
 		public override string ToString() => name + " (" + GetType().Name + ")";
 
 		public override int GetHashCode() => instanceId;
@@ -59,10 +57,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t) => EngineHost.Destroy(obj, t);
 
-		public static void DestroyImmediate(Object obj) => EngineHost.DestroyNow(obj);
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => EngineHost.DestroyNow(obj);
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -82,10 +76,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object => EngineHost.FindObjects(typeof(T)).ConvertAll(o => (T)o).ToArray();
-
-		public static Object[] FindObjectsOfType(Type type) => EngineHost.FindObjects(type).ToArray();
 	}
 
 	public class Component : Object
@@ -107,8 +97,6 @@ namespace UnityEngine
 			get { return owner.tag; }
 			set { owner.tag = value; }
 		}
-
-		public bool CompareTag(string t) => owner.tag == t;
 
 		public T GetComponent<T>() => owner.GetComponent<T>();
 
@@ -174,8 +162,6 @@ namespace UnityEngine
 
 		internal bool started;
 
-		public bool useGUILayout { get; set; }
-
 		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => EngineHost.StartCoroutine(this, routine, null);
@@ -197,8 +183,6 @@ namespace UnityEngine
 		public void StopAllCoroutines() => EngineHost.StopCoroutines(this, c => true);
 
 		public void Invoke(string methodName, float time) => EngineHost.AddInvoke(this, methodName, time, -1f);
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => EngineHost.AddInvoke(this, methodName, time, repeatRate);
 
 		public void CancelInvoke() => EngineHost.CancelInvoke(this, null);
 

@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public static float unscaledDeltaTime { get; private set; }
 
-		public static float smoothDeltaTime => deltaTime;
-
 		public static float time { get; private set; }
 
 		public static float unscaledTime { get; private set; }
@@ -27,13 +25,7 @@ namespace UnityEngine
 
 		public static float fixedTime { get; internal set; }
 
-		public static float fixedUnscaledDeltaTime => fixedDeltaTime;
-
 		public static int frameCount { get; private set; }
-
-		internal static float levelLoadTime;
-
-		public static float timeSinceLevelLoad => time - levelLoadTime;
 
 		internal static void Tick(float step)
 		{
@@ -48,33 +40,21 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild => false;
-
 		public static void Log(object message) => Console.WriteLine(message);
 
 		public static void Log(object message, Object context) => Log(message);
-
-		public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
 
 		public static void LogWarning(object message) => Console.WriteLine("[warning] " + message);
 
 		public static void LogWarning(object message, Object context) => LogWarning(message);
 
-		public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
-
 		public static void LogError(object message) => Console.WriteLine("[error] " + message);
 
 		public static void LogError(object message, Object context) => LogError(message);
 
-		public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
-
 		public static void LogException(Exception exception) => Console.WriteLine("[exception] " + exception);
 
 		public static void Assert(bool condition) { if (!condition) LogError("Assertion failed"); }
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	public enum RuntimePlatform
@@ -88,44 +68,17 @@ namespace UnityEngine
 		LinuxPlayer = 13
 	}
 
-	public enum NetworkReachability
-	{
-		NotReachable,
-		ReachableViaCarrierDataNetwork,
-		ReachableViaLocalAreaNetwork
-	}
-
 	public static class Application
 	{
 		public static string persistentDataPath => EngineHost.DataPath;
 
 		public static string dataPath => EngineHost.DataPath;
 
-		public static string temporaryCachePath => EngineHost.DataPath;
-
 		public static RuntimePlatform platform => RuntimePlatform.Android;
-
-		public static bool isEditor => false;
-
-		public static bool isMobilePlatform => true;
 
 		public static bool isPlaying => true;
 
 		public static string version => "1.0";
-
-		public static string identifier => "game.headless";
-
-		public static string bundleIdentifier => identifier;
-
-		public static string productName => "Game";
-
-		public static string companyName => "";
-
-		public static int targetFrameRate { get; set; } = 60;
-
-		public static bool runInBackground { get; set; }
-
-		public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
 
 		public static void OpenURL(string url) => Console.WriteLine("[open url] " + url);
 
@@ -178,23 +131,7 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) => Set(key, "i", value.ToString());
 
-		public static void SetFloat(string key, float value) => Set(key, "f", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
-
 		public static void SetString(string key, string value) => Set(key, "s", value ?? "");
-
-		public static bool HasKey(string key) => Values.ContainsKey(key);
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-			Save();
-		}
 
 		public static void Save()
 		{
@@ -224,10 +161,6 @@ namespace UnityEngine
 		public static string deviceName => "headless";
 
 		public static string operatingSystem => "Android OS 10 / API-29";
-
-		public static int systemMemorySize => 4096;
-
-		public static string graphicsDeviceName => "none";
 	}
 
 	public static class Screen
@@ -235,12 +168,6 @@ namespace UnityEngine
 		public static int width => 1280;
 
 		public static int height => 720;
-
-		public static float dpi => 320f;
-
-		public static bool fullScreen { get; set; } = true;
-
-		public static int sleepTimeout { get; set; }
 
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 	}
@@ -271,23 +198,6 @@ namespace UnityEngine
 		LeftArrow = 276
 	}
 
-	public enum TouchPhase
-	{
-		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
-	}
-
-	public struct Touch
-	{
-		public int fingerId;
-		public Vector2 position;
-		public Vector2 deltaPosition;
-		public TouchPhase phase;
-	}
-
 	public static class Input
 	{
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -306,21 +216,11 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; internal set; }
 
-		public static bool multiTouchEnabled { get; set; }
-
-		public static int touchCount => 0;
-
-		public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
-
 		public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float v) ? v : 0f;
-
-		public static float GetAxisRaw(string axisName) => Math.Sign(GetAxis(axisName));
 
 		public static bool GetKey(KeyCode key) => held.Contains(key);
 
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-
-		public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
 		public static bool GetMouseButton(int button) => mouseHeld[button];
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing): a store that answers unpaid; only a test's StoreStandIn.SetPaid lets a purchase through. Not the real library.
+// Stand-in for Unity IAP (UnityEngine.Purchasing): a store that answers unpaid: every purchase is declined. Not the real library.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,7 +46,6 @@ namespace UnityEngine.Purchasing
 		}
 
 		public string id { get; private set; }
-		public string storeSpecificId { get { return id; } }
 		public ProductType type { get; private set; }
 	}
 
@@ -56,7 +55,6 @@ namespace UnityEngine.Purchasing
 		public string localizedTitle { get; internal set; }
 		public string localizedDescription { get; internal set; }
 		public string isoCurrencyCode { get; internal set; }
-		public decimal localizedPrice { get; internal set; }
 	}
 
 	public class Product
@@ -69,10 +67,7 @@ namespace UnityEngine.Purchasing
 
 		public ProductDefinition definition { get; private set; }
 		public ProductMetadata metadata { get; private set; }
-		public bool availableToPurchase { get { return true; } }
-		public string transactionID { get; internal set; }
-		public string receipt { get; internal set; }
-		public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
+		public string receipt { get; private set; }
 	}
 
 	public class ProductCollection
@@ -92,11 +87,6 @@ namespace UnityEngine.Purchasing
 
 	public class PurchaseEventArgs
 	{
-		internal PurchaseEventArgs(Product purchasedProduct)
-		{
-			this.purchasedProduct = purchasedProduct;
-		}
-
 		public Product purchasedProduct { get; private set; }
 	}
 
@@ -162,7 +152,6 @@ namespace UnityEngine.Purchasing
 	internal class StoreController : IStoreController, IExtensionProvider
 	{
 		private readonly IStoreListener listener;
-		private readonly HashSet<string> pending = new HashSet<string>();
 
 		internal StoreController(IStoreListener listener, Product[] products)
 		{
@@ -185,57 +174,17 @@ namespace UnityEngine.Purchasing
 				{
 					listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);
 				}
-				else if (pending.Contains(product.definition.id))
-				{
-					listener.OnPurchaseFailed(product, PurchaseFailureReason.ExistingPurchasePending);
-				}
-				else if (!StoreStandIn.TakePayment(product.definition.id))
+				else
 				{
 					Debug.Log("Store: purchase of " + product.definition.id + " not paid");
 					listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
 				}
-				else
-				{
-					product.transactionID = Guid.NewGuid().ToString("N");
-					product.receipt = "{\"Store\":\"StandIn\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
-					if (listener.ProcessPurchase(new PurchaseEventArgs(product)) == PurchaseProcessingResult.Pending)
-					{
-						pending.Add(product.definition.id);
-					}
-				}
 			});
 		}
 
+		// Nothing is ever paid, so no purchase is pending.
 		public void ConfirmPendingPurchase(Product product)
 		{
-			if (product != null)
-			{
-				pending.Remove(product.definition.id);
-			}
-		}
-	}
-
-	// For tests only: the program itself never calls it.
-	public static class StoreStandIn
-	{
-		private static readonly Dictionary<string, int> paid = new Dictionary<string, int>();
-
-		public static void SetPaid(string productId)
-		{
-			int count;
-			paid.TryGetValue(productId, out count);
-			paid[productId] = count + 1;
-		}
-
-		internal static bool TakePayment(string productId)
-		{
-			int count;
-			if (!paid.TryGetValue(productId, out count) || count == 0)
-			{
-				return false;
-			}
-			paid[productId] = count - 1;
-			return true;
 		}
 	}
 }

@@ -73,8 +73,6 @@ namespace UnityEngine
 			return t;
 		}
 
-		public Transform FindChild(string n) => Find(n);
-
 		public bool IsChildOf(Transform p)
 		{
 			for (Transform t = this; t != null; t = t.parentTransform)
@@ -88,8 +86,6 @@ namespace UnityEngine
 		}
 
 		internal string Path() => parentTransform == null ? gameObject.name : parentTransform.Path() + "/" + gameObject.name;
-
-		public int GetSiblingIndex() => parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
 
 		public void SetSiblingIndex(int index)
 		{
@@ -105,14 +101,6 @@ namespace UnityEngine
 		public void SetAsFirstSibling() => SetSiblingIndex(0);
 
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-		public void DetachChildren()
-		{
-			foreach (Transform c in children.ToArray())
-			{
-				c.SetParent(null);
-			}
-		}
 
 		public Vector3 localPosition
 		{
@@ -172,8 +160,6 @@ namespace UnityEngine
 		}
 
 		static float Div(float a, float b) => b == 0f ? 0f : a / b;
-
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
 		public Vector3 right => rotation * Vector3.right;
 
@@ -238,12 +224,6 @@ namespace UnityEngine
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get { return localPosition; }
-			set { localPosition = value; }
-		}
-
 		public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
 
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
@@ -252,27 +232,6 @@ namespace UnityEngine
 
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 
-		public Vector2 offsetMin { get; set; }
-
-		public Vector2 offsetMax { get; set; }
-
 		public Rect rect => new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y);
-
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) => sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			Rect r = rect;
-			corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-			corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-			corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-		}
-
-		public enum Axis
-		{
-			Horizontal,
-			Vertical
-		}
 	}
 }

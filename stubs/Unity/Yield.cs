@@ -128,8 +128,6 @@ namespace UnityEngine
 
 		public bool allowSceneActivation { get; set; } = true;
 
-		public int priority { get; set; }
-
 		public event System.Action<AsyncOperation> completed;
 
 		internal void Complete()

@@ -26,16 +26,6 @@ namespace UnityEngine.UI
 			GoToScreen(StartingScreen);
 		}
 
-		public void NextScreen()
-		{
-			GoToScreen(currentPage + 1);
-		}
-
-		public void PreviousScreen()
-		{
-			GoToScreen(currentPage - 1);
-		}
-
 		public void GoToScreen(int screenIndex)
 		{
 			Transform screens = Screens;
