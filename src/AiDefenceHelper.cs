@@ -1,4 +1,4 @@
-// The game's own AiDefenceHelper (missing from the first commit): the tower cells of a defence map and the cells
+// The game's own AiDefenceHelper: the tower cells of a defence map and the cells
 // from which they are attacked.
 using System.Collections.Generic;
 

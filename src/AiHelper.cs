@@ -1,4 +1,4 @@
-// The game's own AiHelper (missing from the first commit): neighbour look-ups, cell codes, rolls and blast cells
+// The game's own AiHelper: neighbour look-ups, cell codes, rolls and blast cells
 // for the enemy AI, the bombs and the map.
 using System.Collections.Generic;
 using UnityEngine;

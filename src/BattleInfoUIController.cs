@@ -1,4 +1,4 @@
-// The game's own BattleInfoUIController (missing from the first commit): the panel before a battle, for a campaign
+// The game's own BattleInfoUIController: the panel before a battle, for a campaign
 // level (Ready goes on to choosing the hero) or for PVP.
 using UnityEngine;
 using UnityEngine.UI;

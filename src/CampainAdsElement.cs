@@ -1,4 +1,4 @@
-// The game's own CampainAdsElement (missing from the first commit): the ad badge on a campaign level of the map; its
+// The game's own CampainAdsElement: the ad badge on a campaign level of the map; its
 // button opens that level's road-map ad reward.
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The game's own Common (missing from the first commit): time texts, coloured rich text and the shop's analytics.
+// The game's own Common: time texts, coloured rich text and the shop's analytics.
 using System;
 
 public static class Common

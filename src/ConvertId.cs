@@ -1,4 +1,4 @@
-// The game's own ConvertId (missing from the first commit): a product id to its place in the shop's lists (and so in
+// The game's own ConvertId: a product id to its place in the shop's lists (and so in
 // the icon lists), as DataShop fills ShopConfig's id lists.
 public static class ConvertId
 {

@@ -1,4 +1,4 @@
-// The game's own CountryConfig (missing from the first commit): the server list's rule on where online play is
+// The game's own CountryConfig: the server list's rule on where online play is
 // allowed (only in, or everywhere but, the listed countries).
 using System.Collections.Generic;
 

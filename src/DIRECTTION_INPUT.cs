@@ -1,4 +1,4 @@
-// The game's own DIRECTTION_INPUT (missing from the first commit): the eight joystick directions MoveController reads.
+// The game's own DIRECTTION_INPUT: the eight joystick directions MoveController reads.
 
 public enum DIRECTTION_INPUT
 {

@@ -1,4 +1,4 @@
-// The game's own DialogBehaviour (missing from the first commit): the boot scene's message box, the lost-connection
+// The game's own DialogBehaviour: the boot scene's message box, the lost-connection
 // notice, a short notice that shows for a while, and the PVP waiting panel. Each text it shows is also logged.
 using System.Collections;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The game's own ElementCardResult (missing from the first commit): one reward card of a result or chest screen. It is
+// The game's own ElementCardResult: one reward card of a result or chest screen. It is
 // set up face down (SetupShow) and turned over in turn (ShowAll).
 using System.Collections.Generic;
 using UnityEngine;

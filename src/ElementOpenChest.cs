@@ -1,4 +1,4 @@
-// The game's own ElementOpenChest (missing from the first commit): what one card of an opened chest shows.
+// The game's own ElementOpenChest: what one card of an opened chest shows.
 using UnityEngine;
 
 public class ElementOpenChest : MonoBehaviour

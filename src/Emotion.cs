@@ -1,4 +1,4 @@
-// The game's own Emotion (missing from the first commit): the enemy emotion icons, in the order of DataCampaign.listMotion.
+// The game's own Emotion: the enemy emotion icons, in the order of DataCampaign.listMotion.
 
 /// <summary>
 /// Index into DataCampaign.listMotion and PoolController.motion; NumberMotion is the count.

@@ -43,12 +43,12 @@ public class EnemyBase
 }
 
 /// <summary>
-/// An enemy skill: damage (i16) and delay (i16 hundredths of a second) per power level.
+/// An enemy skill: damage (i16) and delay (i16 seconds) per power level.
 /// </summary>
 public class EnemySkill
 {
 	public List<int> damage;
-	public List<float> delay;
+	public List<int> delay;
 
 	public EnemySkill()
 	{
@@ -57,11 +57,7 @@ public class EnemySkill
 	public EnemySkill(ByteBuf buffer, int powerMax)
 	{
 		damage = ReadShorts(buffer, powerMax);
-		delay = new List<float>(powerMax);
-		for (int i = 0; i < powerMax; i++)
-		{
-			delay.Add(buffer.GetShort() / 100f);
-		}
+		delay = ReadShorts(buffer, powerMax);
 	}
 
 	public static List<int> ReadShorts(ByteBuf buffer, int count)

@@ -1,4 +1,4 @@
-// The game's own EnemyState (missing from the first commit): what an enemy is doing, read and set by the enemy AI.
+// The game's own EnemyState: what an enemy is doing, read and set by the enemy AI.
 
 /// <summary>
 /// Flags of one enemy; a new one starts with every flag false.

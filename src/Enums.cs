@@ -277,10 +277,10 @@ public enum TypeItemShopServer
 //Loại item rơi theo ROOM
 public enum TypeItemIngameServer
 {
+    Defauld = 0,
     /// <summary>
     /// Same numbers as TypeItemIngame, 1 to 6, so a cast between them keeps the item.
     /// </summary>
-    Defauld = 0,
     SPEED = 1, //Tăng tốc độ
     UP_NUMBER_BOMB, //Tăng số lượng bomb
     UP_RANGE_EXPLOSION, //Tăng phạm vi nổ

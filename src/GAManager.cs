@@ -1,4 +1,4 @@
-// The game's own GAManager (missing from the first commit): the game's analytics calls, passed to the SDK's
+// The game's own GAManager: the game's analytics calls, passed to the SDK's
 // tracking service when one is registered.
 using ALLATRO.Sdk.Services.Interfaces;
 using ALLATRO.Sdk.Services.Manager;

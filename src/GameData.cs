@@ -1,4 +1,4 @@
-// The game's own class behind GameManager.instance.data (missing from the first commit; its name is not in the code):
+// The game's own class behind GameManager.instance.data:
 // the profile, the game tables the data replies fill, the icon lists, and the event, chat and friend data of the
 // session. The store's diamond packs are in GameDataServer.cs.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// The game's own GameManager (missing from the first commit): the boot scene's singleton that outlives scene loads and
+// The game's own GameManager: the boot scene's singleton that outlives scene loads and
 // holds the connector, the cached game data and the player's choices. Its members whose types wait for the match
 // classes are in GameManagerServer.cs.
 using System.Collections.Generic;

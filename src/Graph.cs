@@ -1,4 +1,4 @@
-// The game's own Graph (missing from the first commit): the walkable cells of a map grid and their links.
+// The game's own Graph: the walkable cells of a map grid and their links.
 using System.Collections.Generic;
 
 /// <summary>

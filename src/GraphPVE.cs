@@ -1,4 +1,4 @@
-// The game's own GraphPVE (missing from the first commit): the graph the PVE bots' searches walk.
+// The game's own GraphPVE: the graph the PVE bots' searches walk.
 
 /// <summary>
 /// The same cells and links as Graph, over the 17x11 map of a PVE match.

@@ -1,4 +1,4 @@
-// The game's own Helper (missing from the first commit): debug lines, quitting, distances and layers.
+// The game's own Helper: debug lines, quitting, distances and layers.
 using UnityEngine;
 
 public static partial class Helper

@@ -1,4 +1,4 @@
-// The game's own Helper, its grid part (missing from the first commit): the blast neighbour codes, what can be
+// The game's own Helper, its grid part: the blast neighbour codes, what can be
 // walked onto, the corner checks of MoveController, push and rocket cells, and the enemy emotion ids.
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The game's own id tables that the code names but the first commit lacks. Most are another name of a table already
+// The game's own id tables that the code names. Most are another name of a table already
 // in src/ (ShopConfig's product groups and power-up ids, TypeMoney, IDTypeHero, EventDataType, TYPE_MODE_PVP,
 // IDFunctionShop, TYPE_MODE; SpinController.TypeSpin in TYPE_SPIN.cs): each such value is set from that table.
 using ALLATRO.App.Events;

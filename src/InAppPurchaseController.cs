@@ -1,4 +1,4 @@
-// The game's store wrapper (missing from the first commit, written for this build) over Unity IAP: a paid purchase is sent to the server (op 22) and stays pending until its reply confirms it.
+// The game's store wrapper over Unity IAP: a paid purchase is sent to the server (op 22) and stays pending until its reply confirms it.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Purchasing;

@@ -1,4 +1,4 @@
-// The game's own Localization (missing from the first commit). The texts are not in the project: a key shows as
+// The game's own Localization. The texts are not in the project: a key shows as
 // itself, a numeric id as "#id".
 public static class Localization
 {

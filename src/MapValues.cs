@@ -1,4 +1,4 @@
-// The game's own MapValues (missing from the first commit): the danger codes an enemy tests its cell against.
+// The game's own MapValues: the danger codes an enemy tests its cell against.
 
 /// <summary>
 /// Cell values (NodeMap.value) that mean danger: -7 is written by Bomb.UpdateAreaExplosion on every cell a live

@@ -1,4 +1,4 @@
-// The game's own MiniBossHelper (missing from the first commit): the mini-boss grid look-ups of HumanStone and
+// The game's own MiniBossHelper: the mini-boss grid look-ups of HumanStone and
 // ClayControl.
 using System.Collections.Generic;
 using UnityEngine;

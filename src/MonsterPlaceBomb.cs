@@ -18,7 +18,7 @@ public class MonsterPlaceBomb : MonsterMove
 
     int bomb_Quantity;
     int bomb_Length;
-    float bomb_Delay;
+    int bomb_Delay;
     int bomb_Dmg;
     public int percentageAttackPlayer = 100;
     public int percentageAttackElement = 100;

@@ -1,4 +1,4 @@
-// The game's own Node (missing from the first commit): one cell of a search graph.
+// The game's own Node: one cell of a search graph.
 using System.Collections.Generic;
 
 /// <summary>

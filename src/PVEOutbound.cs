@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// PVE match request (op 100), in the layout of PVPEquipOutbound: mode, hero, items, power-ups,
-/// bomb style, bomb effect, skin, each one byte.
+/// PVE match request (op 100), in the layout of PVPEquipOutbound: mode, then the loadout.
 /// </summary>
 public class PVEOutbound : Outbound
 {
@@ -18,19 +17,7 @@ public class PVEOutbound : Outbound
 	public void Serialize(ByteBuf buffer)
 	{
 		buffer.PutByte((byte)mode);
-		buffer.PutByte((byte)heroID);
-		buffer.PutByte((byte)listItem.Count);
-		for (int i = 0; i < listItem.Count; i++)
-		{
-			buffer.PutByte((byte)listItem[i]);
-		}
-		buffer.PutByte((byte)listPowerup.Count);
-		for (int i = 0; i < listPowerup.Count; i++)
-		{
-			buffer.PutByte((byte)listPowerup[i]);
-		}
-		buffer.PutByte((byte)bombstyleID);
-		buffer.PutByte((byte)bombfxID);
-		buffer.PutByte((byte)skinID);
+		new PVPEquipped { hero = heroID, items = listItem, powerUps = listPowerup, bomb = bombstyleID, effect = bombfxID,
+			skin = skinID }.Serialize(buffer);
 	}
 }

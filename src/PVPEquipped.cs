@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnifiedNetwork;
 
 /// <summary>
-/// The loadout a player takes into a match, written in the order of PVPEquipOutbound after its
-/// mode byte: hero, items, power-ups, bomb, effect, skin, each one byte.
+/// The loadout a player takes into a match, as PVPEquipOutbound writes it after its mode byte:
+/// hero, items, power-ups, bomb, effect, skin, each one byte.
 /// </summary>
 public class PVPEquipped : Outbound
 {
@@ -14,7 +14,7 @@ public class PVPEquipped : Outbound
 	public List<int> items;
 	public List<int> powerUps;
 
-	public void Serialize(ByteBuf buffer)
+	public virtual void Serialize(ByteBuf buffer)
 	{
 		buffer.PutByte((byte)hero);
 		buffer.PutByte((byte)items.Count);

@@ -1,4 +1,4 @@
-// The game's own ProfileManager (missing from the first commit): the player's profile on this device, read from
+// The game's own ProfileManager: the player's profile on this device, read from
 // PlayerPrefs at start and written back through it.
 using UnityEngine;
 
@@ -7,16 +7,10 @@ public static class ProfileManager
 	public static UserProfile userProfile;
 
 	/// <summary>
-	/// The user and secret strings are kept as the caller gives them; the profile's values are plain PlayerPrefs keys.
+	/// The profile's values are plain PlayerPrefs keys: the user and secret strings are not used.
 	/// </summary>
-	public static string user;
-
-	public static string secret;
-
 	public static void Init(string user, string secret)
 	{
-		ProfileManager.user = user;
-		ProfileManager.secret = secret;
 		userProfile = new UserProfile();
 	}
 

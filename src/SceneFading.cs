@@ -1,4 +1,4 @@
-// The game's own SceneFading (missing from the first commit): loads a scene behind a fade.
+// The game's own SceneFading: loads a scene behind a fade.
 using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,4 @@
-// The game's own Search (missing from the first commit): a search to one cell, for Enemy.SearchPath (which
+// The game's own Search: a search to one cell, for Enemy.SearchPath (which
 // nothing calls, and whose field nothing assigns).
 using System.Collections.Generic;
 

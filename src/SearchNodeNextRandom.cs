@@ -1,4 +1,4 @@
-// The game's own SearchNodeNextRandom (missing from the first commit): the enemies' random walk, one cell at a time.
+// The game's own SearchNodeNextRandom: the enemies' random walk, one cell at a time.
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,4 @@
-// The game's own SearchPathAStarGoals (missing from the first commit): the enemies' A* search to goal cells and
+// The game's own SearchPathAStarGoals: the enemies' A* search to goal cells and
 // their flight to the nearest empty cell.
 using System.Collections.Generic;
 using UnityEngine;

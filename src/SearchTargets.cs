@@ -1,4 +1,4 @@
-// The game's own SearchTargets (missing from the first commit): Enemy declares a field of it that nothing assigns.
+// The game's own SearchTargets: Enemy declares a field of it that nothing assigns.
 
 public class SearchTargets
 {

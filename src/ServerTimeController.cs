@@ -1,4 +1,4 @@
-// The game's own ServerTimeController (missing from the first commit): counts down, on the frame loop, the player's
+// The game's own ServerTimeController: counts down, on the frame loop, the player's
 // chest and spin timers and the time left in the server's day; the day's end starts a new day on the profile.
 using System;
 using UnityEngine;

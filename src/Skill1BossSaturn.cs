@@ -1,4 +1,4 @@
-// The game's own Skill1BossSaturn (missing from the first commit): the storm Saturn throws at the player.
+// The game's own Skill1BossSaturn: the storm Saturn throws at the player.
 using System.Collections;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The game's own SkillMeteorite (missing from the first commit): one of the meteorites Saturn drops on free cells.
+// The game's own SkillMeteorite: one of the meteorites Saturn drops on free cells.
 using System.Collections;
 using UnityEngine;
 

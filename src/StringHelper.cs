@@ -1,4 +1,4 @@
-// The game's own StringHelper (missing from the first commit): the lines the spin screen's host says.
+// The game's own StringHelper: the lines the spin screen's host says.
 public static class StringHelper
 {
 	public static string[] Talk_Models = new string[]

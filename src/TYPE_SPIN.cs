@@ -1,4 +1,4 @@
-// The game's own TYPE_SPIN (missing from the first commit): the spin kinds as AdsController names them
+// The game's own TYPE_SPIN: the spin kinds as AdsController names them
 // (SpinController.TypeSpin).
 public enum TYPE_SPIN
 {

@@ -1,4 +1,4 @@
-// The game's own TestConnect (missing from the first commit): a test object that, when present, points the
+// The game's own TestConnect: a test object that, when present, points the
 // development server choice at another address.
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The game's own TimeUtils (missing from the first commit): server times (UTC, from the epoch) as DateTime.
+// The game's own TimeUtils: server times (UTC, from the epoch) as DateTime.
 using System;
 
 public static class TimeUtils

@@ -1,4 +1,4 @@
-// The game's own Typeitem (missing from the first commit): ids of the item effects under Prefabs/FXUseItemIngame.
+// The game's own Typeitem: ids of the item effects under Prefabs/FXUseItemIngame.
 
 /// <summary>
 /// Ids 0 to 5 are the pickups of the map (DataCampaign.LoadingPrefabItemInMap); the effects follow them.

@@ -1,4 +1,4 @@
-// The game's own PVP waiting panel (DialogBehaviour.waitingPvP, missing from the first commit): shown while the
+// The game's own PVP waiting panel (DialogBehaviour.waitingPvP): shown while the
 // opponent of a friend match gets ready.
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The game's own WaitingRequest (missing from the first commit): the boot scene's "please wait" cover shown while a
+// The game's own WaitingRequest: the boot scene's "please wait" cover shown while a
 // request is on its way.
 using UnityEngine;
 

@@ -30,9 +30,15 @@ namespace GameEvent
             return System.Text.Encoding.UTF8.GetBytes(value);
         }
 
-        public static byte[] ToByteArray(int value) { return GetBytes(value); }
+        public static byte[] ToByteArray(int value)
+        {
+            return GetBytes(value);
+        }
 
-        public static short ToShort(byte[] value) { return ToInt16(value, 0); }
+        public static short ToShort(byte[] value)
+        {
+            return ToInt16(value, 0);
+        }
 
         public static int ToInt32(byte[] value, int startIndex)
         {

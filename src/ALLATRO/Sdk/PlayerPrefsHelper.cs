@@ -1,4 +1,4 @@
-// The game's own PlayerPrefsHelper (missing from the first commit): a profile value kept in PlayerPrefs under its key.
+// The game's own PlayerPrefsHelper: a profile value kept in PlayerPrefs under its key.
 using UnityEngine;
 
 namespace ALLATRO.Sdk

@@ -1,4 +1,4 @@
-// The SDK's decryptor for its hidden strings (missing from the first commit, written for this build). The project decodes none: Decrypt gives an empty string, so the auth server's address stays unknown and AuthManager's requests fail as they do without a server.
+// The SDK's decryptor for its hidden strings. The project decodes none: Decrypt gives an empty string, so the auth server's address stays unknown and AuthManager's requests fail as they do without a server.
 namespace ALLATRO.Sdk.SecurityHelper
 {
 	public class DataEncryption

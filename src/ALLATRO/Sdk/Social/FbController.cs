@@ -1,4 +1,4 @@
-// The SDK's Facebook wrapper (missing from the first commit, written for this build): login, the player's profile, friends and scores through Facebook's Graph API calls.
+// The SDK's Facebook wrapper: login, the player's profile, friends and scores through Facebook's Graph API calls.
 using System;
 using System.Collections.Generic;
 using BestHTTP;

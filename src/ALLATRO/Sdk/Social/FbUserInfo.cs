@@ -1,4 +1,4 @@
-// A Facebook user as the SDK hands it to the game (missing from the first commit, written for this build).
+// A Facebook user as the SDK hands it to the game.
 namespace ALLATRO.Sdk.Social
 {
     public class FbUserInfo

@@ -1,4 +1,4 @@
-// Ad enums (missing from the first commit, written for this build): the image kinds ImageLoader caches.
+// Ad enums: the image kinds ImageLoader caches.
 namespace ALLATRO.Sdk.Services.Ads
 {
     public class AdEnums

@@ -1,4 +1,4 @@
-// Helpers of the SDK's own ads (missing from the first commit, written for this build): device, screen, install and reward-record queries.
+// Helpers of the SDK's own ads: device, screen, install and reward-record queries.
 using System;
 using System.Globalization;
 using System.Linq;

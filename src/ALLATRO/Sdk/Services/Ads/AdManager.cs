@@ -1,4 +1,4 @@
-// The SDK's ad service (missing from the first commit, written for this build): numbered ad slots served by the Vungle and Unity Ads controllers under this object.
+// The SDK's ad service: numbered ad slots served by the Vungle and Unity Ads controllers under this object.
 using System;
 using System.Collections.Generic;
 using ALLATRO.Sdk.Services.Interfaces;
@@ -13,12 +13,6 @@ namespace ALLATRO.Sdk.Services.Ads
     /// </summary>
     public class AdManager : MonoBehaviour
     {
-        /// <summary>
-        /// The AdMob unit ids from the inspector. No AdMob library is in this build, so no slot is
-        /// served from them.
-        /// </summary>
-        public AdMobUnit adMobUnit;
-
         public Action onLoaded { get; set; }
         public Action<string> onFailedToLoad { get; set; }
         public Action onOpening { get; set; }

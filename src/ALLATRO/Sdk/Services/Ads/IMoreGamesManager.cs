@@ -1,4 +1,4 @@
-// The more-games service (missing from the first commit, written for this build): the calls the game makes through SdkManager.MoreGamesManager; MoreGameManager implements it.
+// The more-games service: the calls the game makes through SdkManager.MoreGamesManager; MoreGameManager implements it.
 namespace ALLATRO.Sdk.Services.Ads
 {
     public interface IMoreGamesManager

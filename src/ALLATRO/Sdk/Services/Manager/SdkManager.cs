@@ -1,4 +1,4 @@
-// The SDK's hub (missing from the first commit, written for this build): keeps the client key and the registered services, and builds the requests to the SDK server.
+// The SDK's hub: keeps the client key and the registered services, and builds the requests to the SDK server.
 using System;
 using System.Collections.Generic;
 using ALLATRO.Sdk.Services.Ads;
@@ -15,7 +15,7 @@ namespace ALLATRO.Sdk.Services.Manager
     {
         /// <summary>
         /// The SDK server's base address. It is read from the environment variable SDK_SERVER_ADDRESS
-        /// and defaults to a port on this machine; play/ may set it before the first request.
+        /// and defaults to a port on this machine; the start may set it before the first request.
         /// </summary>
         public static string serverAddress = Environment.GetEnvironmentVariable("SDK_SERVER_ADDRESS") ?? "http://127.0.0.1:8090/";
 

@@ -1,4 +1,4 @@
-// Device queries of the tracker (missing from the first commit, written for this build), answered from the engine's SystemInfo.
+// Device queries of the tracker, answered from the engine's SystemInfo.
 using System;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// The device kind tracking sends (missing from the first commit, written for this build); it sits here so the name does not resolve to UnityEngine.DeviceType.
+// The device kind tracking sends; it sits here so the name does not resolve to UnityEngine.DeviceType.
 namespace ALLATRO.Sdk.Services.Tracking
 {
     public enum DeviceType

@@ -89,7 +89,7 @@ namespace ALLATRO.Sdk.Services.Tracking
             HandleOnStartFromNotification();
         }
         /// <summary>
-        /// GAME_CENTER and SYSTEM keep the LOGIN_MIRALIO default. The category is "Login " plus
+        /// GAME_CENTER and SYSTEM keep the LOGIN_VTC default. The category is "Login " plus
         /// the enum name, for example "Login GOOGLE".
         /// </summary>
         public void LogLoginEvent(AuthenticationProvider provider, string eventAction, string eventLabel)

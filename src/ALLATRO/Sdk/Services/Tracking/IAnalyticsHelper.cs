@@ -1,4 +1,4 @@
-// One analytics back end of the tracker (missing from the first commit, written for this build): the calls AnalyticsController fans out.
+// One analytics back end of the tracker: the calls AnalyticsController fans out.
 namespace ALLATRO.Sdk.Services.Tracking
 {
     public interface IAnalyticsHelper
