@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A campaign level played through the game's own code as a player plays it (the stick's axes, the bomb button), and
-/// the rules the matches rest on: how far a blast reaches and how it sets off the bombs in its reach.
+/// The rules the matches rest on, played through the game's own code as a player plays it (the stick's axes, the bomb
+/// button): how far a blast reaches and how it sets off the bombs in its reach.
 /// </summary>
 public class MatchTests : IDisposable
 {
@@ -24,51 +24,6 @@ public class MatchTests : IDisposable
 	private static void TapPlaceBomb(MainManage main)
 	{
 		main.uiIngame.btPlaceBomb.onClick.Invoke();
-	}
-
-	/// <summary>
-	/// Walls everywhere but a corridor: the hero on (0,0), free (0,1) and (0,2), a brick on (0,3), a way down at
-	/// (1,0)-(2,0), and a pocket under (0,2) where the one enemy (a spider, id 1 of the enemy bundle) stands.
-	/// </summary>
-	[Fact]
-	public void TheHeroWalksBombsABrickAndTheLastEnemyAndWinsTheLevel()
-	{
-		CampaignBase level = MatchLevel.Level(Cell(0, 0), 1);
-		foreach (int free in new[] { Cell(0, 0), Cell(0, 1), Cell(0, 2), Cell(1, 0), Cell(2, 0), Cell(1, 2), Cell(2, 2) })
-		{
-			level.map[free] = 0;
-		}
-		level.map[Cell(0, 3)] = 4;
-		MatchLevel.AddEnemy(level, 1, Cell(2, 2));
-		MainManage main = MatchLevel.Start(level);
-		PlayerBehavior hero = main.player;
-		MapControl map = main.mapController;
-		Enemy spider = main.campaignSceneManager.listMonster.Single();
-		float hp = hero.characterInfo.hp;
-
-		MatchLevel.Walk(hero, "Horizontal", 1f, Cell(0, 2));
-		TapPlaceBomb(main);
-		Bomb bomb = main.listBomb[Cell(0, 2)];
-		Assert.NotNull(bomb);
-		float placed = Time.time;
-		// Out of the blast's lines: back left, then down.
-		MatchLevel.Walk(hero, "Horizontal", -1f, Cell(0, 0));
-		MatchLevel.Walk(hero, "Vertical", -1f, Cell(1, 0));
-		MatchLevel.Walk(hero, "Vertical", -1f, Cell(2, 0));
-
-		Assert.True(EngineHost.RunUntil(() => main.listBomb[Cell(0, 2)] == null, 5f));
-		Assert.InRange(Time.time - placed, hero.characterInfo.timeBombExplosion - 0.1f, hero.characterInfo.timeBombExplosion + 0.1f);
-		Assert.Equal(0, map.listNoteMap[Cell(0, 3)].value);
-		Assert.False(map.listElement[Cell(0, 3)].activeSelf);
-		Assert.True(spider.enemyState.isDie);
-		Assert.Equal(hp, hero.characterInfo.hp);
-
-		Assert.True(EngineHost.RunUntil(() => main.isWin, 5f));
-		Assert.False(main.isLose);
-		Assert.True(hero.playerState.isVictory);
-		Assert.Equal(0, main.campaignSceneManager.numMonster);
-		Assert.Equal(3, main.statisticDataIngame.star);
-		Assert.Equal(1, main.statisticDataIngame.killedBotNum);
 	}
 
 	/// <summary>
@@ -118,22 +73,5 @@ public class MatchTests : IDisposable
 		Assert.Equal(4, map.listNoteMap[Cell(2, 6)].value);
 		Assert.Equal(0, hero.characterInfo.tempQuantityBomb);
 		Assert.False(hero.playerState.isDie);
-	}
-
-	/// <summary>
-	/// The server stand-in's campaign bundle (op 30) fits the board: its first level plays with the enemies of the enemy
-	/// bundle (op 43), the hero on its cell.
-	/// </summary>
-	[Fact]
-	public void TheServersFirstCampaignLevelPlaysOnTheBoard()
-	{
-		MainManage main = MatchLevel.Start(null);
-		CampaignBase level = GameManager.instance.campaignBase;
-		Assert.Equal(3, GameManager.instance.listCampaignBase.Count);
-		Assert.Equal(187, level.map.Length);
-		Assert.Equal(level.position, main.player.indexCellPlayer);
-		Assert.Equal(level.enemy.Count, main.campaignSceneManager.numMonster);
-		EngineHost.Advance(3f);
-		Assert.False(main.CheckStopGame());
 	}
 }

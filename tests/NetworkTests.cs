@@ -79,37 +79,6 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void Connector_SendsHandshake_GetsHandshakeInboundThroughItsHandler_AndPings()
-	{
-		GameServer.Server server = new GameServer.Server();
-		int port = server.Start(0);
-		try
-		{
-			Connector connector = new Connector();
-			Assert.True(connector.Initialize(new ConnectorOptions("127.0.0.1", port, ConnectionProtocol.TCP)));
-			int handshakeCode = -1;
-			connector.RegisterReceiver(BaseOpCode.HAND_SHAKE, new HandshakeInbound(), inbound => handshakeCode = ((HandshakeInbound)inbound).code);
-			// The handshake carries the client version (Config.CLIENT_VERSION, 19) as an i16.
-			connector.OnConnected = () => connector.Send(BaseOpCode.HAND_SHAKE, (short)19);
-			connector.Connect();
-
-			Assert.True(Pump(() => handshakeCode >= 0));
-			Assert.Equal(0, handshakeCode);
-
-			Assert.True(connector.Ping());
-			Assert.True(Pump(() => connector.GetLatestLatency() > 0));
-			Assert.Equal(connector.GetLatestLatency(), connector.GetAverageLatency());
-
-			connector.Disconnect();
-			Assert.False(connector.IsConnected());
-		}
-		finally
-		{
-			server.Stop();
-		}
-	}
-
-	[Fact]
 	public void TestByteBuffer_NineTypesRoundTripThroughOneReusedByteBuf()
 	{
 		UnityEngine.Random.InitState(7);
@@ -189,7 +158,7 @@ public class NetworkTests
 	}
 
 	[Fact]
-	public void TestConnector_ConnectsToTheServerStandIn_PingsPrintsLatency_AndDisconnects()
+	public void TestConnector_ConnectsToTheServerStandIn_ShakesHands_PingsPrintsLatency_AndDisconnects()
 	{
 		GameServer.Server server = new GameServer.Server();
 		int port = server.Start(0);
@@ -211,6 +180,13 @@ public class NetworkTests
 			});
 			Assert.Contains("Callback: connecting", log);
 			Assert.Contains("Callback: connected", log);
+
+			// The handshake carries the client version (Config.CLIENT_VERSION, 19) as an i16; its reply reaches the handler.
+			int handshakeCode = -1;
+			connector.RegisterReceiver(BaseOpCode.HAND_SHAKE, new HandshakeInbound(), inbound => handshakeCode = ((HandshakeInbound)inbound).code);
+			connector.Send(BaseOpCode.HAND_SHAKE, (short)19);
+			Assert.True(Pump(() => handshakeCode >= 0));
+			Assert.Equal(0, handshakeCode);
 
 			log = Capture(() =>
 			{
