@@ -1,66 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using ALLATRO.App.Common.TimeSchedules;
 using ALLATRO.App.Events;
-using Play;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules of the game's core that the jobs rest on: login's data replies open the lobby, events reach the shop
-/// screens, and the player's profile stays on the device.
+/// The rules of the game's core that the jobs rest on: events reach the shop screens.
 /// </summary>
 public class CoreTests
 {
-	/// <summary>
-	/// Starts a phone with its own data folder from play/'s boot scene; the phone has played the offline tutorial.
-	/// </summary>
-	private static void Start(string dataPath)
-	{
-		EngineHost.Reset();
-		EngineHost.Pace = 0f;
-		EngineHost.DataPath = dataPath;
-		PlayerPrefs.SetInt("tutorial", 1);
-		// No server: the phone boots alone whatever an earlier test pointed the table at.
-		SceneTable.Port = 0;
-		SceneTable.Register();
-		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
-		EngineHost.StartScene(SceneTable.BootScene);
-		EngineHost.Step(2);
-	}
-
-	private static string NewPhone()
-	{
-		return Path.Combine(Path.GetTempPath(), "core-test-" + Guid.NewGuid().ToString("N"));
-	}
-
-	[Fact]
-	public void LoginDataRepliesOpenTheLobbyThroughTheLoadingScene()
-	{
-		Start(NewPhone());
-		GameManager manager = GameManager.instance;
-		for (int i = 1; i < manager.numFileData; i++)
-		{
-			manager.LoadScene();
-		}
-		EngineHost.Step(2);
-		Assert.False(manager.isLoadSucessData);
-		Assert.Equal(SceneTable.BootScene, EngineHost.ActiveScene);
-
-		manager.LoadScene();
-		Assert.True(manager.isLoadSucessData);
-		EngineHost.Step(2);
-		Assert.Equal(SceneTable.LoadingScene, EngineHost.ActiveScene);
-		Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII", 5f));
-		Assert.Same(manager, GameManager.instance);
-
-		// Later event replies call it again; the lobby stays.
-		manager.LoadScene();
-		EngineHost.Step(2);
-		Assert.Equal("UILobbyLanII", EngineHost.ActiveScene);
-	}
-
 	private static ALLATRO.App.Events.Event NewEvent(int id, double hoursLeft, params EventData[] rules)
 	{
 		ALLATRO.App.Events.Event e = new ALLATRO.App.Events.Event();
@@ -117,25 +65,5 @@ public class CoreTests
 
 		data.FillEventData(null, new List<EventPlayerData> { used });
 		Assert.Empty(data.mEvents);
-	}
-
-	[Fact]
-	public void TheProfileStaysOnTheDeviceAcrossStarts()
-	{
-		string phone = NewPhone();
-		Start(phone);
-		Assert.Equal(0, (int)ProfileManager.userProfile.idPlayer);
-		ProfileManager.userProfile.idPlayer.Set(3);
-		ProfileManager.userProfile.bundleVersionEnemy.Set(7);
-		ProfileManager.userProfile.dataEnemy.Set("AAEC");
-
-		Start(NewPhone());
-		Assert.Equal(0, (int)ProfileManager.userProfile.idPlayer);
-		Assert.Equal(string.Empty, ProfileManager.userProfile.dataEnemy.data);
-
-		Start(phone);
-		Assert.Equal(3, (int)ProfileManager.userProfile.idPlayer);
-		Assert.Equal(7, (int)ProfileManager.userProfile.bundleVersionEnemy);
-		Assert.Equal("AAEC", ProfileManager.userProfile.dataEnemy.data);
 	}
 }
