@@ -57,14 +57,17 @@ namespace Play
 			ui.Set("UISceneCampain", "saveMe", saveMe.GetComponent(Type("UISaveMeControl")))
 				.Set("UISceneCampain", "prefabsUIWinCampaign", EngineHost.BuildAsset(() =>
 				{
-					// The win panel with its reward card template and the card the chest opens to (its three quality effects).
+					// The win panel with its reward card template and the card the chest opens to (each with its three quality
+					// effects).
 					GameObject win = Root("UIWinCampaign", "UIRewardCampaignWin", "EventClickButtonComplete");
 					GameObject reward = Part(win, "uiReward", true, "UIRewardCampaign");
 					GameObject card = Part(reward, "prefabCardReward", true, "ElementCardReward");
 					Fill(card, "ElementCardReward", "fxPowerupCard", 3, i => Part(card, "fxPowerupCard" + i, false));
+					GameObject result = Part(win, "prefabElementCardResult", false, "ElementCardResult");
+					Fill(result, "ElementCardResult", "fxPowerupCard", 3, i => Part(result, "fxPowerupCard" + i, false));
 					reward.Set("UIRewardCampaign", "prefabCardReward", card.GetComponent(Type("ElementCardReward")));
 					return win.Set("UIRewardCampaignWin", "uiReward", reward.GetComponent(Type("UIRewardCampaign")))
-						.Set("UIRewardCampaignWin", "prefabElementCardResult", Part(win, "prefabElementCardResult", false, "ElementCardResult"));
+						.Set("UIRewardCampaignWin", "prefabElementCardResult", result);
 				}))
 				.Set("UISceneCampain", "prefabsUILoseCampaign", Asset("UILoseCampaign", "UIRewardCampaignLose", "EventClickButtonComplete"));
 

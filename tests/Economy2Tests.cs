@@ -215,8 +215,8 @@ public class Economy2Tests : IDisposable
 
 	/// <summary>
 	/// Job 10: from the header's coin button, the second coin pack (5500 coins for 50 diamonds) is bought; a diamond
-	/// pack goes to the store, which answers unpaid: no diamonds. The one-time offer opens by itself when the lobby
-	/// shows again, its buy fails the same way, and it closes.
+	/// pack goes to the store, which answers unpaid: no diamonds. The one-time offer (op 19 at login) opens by itself
+	/// when the lobby shows again with the store's price, its buy reaches the store and fails the same way, and it closes.
 	/// </summary>
 	[Fact]
 	public void CoinPacksAreBoughtWithDiamonds_TheStoreAnswersUnpaid_AndTheOfferOpensAndCloses()
@@ -254,6 +254,8 @@ public class Economy2Tests : IDisposable
 		Phone.Tap("tap btOk", "tap btCloseIAP", "call UILobbyController.ClickBtMenuRight SHOP", "call UILobbyController.ClickBtMenuRight BATTLE");
 		IAPUiOntime offer = SceneUIController.instance.iapOntimeController;
 		Assert.True(offer.gameObject.activeInHierarchy);
+		Assert.True(SceneUIController.instance.boddyLobbyController.btIAPOnTime.gameObject.activeSelf);
+		Assert.NotEqual("XXX", offer.txtQuantityCoin.text);
 		Phone.Tap("tap btBuyOffer");
 		Assert.True(Phone.RunUntil(() => Phone.Dialog() == "Fail purchase", 5f));
 		Phone.Tap("tap btOk", "tap btCloseOffer");

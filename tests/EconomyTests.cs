@@ -83,13 +83,15 @@ public class EconomyTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 6: the second shop chest (50 diamonds) is bought and opened: the chest shows its cards one a tap, then all of
-	/// them; the cards and coins are in the profile and the inventory.
+	/// Job 6: the second shop chest (50 diamonds), which the new player's lobby tutorial points at, is bought and
+	/// opened: the chest shows its cards one a tap, then all of them; the cards and coins are in the profile and the
+	/// inventory. Holding that price again later does not bring the tutorial back.
 	/// </summary>
 	[Fact]
 	public void AChestIsBoughtAndOpened_ItsCardsLandInTheInventory()
 	{
 		Account account = Phone.Lobby("Chesty");
+		Assert.True(Tutorials.instance.isTutorialOpenBox);
 		int coin = account.Coin;
 		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#1", "tap btNormal#1", "tap btActive", "tap btBuy");
 		Assert.True(Phone.RunUntil(() => SceneUIController.instance.openChestController != null && SceneUIController.instance.openChestController.gameObject.activeSelf, 5f));
@@ -122,5 +124,12 @@ public class EconomyTests : IDisposable
 			Assert.Equal(item.Quantity, inventory.listDataHeroCard[inventory.hashMapCardHero[item.Id]].quantity);
 		}
 		Assert.Contains(account.Items, i => GameManager.instance.listProduct[i.Id].group == 10);
+		Assert.False(Tutorials.instance.isTutorialOpenBox);
+
+		Phone.Server.Locked(() => account.Diamond = 50);
+		MetaTests.Restart();
+		EngineHost.Advance(2f);
+		Assert.Equal(50, GameManager.instance.data.profile.diamond);
+		Assert.False(Tutorials.instance.isTutorialOpenBox);
 	}
 }

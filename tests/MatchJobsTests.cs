@@ -119,6 +119,18 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
 		Assert.Equal(3, GameManager.instance.data.profile.listCampaign.Single().star);
 
+		// The level's gifts (two power-up cards 64, five diamonds) land at once; the chest shows them a tap each, then
+		// offers the video, whose op 38 pays the level's coins again.
+		Assert.Equal(2, GameServer.Handlers.Products.Quantity(account, 64));
+		Assert.Equal(55, account.Diamond);
+		Assert.Equal(55, GameManager.instance.data.profile.diamond);
+		Assert.Equal("2", panel.uiReward.txtQuantityCard.text);
+		Phone.Tap("wait 1", "tap btTapToScreen", "wait 1", "tap btTapToScreen", "wait 1");
+		Assert.True(panel.btWatchVideo.gameObject.activeSelf);
+		Phone.Tap("tap btWatchVideo");
+		Assert.True(Phone.RunUntil(() => account.Coin == coin + 2 * reward, 5f));
+		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.coin == account.Coin, 5f));
+
 		// Back to the map: the lobby comes first, with the item tutorial of level 2 (a first level won, the starter item
 		// 18 in the bag) pointing at the campaign button; the map shows level 1's three stars, level 2 open.
 		Phone.Run("call EventClickButtonComplete.ChooseMap");

@@ -110,7 +110,7 @@ public class MetaTests : IDisposable
 
 	/// <summary>
 	/// Job 17: a player who bought in the shop (mission 10) and has a kill (achievement 1) claims both (ops 61, 66)
-	/// from the missions screen.
+	/// from the missions screen; the second crosses a level, and the next start shows the same level and experience.
 	/// </summary>
 	[Fact]
 	public void ADoneMissionAndAReachedAchievementAreClaimedOnce()
@@ -118,6 +118,7 @@ public class MetaTests : IDisposable
 		Account account = Phone.Lobby("Mila");
 		account.MissionProgress[10] = 1;
 		account.Statistics[1] = 1;
+		account.Experience = 60;
 		Restart();
 		string missions = Phone.Run("tap btMisson", "wait 0.5", "show contentDailymission");
 		Assert.Contains("txtProgress text=\"COMPLETE!\"", missions);
@@ -130,14 +131,20 @@ public class MetaTests : IDisposable
 		Assert.Contains("txtProgress text=\"DONE!\"", Phone.Run("show contentDailymission"));
 		string header = Phone.Run("show objLobby");
 		Assert.Contains("txtQuantityCoin text=\"1150\"", header);
-		Assert.Contains("txtExp text=\"30/100\"", header);
+		Assert.Contains("txtExp text=\"90/100\"", header);
 
-		// Achievement 1 gives 5 diamonds and 50 experience, once.
+		// Achievement 1 gives 5 diamonds and 50 experience, once: level 2 at 40 of its 250.
 		Phone.Run("tap btAchievementOff", "wait 0.5", "tap btMission#3", "wait 1");
 		Assert.Contains(1, account.AchievementsRewarded);
 		Assert.Equal(55, account.Diamond);
 		Assert.Contains(1, GameManager.instance.data.profile.listAchievementRewarded);
-		Assert.Contains("txtQuantityDiamond text=\"55\"", Phone.Run("show objLobby"));
+		header = Phone.Run("show objLobby");
+		Assert.Contains("txtQuantityDiamond text=\"55\"", header);
+		Assert.Contains("txtExp text=\"40/250\"", header);
+		Restart();
+		header = Phone.Run("show objLobby");
+		Assert.Contains("txtLevel text=\"2\"", header);
+		Assert.Contains("txtExp text=\"40/250\"", header);
 	}
 
 	/// <summary>

@@ -39,6 +39,17 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A data file whose links name "{web}", the web service beside the server, pointed at its address.
+		/// </summary>
+		public static JsonElement File(string name, string web)
+		{
+			using (JsonDocument document = JsonDocument.Parse(File(name).GetRawText().Replace("{web}", web)))
+			{
+				return document.RootElement.Clone();
+			}
+		}
+
+		/// <summary>
 		/// The bytes of a set of "name:type" fields (see Layout).
 		/// </summary>
 		public static byte[] Bytes(JsonElement fields)

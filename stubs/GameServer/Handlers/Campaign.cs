@@ -1,6 +1,7 @@
-// Stand-in for the game's server: a campaign level's end. Op 31 takes the result and answers its rewards (the same answer again for a resent msgId), op 33 charges a revive in diamonds.
+// Stand-in for the game's server: a campaign level's end. Op 31 takes the result and answers its rewards and a won level's gifts (the same answer again for a resent msgId), op 33 charges a revive in diamonds.
 using System;
 using System.Collections.Generic;
+using System.Text.Json;
 
 namespace GameServer.Handlers
 {
@@ -10,7 +11,8 @@ namespace GameServer.Handlers
 
 		/// <summary>
 		/// CampaignCompleteOutbound in; DailyGiftInbound out: code, then the rewards (coins and
-		/// experience per star of data/config.json's lobby rules for a won level). The items used
+		/// experience per star of data/config.json's lobby rules for a won level, then the level's
+		/// gifts of data/campaign.json, which the win screen's chest shows). The items used
 		/// leave the inventory, the level keeps its best stars, and the player's missions and
 		/// statistics count as Campaign/SceneCampaignManager's UpdateMissionCampaign counts them.
 		/// </summary>
@@ -77,6 +79,14 @@ namespace GameServer.Handlers
 				level.Star = Math.Max(level.Star, star);
 				rewards.Add(new Reward { Type = 1, Quantity = Products.Lobby("campaignCoinPerStar") * star });
 				rewards.Add(new Reward { Type = 4, Quantity = Products.Lobby("campaignExpPerStar") * star });
+				JsonElement gifts;
+				if (GameData.File("campaign").GetProperty("gifts").TryGetProperty(levelId.ToString(), out gifts))
+				{
+					foreach (JsonElement gift in gifts.EnumerateArray())
+					{
+						rewards.Add(Products.Read(gift));
+					}
+				}
 				rewards.ForEach(r => Products.Give(account, r));
 				Products.Statistic(account, 15, rewards[0].Quantity);
 			}

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: op 3, login by device id. An unknown device gets op 50 (choose a hero, then op 14); a known one its profile.
+// Stand-in for the game's server: op 3, login by device id. An unknown device gets op 50 (choose a hero, then op 14); a known one its profile and the one-time offer.
 using System;
 
 namespace GameServer.Handlers
@@ -24,7 +24,8 @@ namespace GameServer.Handlers
 
 		/// <summary>
 		/// Puts the account on this session (the session it was on before gets op 0 code 3, logged in
-		/// elsewhere), sends the op 3 reply with the profile and pushes the news list.
+		/// elsewhere), sends the op 3 reply with the profile and pushes the one-time offer of
+		/// data/offer.json (op 19) and the news list.
 		/// </summary>
 		public static void LogIn(Server server, Session session, Account account)
 		{
@@ -38,6 +39,7 @@ namespace GameServer.Handlers
 			session.Account = account;
 			Console.WriteLine("[GameServer] login: user " + account.UserId + " " + account.Name);
 			server.Push(session, 3, Profile(account));
+			server.Push(session, 19, new Writer().PutBytes(GameData.Bytes(GameData.File("offer", server.WebAddress))));
 			News.Push(server, session);
 		}
 

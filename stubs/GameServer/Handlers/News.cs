@@ -44,10 +44,7 @@ namespace GameServer.Handlers
 		/// </summary>
 		private static JsonElement List(Server server)
 		{
-			using (JsonDocument news = JsonDocument.Parse(GameData.File("news").GetRawText().Replace("{web}", server.WebAddress)))
-			{
-				return news.RootElement.Clone();
-			}
+			return GameData.File("news", server.WebAddress);
 		}
 
 		/// <summary>

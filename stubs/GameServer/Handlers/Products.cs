@@ -117,7 +117,8 @@ namespace GameServer.Handlers
 		}
 
 		/// <summary>
-		/// Experience, and the levels it reaches by data/levels.json.
+		/// Experience, and the levels it reaches by data/levels.json; the experience kept is the
+		/// progress within the current level, as Profile.AddExp counts it.
 		/// </summary>
 		public static void AddExperience(Account account, int experience)
 		{
@@ -125,6 +126,7 @@ namespace GameServer.Handlers
 			JsonElement needs = GameData.File("levels").GetProperty("data").GetProperty("exp:i32[u8]");
 			while (account.Level <= needs.GetArrayLength() && account.Experience >= needs[account.Level - 1].GetInt32())
 			{
+				account.Experience -= needs[account.Level - 1].GetInt32();
 				account.Level++;
 			}
 		}

@@ -108,7 +108,8 @@ namespace GameServer.Handlers
 
 		/// <summary>
 		/// OpenChessInbound: code; on code 0 the rewards. A shop chest (group 1) or a chest event
-		/// (group 14) is paid in coins if it has a coin price, else in diamonds, and opened at once.
+		/// (group 14) is paid in coins if it has a coin price, else in diamonds, and opened at once;
+		/// a bought chest counts as statistic 19, as ChestController.BuySucces counts it.
 		/// </summary>
 		[Opcode(24)]
 		public static void OpenChest(Server server, Session session, Reader request)
@@ -143,7 +144,7 @@ namespace GameServer.Handlers
 				account.Diamond -= price;
 			}
 			Events.Count(account, offer);
-			Products.Statistic(account, 13, 1);
+			Products.Statistic(account, 19, 1);
 			List<Reward> rewards;
 			if (chest.Group == 1)
 			{
