@@ -49,13 +49,11 @@ namespace GameServer
 			return account;
 		}
 
-		#region lobby: link codes, store receipts, every account
+		#region lobby: link codes, every account
 		/// <summary>
-		/// Link-device codes (op 17) to the account that asked for them; receipts already credited (op 22).
+		/// Link-device codes (op 17) to the account that asked for them.
 		/// </summary>
 		public readonly Dictionary<string, Account> LinkCodes = new Dictionary<string, Account>();
-
-		public readonly HashSet<string> Receipts = new HashSet<string>();
 
 		public IEnumerable<Account> All
 		{
