@@ -49,6 +49,13 @@ namespace Play
 			Fill(items, "UiControllerItem", "txtTime", 3, i => Part(items, "txtTime" + i, true, "Text").GetComponent(Type("Text")));
 			Fill(items, "UiControllerItem", "imgIcon", 3, i => Part(items, "imgIcon" + i, true, "Image").GetComponent(Type("Image")));
 			Fill(items, "UiControllerItem", "imgLoading", 3, i => Part(items, "imgLoading" + i, true, "Image").GetComponent(Type("Image")));
+			// Where the tutorial's steps put the hand (UISceneTutorial): the first item slot (map 2 hides it until its drop is
+			// picked up), the bomb button and the timer bomb's button.
+			GameObject placeBomb = Part(ui, "btPlaceBomb", true, "Image", "Button");
+			GameObject timer = Part(ui, "btActiveBombTimer", true, "Image", "Button");
+			ui.Set("UIIngame", "btPlaceBomb", placeBomb.GetComponent(Type("Button"))).Set("UIIngame", "btActiveBombTimer", timer.GetComponent(Type("Button")))
+				.Set("UISceneTutorial", "objItem1", items.transform.Find("btItem0").gameObject)
+				.Set("UISceneTutorial", "objCirlePlaceBomb", placeBomb).Set("UISceneTutorial", "objCirleActiveTimer", timer);
 			// The tutorials' prefabs (UISceneTutorial.Init): the step controller, the text panel, the joystick layout chooser.
 			ui.Set("UISceneTutorial", "prefabTutControl", TutorialSteps())
 				.Set("UISceneTutorial", "prefabCanvasIntroduct", TutorialTexts())
@@ -75,7 +82,9 @@ namespace Play
 
 		// The tutorial's step controller with its inspector values. Map 1 (the offline tutorial, hero on cell 38): the path
 		// down and right to cell 107, whose bomb breaks the brick on 108 (where the next step puts a wall), the blast fled
-		// on 89, then the flight over that wall past column 6; arrow codes 0 up, 1 down, 2 right, 3 left.
+		// on 89, then the flight over that wall past column 6; arrow codes 0 up, 1 down, 2 right, 3 left. Map 2 (campaign
+		// level 2, hero on 75 above the brick on 126 whose drop is the item): from the drop down and right to cell 145, where
+		// the timer bomb reaches across the water the three monsters' islands (111, 147, 179), then out of its reach to 142.
 		static GameObject TutorialSteps() => EngineHost.BuildAsset(() =>
 		{
 			GameObject steps = Root("TutControl", "TutorialController");
@@ -86,7 +95,11 @@ namespace Play
 			return steps.Set("TutorialController", "listObjDir", Enumerable.Range(0, 8).Select(i => Part(steps, "arrow" + i, false)).ToList())
 				.Set("TutorialController", "listHandLevel1", Enumerable.Repeat(new Vector3(30, 0, 0), 5).ToList())
 				.Set("TutorialController", "listIndexArrowLevel1", new List<int> { 38, 55, 72, 89, 106, 107 })
-				.Set("TutorialController", "listDirArowLevel1", new List<int> { 1, 1, 1, 1, 2, 2 });
+				.Set("TutorialController", "listDirArowLevel1", new List<int> { 1, 1, 1, 1, 2, 2 })
+				.Set("TutorialController", "listIndexArrowLevel1Map3", new List<int> { 126, 143, 144, 145 })
+				.Set("TutorialController", "listDirArowLevel1Map3", new List<int> { 1, 2, 2, 2 })
+				.Set("TutorialController", "listIndexArrowLevel2Map3", new List<int> { 145, 144, 143, 142 })
+				.Set("TutorialController", "listDirArowLevel2Map3", new List<int> { 3, 3, 3, 3 });
 		});
 
 		// The tutorial's text panel: the lower box tapped on (btNext) and the upper line.

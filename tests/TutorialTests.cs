@@ -1,11 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using Play;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The tutorials: the offline one a new phone plays before it logs in, driven by play/'s commands.
+/// The tutorials, driven by play/'s commands: the offline one a new phone plays before it logs in, and the item
+/// tutorial of campaign level 2.
 /// </summary>
 public class TutorialTests : IDisposable
 {
@@ -13,6 +15,7 @@ public class TutorialTests : IDisposable
 
 	public void Dispose()
 	{
+		EngineHost.SendToAll("OnApplicationQuit");
 		Boot.Stop();
 		EngineHost.Reset();
 	}
@@ -75,76 +78,67 @@ public class TutorialTests : IDisposable
 		Assert.Equal(1, PlayerPrefs.GetInt("tutorial", 0));
 	}
 
-	private static System.Collections.Generic.List<int> Five(int value)
+	/// <summary>
+	/// The item tutorial of campaign level 2 as a new player meets it (level 1 won and the chest bought: the account is
+	/// given them): the lobby's item steps equip the Bomb Timer and play the server stand-in's own level 2. The stick is
+	/// held until a wall or the tutorial stops the hero.
+	/// </summary>
+	[Fact]
+	public void ANewPlayerPlaysTheItemTutorialOfLevelTwoToItsEnd()
 	{
-		return new System.Collections.Generic.List<int> { value, value, value, value, value };
+		GameServer.Account account = Phone.Lobby("Tutty", a =>
+		{
+			a.Statistics[19] = 1;
+			a.Campaign.Add(new GameServer.CampaignState { Id = 1, Star = 3 });
+		});
+		Assert.True(Tutorials.instance.isTutorialUseItem);
+		Phone.Tap("tap btClosePanelTut", "call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 2", "tap btCampaignReady",
+			"tap btClosePanelTut", "call UIChooseHeroCampaign.SetActiveListItem 0", "tap btChoice#0", "tap btEquip", "call ChooseCard.Close",
+			"call UIChooseHeroCampaign.Play");
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null));
+		Assert.True(GameManager.instance.isSceneTutorial);
+		Assert.Equal(18, GameManager.instance.listIndexItemPlayer[0]);
+		Assert.Contains("You are doing really well", Phone.Run("wait 1", "tap btConfirmLeft", "wait 5", "show objTxtDown"));
+		DefaultTutorial hero = Assert.IsType<DefaultTutorial>(MainManage.instance.player);
+		Assert.Contains("btItem0 [hidden]", Phone.Run("show uiControllerItem"));
+
+		// Down to the brick on 126, a bomb, back up out of its reach: the brick's drop is pointed at; picked up, it stops
+		// the hero and shows the item slot.
+		Assert.Contains("This item can be very useful", Play(Hold("Vertical -1"), "tap btPlaceBomb", Hold("Vertical 1"), "wait 4", "show objTextUp"));
+		Assert.Contains("This is a timed bomb", Play(Hold("Vertical -1"), "show objTextUp"));
+		Assert.Equal(126, hero.indexCellPlayer);
+		Assert.Contains("objHandTutorial", Phone.Run("show btItem0"));
+
+		// The slot: the arrows lead to 145, where the timer bomb goes; away from it to 142, then the trigger.
+		Assert.Contains("Follow the arrow!", Phone.Run("tap btItem0", "show objTextUp"));
+		Assert.Contains("Place the timed bomb here", Play(Hold("Vertical -1"), Hold("Horizontal 1"), "show objTextUp"));
+		Assert.Contains("Escape from the bomb's blast area", Phone.Run("tap btPlaceBomb", "show objTextUp"));
+		Assert.NotNull(MainManage.instance.listBomb[145]);
+		Assert.Contains("Ready? Tap here to trigger", Play(Hold("Horizontal -1"), "show objTextUp"));
+		Assert.Equal(142, hero.indexCellPlayer);
+		Assert.Contains("Brilliant!", Phone.Run("tap btActiveBombTimer", "wait 0.5", "show objTextUp"));
+		Assert.All(MainManage.instance.campaignSceneManager.listMonster, m => Assert.Equal(m.characterInfo.GetHPMax() - hero.characterInfo.damage, m.characterInfo.hp));
+
+		// Bombs from the same cell clear the islands: the level is won and reported (TutorialSceneManager.Win ends the
+		// tutorial with SetTutEndMap02).
+		for (int i = 0; i < 6 && !MainManage.instance.isWin; i++)
+		{
+			Play(Hold("Horizontal 1"), "tap btPlaceBomb", Hold("Horizontal -1"), "wait 3");
+		}
+		Assert.True(MainManage.instance.isWin);
+		Assert.True(Phone.RunUntil(() => account.Campaign.Exists(c => c.Id == 2)));
 	}
 
 	/// <summary>
-	/// The item tutorial of the second campaign level (ChooseCard.Close sets isSceneTutorial), from the lobby with the
-	/// tables the data bundles would bring (as MatchPlayerTests): the tutorial hero on cell 125 of an open board with a
-	/// brick on cell 126, whose fixed drop is the item the tutorial points at.
+	/// Runs play/'s commands; a held stick is its three commands.
 	/// </summary>
-	[Fact]
-	public void TheItemTutorialPointsAtTheDropAndThenAtTheItemSlot()
+	private static string Play(params object[] lines)
 	{
-		EngineHost.Reset();
-		EngineHost.Pace = 0f;
-		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "tutorial-test-" + Guid.NewGuid().ToString("N"));
-		PlayerPrefs.SetInt("tutorial", 1);
-		Boot.Start(null, 1);
-		EngineHost.Step(2);
-		GameManager manager = GameManager.instance;
-		for (int i = 0; i < manager.numFileData; i++)
-		{
-			manager.LoadScene();
-		}
-		Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII", 5f));
-		HeroBase<Default> info = manager.data.infoDefault;
-		info.hp_upgrade = Five(400);
-		info.dmg_upgrade = Five(100);
-		info.speed_default = Five(120);
-		info.speed_max = Five(300);
-		info.speed_per_item = new System.Collections.Generic.List<float> { 10, 10, 10, 10, 10 };
-		info.bomb_quantity_default = Five(1);
-		info.bomb_quantity_max = Five(5);
-		info.bomb_radius_default = Five(2);
-		info.bomb_radius_max = Five(6);
-		info.bomb_delay = Five(3);
-		info.skill_cooldown = new System.Collections.Generic.List<float> { 10, 10, 10, 10, 10 };
-		CampaignBase level = new CampaignBase();
-		level.type = 0;
-		level.time = 120;
-		level.map = new int[187];
-		level.map[126] = 5;
-		level.position = 125;
-		level.enemy = new System.Collections.Generic.List<EnemyCampaign>();
-		level.drop_item = new DropItem();
-		manager.listCampaignBase.Clear();
-		manager.listCampaignBase.Add(level);
-		manager.listCampaignBase.Add(level);
-		manager.levelCamp = 1;
-		manager.isSceneTutorial = true;
-		manager.GetDataCampaign();
-		Assert.True(EngineHost.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null, 5f));
-		DefaultTutorial hero = Assert.IsType<DefaultTutorial>(MainManage.instance.player);
+		return Phone.Run(lines.SelectMany(l => l as string[] ?? new[] { (string)l }).ToArray());
+	}
 
-		// The joystick layout; the tutorial's first text comes after 4.6 s.
-		Run("wait 1", "tap btConfirmLeft", "wait 5", "show objTxtDown");
-		Assert.Equal(2, TutorialController.instance.tutorialMap);
-		Assert.Contains("You are doing really well", screen.ToString());
-
-		// A bomb next to the brick, away from the blast: the brick's fixed drop appears and the tutorial points at it.
-		Run("tap btPlaceBomb", "axis Vertical 1", "wait 0.35", "axis Vertical 0", "axis Horizontal -1", "wait 0.35", "axis Horizontal 0", "wait 4",
-			"show objTextUp");
-		Assert.Contains("This item can be very useful", screen.ToString());
-
-		// Picked up, it stops the hero and points at the first item slot.
-		Run("axis Horizontal 1", "wait 0.35", "axis Horizontal 0", "axis Vertical -1", "wait 0.35", "axis Vertical 0", "axis Horizontal 1", "wait 0.35",
-			"axis Horizontal 0", "wait 0.5", "show objTextUp");
-		Assert.Equal(126, hero.indexCellPlayer);
-		Assert.Contains("This is a timed bomb. It can explode on your activation. Tap to use it", screen.ToString());
-		Assert.True(hero.isDontMove);
-		Assert.True(MainManage.instance.tutorialSceneManager.uiSceneTutorial.objItem1.activeSelf);
+	private static string[] Hold(string axis)
+	{
+		return new[] { "axis " + axis, "wait 1", "axis " + axis.Split(' ')[0] + " 0" };
 	}
 }
