@@ -29,7 +29,9 @@ namespace Play
 		{
 			// One object that outlives scene loads (GameManager keeps it): TimeOutController first, its Start opens the profile
 			// (ProfileManager.Init) that the others' Start read; the connector and its reconnect loop live on in every scene.
-			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "DEVELOP")
+			// A released phone: it logs in on the server that the list (the SDK server's "servers" route) names.
+			GameObject manager = Root("GameManager", "TimeOutController", "GameManager", "GameConnector", "GetListServer").Set("GameConnector", "typeServer", "RELEASE")
+				.Set("GetListServer", "webserviceUrl", ALLATRO.Sdk.Services.Manager.SdkManager.serverAddress + "servers")
 				.Set("GameConnector", "hostNameLocal", Host).Set("GameConnector", "port", Port).Set("GameConnector", "protocol", "TCP").Set("GameConnector", "loggerMode", "ERROR");
 			// The first revive's diamonds (doubling each time), an inspector value no reply carries: the server stand-in's
 			// lobby.reviveDiamond charges the same.
@@ -63,8 +65,7 @@ namespace Play
 			Root("FacebookManager", "FacebookManager");
 			// The SDK object, kept by its services (LocationManager keeps it), with the ad service and the game's ad slots
 			// under it: as roots of their own they went with the boot scene, and the save-me screen found no AdsManager.
-			// Its tracking service takes GAManager's events; their posts go to the placeholder host the code names, which
-			// fails to resolve here, and the code's callback lets a failed post go.
+			// Its tracking service takes GAManager's events and posts them to the SDK server.
 			GameObject sdk = Root("G2Sdk", "G2Sdk", "LeaderboardManager", "LocationManager", "MoreGameManager", "GooglePlayGameController", "TrackingManager");
 			// The more-games rows (four fit the landscape panel), in the manager's list as the editor fills it.
 			ALLATRO.Sdk.Services.Ads.MoreGameManager moreGames = sdk.GetComponent<ALLATRO.Sdk.Services.Ads.MoreGameManager>();

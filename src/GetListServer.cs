@@ -57,6 +57,7 @@ public class GetListServer : MonoBehaviour
 			},
 			null
 		);
+		GameManager.instance.countryCode = null;
 		SdkManager.Instance.LocationManager.GetLocation();
 	}
 
@@ -218,6 +219,8 @@ public class GetListServer : MonoBehaviour
 			}
 			// Runs for every response code. With allowOnline true the list holds the allowed
 			// countries; with it false the list holds the blocked ones.
+			// The list can come before the location reply, which sets countryCode (null until then, see Start).
+			yield return new WaitUntil( () => GameManager.instance.countryCode != null );
 			if ( response.data.countryConfig != null )
 			{
 				if ( response.data.countryConfig.allowOnline )

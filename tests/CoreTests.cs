@@ -22,11 +22,13 @@ public class CoreTests
 		EngineHost.Pace = 0f;
 		EngineHost.DataPath = dataPath;
 		PlayerPrefs.SetInt("tutorial", 1);
-		// No server: the phone boots alone whatever an earlier test pointed the table at.
+		// No server: the phone boots alone whatever an earlier test pointed the table at, as a developer's phone on port 0
+		// (a released one would log in on the server that the SDK stand-in's list names).
 		SceneTable.Port = 0;
 		SceneTable.Register();
 		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
 		EngineHost.StartScene(SceneTable.BootScene);
+		GameManager.instance.gameConnector.typeServer = TYPE_SERVER.DEVELOP;
 		EngineHost.Step(2);
 	}
 

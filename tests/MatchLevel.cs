@@ -50,11 +50,13 @@ public static class MatchLevel
 		EngineHost.DataPath = Path.Combine(Path.GetTempPath(), "match-test-" + Guid.NewGuid().ToString("N"));
 		UnityEngine.Random.InitState(7);
 		PlayerPrefs.SetInt("tutorial", 1);
-		// No server: the phone boots alone whatever an earlier test pointed the table at.
+		// No server: the phone boots alone whatever an earlier test pointed the table at, as a developer's phone on port 0
+		// (a released one would log in on the server that the SDK stand-in's list names).
 		SceneTable.Port = 0;
 		SceneTable.Register();
 		EngineHost.Scenes[SceneTable.BootScene] = SceneTable.Boot;
 		EngineHost.StartScene(SceneTable.BootScene);
+		GameManager.instance.gameConnector.typeServer = TYPE_SERVER.DEVELOP;
 		EngineHost.Step(2);
 		GameManager manager = GameManager.instance;
 		for (int i = 0; i < manager.numFileData; i++)

@@ -4,14 +4,20 @@ using Play;
 using UnityEngine;
 
 /// <summary>
-/// A phone for the job tests: the game server stand-in started once for the run, a device started on its data folder
-/// through play/'s boot scene against that server, frames run until a condition, and play/'s typed commands.
+/// A phone for the job tests: the game server stand-in and the SDK web service stand-in beside it (which gives the
+/// server list) started once for the run, a device started on its data folder through play/'s boot scene against
+/// them, frames run until a condition, and play/'s typed commands.
 /// </summary>
 public static class Phone
 {
 	private static GameServer.Server server;
 
 	private static int port;
+
+	/// <summary>
+	/// The SDK web service stand-in's address, for a second player's start.
+	/// </summary>
+	public static string Sdk;
 
 	/// <summary>
 	/// The port the server stand-in listens on, for a second player's connection.
@@ -32,6 +38,7 @@ public static class Phone
 			{
 				server = new GameServer.Server();
 				port = server.Start(0);
+				Sdk = new GameServer.Sdk.SdkServer(server).Start(0);
 			}
 			return server;
 		}
@@ -57,6 +64,7 @@ public static class Phone
 		// Ten times real time: fast, yet the network's real round trips still fit in the game's waits.
 		EngineHost.Pace = 10f;
 		EngineHost.DataPath = device;
+		ALLATRO.Sdk.Services.Manager.SdkManager.serverAddress = Sdk;
 		if (tutorialPlayed)
 		{
 			PlayerPrefs.SetInt("tutorial", 1);

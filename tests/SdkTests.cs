@@ -78,9 +78,9 @@ public class SdkTests : IDisposable
 	public void LocationGivesTheCountryThatGatesOnlinePlay()
 	{
 		Start();
-		Assert.True(Pump(() => GameManager.instance.countryCode != string.Empty));
+		Assert.True(Pump(() => !string.IsNullOrEmpty(GameManager.instance.countryCode)));
 		Assert.Equal(SdkServer.Country, GameManager.instance.countryCode);
-		// In this build no server list sends a countryConfig, so GetListServer's gate leaves online play open.
+		// The server list's countryConfig (data/servers.json) allows it, so GetListServer's gate leaves online play open.
 		Assert.True(GameManager.instance.isAllowOnline);
 	}
 
@@ -261,24 +261,16 @@ public class SdkTests : IDisposable
 	}
 
 	[Fact]
-	public void GameEventsReachTheTrackingServiceWhosePostsFailQuietly()
+	public void GameEventsReachTheTrackingServiceWhichPostsThemToTheSdkServer()
 	{
 		Start("Me");
 		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
 		EngineHost.Step(2);
 		Assert.IsType<TrackingManager>(SdkManager.Instance.TrackingManager);
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			// The lobby's achievements button tracks an event; its post goes to the host the code names, which has no address here.
-			Phone.Run("tap btAchievement");
-			Assert.True(Pump(() => printed.ToString().Contains("HTTP Post http://sandbox-api.example/sdk/app/activity failed")));
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
+		Func<bool> arrived = () => { lock (sdk.Activities) return sdk.Activities.Any(a => a.Fields.GetProperty("activityTypeExtend").GetString() == "More"); };
+		Assert.False(arrived());
+		// The lobby's achievements button tracks an event (category "More"); it is posted to the SDK server.
+		Phone.Run("tap btAchievement");
+		Assert.True(Pump(arrived));
 	}
 }

@@ -28,6 +28,7 @@ public sealed class SecondPhone : IDisposable
 		{
 			start.ArgumentList.Add(argument);
 		}
+		start.Environment["SDK_SERVER_ADDRESS"] = Phone.Sdk;
 		process = Process.Start(start);
 		process.OutputDataReceived += (sender, line) =>
 		{

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 3: a phone starts and logs in by its device id, a new player chooses a hero and a name, and the
-/// connection comes back after it drops.
+/// Jobs 1 to 3: a phone starts and logs in by its device id on the server the server list names (whose country rule
+/// gates online play), a new player chooses a hero and a name, and the connection comes back after it drops.
 /// </summary>
 public class StartTests : IDisposable
 {
@@ -75,6 +75,44 @@ public class StartTests : IDisposable
 		Assert.Contains("txtName text=\"Bobby\"", Phone.Run("show objLobby"));
 		Assert.Equal(userId, Account().UserId);
 		Assert.Same(Account().Session, Phone.Server.Accounts.FindUser(userId).Session);
+	}
+
+	[Fact]
+	public void APhoneLogsInOnTheServerThatTheListNames()
+	{
+		Phone.Start(Phone.NewDevice());
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UIChooseCharacter"));
+		// The plain GET to the listed ip (port 80) finds nothing here, so the phone takes the list's IPv6 address, as the
+		// code does when every listed server fails.
+		Assert.Equal("::ffff:127.0.0.1", GameManager.instance.gameConnector.hostNameSanbox);
+		Assert.Equal(Phone.Port, GameManager.instance.gameConnector.port);
+	}
+
+	[Fact]
+	public void OnlinePlayOpensInTheListsCountries_AndIsRefusedOutsideThem()
+	{
+		string country = GameServer.Sdk.SdkServer.Country;
+		try
+		{
+			// Outside them the PVP button opens the PVE hero choice instead of the PVP panel.
+			GameServer.Sdk.SdkServer.Country = "DE";
+			Phone.Lobby("Hans");
+			Phone.Tap("tap btPVP");
+			Assert.Equal(TYPE_MODE.PVE, GameManager.instance.type_Mode);
+			Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
+
+			GameServer.Sdk.SdkServer.Country = "US";
+			Phone.Start(EngineHost.DataPath);
+			Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null));
+			EngineHost.Step(2);
+			Phone.Tap("tap btPVP");
+			Assert.True(SceneUIController.instance.boddyLobbyController.panelPVP.activeSelf);
+			Assert.False(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
+		}
+		finally
+		{
+			GameServer.Sdk.SdkServer.Country = country;
+		}
 	}
 
 	[Fact]

@@ -68,10 +68,9 @@ public class TutorialTests : IDisposable
 		Assert.Contains("txtGold text=\"120\"", screen.ToString());
 		Assert.Null(GameManager.instance.gameConnector.connector);
 
-		// The last tap shows the gift and the game looks for its server: the login starts.
+		// The last tap shows the gift and the game looks for its server (the server list): the login starts.
 		Run("tap btTapToScreen");
-		Assert.NotNull(GameManager.instance.gameConnector.connector);
-		Assert.True(EngineHost.RunUntil(() => GameManager.instance.gameConnector.isConnected, 5f));
+		Assert.True(EngineHost.RunUntil(() => GameManager.instance.gameConnector.isConnected, 60f));
 		Assert.Equal(1, PlayerPrefs.GetInt("tutorial", 0));
 	}
 

@@ -57,6 +57,11 @@ namespace GameServer
 		private TcpListener listener;
 
 		/// <summary>
+		/// The port it listens on, once started (the server list names it).
+		/// </summary>
+		public int Port;
+
+		/// <summary>
 		/// Listens on 127.0.0.1:port (0 = any free port) and returns the port it got.
 		/// </summary>
 		public int Start(int port)
@@ -68,7 +73,7 @@ namespace GameServer
 			accepter.Name = "GameServer accept";
 			accepter.Start();
 			Arena.Start(this);
-			return ((IPEndPoint)listener.LocalEndpoint).Port;
+			return Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 		}
 
 		public void Stop()

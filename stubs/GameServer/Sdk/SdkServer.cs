@@ -1,4 +1,4 @@
-// Stand-in for the studio's SDK web service (the HTTP server of SdkManager.serverAddress): location, leaderboards, the studio's own ads, the feedback form and the news images, on 127.0.0.1.
+// Stand-in for the studio's SDK web service (the HTTP server of SdkManager.serverAddress): location, leaderboards, the studio's own ads, the feedback form, the news images, the tracking posts and the game's server list, on 127.0.0.1.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,8 +18,8 @@ namespace GameServer.Sdk
 	public class SdkServer
 	{
 		/// <summary>
-		/// The country the location route gives every caller: SDK_COUNTRY, else "US". No server list
-		/// (countryConfig) is served, so GetListServer's gate lets any country play.
+		/// The country the location route gives every caller: SDK_COUNTRY, else "US". The server list's
+		/// countryConfig (data/servers.json) says where online play is allowed.
 		/// </summary>
 		public static string Country = Environment.GetEnvironmentVariable("SDK_COUNTRY") ?? "US";
 
@@ -27,6 +27,11 @@ namespace GameServer.Sdk
 		/// The feedback forms posted, each as its one text field.
 		/// </summary>
 		public readonly List<string> Feedback = new List<string>();
+
+		/// <summary>
+		/// The tracking activities posted, each with its client_id header and the event's fields.
+		/// </summary>
+		public readonly List<(string ClientId, JsonElement Fields)> Activities = new List<(string ClientId, JsonElement Fields)>();
 
 		private readonly Leaderboards leaderboards;
 
@@ -127,6 +132,22 @@ namespace GameServer.Sdk
 							Console.WriteLine("[SdkServer] feedback: " + Feedback[Feedback.Count - 1].Replace("\n", " | "));
 						}
 						reply = Envelope(0, null);
+						break;
+					case "POST sdk/app/activity":
+						JsonElement fields = JsonDocument.Parse(body).RootElement.Clone();
+						lock (Activities)
+						{
+							Activities.Add((request.Headers["client_id"], fields));
+						}
+						Console.WriteLine("[SdkServer] activity " + fields.GetProperty("activityType") + " " + fields.GetProperty("activityTypeExtend"));
+						reply = Envelope(0, null);
+						break;
+					case "POST servers":
+						// The game server beside it, on 127.0.0.1 (also in its IPv6 form, which the client takes when the
+						// plain GET to every listed ip fails), and where online play is allowed.
+						reply = Envelope(0, new Dictionary<string, object> {
+							{ "servers", new[] { new Dictionary<string, object> { { "ip", "127.0.0.1" }, { "ipv6", "::ffff:127.0.0.1" }, { "port", server.Port } } } },
+							{ "countryConfig", GameData.File("servers").GetProperty("countryConfig") } });
 						break;
 					default:
 						if (request.HttpMethod == "GET" && (route.StartsWith("ads/image/") || route.StartsWith("news/image/")))

@@ -8,6 +8,8 @@ namespace ALLATRO.Sdk.Services.Tracking
         public const string SDK_VERSION = "2.0.9";
         public const string SERVER_SANDBOX_URL = "http://sandbox-api.example/";
         public const string SERVER_RELEASE_URL = "https://api.example/";
+        // The tracking posts' base address: TRACKING_ADDRESS, else the SDK server (SdkManager.serverAddress).
+        public static string trackingAddress = System.Environment.GetEnvironmentVariable("TRACKING_ADDRESS");
 
         public const string GET_UTM_SANDBOX_API_URL_IOS = "http://sandbox-api.example:8200/test.html";
         public const string GET_UTM_RELEASE_API_URL_IOS = "https://onelink.example/index.html";

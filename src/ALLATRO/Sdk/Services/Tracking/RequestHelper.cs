@@ -20,14 +20,13 @@ namespace ALLATRO.Sdk.Services.Tracking
             this.clientId = clientId;
 
             // Both URIs are fixed once, when the object is built.
+            apiUri = new Uri((Constants.trackingAddress ?? Manager.SdkManager.serverAddress) + Constants.TRACKING_EVENT_ROUTE);
             if (isSandbox)
             {
-                apiUri = new Uri(Constants.SERVER_SANDBOX_URL + Constants.TRACKING_EVENT_ROUTE);
                 notificationUri = new Uri(Constants.NOTIFICATION_EVENT_SANDBOX_URL + Constants.NOTIFICATION_EVENT_ROUTE);
             }
             else
             {
-                apiUri = new Uri(Constants.SERVER_RELEASE_URL + Constants.TRACKING_EVENT_ROUTE);
                 notificationUri = new Uri(Constants.NOTIFICATION_EVENT_PRODUCTION_URL + Constants.NOTIFICATION_EVENT_ROUTE);
             }
         }
