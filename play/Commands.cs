@@ -93,7 +93,7 @@ namespace Play
 			{
 				output.WriteLine("[tap] no button named " + name);
 			}
-			else if (!go.activeInHierarchy || !((dynamic)(button ?? toggle)).interactable)
+			else if (!((dynamic)(button ?? toggle)).IsInteractable())
 			{
 				output.WriteLine("[tap] " + name + " can't be tapped now");
 			}

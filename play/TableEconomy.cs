@@ -1,6 +1,7 @@
 // The scene table's economy part: the lobby's shop canvas (its tab row, a scrolling grid of tiles per tab, the details
-// panel, the chest and bomb models) and the item models the hub shows beside it. Sizes follow the shop catalogue of the
-// server stand-in (stubs/GameServer/data/shop.json): 10 items, 2 chests, 2 bomb styles, 2 bomb effects.
+// panel, the chest and bomb models) and the item models the hub shows beside it; the chest opening and the chest info.
+// Sizes follow the shop catalogue of the server stand-in (stubs/GameServer/data/shop.json): 10 items, 2 chests, 2 bomb
+// styles, 2 bomb effects.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -110,6 +111,26 @@ namespace Play
 				});
 				return layer.Set("OpenChestController", "chestAnim", anim.GetComponent(Type("ChestAnim"))).Set("OpenChestController", "gScrollview", scroll)
 					.Set("OpenChestController", "gRewardContent", Child(scroll, "gRewardContent")).Set("OpenChestController", "gRewardPrefab", card);
+			};
+			// The chest info: the free and battle chests' skeletons (hidden until shown) with their "Effect", the rows of hero
+			// cards and gold, and of the three power-up card kinds under their group, each row with its quantity.
+			EngineHost.Prefabs["UI/ChestInfoUIController"] = () =>
+			{
+				GameObject layer = Root("ChestInfoUIController", "Canvas", "ChestInfoUIController");
+				foreach (string chest in new[] { "skeletonChestFree", "skeletonChestWin" })
+				{
+					GameObject skeleton = Part(layer, chest, false, "SkeletonGraphic");
+					Child(skeleton, "Effect");
+					layer.Set("ChestInfoUIController", chest, skeleton.GetComponent(Type("SkeletonGraphic")));
+				}
+				GameObject[] cards = { Child(layer, "gCardHero"), Child(layer, "gCardGold") };
+				GameObject group = Child(layer, "gPowerGroup");
+				GameObject[] powerUps = { Child(group, "gPowerUpCommon"), Child(group, "gPowerUpRare"), Child(group, "gPowerUpMythical") };
+				Items(layer, "ChestInfoUIController", "gCards", cards);
+				Items(layer, "ChestInfoUIController", "txtCardQuantitys", cards.Select(c => Child(c, "txtQuantity", "Text").GetComponent(Type("Text"))));
+				Items(layer, "ChestInfoUIController", "gPowerUps", powerUps);
+				Items(layer, "ChestInfoUIController", "txtPowerUps", powerUps.Select(p => Child(p, "txtQuantity", "Text").GetComponent(Type("Text"))));
+				return layer.Set("ChestInfoUIController", "gPowerGroup", group);
 			};
 		}
 

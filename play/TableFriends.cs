@@ -5,6 +5,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Play
 {
@@ -23,6 +24,9 @@ namespace Play
 				Part(row, "txtBusy", false);
 				Part(row, "btnDelete", false, "Image", "Button");
 				Part(row, "toggleSelect", false, "Toggle");
+				// The invite toggle's value change calls the row's ChangeSelectFriend, as wired in the editor.
+				row.transform.Find("toggleSelect").GetComponent<UnityEngine.UI.Toggle>().onValueChanged
+					.AddListener(Wired<UnityAction<bool>>(row.GetComponent(Type("FriendElement")), nameof(SelectFriend)));
 				return row.Set("FriendElement", "bgOnline", row.transform.Find("bgOnline").gameObject)
 					.Set("FriendElement", "txtBusy", row.transform.Find("txtBusy").gameObject)
 					.Set("FriendElement", "btnDelete", row.transform.Find("btnDelete").GetComponent(Type("Button")))
@@ -70,6 +74,8 @@ namespace Play
 			friends.Set("RoomPVPController", "popupMatching", matching)
 				.Set("RoomPVPController", "txtTimeMatching", Part(matching, "txtTimeMatching", true, "Text").GetComponent(Type("Text")));
 		}
+
+		static void SelectFriend(Component row, bool on) => ((dynamic)row).ChangeSelectFriend();
 
 		// The settings layer's link-device panel: the choice (old or new device), the old device's code and its time
 		// left, the new device's code field and its OK (named btLinkOk, apart from the dialog's btOk).

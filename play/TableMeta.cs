@@ -1,9 +1,12 @@
-// The scene table's meta part: the screens of the profile, the spin, the missions, the settings and the road map ads, as
-// Resources "UI/<name>" prefabs with the item templates their controllers instantiate. Art stays blank.
+// The scene table's meta part: the screens of the profile, the spin, the missions, the settings (with the feedback form)
+// and the road map ads, as Resources "UI/<name>" prefabs with the item templates their controllers instantiate. Art stays
+// blank.
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.UI;
 
 namespace Play
 {
@@ -38,19 +41,21 @@ namespace Play
 
 		static void MetaPrefabs()
 		{
-			// The profile: the avatar cells, and the flag cells sorted under a letter group whose header text is the first
+			// The profile: the name, avatar and flag panels, hidden until the profile opens one (each listens to op 15's reply
+			// while shown); the avatar cells, and the flag cells sorted under a letter group whose header text is the first
 			// child of its first child.
 			EngineHost.Prefabs["UI/ProfileController"] = () =>
 			{
 				GameObject profile = Root("ProfileController", "Canvas", "ProfileController");
-				Child(profile, "changeAvatarController", "ChangeAvatarController").Set("ChangeAvatarController", "gAvatarItemPrefab", Asset("AvatarItem", "ElementUIChangeAvatar"));
+				Part(profile, "changeNameController", false, "ChangeNameController");
+				Part(profile, "changeAvatarController", false, "ChangeAvatarController").Set("ChangeAvatarController", "gAvatarItemPrefab", Asset("AvatarItem", "ElementUIChangeAvatar"));
 				GameObject group = EngineHost.BuildAsset(() =>
 				{
 					GameObject g = Root("GroupFlag");
 					Child(Child(g, "header"), "txtGroup", "Text");
 					return g;
 				});
-				Child(profile, "changeFlagController", "ChangeFlagController").Set("ChangeFlagController", "gGroupFlagPrefab", group)
+				Part(profile, "changeFlagController", false, "ChangeFlagController").Set("ChangeFlagController", "gGroupFlagPrefab", group)
 					.Set("ChangeFlagController", "gFlagItemPrefab", Asset("FlagItem", "ElementUIChangeFlag"));
 				return profile;
 			};
@@ -81,6 +86,53 @@ namespace Play
 				});
 				return layer.Set("MissionController", "prefabElementMission", row);
 			};
+			// The settings with the feedback form, hidden until the settings' feedback button shows it (wired in the editor to
+			// the form's SetActive(true)): four rows of five stars, each star wired to its row's ChooseStar* with its count
+			// (tap starControl4: four stars), the comment (textComment), send and cancel.
+			EngineHost.Prefabs["UI/SettingController"] = () =>
+			{
+				GameObject layer = Root("SettingController", "Canvas", "UISetting");
+				GameObject form = Part(layer, "uiFeedback", false, "UIFeedbackController");
+				foreach (string row in starRows)
+				{
+					Items(form, "UIFeedbackController", "listStar" + row, Enumerable.Range(1, 5).Select(n =>
+					{
+						GameObject star = Child(form, "star" + row + n, "Image", "Button");
+						star.GetComponent<Button>().onClick.AddListener(Wired<UnityAction>(star.GetComponent<Image>(), nameof(ChooseStar)));
+						return star.GetComponent<Image>();
+					}));
+				}
+				foreach (string[] button in new[] { new[] { "btSendFeedback", "ClickSend" }, new[] { "btCancelFeedback", "ClickCancel" } })
+				{
+					Child(form, button[0], "Image", "Button").GetComponent<Button>().onClick
+						.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), form.GetComponent(Type("UIFeedbackController")), button[1]));
+				}
+				Child(layer, "btFeedback", "Image", "Button").GetComponent<Button>().onClick.AddListener(Wired<UnityAction>(form, nameof(Show)));
+				return layer;
+			};
 		}
+
+		static readonly string[] starRows = { "Control", "Gameplay", "Graphics", "Other" };
+
+		// A star's tap: its row's ChooseStar* with the star's count (its place in the row's list).
+		static void ChooseStar(Image star)
+		{
+			Component form = star.transform.parent.GetComponent(Type("UIFeedbackController"));
+			foreach (string row in starRows)
+			{
+				int count = Array.IndexOf((Image[])form.GetType().GetField("listStar" + row).GetValue(form), star) + 1;
+				if (count > 0)
+				{
+					form.GetType().GetMethod("ChooseStar" + row).Invoke(form, new object[] { count });
+				}
+			}
+		}
+
+		static void Show(GameObject go) => go.SetActive(true);
+
+		// A call wired in the editor with a fixed argument: a static method of the table bound to the object it acts on, so
+		// that the copy of a prefab calls it on the object's copy.
+		static T Wired<T>(object target, string method) where T : Delegate =>
+			(T)Delegate.CreateDelegate(typeof(T), target, typeof(SceneTable).GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic));
 	}
 }

@@ -1,6 +1,6 @@
-// The scene table's social part: the screens the hub makes from Resources "UI/<name>" for mail, events, news and chat,
-// each with the row templates its list is made from (mail rows and reward tiles, offer rows and reward tiles, news
-// banners, chat lines) and the event screen's two tabs. Art stays blank.
+// The scene table's social part: the screens the hub makes from Resources "UI/<name>" for mail, events, news, chat and
+// the leaderboard, each with the row templates its list is made from (mail rows and reward tiles, offer rows and reward
+// tiles, news banners, chat lines, leaderboard rows) and the event screen's two tabs. Art stays blank.
 using System.Linq;
 using UnityEngine;
 
@@ -47,6 +47,16 @@ namespace Play
 			};
 			EngineHost.Prefabs["UI/ChatUIController"] = () => Root("ChatUIController", "Canvas", "ChatUIController")
 				.Set("ChatUIController", "gChatItemPrefab", Asset("ChatItem", "ElementUIChat"));
+			// The leaderboard: a row per player (its three order medals); the own Facebook avatar in a frame of its own, which
+			// the header hides while it shows the game's avatar.
+			EngineHost.Prefabs["UI/LeaderboardController"] = () =>
+			{
+				GameObject layer = Root("LeaderboardController", "Canvas", "LeaderboardController");
+				GameObject row = Asset("LeaderboardRow", "ElementUILeaderboard");
+				Items(row, "ElementUILeaderboard", "sprOrders", Sprites("order", 3));
+				return layer.Set("LeaderboardController", "gItemPrefab", row)
+					.Set("LeaderboardController", "imgMyFbAvatar", Child(Child(layer, "fbAvatarFrame"), "imgMyFbAvatar", "Image").GetComponent(Type("Image")));
+			};
 		}
 
 		// A reward card on its object, with its three power-up effects.

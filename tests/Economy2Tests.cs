@@ -164,7 +164,7 @@ public class Economy2Tests : IDisposable
 	/// <summary>
 	/// Job 7: the free chest is opened (its cards land in the profile) and then counts down from four hours; an ad
 	/// takes 30 minutes off; a tap while it counts down shows the chest's info instead. The battle chest, its ten
-	/// crowns won, is opened and starts its hour.
+	/// crowns won, is opened and starts its hour; then a tap shows its info.
 	/// </summary>
 	[Fact]
 	public void TheFreeAndBattleChestsOpen_ThenCountDown_AndAnAdShortensTheFreeOne()
@@ -197,9 +197,10 @@ public class Economy2Tests : IDisposable
 		Assert.Contains("txtTime text=\"03:2", Phone.Tap("show uiChestFree"));
 		Assert.Equal(2, free.countWatchVideo);
 
-		// Counting down: a tap shows what the chest holds.
-		Phone.Tap("tap btOpenFree");
-		Assert.True(SceneUIController.instance.chestInfoUIController.gameObject.activeSelf);
+		// Counting down: a tap shows what the chest holds: 1-2 hero cards, 50-100 gold.
+		string info = Phone.Tap("tap btOpenFree", "show ChestInfoUIController");
+		Assert.Contains("gCardHero\n    txtQuantity text=\"1-2\"", info);
+		Assert.Contains("gCardGold\n    txtQuantity text=\"50-100\"", info);
 		Phone.Tap("tap btClose");
 
 		coin = account.Coin;
@@ -211,6 +212,8 @@ public class Economy2Tests : IDisposable
 		chest = Phone.Tap("show uiChestWin");
 		Assert.Contains("gOpen [hidden]", chest);
 		Assert.Contains("txtTime text=\"00:5", chest);
+		// Below its crowns, a tap shows the battle chest's: 100-200 gold.
+		Assert.Contains("gCardGold\n    txtQuantity text=\"100-200\"", Phone.Tap("tap btOpenWin", "show ChestInfoUIController"));
 	}
 
 	/// <summary>

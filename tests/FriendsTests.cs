@@ -228,7 +228,7 @@ public class FriendsTests : IDisposable
 		Transform invite = FriendController.instance.parentTransInvite;
 		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").toggleSelect.gameObject.activeSelf, 5f));
 		Assert.Contains("[tap] btnInvite can't be tapped now", Phone.Run("tap btnInvite"));
-		Phone.Run("call FriendElement.ChangeSelectFriend", "tap btnInvite");
+		Phone.Run("tap toggleSelect#0", "tap btnInvite");
 		RoomPVPController room = RoomPVPController.instance;
 		Assert.True(Phone.RunUntil(() => room.popupCreated.activeSelf && room.listFriendJoin[1].txtProgress.text == "Waiting", 5f));
 		Assert.False(FriendController.instance.contentInvite.activeSelf);

@@ -32,6 +32,19 @@ public class MetaTests : IDisposable
 		Assert.Contains("imgAvatar image=avatar1", info);
 		Assert.Contains("imgFlag image=Brazil", info);
 
+		// Avatar 5 unlocks at level 3: a tip, nothing sent; avatar 3 and flag 2 are free at level 1. The name stays.
+		Phone.Run("tap btChangeAvatar", "wait 0.5", "tap btAvatar#4");
+		Assert.Equal("Unlock with level 3", SceneUIController.instance.profileController.changeAvatarController.txtTip.text);
+		Phone.Run("tap btAvatar#2", "wait 1", "tap btChangeFlag", "wait 0.5", "tap btFlag#1", "wait 1");
+		info = Phone.Run("show infoController");
+		Assert.Contains("imgAvatar image=avatar3", info);
+		Assert.Contains("imgFlag image=Canada", info);
+		Assert.Contains("txtName text=\"Bobby\"", info);
+		Assert.Null(Phone.Dialog());
+		Assert.Equal(3, account.AvatarId);
+		Assert.Equal(2, account.FlagId);
+		Assert.Equal(3, GameManager.instance.data.profile.avatarId);
+
 		// A two-letter name is refused before anything is sent.
 		Assert.Contains("txtPrice text=\"Free first time\"", Phone.Run("tap btEditName", "wait 0.5", "show txtPrice"));
 		Phone.Run("type txtField Al", "tap btConfirm");
@@ -40,8 +53,9 @@ public class MetaTests : IDisposable
 		Assert.Equal("Change name successful!", DialogBehaviour.Instance.txtMessage.text);
 		Assert.Equal("Robert", account.Name);
 		Assert.Contains("txtName text=\"Robert\"", Phone.Run("show objLobby"));
+		Assert.Contains("imgFlag image=Canada", Phone.Run("show infoController"));
 
-		// Each paid rename doubles the price: 5, 10, 20; then 40 is more than the 15 diamonds left.
+		// Each paid rename doubles the price: 5, 10, 20; then 40 is more than the 15 diamonds left: OK leads to the diamonds.
 		foreach (int price in new[] { 5, 10, 20 })
 		{
 			Assert.Contains("txtPrice text=\"" + price + "\"", Phone.Run("tap btOk", "tap btEditName", "wait 0.5", "show txtPrice"));
@@ -52,19 +66,11 @@ public class MetaTests : IDisposable
 		Assert.Contains("txtDiamond text=\"15\"", Phone.Run("show infoController"));
 		Assert.Contains("txtQuantityDiamond text=\"15\"", Phone.Run("show objLobby"));
 		Phone.Run("tap btOk", "tap btEditName", "wait 0.5", "type txtField Rob", "tap btConfirm", "wait 1");
-		Assert.Equal("Not enough diamonds! Get more?", DialogBehaviour.Instance.txtMessage.text);
+		Assert.Equal("Not enough diamonds! Get more?", Phone.Dialog());
+		Phone.Run("tap btOk", "wait 0.5");
 		Assert.Equal("Robert20", account.Name);
-
-		// Avatar 5 unlocks at level 3: a tip, nothing sent; avatar 3 and flag 2 are free at level 1.
-		Phone.Run("tap btCancel", "tap btChangeAvatar", "wait 0.5", "tap btAvatar#4");
-		Assert.Equal("Unlock with level 3", SceneUIController.instance.profileController.changeAvatarController.txtTip.text);
-		Phone.Run("tap btAvatar#2", "wait 1", "tap btChangeFlag", "wait 0.5", "tap btFlag#1", "wait 1");
-		info = Phone.Run("show infoController");
-		Assert.Contains("imgAvatar image=avatar3", info);
-		Assert.Contains("imgFlag image=Canada", info);
-		Assert.Equal(3, account.AvatarId);
-		Assert.Equal(2, account.FlagId);
-		Assert.Equal(3, GameManager.instance.data.profile.avatarId);
+		Assert.False(SceneUIController.instance.profileController.gameObject.activeSelf);
+		Assert.True(SceneUIController.instance.shopIAPController.gameObject.activeSelf);
 	}
 
 	/// <summary>

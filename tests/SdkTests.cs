@@ -12,7 +12,6 @@ using ALLATRO.Sdk.Services.Tracking;
 using GameServer.Sdk;
 using Play;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -88,7 +87,8 @@ public class SdkTests : IDisposable
 	public void LeaderboardScreenShowsBothBoardsWithTheOwnRowMarked()
 	{
 		Start("Me", "Rival");
-		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII", 20));
+		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		EngineHost.Step(2);
 		long me = GameManager.instance.data.profile.userId;
 		server.Locked(() =>
 		{
@@ -97,21 +97,8 @@ public class SdkTests : IDisposable
 			server.Accounts.All.First(a => a.UserId != me).Mmr = 90;
 		});
 
-		// The screen as SceneUIController.OpenLeaderboard opens it (Resources "UI/LeaderboardController").
-		EngineHost.Prefabs["UI/LeaderboardController"] = () =>
-		{
-			GameObject row = EngineHost.BuildAsset(() => SceneTable.Root("Row", "ElementUILeaderboard")
-				.Set("ElementUILeaderboard", "sprOrders", new[] { new Sprite(), new Sprite(), new Sprite() }));
-			GameObject screen = SceneTable.Root("LeaderboardController", "Canvas", "LeaderboardController").Set("LeaderboardController", "gItemPrefab", row);
-			// The Facebook avatar sits in its own frame, which the header hides.
-			GameObject frame = SceneTable.Root("FbAvatarFrame");
-			frame.transform.SetParent(screen.transform, false);
-			GameObject fbAvatar = SceneTable.Root("FbAvatar", "Image");
-			fbAvatar.transform.SetParent(frame.transform, false);
-			return screen.Set("LeaderboardController", "imgMyFbAvatar", fbAvatar.GetComponent<Image>());
-		};
-		LeaderboardController screen = UnityEngine.Object.Instantiate((GameObject)Resources.Load("UI/LeaderboardController")).GetComponent<LeaderboardController>();
-		screen.Init();
+		Phone.Run("tap btLeaderBoad");
+		LeaderboardController screen = SceneUIController.instance.leaderboardController;
 		Assert.True(Pump(() => screen.GetComponent<Canvas>().enabled));
 
 		List<ElementUILeaderboard> rows = screen.gItemContent.GetComponentsInChildren<ElementUILeaderboard>().ToList();
@@ -121,7 +108,7 @@ public class SdkTests : IDisposable
 		Assert.NotSame(rows[0].sprIsMe, rows[0].background.sprite);
 		Assert.Equal("2.", screen.txtNum.text);
 
-		screen.OpenTabCampain();
+		Phone.Run("tap btCampain");
 		EngineHost.Step();
 		rows = screen.gItemContent.GetComponentsInChildren<ElementUILeaderboard>().ToList();
 		Assert.Equal("Me", rows[0].data.Username);
@@ -199,21 +186,16 @@ public class SdkTests : IDisposable
 	[Fact]
 	public void FeedbackIsPostedToTheServiceOnThisMachine()
 	{
-		Start();
-		UIFeedbackController feedback = null;
-		EngineHost.Build(() =>
-		{
-			// Five stars in each row, as in the editor.
-			Image[] stars = Enumerable.Range(0, 5).Select(i => SceneTable.Root("Star" + i, "Image").GetComponent<Image>()).ToArray();
-			feedback = SceneTable.Root("Feedback", "UIFeedbackController").GetComponent<UIFeedbackController>();
-			feedback.listStarControl = feedback.listStarGameplay = feedback.listStarGraphics = feedback.listStarOther = stars;
-		});
-		feedback.textComment.text = "Fun";
-		feedback.ChooseStarControl(4);
-		feedback.ChooseStarGameplay(5);
-		feedback.ChooseStarGraphics(3);
-		feedback.ChooseStarOther(2);
-		feedback.ClickSend();
+		Start("Me");
+		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		EngineHost.Step(2);
+		// The settings' feedback button shows the form; cancel closes it.
+		Phone.Run("tap btSetting");
+		EngineHost.Step(2);
+		UIFeedbackController feedback = SceneUIController.instance.uiSetting.GetComponentInChildren<UIFeedbackController>(true);
+		Phone.Run("tap btFeedback", "tap btCancelFeedback");
+		Assert.False(feedback.gameObject.activeSelf);
+		Phone.Run("tap btFeedback", "tap starControl4", "tap starGameplay5", "tap starGraphics3", "tap starOther2", "type textComment Fun", "tap btSendFeedback");
 		Assert.True(Pump(() => !feedback.gameObject.activeSelf));
 		Assert.Equal("Send feedback successful!", DialogBehaviour.Instance.txtMessage.text);
 		Assert.Contains("Comment: Fun\nControl: 4*\nGameplay: 5*\nGraphics: 3*\nOther: 2*", sdk.Feedback.Single());
