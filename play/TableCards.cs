@@ -26,16 +26,7 @@ namespace Play
 		{
 			GameObject inventory = Root("Inventory", new[] { "DataInventory", "InventoryUIControler", "TabFuncInventoryController" }.Concat(cardTabs.Select(t => t[1])).ToArray());
 			inventory.SetActive(false);
-			GameObject row = Child(inventory, "tabRow", "HorizontalLayoutGroup");
-			GameObject tab = EngineHost.BuildAsset(() =>
-			{
-				GameObject element = Root("ElementFunctionInventory", "ElementFunctionShop");
-				return element.Set("ElementFunctionShop", "btNormal", Child(element, "btCardTab", "Image", "Button").GetComponent(Type("Button")))
-					.Set("ElementFunctionShop", "objIconActive", Child(element, "objIconActive", "Image"))
-					.Set("ElementFunctionShop", "objIconNormal", Child(element, "objIconNormal", "Image"));
-			});
-			inventory.Set("TabFuncInventoryController", "parentContentElement", row.transform).Set("TabFuncInventoryController", "prefabElement", tab)
-				.Set("TabFuncInventoryController", "listRecieveIDFunction", new List<int> { 0, 1, 2, 3 });
+			TabRow(inventory, "TabFuncInventoryController", "ElementFunctionInventory", "btCardTab");
 			Items(inventory, "DataInventory", "iconBtNormalFunc", Sprites("cardTab", 4));
 			inventory.Set("DataInventory", "listNameInventory", new List<string> { "HEROES", "SKINS", "POWER-UPS", "ITEMS" });
 			// The lock icons: a hero's by its card's place (the default hero's two looks first), a power-up's, an item's,

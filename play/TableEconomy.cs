@@ -20,22 +20,28 @@ namespace Play
 			new[] { "Skin", "ControlerHeroShop" },
 		};
 
+		// A canvas's tab row of four tabs: the tab controller spawns an ElementFunctionShop template a tab under it.
+		static void TabRow(GameObject canvas, string controller, string elementName, string buttonName)
+		{
+			GameObject row = Child(canvas, "tabRow", "HorizontalLayoutGroup");
+			GameObject tab = EngineHost.BuildAsset(() =>
+			{
+				GameObject element = Root(elementName, "ElementFunctionShop");
+				return element.Set("ElementFunctionShop", "btNormal", Child(element, buttonName, "Image", "Button").GetComponent(Type("Button")))
+					.Set("ElementFunctionShop", "objIconActive", Child(element, "objIconActive", "Image"))
+					.Set("ElementFunctionShop", "objIconNormal", Child(element, "objIconNormal", "Image"));
+			});
+			canvas.Set(controller, "parentContentElement", row.transform).Set(controller, "prefabElement", tab)
+				.Set(controller, "listRecieveIDFunction", new List<int> { 0, 1, 2, 3 });
+		}
+
 		// The hub's canvasShop: ShopUIController with the tab controllers it finds on its own object (GetComponent), so
 		// their buy replies are only listened to while the shop is open.
 		static GameObject ShopCanvas()
 		{
 			GameObject shop = Root("canvasShop", new[] { "ShopUIController", "DataShop", "TabFunctionShopControler" }.Concat(shopTabs.Select(t => t[1])).ToArray());
 			// The tab row (buttons btTab#0..3): the shop has no skin tab (ShopUIController.InitShop spawns no skin tiles).
-			GameObject row = Child(shop, "tabRow", "HorizontalLayoutGroup");
-			GameObject tab = EngineHost.BuildAsset(() =>
-			{
-				GameObject element = Root("ElementFunctionShop", "ElementFunctionShop");
-				return element.Set("ElementFunctionShop", "btNormal", Child(element, "btTab", "Image", "Button").GetComponent(Type("Button")))
-					.Set("ElementFunctionShop", "objIconActive", Child(element, "objIconActive", "Image"))
-					.Set("ElementFunctionShop", "objIconNormal", Child(element, "objIconNormal", "Image"));
-			});
-			shop.Set("TabFunctionShopControler", "parentContentElement", row.transform).Set("TabFunctionShopControler", "prefabElement", tab)
-				.Set("TabFunctionShopControler", "listRecieveIDFunction", new List<int> { 0, 1, 2, 3 });
+			TabRow(shop, "TabFunctionShopControler", "ElementFunctionShop", "btTab");
 			Items(shop, "DataShop", "listIconTabFunc", Sprites("tab", 5));
 			shop.Set("DataShop", "listNameTab", new List<string> { "ITEMS", "CHESTS", "BOMB FX", "BOMB STYLES", "SKINS" });
 			// One tile template: its buy button shows only on the chosen tile.

@@ -13,15 +13,7 @@ public class Economy2Tests : IDisposable
 {
 	public void Dispose()
 	{
-		EngineHost.SendToAll("OnApplicationQuit");
-		EngineHost.Reset();
-		Play.SceneTable.Port = 0;
-	}
-
-	private static int Owned(int productId)
-	{
-		ItemHeroProfile item = GameManager.instance.data.profile.listItem.FirstOrDefault(i => i.id == productId);
-		return item == null ? 0 : item.quantity;
+		Phone.Close();
 	}
 
 	/// <summary>
@@ -41,7 +33,7 @@ public class Economy2Tests : IDisposable
 		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.GetStarHero(11) == 1, 5f));
 		Assert.Equal(1, account.Heroes.Find(h => h.Id == 11).Star);
 		Assert.Equal(0, Products.Quantity(account, 61));
-		Assert.Equal(0, Owned(61));
+		Assert.Equal(0, Phone.Owned(61));
 		Assert.Contains("icon image=hero2", Phone.Tap("show cardsHero"));
 
 		Phone.Tap("tap btCard#0", "tap btUpGrades");
@@ -62,7 +54,7 @@ public class Economy2Tests : IDisposable
 		Assert.Equal(2, account.Heroes.Find(h => h.Id == 1).Star);
 		Assert.Equal(1000, account.Coin);
 		Assert.Equal(5, Products.Quantity(account, 58));
-		Assert.Equal(5, Owned(58));
+		Assert.Equal(5, Phone.Owned(58));
 		Assert.Contains("txtQuantityCoin text=\"1000\"", Phone.Tap("show txtQuantityCoin"));
 	}
 
@@ -83,13 +75,13 @@ public class Economy2Tests : IDisposable
 		Assert.Contains("txtUpgrades text=\"5/5\"", details);
 		Assert.Contains("txtCoin text=\"500\"", details);
 		Phone.Tap("tap btCombine");
-		Assert.True(Phone.RunUntil(() => Owned(65) == 1, 5f));
+		Assert.True(Phone.RunUntil(() => Phone.Owned(65) == 1, 5f));
 		string result = Phone.Tap("show panelCombined");
 		Assert.Contains("iconPowerup image=powerUp1", result);
 		Assert.Contains("txtBonus text=\"+10%\"", result);
 		Assert.Equal(1, Products.Quantity(account, 65));
 		Assert.Equal(0, Products.Quantity(account, 64));
-		Assert.Equal(0, Owned(64));
+		Assert.Equal(0, Phone.Owned(64));
 		Assert.Equal(100, account.Coin);
 		Assert.Contains("txtQuantityCoin text=\"100\"", Phone.Tap("show txtQuantityCoin"));
 		string cards = Phone.Tap("show cardsPowerUp");

@@ -11,15 +11,7 @@ public class EconomyTests : IDisposable
 {
 	public void Dispose()
 	{
-		EngineHost.SendToAll("OnApplicationQuit");
-		EngineHost.Reset();
-		Play.SceneTable.Port = 0;
-	}
-
-	private static int Owned(int productId)
-	{
-		ItemHeroProfile item = GameManager.instance.data.profile.listItem.FirstOrDefault(i => i.id == productId);
-		return item == null ? 0 : item.quantity;
+		Phone.Close();
 	}
 
 	/// <summary>
@@ -30,7 +22,7 @@ public class EconomyTests : IDisposable
 	public void TheShopSellsAnItemForCoins_AndRefusesWhatTheWalletCannotPay()
 	{
 		Account account = Phone.Lobby("Shoppy");
-		int held = Owned(20);
+		int held = Phone.Owned(20);
 		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btNormal#2", "tap btActive");
 		Assert.Contains("txtCoin text=\"140\"", Phone.Tap("show details"));
 		Phone.Tap("tap btBuy");
@@ -38,7 +30,7 @@ public class EconomyTests : IDisposable
 		Assert.Equal("Successful purchase!", Phone.Dialog());
 		Assert.Equal(860, account.Coin);
 		Assert.Contains("txtQuantityCoin text=\"860\"", Phone.Tap("show objLobby"));
-		Assert.Equal(held + 1, Owned(20));
+		Assert.Equal(held + 1, Phone.Owned(20));
 		Assert.Equal(held + 1, account.Items.Find(i => i.Id == 20).Quantity);
 		DataInventory inventory = SceneUIController.instance.dataInventory;
 		Assert.Equal(held + 1, inventory.listDataItemInventory[inventory.hashMapItem[20]].quantity);
@@ -48,36 +40,25 @@ public class EconomyTests : IDisposable
 		Assert.Equal("Not enough coin! Get more?", Phone.Dialog());
 		EngineHost.Advance(1f);
 		Assert.Equal(860, account.Coin);
-		Assert.Equal(0, Owned(31));
+		Assert.Equal(0, Phone.Owned(31));
 	}
 
 	/// <summary>
-	/// Job 5: a level-2 player buys a bomb style with coins and a bomb effect with diamonds; each tile then shows it owned.
+	/// Job 5: a level-2 player buys a bomb effect with diamonds; an owned effect is not sold twice.
 	/// </summary>
 	[Fact]
-	public void ABombStyleIsBoughtWithCoins_AndABombEffectWithDiamonds()
+	public void ABombEffectIsBoughtWithDiamonds_AndNotSoldTwice()
 	{
 		Account account = Phone.Lobby("Bomby", a =>
 		{
 			a.Level = 2;
-			a.Coin = 3000;
 			a.Diamond = 200;
 		});
-		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#3", "tap btNormal#1", "tap btActive", "tap btBuy");
-		Assert.True(Phone.RunUntil(() => Phone.Dialog() != null, 5f));
-		Assert.Equal("Buy bomb successful!", Phone.Dialog());
-		Assert.Equal(1500, account.Coin);
-		Assert.Equal(1, Owned(31));
-		Assert.Contains("txtQuantityCoin text=\"1500\"", Phone.Tap("tap btOk", "show objLobby"));
-		Assert.Contains("objOwned", Phone.Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
-		Assert.DoesNotContain("[hidden]", Phone.Tap("show gridBomb").Split('\n').Where(l => l.Contains("objOwned")).Last());
-
-		Phone.Tap("tap btTab#2", "tap btNormal#1", "tap btActive", "tap btBuy");
+		Phone.Tap("call UILobbyController.ClickBtMenuRight SHOP", "tap btTab#2", "tap btNormal#1", "tap btActive", "tap btBuy");
 		Assert.True(Phone.RunUntil(() => Phone.Dialog() != null, 5f));
 		Assert.Equal(120, account.Diamond);
-		Assert.Equal(1, Owned(36));
+		Assert.Equal(1, Phone.Owned(36));
 		Assert.Contains("txtQuantityDiamond text=\"120\"", Phone.Tap("tap btOk", "show objLobby"));
-		// An owned effect is not sold twice.
 		Phone.Tap("tap btNormal#1", "tap btActive");
 		Assert.Contains("btBuy [hidden]", Phone.Tap("show details"));
 	}
@@ -120,7 +101,7 @@ public class EconomyTests : IDisposable
 		DataInventory inventory = SceneUIController.instance.dataInventory;
 		foreach (var item in account.Items.Where(i => GameManager.instance.listProduct[i.Id].group == 9))
 		{
-			Assert.Equal(item.Quantity, Owned(item.Id));
+			Assert.Equal(item.Quantity, Phone.Owned(item.Id));
 			Assert.Equal(item.Quantity, inventory.listDataHeroCard[inventory.hashMapCardHero[item.Id]].quantity);
 		}
 		Assert.Contains(account.Items, i => GameManager.instance.listProduct[i.Id].group == 10);

@@ -17,24 +17,6 @@ using Xunit;
 public class NetworkTests
 {
 	/// <summary>
-	/// Runs frames until cond holds; the sockets work in real time, so it sleeps a little between frames.
-	/// </summary>
-	private static bool Pump(Func<bool> cond, double seconds = 5)
-	{
-		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-		while (!cond())
-		{
-			if (DateTime.UtcNow > end)
-			{
-				return false;
-			}
-			EngineHost.Step();
-			Thread.Sleep(2);
-		}
-		return true;
-	}
-
-	/// <summary>
 	/// What Debug.Log writes while action runs.
 	/// </summary>
 	private static string Capture(Action action)
@@ -99,11 +81,11 @@ public class NetworkTests
 			peer.Write(frame, 0, cut);
 			peer.Flush();
 			Thread.Sleep(200);
-			Pump(() => false, 0.2);
+			Phone.Pump(() => false, 0.2);
 			Assert.Empty(received);
 
 			peer.Write(frame, cut, frame.Length - cut);
-			Assert.True(Pump(() => received.Count == 1));
+			Assert.True(Phone.Pump(() => received.Count == 1));
 			Assert.Equal((sent.testString, sent.testByte, sent.testShort, sent.testInt, sent.testLong, sent.testFloat), received[0]);
 		});
 	}
@@ -117,7 +99,7 @@ public class NetworkTests
 		WithBareServer((connector, peer, received) =>
 		{
 			peer.Write(both, 0, both.Length);
-			Assert.True(Pump(() => received.Count == 2));
+			Assert.True(Phone.Pump(() => received.Count == 2));
 			// One TestInbound serves opcode 5, so each handler must run before the next message is read into it.
 			Assert.Equal(("first", 1), (received[0].Item1, received[0].Item4));
 			Assert.Equal(("second ễ", 2), (received[1].Item1, received[1].Item4));
@@ -143,7 +125,7 @@ public class NetworkTests
 			});
 			var accepted = listener.AcceptTcpClientAsync();
 			connector.Connect();
-			Assert.True(Pump(() => connector.IsConnected()));
+			Assert.True(Phone.Pump(() => connector.IsConnected()));
 			using (TcpClient peer = accepted.Result)
 			{
 				peer.NoDelay = true;
@@ -176,7 +158,7 @@ public class NetworkTests
 			{
 				test.Connect();
 				connector = (Connector)typeof(TestConnector).GetField("connector", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
-				Pump(() => connector.IsConnected());
+				Phone.Pump(() => connector.IsConnected());
 			});
 			Assert.Contains("Callback: connecting", log);
 			Assert.Contains("Callback: connected", log);
@@ -185,13 +167,13 @@ public class NetworkTests
 			int handshakeCode = -1;
 			connector.RegisterReceiver(BaseOpCode.HAND_SHAKE, new HandshakeInbound(), inbound => handshakeCode = ((HandshakeInbound)inbound).code);
 			connector.Send(BaseOpCode.HAND_SHAKE, (short)19);
-			Assert.True(Pump(() => handshakeCode >= 0));
+			Assert.True(Phone.Pump(() => handshakeCode >= 0));
 			Assert.Equal(0, handshakeCode);
 
 			log = Capture(() =>
 			{
 				test.Ping();
-				Pump(() => connector.GetLatestLatency() > 0);
+				Phone.Pump(() => connector.GetLatestLatency() > 0);
 				test.PrintLatency();
 				test.Disconnect();
 			});

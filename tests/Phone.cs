@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Play;
 using UnityEngine;
 
@@ -138,5 +139,42 @@ public static class Phone
 	public static string Dialog()
 	{
 		return DialogBehaviour.Instance.panel.activeSelf ? DialogBehaviour.Instance.txtMessage.text : null;
+	}
+
+	/// <summary>
+	/// Closes the phone after a test, as the player quits it; the boot table finds no server until the next start.
+	/// </summary>
+	public static void Close()
+	{
+		EngineHost.SendToAll("OnApplicationQuit");
+		EngineHost.Reset();
+		Play.SceneTable.Port = 0;
+	}
+
+	/// <summary>
+	/// How many of a shop product the phone's profile holds.
+	/// </summary>
+	public static int Owned(int productId)
+	{
+		ItemHeroProfile item = GameManager.instance.data.profile.listItem.Find(i => i.id == productId);
+		return item == null ? 0 : item.quantity;
+	}
+
+	/// <summary>
+	/// Runs frames until cond holds; HTTP and sockets work in real time, so it sleeps a little between frames.
+	/// </summary>
+	public static bool Pump(Func<bool> cond, double seconds = 10)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		while (!cond())
+		{
+			if (DateTime.UtcNow > end)
+			{
+				return false;
+			}
+			EngineHost.Step();
+			Thread.Sleep(2);
+		}
+		return true;
 	}
 }

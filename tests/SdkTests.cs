@@ -55,29 +55,11 @@ public class SdkTests : IDisposable
 		EngineHost.Step(2);
 	}
 
-	/// <summary>
-	/// Runs frames until cond holds; HTTP and sockets work in real time, so it sleeps a little between frames.
-	/// </summary>
-	private static bool Pump(Func<bool> cond, double seconds = 10)
-	{
-		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
-		while (!cond())
-		{
-			if (DateTime.UtcNow > end)
-			{
-				return false;
-			}
-			EngineHost.Step();
-			Thread.Sleep(2);
-		}
-		return true;
-	}
-
 	[Fact]
 	public void LocationGivesTheCountryThatGatesOnlinePlay()
 	{
 		Start();
-		Assert.True(Pump(() => !string.IsNullOrEmpty(GameManager.instance.countryCode)));
+		Assert.True(Phone.Pump(() => !string.IsNullOrEmpty(GameManager.instance.countryCode)));
 		Assert.Equal(SdkServer.Country, GameManager.instance.countryCode);
 		// The server list's countryConfig (data/servers.json) allows it, so GetListServer's gate leaves online play open.
 		Assert.True(GameManager.instance.isAllowOnline);
@@ -87,7 +69,7 @@ public class SdkTests : IDisposable
 	public void LeaderboardScreenShowsBothBoardsWithTheOwnRowMarked()
 	{
 		Start("Me", "Rival");
-		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		Assert.True(Phone.Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
 		EngineHost.Step(2);
 		long me = GameManager.instance.data.profile.userId;
 		server.Locked(() =>
@@ -99,7 +81,7 @@ public class SdkTests : IDisposable
 
 		Phone.Run("tap btLeaderBoad");
 		LeaderboardController screen = SceneUIController.instance.leaderboardController;
-		Assert.True(Pump(() => screen.GetComponent<Canvas>().enabled));
+		Assert.True(Phone.Pump(() => screen.GetComponent<Canvas>().enabled));
 
 		List<ElementUILeaderboard> rows = screen.gItemContent.GetComponentsInChildren<ElementUILeaderboard>().ToList();
 		Assert.Equal(new[] { "Rival", "Me" }, rows.Select(r => r.data.Username));
@@ -139,7 +121,7 @@ public class SdkTests : IDisposable
 		bool loaded = false;
 		bubbles.RegisterListener(() => loaded = true, null, null, null, null);
 		bubbles.LoadBubbleAd(true);
-		Assert.True(Pump(() => loaded && bubbles.listAdItem.All(item => item.icon.sprite != null)));
+		Assert.True(Phone.Pump(() => loaded && bubbles.listAdItem.All(item => item.icon.sprite != null)));
 
 		Assert.True(bubbles.ShowBubbleAd());
 		Assert.True(bubbles.bubbleGroup.activeSelf);
@@ -161,7 +143,7 @@ public class SdkTests : IDisposable
 		// The manifest's address is set in the editor; no bundle host runs here, so the download reports its error.
 		helper.androidManifestUrl = "http://127.0.0.1:9/manifest.json";
 		helper.DownloadManifest(manifest => errors.Add("manifest"), errors.Add);
-		Assert.True(Pump(() => errors.Count == 2));
+		Assert.True(Phone.Pump(() => errors.Count == 2));
 		Assert.NotEqual("manifest", errors[1]);
 		Assert.Equal(DownloadState.NOT_START, helper.GetDownloadState());
 	}
@@ -187,7 +169,7 @@ public class SdkTests : IDisposable
 	public void FeedbackIsPostedToTheServiceOnThisMachine()
 	{
 		Start("Me");
-		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		Assert.True(Phone.Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
 		EngineHost.Step(2);
 		// The settings' feedback button shows the form; cancel closes it.
 		Phone.Run("tap btSetting");
@@ -196,7 +178,7 @@ public class SdkTests : IDisposable
 		Phone.Run("tap btFeedback", "tap btCancelFeedback");
 		Assert.False(feedback.gameObject.activeSelf);
 		Phone.Run("tap btFeedback", "tap starControl4", "tap starGameplay5", "tap starGraphics3", "tap starOther2", "type textComment Fun", "tap btSendFeedback");
-		Assert.True(Pump(() => !feedback.gameObject.activeSelf));
+		Assert.True(Phone.Pump(() => !feedback.gameObject.activeSelf));
 		Assert.Equal("Send feedback successful!", DialogBehaviour.Instance.txtMessage.text);
 		Assert.Contains("Comment: Fun\nControl: 4*\nGameplay: 5*\nGraphics: 3*\nOther: 2*", sdk.Feedback.Single());
 	}
@@ -205,12 +187,12 @@ public class SdkTests : IDisposable
 	public void MoreGamesLoadWithTheLobbyMenuAndShowFromTheSettings()
 	{
 		Start("Me");
-		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		Assert.True(Phone.Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
 		EngineHost.Step(2);
 		MoreGameManager moreGames = (MoreGameManager)SdkManager.Instance.MoreGamesManager;
 		// The lobby's other-games menu loads the list; the settings' button shows it.
 		Phone.Run("tap btOpenMenuOther");
-		Assert.True(Pump(() => moreGames.listAdItem[0].txtName.text == "Example Game 1" && moreGames.listAdItem[0].imageIcon.sprite != null));
+		Assert.True(Phone.Pump(() => moreGames.listAdItem[0].txtName.text == "Example Game 1" && moreGames.listAdItem[0].imageIcon.sprite != null));
 		Phone.Run("tap btSetting");
 		EngineHost.Step(2);
 		Phone.Run("tap btMoreGame");
@@ -223,14 +205,14 @@ public class SdkTests : IDisposable
 		Assert.Equal("INSTALL", moreGames.listAdItem[2].textButton.text);
 		// Back closes it, as SceneUIController's back key does.
 		Assert.True(moreGames.OnBack());
-		Assert.True(Pump(() => !moreGames.panelAd.activeSelf));
+		Assert.True(Phone.Pump(() => !moreGames.panelAd.activeSelf));
 	}
 
 	[Fact]
 	public void AchievementsStaySignedOutAndTheButtonAsksForALogin()
 	{
 		Start("Me");
-		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		Assert.True(Phone.Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
 		EngineHost.Step(2);
 		// A statistic's second step goes to Google Play, which is signed out: nothing is sent, nothing fails.
 		Profile profile = GameManager.instance.data.profile;
@@ -238,7 +220,7 @@ public class SdkTests : IDisposable
 		profile.UpdateStatistic(20, 1);
 		Assert.Equal(2, profile.playerStatistic[20]);
 		Phone.Run("tap btAchievement");
-		Assert.True(Pump(() => Phone.Dialog() != null));
+		Assert.True(Phone.Pump(() => Phone.Dialog() != null));
 		Assert.Equal("Please login your google account!", Phone.Dialog());
 	}
 
@@ -246,13 +228,13 @@ public class SdkTests : IDisposable
 	public void GameEventsReachTheTrackingServiceWhichPostsThemToTheSdkServer()
 	{
 		Start("Me");
-		Assert.True(Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
+		Assert.True(Phone.Pump(() => EngineHost.ActiveScene == "UILobbyLanII" && SceneUIController.instance != null, 20));
 		EngineHost.Step(2);
 		Assert.IsType<TrackingManager>(SdkManager.Instance.TrackingManager);
 		Func<bool> arrived = () => { lock (sdk.Activities) return sdk.Activities.Any(a => a.Fields.GetProperty("activityTypeExtend").GetString() == "More"); };
 		Assert.False(arrived());
 		// The lobby's achievements button tracks an event (category "More"); it is posted to the SDK server.
 		Phone.Run("tap btAchievement");
-		Assert.True(Pump(arrived));
+		Assert.True(Phone.Pump(arrived));
 	}
 }

@@ -17,9 +17,7 @@ public class SocialTests : IDisposable
 {
 	public void Dispose()
 	{
-		EngineHost.SendToAll("OnApplicationQuit");
-		EngineHost.Reset();
-		Play.SceneTable.Port = 0;
+		Phone.Close();
 	}
 
 	private static bool Shown(string name)
