@@ -79,6 +79,9 @@ namespace Play
 
 		public static void Register()
 		{
+			// The store's prices of the diamond packs (stubs/GameServer/data/shop.json's packageids), kept by the store.
+			UnityEngine.Purchasing.StoreListing.Prices["diamond_100"] = "$0.99";
+			UnityEngine.Purchasing.StoreListing.Prices["diamond_550"] = "$4.99";
 			EngineHost.Scenes["Main"] = MainScene;
 			MatchPrefabs();
 			EngineHost.Scenes["UIChooseCharacter"] = () => Root("ChooseHeroLogin", "ChooseHeroLogin");

@@ -250,7 +250,7 @@ public class Economy2Tests : IDisposable
 		IAPUiOntime offer = SceneUIController.instance.iapOntimeController;
 		Assert.True(offer.gameObject.activeInHierarchy);
 		Assert.True(SceneUIController.instance.boddyLobbyController.btIAPOnTime.gameObject.activeSelf);
-		Assert.NotEqual("XXX", offer.txtQuantityCoin.text);
+		Assert.Equal("$4.99", offer.txtQuantityCoin.text);
 		Phone.Tap("tap btBuyOffer");
 		Assert.True(Phone.RunUntil(() => Phone.Dialog() == "Fail purchase", 5f));
 		Phone.Tap("tap btOk", "tap btCloseOffer");

@@ -57,12 +57,20 @@ namespace UnityEngine.Purchasing
 		public string isoCurrencyCode { get; internal set; }
 	}
 
+	// The store's listing, as its console holds it apart from the game: each product's shown price (the start fills it).
+	public static class StoreListing
+	{
+		public static readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
+	}
+
 	public class Product
 	{
 		internal Product(ProductDefinition definition)
 		{
 			this.definition = definition;
-			metadata = new ProductMetadata { localizedPriceString = string.Empty, localizedTitle = definition.id, localizedDescription = string.Empty, isoCurrencyCode = string.Empty };
+			string price;
+			StoreListing.Prices.TryGetValue(definition.id, out price);
+			metadata = new ProductMetadata { localizedPriceString = price ?? string.Empty, localizedTitle = definition.id, localizedDescription = string.Empty, isoCurrencyCode = string.Empty };
 		}
 
 		public ProductDefinition definition { get; private set; }
