@@ -55,12 +55,12 @@ namespace Play
 			Items(win, "UIChestWin", "sprBgs", Sprites("chestWinBg", 2));
 			Items(win, "UIChestWin", "sprIcons", Sprites("chestWin", 2));
 			Items(win, "UIChestWin", "gProgressItems", Enumerable.Range(0, 5).Select(i => Child(win, "crown" + i)));
-			// The campaign map: a level button for each of the 40 levels.
+			// The campaign map: a level button for each of the 40 levels, its three stars hidden until a won level shows one.
 			GameObject map = Root("canvasChooseLevel", "UIChooseLevelController", "ScrollMapController");
 			Items(map, "UIChooseLevelController", "listElementChoseLevel", Enumerable.Range(1, 40).Select(i =>
 			{
 				GameObject level = Child(map, "level" + i, "LevelElement").Set("LevelElement", "level", i);
-				Items(level, "LevelElement", "starGold", Enumerable.Range(0, 3).Select(n => Child(level, "star" + n)));
+				Items(level, "LevelElement", "starGold", Enumerable.Range(0, 3).Select(n => Hidden(level, "star" + n)));
 				level.Set("LevelElement", "gAds", Child(level, "gAds", "CampainAdsElement"));
 				foreach (string bomb in new[] { "bomb1", "bomb2", "bomb3" })
 				{

@@ -39,7 +39,10 @@ namespace Play
 			Part(ui, "panelJoystick", false);
 			Part(ui, "panelListButton", false);
 			Part(ui, "btPause", true, "Image", "Button");
-			Part(ui, "pauseController", false, "PauseController");
+			// The pause panel: its resume button (UIIngame.Pause) and the leave button (op 102), as wired in the editor.
+			GameObject pause = Part(ui, "pauseController", false, "PauseController", "EventClickButtonComplete");
+			ButtonTo(pause, "btResume", ui.GetComponent(Type("UIIngame")), "Pause");
+			ButtonTo(pause, "btLeave", pause.GetComponent(Type("EventClickButtonComplete")), "ClickLeaveRoom");
 			ui.Set("UIIngame", "panelJoystick", ui.transform.Find("panelJoystick").gameObject)
 				.Set("UIIngame", "panelListButton", ui.transform.Find("panelListButton").gameObject)
 				.Set("UIIngame", "btPause", ui.transform.Find("btPause").GetComponent(Type("Button")))
@@ -245,10 +248,13 @@ namespace Play
 				Fill(info, "UIPVPInfo", "listSprite", 3, i => new Sprite { name = "ping" + i });
 				return info;
 			};
-			// The result panel: its win, lose and draw banners hidden until the result shows one, the rows' list.
+			// The result panel: its win, lose and draw banners hidden until the result shows one, the rows' list, the Home and
+			// Replay buttons.
 			EngineHost.Prefabs["UI/PVP/PVPResult"] = () =>
 			{
-				GameObject result = Root("PVPResult", "PVPResultController");
+				GameObject result = Root("PVPResult", "PVPResultController", "EventClickButtonComplete");
+				ButtonTo(result, "btHome", result.GetComponent(Type("EventClickButtonComplete")), "Home");
+				ButtonTo(result, "btReplay", result.GetComponent(Type("EventClickButtonComplete")), "Replay");
 				foreach (string banner in new[] { "win", "lose", "draw" })
 				{
 					result.Set("PVPResultController", banner, Part(result, banner, false));
@@ -281,6 +287,11 @@ namespace Play
 			go.SetActive(active);
 			return go;
 		}
+
+		// A button wired in the editor to a method of a component.
+		static void ButtonTo(GameObject parent, string name, Component target, string method) =>
+			Child(parent, name, "Image", "Button").GetComponent<UnityEngine.UI.Button>().onClick
+				.AddListener((UnityEngine.Events.UnityAction)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), target, method));
 
 		// An array field given its size and its elements, as the editor's inspector list would.
 		static void Fill(GameObject go, string component, string field, int count, Func<int, object> element) =>

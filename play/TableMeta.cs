@@ -12,10 +12,11 @@ namespace Play
 {
 	public static partial class SceneTable
 	{
-		// The header's flying coins and diamonds (spin, missions, daily gift): five icons each that fly to the counter.
+		// The header's flying coins, diamonds and experience (spin, missions, daily gift): five icons each that fly to the
+		// counter.
 		static void LobbyEffects(GameObject header)
 		{
-			foreach (string field in new[] { "effectCoin", "effectDiamond" })
+			foreach (string field in new[] { "effectCoin", "effectDiamond", "effectExp" })
 			{
 				GameObject effect = Child(header, field, "LobbyEffectReceive").Set("LobbyEffectReceive", "speed", 600f)
 					.Set("LobbyEffectReceive", "timeScaleAppear", 0.3f).Set("LobbyEffectReceive", "rangeAppear", 40f);
@@ -102,11 +103,8 @@ namespace Play
 						return star.GetComponent<Image>();
 					}));
 				}
-				foreach (string[] button in new[] { new[] { "btSendFeedback", "ClickSend" }, new[] { "btCancelFeedback", "ClickCancel" } })
-				{
-					Child(form, button[0], "Image", "Button").GetComponent<Button>().onClick
-						.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), form.GetComponent(Type("UIFeedbackController")), button[1]));
-				}
+				ButtonTo(form, "btSendFeedback", form.GetComponent(Type("UIFeedbackController")), "ClickSend");
+				ButtonTo(form, "btCancelFeedback", form.GetComponent(Type("UIFeedbackController")), "ClickCancel");
 				Child(layer, "btFeedback", "Image", "Button").GetComponent<Button>().onClick.AddListener(Wired<UnityAction>(form, nameof(Show)));
 				return layer;
 			};

@@ -132,7 +132,7 @@ public class MatchJobsTests : IDisposable
 		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.coin == account.Coin, 5f));
 
 		// Back to the map: the lobby comes first, with the item tutorial of level 2 (a first level won, the starter item
-		// 18 in the bag) pointing at the campaign button; the map shows level 1's three stars, level 2 open.
+		// 18 in the bag) pointing at the campaign button; the map shows level 1's three stars, level 2 open with none.
 		Phone.Run("call EventClickButtonComplete.ChooseMap");
 		Assert.True(Phone.RunUntil(InLobby));
 		EngineHost.Step(2);
@@ -143,6 +143,7 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(2, map.levelCampaignUnlock);
 		Assert.True(map.listElementChoseLevel[0].starGold[2].activeSelf);
 		Assert.False(map.listElementChoseLevel[0].starGold[0].activeSelf);
+		Assert.DoesNotContain(map.listElementChoseLevel[1].starGold, star => star.activeSelf);
 	}
 
 	/// <summary>
@@ -238,6 +239,11 @@ public class MatchJobsTests : IDisposable
 		int reward = 10;
 		Assert.Equal(coin + reward, account.Coin);
 		Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
+
+		// The result screen's Replay: op 100 again, the next match against the AI heroes.
+		Phone.Tap("tap btReplay");
+		Assert.True(Phone.RunUntil(() => MainManage.instance != null && MainManage.instance != main && MainManage.instance.isStart, 20f));
+		Assert.Equal(4, MainManage.instance.pveSceneManager.listPlayerPVE.Count);
 	}
 
 
@@ -291,12 +297,13 @@ public class MatchJobsTests : IDisposable
 			Assert.True(Phone.RunUntil(() => ann.characterInfo.hp < hp, 5f));
 			Assert.False(ann.playerState.isDie);
 
-			// Ben leaves: his penalty (147), Ann is told (113) and wins (108), her result screen shows it.
-			rival.Send(102, new Writer());
-			Assert.True(Phone.RunUntil(() => rival.Got(147).Count > 0 && UnityEngine.Object.FindObjectOfType<PVPResultController>() != null));
-			PVPResultController result = UnityEngine.Object.FindObjectOfType<PVPResultController>();
-			Assert.True(Phone.RunUntil(() => result.win.activeSelf, 5f));
+			// Ann pauses and leaves (102): her penalty (147), its dialog, then the lobby; Ben is told (113) and wins.
+			Phone.Tap("tap btPause", "tap btLeave");
+			Assert.True(Phone.RunUntil(() => Phone.Dialog() != null && Phone.Dialog().StartsWith("You abandoned the match."), 5f));
+			Assert.True(Phone.RunUntil(() => rival.Got(113).Count > 0, 5f));
 			Assert.Null(account.Match);
+			Phone.Tap("tap btOk");
+			Assert.True(Phone.RunUntil(InLobby));
 		}
 	}
 
@@ -329,7 +336,12 @@ public class MatchJobsTests : IDisposable
 			Assert.False(main.player.playerState.isDie);
 			Assert.Null(account.Match);
 			Assert.Equal(coin + 100, account.Coin);
-			Assert.Equal(account.Coin, GameManager.instance.data.profile.coin);
+
+			// The result screen's Home: the lobby, with the win's coins counted.
+			Phone.Tap("tap btHome");
+			Assert.True(Phone.RunUntil(InLobby));
+			EngineHost.Step(2);
+			Assert.Contains("txtQuantityCoin text=\"" + account.Coin + "\"", Phone.Run("show objLobby"));
 		}
 	}
 }

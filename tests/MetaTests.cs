@@ -130,8 +130,20 @@ public class MetaTests : IDisposable
 		Assert.Contains("txtProgress text=\"COMPLETE!\"", missions);
 		Assert.Contains("txtProgress text=\"0/3\"", missions);
 
-		// Mission 10 gives 150 coins, 30 experience and a power-up card.
-		Phone.Run("tap btMission#1", "wait 1");
+		// Mission 10 gives 150 coins, 30 experience and a power-up card; its coins and experience fly to the header, which
+		// throws nothing.
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Phone.Run("tap btMission#1", "wait 1");
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.DoesNotContain("[exception]", log.ToString());
 		Assert.Contains(10, account.MissionsRewarded);
 		Assert.Equal(1150, account.Coin);
 		Assert.Contains("txtProgress text=\"DONE!\"", Phone.Run("show contentDailymission"));
