@@ -81,8 +81,7 @@ namespace Play
 				GameObject row = EngineHost.BuildAsset(() =>
 				{
 					GameObject r = Root("ElementMission", "ElementMission");
-					Child(r, "btMission", "Button").GetComponent<UnityEngine.UI.Button>().onClick
-						.AddListener((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), r.GetComponent(Type("ElementMission")), "RecieveGift"));
+					ButtonTo(r, "btMission", r.GetComponent(Type("ElementMission")), "RecieveGift");
 					return r;
 				});
 				return layer.Set("MissionController", "prefabElementMission", row);
