@@ -212,7 +212,7 @@ public class FriendsTests : IDisposable
 	}
 
 	[Fact]
-	public void AFriendGetsTheRoomsInvitationAndAccepts_TheRoomShowsBoth_AndTheFriendMatchStarts()
+	public void AFriendGetsTheRoomsInvitationAndAccepts_TheRoomShowsBoth_AndTheFriendMatchStartsOnBothPhones()
 	{
 		string hostDevice, friendDevice;
 		Account ann = Player("Ann", out hostDevice);
@@ -250,5 +250,11 @@ public class FriendsTests : IDisposable
 		Assert.Equal(3, GameManager.instance.data.pvpInfo.modeID);
 		Assert.Equal(new[] { "Ann", "Ben" }, GameManager.instance.data.pvpInfo.listPlayer.Select(player => player.name).OrderBy(name => name));
 		Assert.True(friend.Printed("[scene] PVPLoading"), friend.ToString());
+
+		// Each loads the match and is ready (111) once its hero is up; the server starts it (112) on both phones.
+		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null && MainManage.instance.isStart, 30f));
+		friend.WaitFor("[waiting] ready");
+		friend.Run("wait 1", "tap btPause", "show pauseController");
+		Assert.True(friend.Printed("pauseController <"), friend.ToString());
 	}
 }

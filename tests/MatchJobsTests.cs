@@ -249,8 +249,8 @@ public class MatchJobsTests : IDisposable
 
 	/// <summary>
 	/// Ann (the phone) presses PVP (1 vs 1) and Play on the hero screen: op 101, matching. Ben (the rival on the wire)
-	/// joins with the default hero: the two are paired (109), each loads the match and says so (zone 3), the server
-	/// starts it (112).
+	/// joins with the default hero: the two are paired (109). Ben is ready (111) at once, before the phone's match is up;
+	/// the server starts it (112) when the phone's hero is up and ready too, so the phone's match starts.
 	/// </summary>
 	private static MainManage PairForPvp(Account account, WireClient rival)
 	{
@@ -259,13 +259,13 @@ public class MatchJobsTests : IDisposable
 		Phone.Run("call UIChooseHeroCampaign.Play");
 		Assert.True(Phone.RunUntil(() => account.Queued));
 		rival.Send(101, new Writer().PutByte(1).PutByte(1).PutByte(0).PutByte(0).PutByte(0).PutByte(0).PutByte(0));
+		Assert.True(SpinWait.SpinUntil(() => rival.Got(109).Count > 0, 5000));
+		rival.Send(111, new Writer());
 		Assert.True(Phone.RunUntil(() => EngineHost.ActiveScene == "Main" && MainManage.instance != null && MainManage.instance.onlineSceneManage != null));
 		Assert.Equal(TYPE_MODE.PVP, GameManager.instance.type_Mode);
 		Assert.Equal("Ben", GameManager.instance.data.pvpInfo.listPlayer[1].name);
-		Assert.Single(rival.Got(109));
-		rival.Send(80, new Writer().PutByte(3));
 		MainManage main = MainManage.instance;
-		Assert.True(Phone.RunUntil(() => main.onlineSceneManage.isReady));
+		Assert.True(Phone.RunUntil(() => main.onlineSceneManage.isReady && main.isStart, 5f));
 		Assert.Single(rival.Got(112));
 		return main;
 	}

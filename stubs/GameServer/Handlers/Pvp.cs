@@ -75,7 +75,7 @@ namespace GameServer.Handlers
 		}
 
 		/// <summary>
-		/// Op 111 (empty), ready: as zone 3, the match scene is loaded.
+		/// Op 111 (empty), ready: the player's hero is up in the match scene.
 		/// </summary>
 		[Opcode(111)]
 		public static void Ready(Server server, Session session, Reader request)
@@ -258,7 +258,7 @@ namespace GameServer.Handlers
 		}
 
 		/// <summary>
-		/// The player's client has loaded the match scene (zone 3 or op 111). When all have, 112
+		/// The player's hero is up in the match scene (op 111). When all are, or have left, 112
 		/// (empty) to all and the clock starts.
 		/// </summary>
 		public static void Loaded(Server server, Account account)

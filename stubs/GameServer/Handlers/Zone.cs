@@ -10,10 +10,6 @@ namespace GameServer.Handlers
 			if (session.Account != null)
 			{
 				session.Account.Zone = zone;
-				if (zone == 3)
-				{
-					Pvp.Loaded(server, session.Account);
-				}
 			}
 		}
 	}
