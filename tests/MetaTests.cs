@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -132,18 +131,7 @@ public class MetaTests : IDisposable
 
 		// Mission 10 gives 150 coins, 30 experience and a power-up card; its coins and experience fly to the header, which
 		// throws nothing.
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Phone.Run("tap btMission#1", "wait 1");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.DoesNotContain("[exception]", log.ToString());
+		Assert.DoesNotContain("[exception]", Phone.Capture(() => Phone.Run("tap btMission#1", "wait 1")));
 		Assert.Contains(10, account.MissionsRewarded);
 		Assert.Equal(1150, account.Coin);
 		Assert.Contains("txtProgress text=\"DONE!\"", Phone.Run("show contentDailymission"));
@@ -176,18 +164,7 @@ public class MetaTests : IDisposable
 		Phone.Run("tap btSetting", "wait 0.5", "tap btSoundOn", "tap btMusicOn", "call UISetting.Controll 1");
 		Assert.Equal(0, SoundManager.instance.fxSound.volume);
 		Assert.Equal(0, SoundManager.instance.bgMusic.volume);
-		TextWriter console = Console.Out;
-		StringWriter opened = new StringWriter();
-		Console.SetOut(opened);
-		try
-		{
-			Phone.Run("tap btRate");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("[open url] market://details?id=com.example.app", opened.ToString());
+		Assert.Contains("[open url] market://details?id=com.example.app", Phone.Capture(() => Phone.Run("tap btRate")));
 
 		Restart();
 		Assert.Equal(0, SoundManager.instance.fxSound.volume);

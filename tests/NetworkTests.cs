@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -16,26 +15,6 @@ using Xunit;
 /// </summary>
 public class NetworkTests
 {
-	/// <summary>
-	/// What Debug.Log writes while action runs.
-	/// </summary>
-	private static string Capture(Action action)
-	{
-		TextWriter original = Console.Out;
-		StringWriter captured = new StringWriter();
-		Console.SetOut(captured);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(original);
-		}
-		original.Write(captured.ToString());
-		return captured.ToString();
-	}
-
 	private static TestOutbound Sample(string text, int number)
 	{
 		TestOutbound outbound = new TestOutbound();
@@ -65,7 +44,7 @@ public class NetworkTests
 	{
 		UnityEngine.Random.InitState(7);
 		TestByteBuffer test = new GameObject("TestByteBuffer").AddComponent<TestByteBuffer>();
-		string log = Capture(test.StartTest);
+		string log = Phone.Capture(test.StartTest);
 		Assert.Equal(test.numberIterations, log.Split('\n').Count(line => line.Contains("ByteBuffer test ") && line.Contains(" done")));
 		Assert.DoesNotContain("Wrong", log);
 	}
@@ -154,7 +133,7 @@ public class NetworkTests
 			EngineHost.Step();
 
 			Connector connector = null;
-			string log = Capture(() =>
+			string log = Phone.Capture(() =>
 			{
 				test.Connect();
 				connector = (Connector)typeof(TestConnector).GetField("connector", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(test);
@@ -170,7 +149,7 @@ public class NetworkTests
 			Assert.True(Phone.Pump(() => handshakeCode >= 0));
 			Assert.Equal(0, handshakeCode);
 
-			log = Capture(() =>
+			log = Phone.Capture(() =>
 			{
 				test.Ping();
 				Phone.Pump(() => connector.GetLatestLatency() > 0);

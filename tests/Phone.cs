@@ -83,6 +83,26 @@ public static class Phone
 	}
 
 	/// <summary>
+	/// What Debug.Log writes while action runs.
+	/// </summary>
+	public static string Capture(Action action)
+	{
+		TextWriter original = Console.Out;
+		StringWriter captured = new StringWriter();
+		Console.SetOut(captured);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(original);
+		}
+		original.Write(captured.ToString());
+		return captured.ToString();
+	}
+
+	/// <summary>
 	/// Runs play/'s typed commands and returns what they printed.
 	/// </summary>
 	public static string Run(params string[] lines)
