@@ -223,7 +223,7 @@ namespace ALLATRO.App.Mail
 
         private void OnCreateMail(CreateMailInbound inbound)
         {
-            if (inbound.returnCode == 0 && inbound.newMail != null)
+            if (inbound.returnCode == 0 && inbound.newMail != null && getMailsInbound != null)
             {
                 // Mail must be comparable, because Sort uses its default ordering.
                 mails.Add(inbound.newMail);
