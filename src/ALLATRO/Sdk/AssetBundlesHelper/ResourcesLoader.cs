@@ -50,9 +50,9 @@ namespace ALLATRO.Sdk.AssetBundlesHelper
 							if (!www.isError)
 							{
 								assetBundle = ((DownloadHandlerAssetBundle) www.downloadHandler).assetBundle;
-								// Cached under the bundle's own name, while the lookup above uses
+								// Cached under the same key the lookup above uses,
 								// assetBundleName.
-								assetBundles.Add(assetBundle.name, assetBundle);	
+								assetBundles.Add(assetBundleName, assetBundle);	
 								return assetBundle;
 							}
 							else
