@@ -89,7 +89,14 @@ namespace ALLATRO.Sdk.Authentication
                 Debug.Log(hostAddress + Constants.GET_ACCESS_TOKEN_PATH);
                 // Send is asynchronous. The catch covers only building the request, and network
                 // results arrive in the callback.
-                HTTPRequest request = new HTTPRequest(new Uri(sb.ToString()), HTTPMethods.Get, GetAccessTokenCallback);
+                HTTPRequest request = new HTTPRequest(new Uri(sb.ToString()), HTTPMethods.Get, (req, resp) =>
+                {
+                    if (resp != null && resp.IsSuccess)
+                    {
+                        PlayerPrefs.SetString(Constants.PROVIDER_KEY, providerKey);
+                    }
+                    GetAccessTokenCallback(req, resp);
+                });
                 request.AddHeader(Constants.CONTENT_TYPE, "application/x-www-form-urlencoded");
 				request.AddHeader(Constants.API_KEY, apiKey);
 				request.Send();
