@@ -26,7 +26,7 @@ namespace ALLATRO.Sdk.Game
 
         private Texture2D screenShot;
         private TimeSpan totalPlayedTime;
-        private DateTime startTime;
+        private DateTime startTime = DateTime.Now;
 
         private bool isSaving = false;
         private bool isLoading = false;
@@ -287,6 +287,10 @@ namespace ALLATRO.Sdk.Game
             }
             else
             {
+                if (callback != null)
+                    callback(null);
+
+                isLoading = false;
                 Debug.Log("Open saved game for Read fail " + status);
             }
         }
