@@ -316,17 +316,22 @@ namespace ALLATRO.Sdk.Services.Ads
                 builder.Append(pathGetMoreGame);
                 builder.Append("?os=" + AdHelper.GetOS().ToString());
 
-                // Set before sending; cleared in the callback or by ResetAd.
+                // Set before sending; cleared in the callback, when sending fails, or by ResetAd.
                 this.isAdLoading = true;
                 HTTPRequest httpRequest = null;
                 if (SdkManager.Instance.PrepareRequest(builder.ToString(), HTTPMethods.Get, this.GetAdCallback, out httpRequest))
                 {
                     httpRequest.Send();
                 }
-                else if (onFailedToLoad != null) onFailedToLoad(400, "Sdk manager is not initialized");
+                else
+                {
+                    this.isAdLoading = false;
+                    if (onFailedToLoad != null) onFailedToLoad(400, "Sdk manager is not initialized");
+                }
             }
             catch (Exception e)
             {
+                this.isAdLoading = false;
                 if (onFailedToLoad != null) onFailedToLoad(400, "Sdk manager is not initialized");
             }
         }
