@@ -439,10 +439,15 @@ namespace ALLATRO.Sdk.Services.Ads
                 {
                     httpRequest.Send();
                 }
-                else if (onFailedToLoad != null) onFailedToLoad(400, "Sdk manager is not initialized");
+                else
+                {
+                    this.isAdLoading = false;
+                    if (onFailedToLoad != null) onFailedToLoad(400, "Sdk manager is not initialized");
+                }
             }
             catch (Exception e)
             {
+                this.isAdLoading = false;
                 if (onFailedToLoad != null) onFailedToLoad(400, "Sdk manager is not initialized");
             }
         }
