@@ -49,7 +49,7 @@ namespace ALLATRO.Sdk.Services.Ads
 				Debug.Log("UnityAds start init...");
 				if (!Advertisement.isInitialized)
 				{
-					Advertisement.Initialize(androidGameId, isSandbox);
+					Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId, isSandbox);
 				}
 				isInitAds = false;
 			}
@@ -88,6 +88,7 @@ namespace ALLATRO.Sdk.Services.Ads
             if (www.error != null)
             {
                 isInternet = false;
+                isInitAds = false;
                 if (adsManager.onFailedToLoad != null)
                 {
                     adsManager.onFailedToLoad("UnityAd - No Internet");
@@ -123,10 +124,10 @@ namespace ALLATRO.Sdk.Services.Ads
 			{
                 if (!Advertisement.isInitialized)
                 {
-                    Advertisement.Initialize(androidGameId, isSandbox);
+                    Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId, isSandbox);
                 }
 
-				if (callback != null)
+				if (callback != null && !Advertisement.IsReady())
 				{
 					callback(false);
 				}
