@@ -17,11 +17,27 @@ namespace ALLATRO.Sdk.Services.Ads
         private bool adPlayable;
         private int lastRewardValue;
 
+        private static VungleController current;
+        private static bool handlersAdded;
+
         void Awake()
         {
             Vungle.init(androidKey, iosKey, windowsKey);
 
-            initializeEventHandlers();
+            current = this;
+            if (!handlersAdded)
+            {
+                handlersAdded = true;
+                initializeEventHandlers();
+            }
+        }
+
+        void OnDestroy()
+        {
+            if (current == this)
+            {
+                current = null;
+            }
         }
 
         /// <summary>
@@ -61,9 +77,10 @@ namespace ALLATRO.Sdk.Services.Ads
         {
             Vungle.onAdStartedEvent += () =>
             {
-                if (adsManager.onOpening != null)
+                if (current == null) return;
+                if (current.adsManager.onOpening != null)
                 {
-                    adsManager.onOpening();
+                    current.adsManager.onOpening();
                 }
             };
 
@@ -71,45 +88,47 @@ namespace ALLATRO.Sdk.Services.Ads
             // reward is checked separately, so a completed view pays even when the ad was clicked.
             Vungle.onAdFinishedEvent += (args) =>
             {
+                if (current == null) return;
                 if (args.WasCallToActionClicked)
                 {
-                    if (adsManager.onLeavingApplication != null)
+                    if (current.adsManager.onLeavingApplication != null)
                     {
-                        adsManager.onLeavingApplication();
+                        current.adsManager.onLeavingApplication();
                     }
                 }
                 else
                 {
-                    if (adsManager.onClosed != null)
+                    if (current.adsManager.onClosed != null)
                     {
-                        adsManager.onClosed();
+                        current.adsManager.onClosed();
                     }
                 }
 
                 if (args.IsCompletedView)
                 {
-                    if (adsManager.onGetReward != null)
+                    if (current.adsManager.onGetReward != null)
                     {
-                        adsManager.onGetReward(lastRewardValue);
+                        current.adsManager.onGetReward(current.lastRewardValue);
                     }
                 }
             };
             
             Vungle.adPlayableEvent += (adPlayable) =>
             {
-                this.adPlayable = adPlayable;
+                if (current == null) return;
+                current.adPlayable = adPlayable;
                 if (adPlayable)
                 {
-                    if (adsManager.onLoaded != null)
+                    if (current.adsManager.onLoaded != null)
                     {
-                        adsManager.onLoaded();
+                        current.adsManager.onLoaded();
                     }
                 }
                 else
                 {
-                    if (adsManager.onFailedToLoad != null)
+                    if (current.adsManager.onFailedToLoad != null)
                     {
-                        adsManager.onFailedToLoad("fail");
+                        current.adsManager.onFailedToLoad("fail");
                     }
 
                 }
