@@ -150,12 +150,18 @@ namespace ALLATRO.Sdk.Services.Locations
                     onGetIpFail(408, "Request Time-out: Network connection problems");
                 try
                 {
-                    // Unlike location, the envelope's success flag is not checked here. data is
-                    // passed through even when it is null.
+                    // As with location, the envelope's success flag is checked here.
                     ServerResponse<String> data = JsonConvert.DeserializeObject<ServerResponse<String>>(resp.DataAsText);
 
-                    if (onGetIpSuccess != null)
-                        onGetIpSuccess(data.data);
+                    if (data.IsSuccess())
+                    {
+                        if (onGetIpSuccess != null)
+                            onGetIpSuccess(data.data);
+                    }
+                    else if (onGetIpFail != null)
+                    {
+                        onGetIpFail(data.code, "Error get ip: " + data.data);
+                    }
                 }
                 catch (Exception ex)
                 {
