@@ -62,8 +62,8 @@ namespace ALLATRO.Sdk.Services.Tracking
             {
                 try
                 {
-                    // The value argument is not forwarded, so helpers get their default of 0.
-                    analyticsHelpers[i].LogEvent(eventCategory, eventAction, eventLabel);
+                    // The value argument is forwarded to each helper.
+                    analyticsHelpers[i].LogEvent(eventCategory, eventAction, eventLabel, value);
                 }
                 catch (Exception ex)
                 { }
