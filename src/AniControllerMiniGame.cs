@@ -20,6 +20,8 @@ public class AniControllerMiniGame : MonoBehaviour {
 	private void OnEnable(){
 		PlayHello ();
 		faceFunny.SetActive (false);
+		faceNormal.SetActive (true);
+		eyes.SetActive (false);
 	}
 	public void PlaySpining(){
 		if (ani != null) {
