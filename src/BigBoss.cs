@@ -677,7 +677,7 @@ public class BigBoss : Enemy
                     {
                         if (Mathf.Abs(transform.position.z - controlMap.listPositionCell[indexCellBoss].z) < characterInfo.speed * Time.fixedDeltaTime)
                         {
-                            if ((indexCellPlayer) / 17 == (indexCellBoss) / 17 || (indexCellPlayer + 1) / 17 == (indexCellBoss) / 17 || (indexCellPlayer - 1) / 17 == (indexCellBoss) / 17)
+                            if ((indexCellPlayer) / 17 == (indexCellBoss) / 17 || (indexCellPlayer / 17) + 1 == (indexCellBoss) / 17 || (indexCellPlayer / 17) - 1 == (indexCellBoss) / 17)
                             {
                                 indexCheck = indexCellBoss;
                                 RandomSkill();
@@ -693,7 +693,7 @@ public class BigBoss : Enemy
                     {
                         if (Mathf.Abs(transform.position.z - controlMap.listPositionCell[indexCellBoss].z) < characterInfo.speed * Time.fixedDeltaTime)
                         {
-                            if ((indexCellPlayer) / 17 == (indexCellBoss) / 17 || (indexCellPlayer + 1) / 17 == (indexCellBoss) / 17 || (indexCellPlayer - 1) / 17 == (indexCellBoss) / 17)
+                            if ((indexCellPlayer) / 17 == (indexCellBoss) / 17 || (indexCellPlayer / 17) + 1 == (indexCellBoss) / 17 || (indexCellPlayer / 17) - 1 == (indexCellBoss) / 17)
                             {
                                 indexCheck = indexCellBoss;
                                 RandomSkill();
@@ -976,7 +976,7 @@ public class BigBoss : Enemy
                     {
                         if (isUseSkill1 && enemyState.isMove)
                         {
-                            direction = (mapControl.listPositionCell[indexCellPlayer / 17] - mapControl.listPositionCell[indexCellBoss / 17]).normalized;
+                            direction = (mapControl.listPositionCell[(indexCellPlayer / 17) * 17] - mapControl.listPositionCell[(indexCellBoss / 17) * 17]).normalized;
                             StartCoroutine(Skill1(player));
                         }
                     }

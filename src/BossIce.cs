@@ -917,9 +917,8 @@ public class BossIce : Enemy
                         if (Mathf.Abs(transform.position.z - controlMap.listPositionCell[indexCellBoss].z) < characterInfo.speed * Time.fixedDeltaTime)
                         {
                             // Side strips: index / 17 is the row. The player must be further into
-                            // the map and in the boss's row; the ±1 index checks widen this across
-                            // a row edge.
-                            if ((indexCellPlayer / 17 == indexCellBoss / 17) || ((indexCellPlayer + 1) / 17 == indexCellBoss / 17) || ((indexCellPlayer - 1) / 17 == indexCellBoss / 17))
+                            // the map and in the boss's row or a neighbouring one.
+                            if ((indexCellPlayer / 17 == indexCellBoss / 17) || (indexCellPlayer / 17 + 1 == indexCellBoss / 17) || (indexCellPlayer / 17 - 1 == indexCellBoss / 17))
                             {
                                 indexCheckSkill = indexCellBoss;
 
@@ -935,7 +934,7 @@ public class BossIce : Enemy
                     {
                         if (Mathf.Abs(transform.position.z - controlMap.listPositionCell[indexCellBoss].z) < characterInfo.speed * Time.fixedDeltaTime)
                         {
-                            if ((indexCellPlayer / 17 == indexCellBoss / 17)  || ((indexCellPlayer + 1) / 17 == indexCellBoss / 17) || ((indexCellPlayer - 1) / 17 == indexCellBoss / 17))
+                            if ((indexCellPlayer / 17 == indexCellBoss / 17)  || (indexCellPlayer / 17 + 1 == indexCellBoss / 17) || (indexCellPlayer / 17 - 1 == indexCellBoss / 17))
                             {
 
                                 indexCheckSkill = indexCellBoss;
