@@ -219,8 +219,9 @@ public class BoddyLobbyController : MonoBehaviour
 
     public void SetNoteEvent()
     {
-        // Reads Count before the null check below, so a null event list fails here first.
-        Helper.ShowDebugColor(GameManager.instance.data.mEvents.Count, "number Event");
+        // Logs the event count only when the event list has been loaded.
+        if (GameManager.instance.data.mEvents != null)
+            Helper.ShowDebugColor(GameManager.instance.data.mEvents.Count, "number Event");
         Helper.ShowDebugColor(GameManager.instance.data.mEvents, "Null or not null");
         if (GameManager.instance.data.mEvents != null && GameManager.instance.data.mEvents.Count > 0)
         {
