@@ -412,6 +412,10 @@ public abstract class Bomb : CacheBehaviour
                 }
                 break;
         }
+        if (isBoss)
+        {
+            return;
+        }
         if (index == indexBoss + 2)
         {
             isBoss = true;
