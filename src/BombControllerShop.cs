@@ -104,8 +104,8 @@ public class BombControllerShop : ItemBaseControllerShop
 				}
 				for (int i = 0; i < listRecieveIDBomb.Count; i++) {
 						tempInt = listRecieveIDBomb [i];
-						if (listRecieveIDBomb [i] == index) {
-								SoundManager.instance.PlaySoundBombStyle (index);
+						if (i == index) {
+								SoundManager.instance.PlaySoundBombStyle (tempInt);
 								modelBomb [tempInt].SetActive (true);
 						} else {
 								modelBomb [tempInt].SetActive (false);
