@@ -111,20 +111,20 @@ public class BombFxControllerShop : ItemBaseControllerShop
         for (int i = 0; i < listRecieveIDBombFx.Count; i++)
         {
             tempInt = listRecieveIDBombFx[i];
-            // An entry is selected when its value equals index. The model and element are
-            // addressed by that value, not by the loop position.
-            if(listRecieveIDBombFx[i] == index)
+            // An entry is selected when its position equals index. The model is addressed by
+            // the entry value, the element by the loop position.
+            if(i == index)
             {
                 modelBombFx[tempInt].SetActive(true);
             }
             else
             {
                 modelBombFx[tempInt].SetActive(false);
-                listElementShop[tempInt].NoneClick();
+                listElementShop[i].NoneClick();
             }
         }
         SoundManager.instance.PlayFxSound("Button");
-        PlaySoundEffect(listElementShop[tempInt].info);
+        PlaySoundEffect(listElementShop[index].info);
     }
 
 	public override void SetLayoutDetails(InfoItemShop info)
