@@ -1089,6 +1089,7 @@ public class BossIce : Enemy
         effectAttack.SetActive(true);
         yield return new WaitForSeconds(0.05f);// animation o trang thai dap xung 
         MainManage.instance.cam.ShakeCamera(3, 0.03f);
+        indexCellPlayer = mapControl.GetIndexCell(player.transform.position);
         switch (areaCurent)
         {
             case 0:
@@ -1216,7 +1217,7 @@ public class BossIce : Enemy
                 {
                     if (indexCellPlayer == arrayAreaMoveLeft[i] && isUseSkill1 && enemyState.isMove)
                     {
-                        direction = (mapControl.listPositionCell[indexCellPlayer / 17] - mapControl.listPositionCell[indexCellBoss / 17]).normalized;
+                        direction = (mapControl.listPositionCell[indexCellPlayer / 17 * 17] - mapControl.listPositionCell[indexCellBoss / 17 * 17]).normalized;
                         StartCoroutine(Skill1(player, listBomb));
                         break;
                     }
@@ -1264,8 +1265,8 @@ public class BossIce : Enemy
             base.HP(hp);
         }
         MainManage.instance.campaignSceneManager.uiSceneCampain.imgHPBoss.fillAmount = characterInfo.hp / characterInfo.GetHPMax();
-        // The win path can run again if HP is called after death, because only base.HP is guarded.
-        if(characterInfo.hp <= 0)
+        // The win path runs only on the call that brings the boss down.
+        if(characterInfo.hp <= 0 && !enemyState.isDie)
         {
             MainManage.instance.campaignSceneManager.uiSceneCampain.imgHPBoss.fillAmount = 0;
             enemyState.isMove = false;

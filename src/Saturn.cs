@@ -879,7 +879,7 @@ public class Saturn : Enemy
     {
         base.HP(hp);
         MainManage.instance.campaignSceneManager.uiSceneCampain.imgHPBoss.fillAmount = characterInfo.hp / characterInfo.GetHPMax();
-        if (characterInfo.hp <= 0)
+        if (characterInfo.hp <= 0 && !enemyState.isDie)
         {
             MainManage.instance.campaignSceneManager.uiSceneCampain.imgHPBoss.fillAmount = 0;
             enemyState.isMove = false;
