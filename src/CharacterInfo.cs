@@ -414,7 +414,7 @@ public class CharacterInfo{
 		// Table speed is in hundredths and the card bonus is a percent of it: 120 with 10 gives
 		// 1.2 + 0.12 = 1.32, then capped at speedMax.
 		speed = ((float)(infoPlayer.speed_default [star]))/100f + ((float)(infoPlayer.speed_default [star])) * ((float)(powerup_speed) )/ 10000; 
-		speedMax = infoPlayer.speed_max [star]/100;
+		speedMax = infoPlayer.speed_max [star]/100f;
 		if (speed > speedMax)
 			speed = speedMax;
 		// Card bonuses can push past the table maximum; clamped below.
