@@ -198,9 +198,9 @@ public class ChestController : ItemBaseControllerShop {
 	// Show model chest normal
 	private void ShowModelChestNomal(int index){
 		int temp = 0;
-		// This converts an element position to a normal-chest position. With 2 event chests,
-		// element 3 gives 1.
-		temp = index - listIndexChestEvent.Count;
+		// This converts an element position to a normal-chest id. With 2 event chests,
+		// element 3 gives the id at position 1.
+		temp = listRecieveIDChest [index - listIndexChestEvent.Count];
 		// effectChest[2] is shared with event chests, so it is switched off first and turned back
 		// on only if temp is 2.
 		effectChest [2].SetActive (false);
@@ -221,9 +221,8 @@ public class ChestController : ItemBaseControllerShop {
 
 	// Show model chest event
 	private void ShowModelChestEvent(int index){
-		// modelChestEvent is indexed by element position, which matches the order of the active
-		// event chests.
-		modelChestEvent [index].SetActive (true);
+		// modelChestEvent is indexed by position in listInfoChestEvent, like the event icons.
+		modelChestEvent [listElementShop [index].info.index].SetActive (true);
 		effectChest [2].SetActive (true);
 		for (int i = 0; i < modelChest.Count; ++i) {
 			modelChest [i].SetActive (false);
