@@ -211,7 +211,7 @@ public class ClayControl : MiniBoss
 		int[] indexConnectNormal = mapControl.GetIndexConnectNormal(indexPlayer);
 		for (int i = 0; i < indexConnectNormal.Length; i++)
 		{
-			if (tempInt != -1)
+			if (indexConnectNormal[i] != -1)
 			{
 				return indexConnectNormal[i];
 			}
@@ -313,7 +313,7 @@ public class ClayControl : MiniBoss
 
 	private void LookAtPlayer(Vector3 posPlayer)
 	{
-		rotationPlayer = Quaternion.LookRotation(posPlayer);
+		rotationPlayer = Quaternion.LookRotation(posPlayer - transCharacter.position);
 		transCharacter.rotation = rotationPlayer;
 	}
 
