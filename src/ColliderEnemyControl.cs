@@ -24,6 +24,10 @@ public class ColliderEnemyControl : MonoBehaviour
 		if (playerOffline == null)
 		{
 			playerOffline = MainManage.instance.player;
+			if (playerOffline == null)
+			{
+				return;
+			}
 		}
 		if (enemyBehavior.enemyState.isDie)
 		{
