@@ -120,17 +120,17 @@ public class FxControllerFire : MonoBehaviour
             {
                 if (!dataTimeState[stateCurrent].isUP)
                 {
-                    // A key is only checked before its step, so it can end slightly below 0.
-                    if (listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[i]] > 0)
+                    // A key is only checked before its step, so it can end slightly below its target.
+                    if (listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[i]] > dataTimeState[stateCurrent].valueAlphaChange[i])
                     {
                         listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[i]] -= deltalAlpha[i] * Time.deltaTime;
                     }else
                     {
-                        // The stage ends only when every listed key is below 0.01.
+                        // The stage ends only when every listed key is less than 0.01 above its target.
                         counttemp = 0;
                         for (int j = 0; j < numberKeyChangeSucess; j++)
                         {
-                            if (listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[j]] < 0.01f)
+                            if (listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[j]] < dataTimeState[stateCurrent].valueAlphaChange[j] + 0.01f)
                             {
                                 counttemp += 1;
                             }
@@ -139,6 +139,7 @@ public class FxControllerFire : MonoBehaviour
                         if (counttemp == numberKeyChangeSucess)
                         {
                             StopState();
+                            break;
                         }
                     }
                 }else
@@ -152,7 +153,7 @@ public class FxControllerFire : MonoBehaviour
                         counttemp = 0;
                         for (int j = 0; j < numberKeyChangeSucess; j++)
                         {
-                            if (listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[j]] > dataTimeState[stateCurrent].valueAlphaChange[i])
+                            if (listAlphaKey[dataTimeState[stateCurrent].changeKeyOrderAlpha[j]] >= dataTimeState[stateCurrent].valueAlphaChange[j])
                             {
                                 counttemp += 1;
                             }
@@ -161,6 +162,7 @@ public class FxControllerFire : MonoBehaviour
                         if (counttemp == numberKeyChangeSucess)
                         {
                             StopState();
+                            break;
                         }
                     }
                 }
