@@ -108,7 +108,7 @@ public class ConvertRewardHelper
 				{
 					ShopChest st_peth = (ShopChest)base_peth;
 					// Chest icons are looked up by the index that ConvertId gives, not by the raw
-					// product id; the three-argument overload below passes the raw id.
+					// product id.
 					cardReward.iconCard.sprite = GameManager.instance.data.GetIconChest (ConvertId.IndexChest (base_peth._id));
 					cardReward.txtNameCard.text = Localization.Get (st_peth.name);
 					cardReward.txtQuantityCard.text = "x" + reward.quantity;
@@ -331,9 +331,9 @@ public class ConvertRewardHelper
 			case 1:
 			{
 				ShopChest st_peth = (ShopChest)base_peth;
-				// Passes the raw product id to the icon lookups for chests and chest events, where
-				// the other overloads convert it with ConvertId first.
-				iconCard.sprite = GameManager.instance.data.GetIconChest (base_peth._id);
+				// Converts the product id with ConvertId before the icon lookups for chests and
+				// chest events, as the other overloads do.
+				iconCard.sprite = GameManager.instance.data.GetIconChest (ConvertId.IndexChest (base_peth._id));
 				if(txtName != null) {
 					txtName.text = Localization.Get (st_peth.name);
 				}
@@ -343,7 +343,7 @@ public class ConvertRewardHelper
 			case 14:
 			{
 				ShopChestEvent st_peth = (ShopChestEvent)base_peth;
-				iconCard.sprite = GameManager.instance.data.GetIconChestEvent (base_peth._id);
+				iconCard.sprite = GameManager.instance.data.GetIconChestEvent (ConvertId.IndexChestEvent (base_peth._id));
 				if(txtName != null) {
 					txtName.text = Localization.Get (st_peth.name);
 				}
