@@ -83,7 +83,7 @@ public class CrollViewController : MonoBehaviour {
 		if (nextRow >= 0) {
 			positionMin = nextRow * (detalDistance) + detalHeigh + heighDefault;
 		}else{
-			positionMin = 0;
+			positionMin = heighDefault;
 		}
 	}
 
