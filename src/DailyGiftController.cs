@@ -136,15 +136,15 @@ public class DailyGiftController : MonoBehaviour {
 			int amountCoin = 0;
 			int amountDiamond = 0;
 			float delayShow = 0;
-			// uiRewards is indexed by the server reward index, so the server list must match the
-			// shown day's rewards in count and order.
+			// uiRewards is indexed by the server reward index when the shown day lists that reward;
+			// otherwise the effect starts from the receive button.
 			for (int i = 0; i < dailyGiftInbound.rewards.Count; i++) {
 				switch (dailyGiftInbound.rewards [i].type) {
 				case TypeReward.COIN:
 					{
 						amountCoin += dailyGiftInbound.rewards [i].quantity;
 						// When several coin rewards exist, the effect starts from the last one.
-						positionCoin = uiRewards[i].transform.position;
+						positionCoin = i < uiRewards.Count ? uiRewards[i].transform.position : btReceive.transform.position;
 						// Any coin or diamond delays the reward window by 3 seconds so the gain
 						// effect plays first.
 						delayShow = 3f;
@@ -153,7 +153,7 @@ public class DailyGiftController : MonoBehaviour {
 				case TypeReward.DIAMOND:
 					{
 						amountDiamond += dailyGiftInbound.rewards [i].quantity;
-						positionDiamond = uiRewards[i].transform.position;
+						positionDiamond = i < uiRewards.Count ? uiRewards[i].transform.position : btReceive.transform.position;
 						delayShow = 3f;
 					}
 					break;
