@@ -412,7 +412,7 @@ public class DataInventory : MonoBehaviour
             // slot stores -1.
             if (IsOneAttribute(tempInt))
             {
-                listDataItemInventory[tempInt].attribute = GameManager.instance.data.listInfoItemShop[dataShopTemp.listInfoDataItem[tempInt].id].value1;
+                listDataItemInventory[tempInt].attribute = GameManager.instance.data.listInfoItemShop[dataShopTemp.listInfoDataItem[i].id].value1;
             }
             else
             {
@@ -722,7 +722,7 @@ public class DataInventory : MonoBehaviour
                 case TypeProductShop.TYPE_IMAGE_CHEST:
                     {
                         tempInt = hashMapChest[reward.id];
-                        listInfoDataChestInventory[tempInt].quantity = reward.quantity;
+                        listInfoDataChestInventory[tempInt].quantity += reward.quantity;
                         break;
                     }
             }
