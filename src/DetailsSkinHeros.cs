@@ -79,6 +79,7 @@ public class DetailsSkinHeros : MonoBehaviour {
 			}
 		} else {
 			objRequiteLevel.SetActive(false);
+			bgBtBuy.sprite = btOnable;
 		}
     }
 	#endregion
