@@ -295,9 +295,9 @@ public class ElementItemInventory : MonoBehaviour
 		
 		}
 		//star
-		for (int i=0; i < star; i++)
+		for (int i=0; i < listStar.Count; i++)
 		{
-			listStar[i].sprite = iconStarEnable;
+			listStar[i].sprite = i < star ? iconStarEnable : iconStarDisAble;
 		}
 		SetLayoutUpgrades(data);
 	}
