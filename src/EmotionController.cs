@@ -96,10 +96,10 @@ public class EmotionController : MonoBehaviour
     }
     IEnumerator IEInvisiableMotionDie(float inputTime) {
         yield return new WaitForSeconds(inputTime);
-        // The object is stored first and then reactivated, so it sits in the pool while still
+        // The object is hidden first and then stored, so it never sits in the pool while still
         // visible.
+        gameObj.SetActive(false);
         MainManage.instance.poolManager.motionDie.Store(gameObj);
-        gameObj.SetActive(true);
     }
     #endregion
 }
