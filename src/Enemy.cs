@@ -213,7 +213,7 @@ public class Enemy : AbstractCharacterBehavior
 
     protected virtual bool IsIndexCurrentDanger(int index, MapControl mapControl)
     {
-        if (mapControl.listNoteMap[index].value == (int)MapValues.BeingBlowUp || mapControl.listNoteMap[indexCell].value == (int)MapValues.DangerousWay)
+        if (mapControl.listNoteMap[index].value == (int)MapValues.BeingBlowUp || mapControl.listNoteMap[index].value == (int)MapValues.DangerousWay)
         {
             return true;
         }

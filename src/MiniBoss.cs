@@ -365,7 +365,7 @@ public class MiniBoss : MonsterMove
 
     protected override bool IsIndexCurrentDanger(int index, MapControl mapControl)
     {
-        if (mapControl.mapMiniBoss[index].value == (int)MapValues.BeingBlowUp || mapControl.mapMiniBoss[indexCell].value == (int)MapValues.DangerousWay)
+        if (mapControl.mapMiniBoss[index].value == (int)MapValues.BeingBlowUp || mapControl.mapMiniBoss[index].value == (int)MapValues.DangerousWay)
         {
             return true;
         }
