@@ -50,6 +50,7 @@ public class EventClickButtonComplete : MonoBehaviour {
 		if (GameManager.instance.levelCamp > 38) {
 			DialogBehaviour.Instance.ShowDialog ("System", "Next level coming soon!");
 		} else {
+			Time.timeScale = 1;
 			// Increment before fetching so the campaign data requested is for the next level.
 			GameManager.instance.levelCamp++;
 			GameManager.instance.GetDataCampaign ();

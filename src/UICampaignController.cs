@@ -332,6 +332,7 @@ public class UICampaignController : MonoBehaviour
         // Only increments while below 39, so at 39 this does nothing.
         if(GameManager.instance.levelCamp < 39)
         {
+            Time.timeScale = 1f;
             GameManager.instance.levelCamp++;
             GameManager.instance.GetDataCampaign();
         }
