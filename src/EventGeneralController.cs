@@ -1002,6 +1002,11 @@ public class EventGeneralController : MonoBehaviour
         foreach (var item in dicBombInMap)
         {
             item.Value.m_gameObj.SetActive(false);
+            if (item.Value.typeBomb == TYPE_BOMB_SERVER.TIMER && item.Value.idPlayerPlaceBomb == onlineScene.idMine)
+            {
+                MainManage.instance.uiIngame.btPlaceBomb.gameObject.SetActive(true);
+                MainManage.instance.uiIngame.btActiveBombTimer.gameObject.SetActive(false);
+            }
             item.Value.DesSpawn();
             UpdateMap(item.Value.indexCell, 0);
         }
