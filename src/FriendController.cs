@@ -270,8 +270,7 @@ public class FriendController : MonoBehaviour
     }
 
     /// <summary>
-    /// Free ids are matched against the friend list, but busy ids are matched against the invite
-    /// list.
+    /// Free ids and busy ids are both matched against the friend list.
     /// </summary>
     public void ShowListFreeOnlineFriend (FriendIngameOnline listFreeOnline)
     {
@@ -289,11 +288,11 @@ public class FriendController : MonoBehaviour
         // Busy ids are checked after free ids, so an id sent in both lists ends up shown as busy.
         for (int i = 0; i < listFreeOnline.friendIdBusy.Count; i++)
         {
-            for (int j = 0; j < listInvite.Count; j++)
+            for (int j = 0; j < listFriend.Count; j++)
             {
-                if (listFreeOnline.friendIdBusy[i] == listInvite[j].playerId)
+                if (listFreeOnline.friendIdBusy[i] == listFriend[j].playerId)
                 {
-                    listInvite[j].SetBusyOnline ();
+                    listFriend[j].SetBusyOnline ();
                 }
             }
         }
@@ -356,6 +355,10 @@ public class FriendController : MonoBehaviour
 
             case TypeFriendUI.INVITE:
             contentInvite.SetActive (true);
+            for (int i = 0; i < listInviteFacebook.Count; i++)
+            {
+                listInviteFacebook[i].gameObject.SetActive (false);
+            }
             for (int i = 0; i < friendData.listFriend.Count; i++)
             {
                 for (int j = 0; j < GameManager.instance.data.fbUsers.Count; j++)
