@@ -7,7 +7,7 @@ using System;
 public class GPGTest : MonoBehaviour
 {
     public Text point;
-    private PlayerData playerData;
+    private PlayerData playerData = new PlayerData();
 
     // Use this for initialization
     void Start()
@@ -34,7 +34,7 @@ public class GPGTest : MonoBehaviour
     }
 
     /// <summary>
-    /// playerData is set only by the load callback in Start.
+    /// playerData starts fresh and is replaced by the load callback in Start.
     /// </summary>
     public void AddScore()
     {
