@@ -24,8 +24,11 @@ public class IronMineController : PlayerMineController
         this.publicController.listMatSkill[1] = this.publicController.listPrefabMatSkill[1];
         this.publicController.skinnedMessPlayer.materials = this.publicController.listMatSkill;
         // The original range is saved first so DisableSkillIE can restore it; a second cast before
-        // expiry would save the boosted range instead.
-        this.rangeBombExplosionTemp = this.characterInfo.rangeBombExplosion;
+        // expiry keeps the range saved by the first cast.
+        if (this.rangeBombExplosionTemp == 0)
+        {
+            this.rangeBombExplosionTemp = this.characterInfo.rangeBombExplosion;
+        }
         this.characterInfo.rangeBombExplosion = GameManager.instance.data.infoIronMan.skill.attackRange;
         // speedUp is a percentage: 50 with base speed 4 gives 1.5 * 4 = 6, then clamped to
         // GetSpeedMax().
