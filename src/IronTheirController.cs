@@ -27,15 +27,17 @@ public class IronTheirController:PlayerThierController
 		publicController.skinnedMessPlayer.materials = publicController.listMatSkill;
 		// The normal range is saved first so DisableSkillIE can restore it; saving after the
 		// overwrite would keep the skill range.
-		rangeBombExplosionTemp=this.characterInfo.rangeBombExplosion;
+		if (rangeBombExplosionTemp == 0) {
+			rangeBombExplosionTemp=this.characterInfo.rangeBombExplosion;
+		}
 		this.characterInfo.rangeBombExplosion = GameManager.instance.data.infoIronMan.skill.attackRange;
 		this.characterInfo.speedForSkill = ((GameManager.instance.data.infoIronMan.skill.speedUp/100)+1)*this.characterInfo.speed;
 		if (this.characterInfo.speedForSkill > this.characterInfo.GetSpeedMax ()) {
 			this.characterInfo.speedForSkill = this.characterInfo.GetSpeedMax ();
 		}
 
-		// A recast cancels the old timer; the saved range is then the skill range, so the restore
-		// keeps the skill value.
+		// A recast cancels the old timer; the saved normal range is kept, so the restore
+		// returns the normal value.
 		if (this.skillCountDownIE != null) {
 			this.StopCoroutine (this.skillCountDownIE);
 		}
