@@ -135,11 +135,11 @@ public class ItemControllerShop : ItemBaseControllerShop {
 		for (int i = 0; i < listElementShop.Count; ++i) {
 			tempInt = listRecieveIDItem [i];
 			// listObjItem is indexed by item id, so it needs an entry for every received id.
-			if(listRecieveIDItem [i] == index){
+			if(i == index){
 				SceneUIController.instance.dataModelItem.listObjItem [tempInt].SetActive (true);
 			}else{
 				SceneUIController.instance.dataModelItem.listObjItem [tempInt].SetActive (false);
-				listElementShop [tempInt].NoneClick ();
+				listElementShop [i].NoneClick ();
 			}
 		}
 	}
