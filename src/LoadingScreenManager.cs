@@ -32,11 +32,13 @@ public class LoadingScreenManager : MonoBehaviour {
 
 			loadingText.text = "Loading progress: " + (progress * 100) + "%";
 
-			// Exact float comparison with 0.9; activation is never allowed here, so isDone stays
-			// false.
-			if(ao.progress == 0.9f)
+			// Comparison with 0.9; activation is allowed on a key press, after which isDone
+			// becomes true.
+			if(ao.progress >= 0.9f)
 			{
 				loadingText.text = "Press a key to start";
+				if (Input.anyKeyDown)
+					ao.allowSceneActivation = true;
 			}
 
 			yield return null;

@@ -222,6 +222,8 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
+		public static bool anyKeyDown => down.Count > 0 || Array.IndexOf(mouseDown, true) >= 0;
+
 		public static bool GetMouseButton(int button) => mouseHeld[button];
 
 		public static bool GetMouseButtonDown(int button) => mouseDown[button];
