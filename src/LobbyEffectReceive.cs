@@ -30,6 +30,7 @@ public class LobbyEffectReceive : MonoBehaviour {
     }
 
     IEnumerator WaitToShowItem(Vector3 pos) {
+        int count = this.count;
         while (true) {
             // Counts down before indexing, so index 5 is never read and the loop ends after
             // gItems[0].
