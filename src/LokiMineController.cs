@@ -17,9 +17,9 @@ public class LokiMineController : PlayerMineController
         if (this.timeWaitCountdowm == null)
         {
             this.timeWaitAnimation = new WaitForSeconds(this.characterInfo.castSkill);
-            // The gate lasts gateTime in total, so the wait after ProcessSkill is gateTime minus
-            // cast time; e.g. gateTime 5 s and cast 1 s gives 4 s.
-            this.timeWaitCountdowm = new WaitForSeconds(GameManager.instance.data.infoLoki.skill.gateTime - this.characterInfo.castSkill);
+            // The gate lasts gateTime in total, counted from the cast, where ProcessSkill starts
+            // the countdown; e.g. gateTime 5 s gives 5 s.
+            this.timeWaitCountdowm = new WaitForSeconds(GameManager.instance.data.infoLoki.skill.gateTime);
             // The fx object is created only once, inside the same null check as the wait objects,
             // so it is reused across casts.
             this.fxSkillLoki = UnityEngine.Object.Instantiate<GameObject>(this.dataSkillLoki.PerfabFXSkill).GetComponent<FXSkillLoki>();
@@ -44,9 +44,6 @@ public class LokiMineController : PlayerMineController
 
     protected override void ProcessSkill(WaitForSeconds waitSkill)
     {
-        // AnimationSkill runs here too, so with isShowAni true the animation is triggered twice
-        // per cast.
-        this.AnimationSkill();
         this.fxSkillLoki.transform.position = this.mapControl.listPositionCell[this.indexCellPlayer];
         this.fxSkillLoki.StartSKill();
         if (this.skillCountDownIE != null)

@@ -13,9 +13,9 @@ public class LokiTheirController : PlayerThierController
         if (timeWaitCountdowmSkill == null)
         {
             this.timeWaitAnimation = new WaitForSeconds(characterInfo.castSkill);
-            // The portal stays up for gateTime counted from the cast, so the animation time comes
-            // off first. For example, gateTime 5 and castSkill 1 give a 4 second wait.
-            this.timeWaitCountdowmSkill = new WaitForSeconds(GameManager.instance.data.infoLoki.skill.gateTime - characterInfo.castSkill);
+            // The portal stays up for gateTime counted from the cast, and the countdown starts at
+            // the cast itself. For example, gateTime 5 gives a 5 second wait.
+            this.timeWaitCountdowmSkill = new WaitForSeconds(GameManager.instance.data.infoLoki.skill.gateTime);
             fxSkillLoki = Instantiate(dataSkillLoki.PerfabFXSkill).GetComponent<FXSkillLoki>();
             fxSkillLoki.InitFX();
         }
@@ -35,7 +35,6 @@ public class LokiTheirController : PlayerThierController
     }
     protected override void ProcessSkill(WaitForSeconds waitSkill)
     {
-        AnimationSkill();
         // The portal is placed at the centre of the hero's current cell, not at its exact
         // position.
         fxSkillLoki.transform.position = mapControl.listPositionCell[indexCellPlayer];
