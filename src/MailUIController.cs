@@ -134,11 +134,30 @@ public class MailUIController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Deleting opened mails is handled the same way as deleting the selected mail.
+    /// Deleting opened mails removes every row whose mail the server deleted, then selects the first
+    /// remaining mail.
     /// </summary>
     public void CallbackDeleteOpenedMails(byte status)
     {
-        CallbackDeleteMail(status);
+        if (status == 0) {
+            gArrowSelect.transform.parent = transform.parent;
+            gArrowSelect.SetActive(false);
+            gDetailContent.SetActive(false);
+            gRewardContent.SetActive(false);
+            ClearAllReward();
+
+            for (int i = uiMails.Count - 1; i >= 0; i--) {
+                if (!mails.Contains(uiMails[i].mail)) {
+                    Destroy(uiMails[i].gameObject);
+                    uiMails.RemoveAt(i);
+                }
+            }
+            uiMailSelected = null;
+
+            if (uiMails.Count > 0) {
+                SelectMail(uiMails[0]);
+            }
+        }
     }
 
     public void Init() {
