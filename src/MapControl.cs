@@ -498,7 +498,7 @@ public class MapControl : MonoBehaviour
 			{
 				tempArrayIndexConnectNormal[2] = indexCell - num;
 			}
-			if (indexCell - num - 1 > 0)
+			if (indexCell - num - 1 >= 0)
 			{
 				tempArrayIndexConnectNormal[3] = indexCell - num - 1;
 			}
