@@ -312,7 +312,7 @@ public class MonsterPlaceBomb : MonsterMove
                 isPlacebomb = true;
             }
         }
-        if (!isPlacebomb && isMapDefence)
+        if (!isPlacebomb && isMapDefence && isAttackTower)
         {
             for (int i = 0; i < listIndexAttackTower.Count; i++)
             {
