@@ -27,7 +27,11 @@ public class NoticeController : MonoBehaviour
 
         gameObj.SetActive(true);
         txtNoice.text = str;
-        // The previous hide coroutine is not stopped, so it can hide a newer notice early.
+        // The previous hide coroutine is stopped, so a newer notice keeps its full second.
+        if (this.iEPopUpNoice != null)
+        {
+            StopCoroutine(iEPopUpNoice);
+        }
         this.iEPopUpNoice = this.HidePopup();
         StartCoroutine(iEPopUpNoice);
     }
