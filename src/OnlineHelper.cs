@@ -178,7 +178,6 @@ public class OnlineHelper
                 info.typeFX = typeFx;
                 info.indexExplosive = cell + 1;
                 listGoal.Add(info);
-                listGoal.Add(info);
             }
         }
         // Each kept row cell spreads up and down, giving a square up to 2*size+1 wide; size 1
@@ -197,7 +196,6 @@ public class OnlineHelper
                     info.typeFX = typeFx;
                     info.indexExplosive = cell - mapControl.columns;
                     listGoal.Add(info);
-                    listGoal.Add(info);
                 }
             }
             for (int j = 0; j < size; j++)
@@ -211,7 +209,6 @@ public class OnlineHelper
                     InfoFx info = new InfoFx();
                     info.typeFX = typeFx;
                     info.indexExplosive = cell + mapControl.columns;
-                    listGoal.Add(info);
                     listGoal.Add(info);
                 }
             }
