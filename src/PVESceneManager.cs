@@ -211,7 +211,7 @@ public class PVESceneManager : MonoBehaviour
                 break;         
             case TypeHeroServer.HUMAN_TORCH:
                 playerObj = Instantiate(dataIngame.LoadPlayerHulkHummanTouch(idModel), mapController.listPositionCell[infoPlayerPVE.position], Quaternion.identity);
-                playerController = playerObj.AddComponent<HulkPVEController>();
+                playerController = playerObj.AddComponent<FirePVEController>();
                 playerMove = playerObj.AddComponent<PlayerPVEMove>();
                 break;
             case TypeHeroServer.IRON_MAN:

@@ -625,8 +625,7 @@ public class SceneCampaignManager1 : MonoBehaviour
                 break;
             case TypeHeroServer.HUMAN_TORCH:
                 prefabPlayer = Instantiate(dataCampaign.LoadPlayerHulkHummanTouch(ID), controlMap.listPositionCell[infoPlayerPVE.position], Quaternion.identity);
-                // The Human Torch uses the Hulk PVE controller.
-                player = prefabPlayer.AddComponent<HulkPVEController>();
+                player = prefabPlayer.AddComponent<FirePVEController>();
                 playerMove = prefabPlayer.AddComponent<PlayerPVEMove>();
                 break;
             case TypeHeroServer.IRON_MAN:
