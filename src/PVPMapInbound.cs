@@ -12,8 +12,8 @@ public class PVPCurrentDataInbound : Inbound
     public int height;
     public int[] map;
     /// <summary>
-    /// These lists are created with the instance, so reusing an instance appends a second snapshot
-    /// to the first.
+    /// These lists are created with the instance and replaced on each read, so a reused instance
+    /// holds only the latest snapshot.
     /// </summary>
     public List<ItemGames> listItemGames = new List<ItemGames>();
     public int timeCurrent;
@@ -23,6 +23,10 @@ public class PVPCurrentDataInbound : Inbound
 
     public void Deserialize(ByteBuf buffer)
     {
+        listItemGames = new List<ItemGames>();
+        listPlayer = new List<CurrentPlayer>();
+        listBomb = new List<CurrentBomb>();
+        listTrap = new List<CurrentTrap>();
         width = buffer.GetByte();
         height = buffer.GetByte();
         int dim = width * height;
