@@ -166,6 +166,7 @@ public class PVPProtocol : AbstractHandler
 			return;
 		}
 		GameManager.instance.data.profile.AddExp( pvp.exp );
+		int mmrBefore = GameManager.instance.data.profile.mmr;
 		GameManager.instance.data.profile.AddMmr( pvp.mmr );
 		GameManager.instance.data.profile.AddCoin( pvp.coin );
 		GameManager.instance.data.profile.UpdateStatistic( 5, 1 );
@@ -173,10 +174,10 @@ public class PVPProtocol : AbstractHandler
 		GameManager.instance.data.profile.UpdateStatistic( 27, pvp.kill );
 		GameManager.instance.data.profile.UpdateStatistic( 42, pvp.numOfRival );
 		// Clamped after AddMmr has already run, so only the displayed loss is capped at the
-		// player's current rank. Example: mmr 10 and pvp.mmr -25 shows -10.
-		if ( GameManager.instance.data.profile.mmr < -pvp.mmr )
+		// player's rank before the match. Example: mmr 10 and pvp.mmr -25 shows -10.
+		if ( mmrBefore < -pvp.mmr )
 		{
-			pvp.mmr = -GameManager.instance.data.profile.mmr;
+			pvp.mmr = -mmrBefore;
 		}
 		DialogBehaviour.Instance.ShowDialog( "System", "You abandoned the match.\n" + pvp.mmr + " Rank", delegate
 		{
