@@ -500,7 +500,7 @@ public class PoolController : MonoBehaviour
     public void InitPVE()
     {
         // Slots run 0 for the default effect, then the owned hero effect, then the first player's
-        // effect when it is not 0. This gives one to three effect pools.
+        // effect when it is not 0 and has no slot yet. This gives one to three effect pools.
         int Length = 1;
         hashBombFx = new Dictionary<int, int>();
         hashBombFx.Add(0, 0);
@@ -511,7 +511,7 @@ public class PoolController : MonoBehaviour
             hashBombFx.Add(GameManager.instance.idFXbombHero, Length);
             Length++;
         }
-        if (GameManager.instance.infoPVE.listPlayer[0].bombfxID != 0)
+        if (GameManager.instance.infoPVE.listPlayer[0].bombfxID != 0 && !hashBombFx.ContainsKey(GameManager.instance.infoPVE.listPlayer[0].bombfxID))
         {
             hashBombFx.Add(GameManager.instance.infoPVE.listPlayer[0].bombfxID, Length);
             Length++;
