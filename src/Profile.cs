@@ -97,7 +97,7 @@ public class Profile
                 break;
             case 16:
                 //hero choice
-                GooglePlayGameController.Instance.IncrementAchievement("ACHIEVEMENT_ID_CHAMPION", value);
+                GooglePlayGameController.Instance.IncrementAchievement("ACHIEVEMENT_ID_HERO_CHOICE", value);
                 break;
             case 17:
                  //mastery hero
