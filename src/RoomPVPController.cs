@@ -137,6 +137,7 @@ public class RoomPVPController : MonoBehaviour {
 		// StopAllCoroutines stops every timer on this object, the invite countdown, the refresh
 		// cooldown and any room or matching timer, not only the invite one.
 		StopAllCoroutines ();
+		if (!isRefresh) StartCoroutine (IERefresh ());
 		PutGAJoinRoomFriends();
 	}
 
@@ -147,11 +148,13 @@ public class RoomPVPController : MonoBehaviour {
 		data.isAccept = false;
 
 		StopAllCoroutines ();
+		if (!isRefresh) StartCoroutine (IERefresh ());
 		GameManager.instance.gameConnector.friendRoomProtocol.ClickReplyFriendInvitation (data);
 	}
 
     public void CloseActiveTime () {
 		StopAllCoroutines ();
+		if (!isRefresh) StartCoroutine (IERefresh ());
 	}
 
 	public void ClickInviteMoreFriend (FriendInviteMoreOutbound dataOutbound) {
@@ -203,8 +206,7 @@ public class RoomPVPController : MonoBehaviour {
 
 	public IEnumerator IERefresh () {
 		// isRefresh stays false for ten seconds so repeated taps cannot send new friend-list
-		// requests. If StopAllCoroutines runs during this wait, isRefresh stays false and refresh
-		// stays blocked.
+		// requests. If StopAllCoroutines runs during this wait, the cooldown is started again.
 		isRefresh = false;
 		yield return new WaitForSeconds (10);
 		isRefresh = true;
@@ -274,29 +276,28 @@ public class RoomPVPController : MonoBehaviour {
 	}
 
 	IEnumerator WaitMatching () {
-		yield return timeCounter;
-		timeMatching++;
-		// Elapsed seconds become mm:ss, e.g. timeMatching 75 gives minute 1, second 15 and shows
-		// "01:15". Past 99 minutes the minute part simply grows wider.
-		minuteTime = (int) (timeMatching / 60);
-		secondTime = (int) (timeMatching % 60);
-		if (minuteTime < 10) {
-			if (secondTime < 10) {
-				txtTimeMatching.text = string.Format ("0{0}:0{1}", minuteTime, secondTime);
+		// Each tick loops within this coroutine, so StopCoroutine(waitMatching) stops the timer.
+		while (true) {
+			yield return timeCounter;
+			timeMatching++;
+			// Elapsed seconds become mm:ss, e.g. timeMatching 75 gives minute 1, second 15 and shows
+			// "01:15". Past 99 minutes the minute part simply grows wider.
+			minuteTime = (int) (timeMatching / 60);
+			secondTime = (int) (timeMatching % 60);
+			if (minuteTime < 10) {
+				if (secondTime < 10) {
+					txtTimeMatching.text = string.Format ("0{0}:0{1}", minuteTime, secondTime);
+				} else {
+					txtTimeMatching.text = string.Format ("0{0}:{1}", minuteTime, secondTime);
+				}
 			} else {
-				txtTimeMatching.text = string.Format ("0{0}:{1}", minuteTime, secondTime);
-			}
-		} else {
-			if (secondTime < 10) {
-				txtTimeMatching.text = string.Format ("{0}:0{1}", minuteTime, secondTime);
-			} else {
-				txtTimeMatching.text = string.Format ("{0}:{1}", minuteTime, secondTime);
+				if (secondTime < 10) {
+					txtTimeMatching.text = string.Format ("{0}:0{1}", minuteTime, secondTime);
+				} else {
+					txtTimeMatching.text = string.Format ("{0}:{1}", minuteTime, secondTime);
+				}
 			}
 		}
-		// Each tick starts a fresh WaitMatching through StartCoroutine instead of looping, so the
-		// handle in waitMatching only covers the first tick. StopCoroutine(waitMatching) therefore
-		// cannot stop the timer after one second; only StopAllCoroutines ends it.
-		StartCoroutine (WaitMatching ());
 	}
 
 	IEnumerator WaitFriendRoom () {
@@ -337,6 +338,7 @@ public class RoomPVPController : MonoBehaviour {
 		// Stops every coroutine here, the matching timer included, before telling the server the
 		// player left.
 		StopAllCoroutines ();
+		if (!isRefresh) StartCoroutine (IERefresh ());
 		GameManager.instance.gameConnector.roomPVPProtocol.ClickLeaveRoom ();
     }
 
