@@ -127,21 +127,12 @@ public class Saturn : Enemy
     }
 
     /// <summary>
-    /// True when the index difference lies strictly between -row and row. Example: 21 and 30 differ
-    /// by -9, so the result is true.
+    /// True when both indices lie in the same row of col cells. Example: 21 and 30 are both in
+    /// row 1, so the result is true.
     /// </summary>
     private bool CheckPositionHorizontal(int posBoss, int posPlayer, int col, int row)
     {
-        int tmp = posBoss - posPlayer;
-
-        if (tmp > 0)
-        {
-            if (tmp < row)
-            {
-                return true;
-            }
-        }
-        else if (tmp > -row)
+        if (posBoss / col == posPlayer / col)
         {
             return true;
         }
@@ -344,10 +335,10 @@ public class Saturn : Enemy
             }
             else
             {
-                // Side edges use the same rule as CheckPositionHorizontal: an index difference
-                // below row.
-                tmp = Mathf.Abs(arrayCellMove[i] - controlMap.GetIndexCellBoss(player.transform.position));
-                if (tmp < row)
+                // Side edges use the same rule as CheckPositionHorizontal: both cells in the same
+                // row.
+                tmp = arrayCellMove[i] / col - controlMap.GetIndexCellBoss(player.transform.position) / col;
+                if (tmp == 0)
                 {
                     target = arrayCellMove[i];
                     tmpIsColisinion = true;
