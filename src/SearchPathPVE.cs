@@ -370,7 +370,7 @@ public class SearchPathPVE
 		reachable.Remove(nodeTemp1);
 		explored.Add(nodeTemp1);
 		for (int i = 0; i < nodeTemp1.adjacent.Count; i++) {
-			AddAdjacentNormal (nodeTemp1, nodeTemp1.adjacent [i]);
+			AddAdjcentThroughWall (nodeTemp1, nodeTemp1.adjacent [i]);
 		}
 	}
 	// ---------------------END THROWGHT WALL-------------------------------------------------//
