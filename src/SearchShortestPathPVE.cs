@@ -337,14 +337,15 @@ public class SearchShortestPathPVE
 
     /// <summary>
     /// Breadth-first: RemoveAt(0) treats reachable as a queue. The result is the explored list
-    /// itself, so the next search that clears explored also empties it. The graph nodes are not
-    /// reset here.
+    /// itself, so the next search that clears explored also empties it. Only the start node's cost
+    /// is reset here.
     /// </summary>
     public List<Node> GetListNeighboor(MapControl mapController, int index, int ranger)
     {
         this.reachable.Clear();
         this.explored.Clear();
         this.reachable.Add(this.graph.nodes[index]);
+        this.graph.nodes[index].cost = 0;
         while (this.reachable.Count > 0)
         {
             this.tempNode = this.reachable[0];
@@ -361,6 +362,8 @@ public class SearchShortestPathPVE
     public void StartPathItemMin(MapControl InputMapController, int index, int inputRanger, ParameterAISearch inputPara)
     {
         this.reachable.Add(this.graph.nodes[index]);
+        this.graph.nodes[index].cost = 0;
+        this.graph.nodes[index].previous = null;
         this.mapController = InputMapController;
         this.rangerAdjacent = inputRanger;
         this.parameterAiSearch = inputPara;
