@@ -251,7 +251,7 @@ public class SkinCardControllerInventory : CardInventoryController
                 listModelSkinFire[i + 1].SetActive(true);
                 if (isLock)
                 {
-                    SceneUIController.instance.dataModelHero.SetGrayHero(59, listElementCard[index].infoItemInventory.id);
+                    SceneUIController.instance.dataModelHero.SetGrayHero(59, listElementCard[tempSelectdata.index].infoItemInventory.id);
                 }
 
                 CheckGA(IDTypeHero.ID_FIRE, index);
@@ -274,7 +274,7 @@ public class SkinCardControllerInventory : CardInventoryController
                 listModelSkinIron[i+1].SetActive(true);
                 if (isLock)
                 {
-                    SceneUIController.instance.dataModelHero.SetGrayHero(61, listElementCard[index].infoItemInventory.id);
+                    SceneUIController.instance.dataModelHero.SetGrayHero(61, listElementCard[tempSelectdata.index].infoItemInventory.id);
                 }
                 CheckGA(IDTypeHero.ID_IRON, index);
                 // Viewing an iron skin also plays a sound.
@@ -296,7 +296,7 @@ public class SkinCardControllerInventory : CardInventoryController
                 listModelSkinHulk[i + 1].SetActive(true);
                 if (isLock)
                 {
-                    SceneUIController.instance.dataModelHero.SetGrayHero(63, listElementCard[index].infoItemInventory.id);
+                    SceneUIController.instance.dataModelHero.SetGrayHero(63, listElementCard[tempSelectdata.index].infoItemInventory.id);
                 }
                 CheckGA(IDTypeHero.ID_HULK, index);
             }
@@ -316,7 +316,7 @@ public class SkinCardControllerInventory : CardInventoryController
                 listModelSkinWolf[i + 1].SetActive(true);
                 if (isLock)
                 {
-                    SceneUIController.instance.dataModelHero.SetGrayHero(60, listElementCard[index].infoItemInventory.id);
+                    SceneUIController.instance.dataModelHero.SetGrayHero(60, listElementCard[tempSelectdata.index].infoItemInventory.id);
                 }
                 CheckGA(IDTypeHero.ID_WOLFMAN, index);
             }
