@@ -87,15 +87,15 @@ public class SpiderMineController : PlayerMineController
             // wait time finish animation
             timeWaitAnimation = new WaitForSeconds(characterInfo.castSkill + 1);
 
-            // deltaDis is fixed from the frame time at the first Start and reused every Update, so
-            // trap speed per second follows the frame rate. At speed 5 and 0.02 s frames each step
-            // is 0.1 units, but at 0.04 s frames the trap still moves 0.1 units per frame.
+            // deltaDis is set here from the current frame time and recomputed every Update, so
+            // trap speed per second follows speedSkill.
             deltaDis = speedSkill * Time.deltaTime;
         }
     }
 
     protected void Update()
     {
+        deltaDis = speedSkill * Time.deltaTime;
         MoveSkill();
     }
 
