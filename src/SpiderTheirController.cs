@@ -66,14 +66,15 @@ public class SpiderTheirController : PlayerThierController
         {
             this.timeWaitCountdowmSkill = new WaitForSeconds(GameManager.instance.data.infoSpiderMan.skill.duration);
             this.timeWaitAnimation = new WaitForSeconds(characterInfo.castSkill + 1);
-            // The step per frame is fixed from the frame time at Start. For example, speed 3 with
-            // a 0.02 s frame gives 0.06 units every Update.
+            // The step is taken from the frame time again every Update. For example, speed 3 with
+            // a 0.02 s frame gives 0.06 units that frame.
             deltaDis = speedSkill * Time.deltaTime;
         }
 
     }
     protected void Update()
     {
+        deltaDis = speedSkill * Time.deltaTime;
         MoveSkill();
     }
     public override void Skill(DataActiveSkillPVP data)
