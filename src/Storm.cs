@@ -31,6 +31,7 @@ public class Storm : MonoBehaviour
     }
     private void OnEnable()
     {
+        isAttack = true;
         Init(MainManage.instance.mapController);
     }
     void Init(MapControl controlMap)
