@@ -236,11 +236,11 @@ public class TestLine : MonoBehaviour {
                     }
                     if (indexCellPlayer == indexCell)
                     {
-                        player.HP(80f);
+                        player.HP(damage);
                     }
                     else if (isCheckMid && indexCellPlayer == indexCell - 17 * sign)
                     {
-                        player.HP(80f);
+                        player.HP(damage);
                     }
 
                 }
