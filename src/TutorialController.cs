@@ -664,10 +664,20 @@ public class TutorialController : MonoBehaviour
         objArrowDirVertical.SetActive(false);
         panelTutorial.SetTextTutorialUp(txt3Step1);
         MainManage.instance.tutorialSceneManager.uiSceneTutorial.objItem1.SetActive(true);
-        defaultTutorial.isDontMove = true;
-        defaultTutorial.isDontPlaceBomb = true;
-        defaultTutorial.isDontSkill = false;
-        defaultTutorial.aniController.Idle();
+        if (defaultTutorial != null)
+        {
+            defaultTutorial.isDontMove = true;
+            defaultTutorial.isDontPlaceBomb = true;
+            defaultTutorial.isDontSkill = false;
+            defaultTutorial.aniController.Idle();
+        }
+        else
+        {
+            ironManTutorial.isDontMove = true;
+            ironManTutorial.isDontPlaceBomb = true;
+            ironManTutorial.isDontSkill = false;
+            ironManTutorial.aniController.Idle();
+        }
         objHandTutorial.transform.SetParent(MainManage.instance.tutorialSceneManager.uiSceneTutorial.objItem1.transform, false);
         objHandTutorial.transform.localPosition = tempVector;
         objHandTutorial.SetActive(true);
@@ -692,6 +702,7 @@ public class TutorialController : MonoBehaviour
                 ironManTutorial.isDontUseItem = false;
                 ironManTutorial.playerState.isMove = true;
                 ironManTutorial.isDontMove = false;
+                ironManTutorial.isDontPlaceBomb = false;
             }
             objHandTutorial.SetActive(false);
             panelTutorial.SetTextTutorialUp(txt3Step5);
