@@ -469,7 +469,7 @@ public class UIChooseHeroCampaign : MonoBehaviour {
 			// 0 means no new-hero marker. Otherwise the stored value is compared with the index in
 			// listHero.
 			if (UIPlayerPref.GetUINewHero () != 0 && UIPlayerPref.GetUINewHero () == i) {
-				listElementHeroCampaign [GameManager.instance.data.profile.listHero [i].id].imgNew.SetActive (true);
+				listElementHeroCampaign [Config.ConvertIdHeroServerToClient (GameManager.instance.data.profile.listHero [i].id)].imgNew.SetActive (true);
 			}
 		}
 		gameObject.SetActive (true);
