@@ -228,9 +228,12 @@ public class UiControllerItem : MonoBehaviour
         {
             playerBehavior = MainManage.instance.player;
         }
-        // A blocked item returns after isSelected has already been set, so that slot stays locked.
+        // A blocked item clears isSelected before returning, so that slot can be tapped again.
         if (CheckStop(typeItems[index]))
+        {
+            isSelected[index] = false;
             return;
+        }
         // The analytics map name is 1-based. For example, levelCamp 0 gives "Map_01".
         string nameMap = "Map_0" + (GameManager.instance.levelCamp+1).ToString();
         switch (typeItem)
