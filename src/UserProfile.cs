@@ -54,8 +54,8 @@ public class UserProfile {
 
     // Version numbers all start at 0 when no stored value exists; ResetVersionData puts them back
     // to that same value.
-    bundleVersionHero = new PlayerPrefsHelper.IntProfileData("version_shop", 0);
-    bundleVersionEnemy = new PlayerPrefsHelper.IntProfileData("version_shop", 0);
+    bundleVersionHero = new PlayerPrefsHelper.IntProfileData("version_hero", 0);
+    bundleVersionEnemy = new PlayerPrefsHelper.IntProfileData("version_enemy", 0);
     bundleVersionShop = new PlayerPrefsHelper.IntProfileData("version_shop", 0);
 
     bundleLevelData = new PlayerPrefsHelper.IntProfileData("bundleLevelData", 0);
