@@ -21,8 +21,9 @@ public class SpiderManOffline : PlayerOffline
     private int index_SkillSpiderMan_Top;
     private int index_SkillSpiderMan_Bottom;
     /// <summary>
-    /// True while a web sits waiting for its next target cell. BeginSKillSpiderMan sets all four to
-    /// true so FixedUpdate leaves the webs alone until their first targets are chosen.
+    /// True while a web sits waiting for its next target cell, or once it has hit a target.
+    /// BeginSKillSpiderMan sets all four to true so FixedUpdate leaves the webs alone until their
+    /// first targets are chosen.
     /// </summary>
     private bool isGettingTargetNext_SpiderManLeft;
     private bool isGettingTargetNext_SpiderManRight;
@@ -374,7 +375,7 @@ public class SpiderManOffline : PlayerOffline
                 {
                     dataPlayerOffline.effectSkillSpiderManTop.transform.position += GameManager.instance.data.infoSpiderMan.skill.speed * Time.fixedDeltaTime * Vector3.forward;
                     index_SkillSpiderMan_Top = mapControl.GetIndexCell(dataPlayerOffline.effectSkillSpiderManTop.transform.position);
-                    CheckColliderSkill(index_SkillSpiderMan_Top, 1);
+                    isGettingTargetNext_SpiderManTop = CheckColliderSkill(index_SkillSpiderMan_Top, 1);
                 }
             }
             else
@@ -403,7 +404,7 @@ public class SpiderManOffline : PlayerOffline
                 {
                     dataPlayerOffline.effectSkillSpiderManBottom.transform.position += GameManager.instance.data.infoSpiderMan.skill.speed * Time.fixedDeltaTime * Vector3.back;
                     index_SkillSpiderMan_Bottom = mapControl.GetIndexCell(dataPlayerOffline.effectSkillSpiderManBottom.transform.position);
-                    CheckColliderSkill(index_SkillSpiderMan_Bottom, 0);
+                    isGettingTargetNext_SpiderManBottom = CheckColliderSkill(index_SkillSpiderMan_Bottom, 0);
                 }
             }
             else
@@ -430,7 +431,7 @@ public class SpiderManOffline : PlayerOffline
                 {
                     dataPlayerOffline.effectSkillSpiderManLeft.transform.position += GameManager.instance.data.infoSpiderMan.skill.speed * Time.fixedDeltaTime * Vector3.left;
                     index_SkillSpiderMan_Left = mapControl.GetIndexCell(dataPlayerOffline.effectSkillSpiderManLeft.transform.position);
-                    CheckColliderSkill(index_SkillSpiderMan_Left, 2);
+                    isGettingTargetNext_SpiderManLeft = CheckColliderSkill(index_SkillSpiderMan_Left, 2);
                 }
             }
             else
@@ -457,7 +458,7 @@ public class SpiderManOffline : PlayerOffline
                 {
                     dataPlayerOffline.effectSkillSpiderManRight.transform.position += GameManager.instance.data.infoSpiderMan.skill.speed * Time.fixedDeltaTime * Vector3.right;
                     index_SkillSpiderMan_Right = mapControl.GetIndexCell(dataPlayerOffline.effectSkillSpiderManRight.transform.position);
-                    CheckColliderSkill(index_SkillSpiderMan_Right, 3);
+                    isGettingTargetNext_SpiderManRight = CheckColliderSkill(index_SkillSpiderMan_Right, 3);
                 }
             }
             else
