@@ -36,6 +36,7 @@ public class WolfOffline : PlayerOffline
     void ProcessSkill()
     {
         dataPlayerOffline.fxSkill.SetActive(true);
+        DisableSkill();
         // regen is a percentage. For example, max HP 200 with regen 25 heals 50, clamped by AddHp.
         AddHp(characterInfo.GetHPMax() * GameManager.instance.data.infoWolverine.skill.regen / 100f);
         // Adds to the current damage on every cast, so repeated casts stack.
