@@ -18,6 +18,7 @@ public class WonderWomanOffline : PlayerOffline
     private int target_SkillWonderWoman;
     private int index_SkillWonderWoman;
     private int tmpRangeSkill;
+    private Vector3 dirRope_WonderWoman;
 
     public override void Awake()
     {
@@ -139,6 +140,7 @@ public class WonderWomanOffline : PlayerOffline
 
     private void CompleteSkill_WonderWoman()
     {
+        isGettingTargetNext_WonderWoman = true;
         // -1 means no step was possible at all. The rope is hidden at once with no tween.
         if (target_SkillWonderWoman == -1)
         {
@@ -150,7 +152,7 @@ public class WonderWomanOffline : PlayerOffline
         Vector3 _tmpPos = dataPlayerOffline.FxRopeSkill.transform.position;
         // Only the axis of travel snaps to the target cell. The other axis keeps the rope's
         // current line.
-        if (moveController.directionRocket == Vector3.forward || moveController.directionRocket == Vector3.back)
+        if (dirRope_WonderWoman == Vector3.forward || dirRope_WonderWoman == Vector3.back)
         {
             _tmpPos.z = mapControl.listPositionCell[target_SkillWonderWoman].z;
         }
@@ -181,9 +183,9 @@ public class WonderWomanOffline : PlayerOffline
             {
                 if (!isGettingTargetNext_WonderWoman)
                 {
-                    // This reads directionRocket every step, so a change of direction mid-flight
-                    // bends the rope path.
-                    dataPlayerOffline.FxRopeSkill.transform.position += GameManager.instance.data.infoWonderWoman.skill.speed * Time.fixedDeltaTime * moveController.directionRocket;
+                    // This uses the direction taken when the rope was thrown, so the rope path
+                    // stays straight.
+                    dataPlayerOffline.FxRopeSkill.transform.position += GameManager.instance.data.infoWonderWoman.skill.speed * Time.fixedDeltaTime * dirRope_WonderWoman;
                     index_SkillWonderWoman = mapControl.GetIndexCell(dataPlayerOffline.FxRopeSkill.transform.position);
                     if (GameManager.instance.type_Mode == TYPE_MODE.CAMPAIGN)
                     {
@@ -230,7 +232,7 @@ public class WonderWomanOffline : PlayerOffline
                 if (!isGettingTargetNext_WonderWoman)
                 {
                     isGettingTargetNext_WonderWoman = true;
-                    GetTargetNext_WonderWoman(moveController.directionRocket);
+                    GetTargetNext_WonderWoman(dirRope_WonderWoman);
                 }
             }
         }
@@ -246,6 +248,7 @@ public class WonderWomanOffline : PlayerOffline
         dataPlayerOffline.FxRopeSkill.transform.position = point.position;
         dataPlayerOffline.FxRopeSkillDown.SetActive(true);
         index_SkillWonderWoman = mapControl.GetIndexCell(dataPlayerOffline.FxRopeSkill.transform.position);
-        GetTargetNext_WonderWoman(moveController.directionRocket);
+        dirRope_WonderWoman = moveController.directionRocket;
+        GetTargetNext_WonderWoman(dirRope_WonderWoman);
     }
 }
