@@ -34,9 +34,9 @@ public class MatchJobsTests : IDisposable
 	/// <summary>
 	/// A new player in the lobby (hero chosen, name given) who has opened a chest once, so the lobby's chest tutorial,
 	/// which holds the campaign button back, is over, and has cleared the first levels given: the account is given them
-	/// and the phone started again.
+	/// and the phone started again (with its rating, mmr, given too).
 	/// </summary>
-	private static Account LobbyPlayer(string name, int levelsCleared = 0)
+	private static Account LobbyPlayer(string name, int levelsCleared = 0, int mmr = 0)
 	{
 		string device = Phone.NewDevice();
 		Phone.Start(device);
@@ -46,6 +46,7 @@ public class MatchJobsTests : IDisposable
 		Assert.True(Phone.RunUntil(InLobby));
 		Account account = Phone.Server.Accounts.Find(SystemInfo.deviceUniqueIdentifier);
 		account.Statistics[19] = 1;
+		account.Mmr = mmr;
 		for (int id = 1; id <= levelsCleared; id++)
 		{
 			account.Campaign.Add(new CampaignState { Id = id, Star = 3 });
@@ -106,6 +107,12 @@ public class MatchJobsTests : IDisposable
 		MatchLevel.Walk(hero, "Vertical", -1f, Cell(1, 0));
 		MatchLevel.Walk(hero, "Vertical", -1f, Cell(2, 0));
 		Assert.True(Phone.RunUntil(() => main.isWin, 10f));
+
+		// The spider's death icon shows a second after it dies and hides again 2 s later, back in its pool.
+		Func<bool> deathIconShown = () => EngineHost.SceneObjects().Any(o => o.name.StartsWith("MotionDie") && o.activeInHierarchy);
+		Assert.True(Phone.RunUntil(deathIconShown, 3f));
+		Phone.Run("wait 3");
+		Assert.False(deathIconShown());
 
 		// Op 31 answers the rewards; the win panel shows them.
 		Assert.True(Phone.RunUntil(() => main.isComplete, 10f));
@@ -278,7 +285,8 @@ public class MatchJobsTests : IDisposable
 	[Fact]
 	public void TwoPlayersArePairedForPvp_BombsGoOffOnTheServer_TheLeaverIsPenalisedAndTheOtherWins()
 	{
-		Account account = LobbyPlayer("Ann", 3);
+		// Ann's rating is 25, just the leave's penalty.
+		Account account = LobbyPlayer("Ann", 3, 25);
 		using (WireClient rival = new WireClient(Rival()))
 		{
 			MainManage main = PairForPvp(account, rival);
@@ -297,9 +305,12 @@ public class MatchJobsTests : IDisposable
 			Assert.True(Phone.RunUntil(() => ann.characterInfo.hp < hp, 5f));
 			Assert.False(ann.playerState.isDie);
 
-			// Ann pauses and leaves (102): her penalty (147), its dialog, then the lobby; Ben is told (113) and wins.
+			// Ann pauses and leaves (102): her penalty (147: all her 25 rating), its dialog, then the lobby; Ben is told (113) and wins.
 			Phone.Tap("tap btPause", "tap btLeave");
 			Assert.True(Phone.RunUntil(() => Phone.Dialog() != null && Phone.Dialog().StartsWith("You abandoned the match."), 5f));
+			Assert.Equal("You abandoned the match.\n-25 Rank", Phone.Dialog());
+			Assert.Equal(0, account.Mmr);
+			Assert.Equal(0, GameManager.instance.data.profile.mmr);
 			Assert.True(Phone.RunUntil(() => rival.Got(113).Count > 0, 5f));
 			Assert.Null(account.Match);
 			Phone.Tap("tap btOk");
