@@ -113,7 +113,7 @@ public class FriendsTests : IDisposable
 		Account dan = Player("Dan");
 		Friends(ann, cat);
 		Friends(ann, dan);
-		Online(ben);
+		WireClient benPhone = Online(ben);
 		Online(dan);
 		Phone.Server.Locked(() => dan.Queued = true);
 		Lobby(device);
@@ -167,6 +167,22 @@ public class FriendsTests : IDisposable
 		Assert.True(Row(invite, "Ben").toggleSelect.gameObject.activeSelf);
 		Assert.True(Row(invite, "Dan").txtBusy.activeSelf);
 		Assert.False(Row(invite, "Dan").toggleSelect.gameObject.activeSelf);
+
+		// Refresh (150 again) holds for 10 s. Ann invites Ben, who refuses (104): the room's "no one joined" dialog stops
+		// the room's timers while the refresh still holds; 10 s later the refresh is back all the same.
+		RoomPVPController room = RoomPVPController.instance;
+		Phone.Run("call RoomPVPController.ClickRefreshFriendInvite");
+		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").toggleSelect.gameObject.activeSelf, 5f));
+		Phone.Run("tap toggleSelect#0", "tap btnInvite");
+		Assert.True(SpinWait.SpinUntil(() => benPhone.Got(106).Count > 0, 5000));
+		Reader invitation = benPhone.Got(106)[0];
+		Assert.Equal(0, invitation.GetByte());
+		benPhone.Send(104, new Writer().PutShort(invitation.GetShort()).PutBool(false));
+		Assert.True(Phone.RunUntil(() => Phone.Dialog() == "No one join to your's battle room! Do you want to invite other friends?", 5f));
+		Assert.False(room.isRefresh);
+		Phone.Run("tap btOk");
+		EngineHost.Advance(11f);
+		Assert.True(room.isRefresh);
 	}
 
 	[Fact]

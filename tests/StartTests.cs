@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -60,6 +61,8 @@ public class StartTests : IDisposable
 		Assert.Contains("txtQuantityDiamond text=\"" + Account().Diamond + "\"", header);
 		Assert.Equal(Config.MALE, GameManager.instance.data.profile.GetGenderHero(1));
 		Assert.Equal(TYPE_PLAYER_HEROS.DEFAULT_BOY, GameManager.instance.typePlayer);
+		// The hero, enemy and shop bundles' versions (2, 1, 2 on the server) are each kept for the next start's request.
+		Assert.Equal(new[] { 2, 1, 2 }, new[] { "version_hero", "version_enemy", "version_shop" }.Select(key => PlayerPrefs.GetInt(key)));
 		long userId = Account().UserId;
 
 		// The next start on the same device goes straight to the lobby with the same account.
