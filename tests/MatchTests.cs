@@ -1,11 +1,12 @@
 using System;
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The rules the matches rest on, played through the game's own code as a player plays it (the stick's axes, the bomb
-/// button): how far a blast reaches and how it sets off the bombs in its reach.
+/// button): how far a blast reaches and how it sets off the bombs in its reach; a hero's skill.
 /// </summary>
 public class MatchTests : IDisposable
 {
@@ -13,7 +14,7 @@ public class MatchTests : IDisposable
 	{
 		EngineHost.SetAxis("Horizontal", 0f);
 		EngineHost.SetAxis("Vertical", 0f);
-		EngineHost.Reset();
+		Phone.Close();
 	}
 
 	private static int Cell(int row, int column)
@@ -73,5 +74,46 @@ public class MatchTests : IDisposable
 		Assert.Equal(4, map.listNoteMap[Cell(2, 6)].value);
 		Assert.Equal(0, hero.characterInfo.tempQuantityBomb);
 		Assert.False(hero.playerState.isDie);
+	}
+
+	/// <summary>
+	/// A player who owns Spider-Man (hero 17) plays the map's level 1, replaced by a corridor (5,2)-(5,5) walled all
+	/// round, Spider-Man on (5,2) and a spider three cells along on (5,5). He casts his skill at once: only the right
+	/// web flies (the other three meet walls), still on his cell (a web crosses a cell in 20 s at the heroes bundle's
+	/// speed) when the spider walks up the corridor into it, and it hits the spider once: the spider (40 hp) loses the
+	/// hero's damage (34) once and lives.
+	/// </summary>
+	[Fact]
+	public void SpiderMansWebHitsAMonsterOnce()
+	{
+		Phone.Lobby("Peter", a =>
+		{
+			a.Heroes.Add(new HeroState { Id = 17, Level = 1, Star = 1 });
+			a.Statistics[19] = 1;
+		});
+		CampaignBase level = MatchLevel.Level(Cell(5, 2), 1);
+		level.id = 1;
+		for (int column = 2; column <= 5; column++)
+		{
+			level.map[Cell(5, column)] = 0;
+		}
+		MatchLevel.AddEnemy(level, 1, Cell(5, 5));
+		GameManager.instance.listCampaignBase[0] = level;
+		Phone.Tap("call BoddyLobbyController.ClickCampaign", "call UIChooseLevelController.ChoseLevel 1", "tap btCampaignReady");
+		Phone.Tap("call UIChooseHeroCampaign.ChooseHero " + (int)TYPE_PLAYER_HEROS.SPIDER_MAN);
+		Phone.Run("call UIChooseHeroCampaign.Play");
+		Assert.True(Phone.RunUntil(() => MainManage.instance != null && MainManage.instance.isStart));
+		MainManage main = MainManage.instance;
+		Assert.IsType<SpiderManOffline>(main.player);
+		Enemy spider = main.campaignSceneManager.listMonster.Single();
+		float hp = spider.characterInfo.hp;
+		float damage = main.player.characterInfo.damage;
+		Assert.True(hp > damage);
+
+		Phone.Run("tap btSkill");
+		Assert.True(EngineHost.RunUntil(() => spider.characterInfo.hp < hp, 20f));
+		Phone.Run("wait 1");
+		Assert.Equal(hp - damage, spider.characterInfo.hp);
+		Assert.False(spider.enemyState.isDie);
 	}
 }
