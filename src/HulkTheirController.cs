@@ -29,7 +29,7 @@ public class HulkTheirController:PlayerThierController
 		publicController.skinnedMessPlayer.materials = publicController.listMatSkill;
 		// Unlike the other heroes this boost is not capped at GetSpeedMax; speed 4 with speedBonus
 		// 50 gives 6.
-		this.characterInfo.speedForSkill = this.characterInfo.speed*(1+GameManager.instance.data.infoHulk.skill.speedBonus/100);
+		this.characterInfo.speedForSkill = this.characterInfo.speed*(1+GameManager.instance.data.infoHulk.skill.speedBonus/100f);
 		if (this.skillCountDownIE != null) {
 			this.StopCoroutine (this.skillCountDownIE);
 		}
