@@ -52,7 +52,7 @@ namespace UnifiedNetwork.Test
 
             // Loose values follow the field order of TestSend; the casts fix each size, byte
             // through float, when they are passed as objects.
-            connector.Send(TEST_OP_CODE, "test ă â ẩ ơ ư ộ ễ",(byte)0x01, (short)100, (int)100000, (long)1000000000000, (float)1.23f, testOutboundMessage );
+            connector.Send(TEST_OP_CODE, "test ă â ẩ ơ ư ộ ễ",(byte)0x01, (short)100, 100000, 1000000000000, 1.23f, testOutboundMessage );
         }
 
         private void OnTestReceived(Inbound inbound)

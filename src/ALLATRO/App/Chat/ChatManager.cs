@@ -58,7 +58,7 @@ namespace ALLATRO.App.Chat
 
 		private void OnNewMessage(NewMessageInbound inbound) 
 		{
-			onNewMessage((byte)inbound.Type, inbound.SenderName, inbound.SenderPlayerId, inbound.Content);
+			onNewMessage(inbound.Type, inbound.SenderName, inbound.SenderPlayerId, inbound.Content);
 		}
 
 		private void OnSendMessageResult(SendMessageResultInbound inbound) 

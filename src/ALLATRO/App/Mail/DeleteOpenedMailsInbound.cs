@@ -15,7 +15,7 @@ namespace ALLATRO.App.Mail
         public void Deserialize(ByteBuf buffer)
         {
             returnCode = buffer.GetByte();
-            if (returnCode == (byte) ReturnCode.SUCCESS)
+            if (returnCode == ReturnCode.SUCCESS)
             {
                 openedMails = buffer.GetStringList();
             }

@@ -21,7 +21,7 @@ namespace ALLATRO.App.Mail
         {
             returnCode = buffer.GetByte();
             // On failure the list keeps the previous page unchanged.
-            if(returnCode == (byte) ReturnCode.SUCCESS)
+            if(returnCode == ReturnCode.SUCCESS)
             {
                 // The count is a single byte, so one reply holds at most 255 mails.
                 byte size = buffer.GetByte();

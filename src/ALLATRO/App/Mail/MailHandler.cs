@@ -30,14 +30,14 @@ namespace ALLATRO.App.Mail
         {
             this.inbounds = new Dictionary<byte, Inbound>();
             // Each key must appear once; Dictionary.Add throws on a duplicate.
-            inbounds.Add((byte) ActionAPI.GET_MAILS, new GetMailsInbound());
-            inbounds.Add((byte) ActionAPI.NEW_MAIL_NOTIFICATION, new NewMailNotificationInbound());
-            inbounds.Add((byte) ActionAPI.CREATE_MAIL, new CreateMailInbound());
-            inbounds.Add((byte) ActionAPI.CREATE_FEEDBACK_MAIL, new CreateFeedbackMailInbound());
-            inbounds.Add((byte) ActionAPI.OPEN_MAIL, new OpenMailInbound());
-            inbounds.Add((byte) ActionAPI.CLAIM_MAIL_REWARD, new ReceiveMailRewardInbound());
-            inbounds.Add((byte) ActionAPI.DELETE_MAIL, new DeleteMailInbound());
-            inbounds.Add((byte) ActionAPI.DELETE_OPENED_MAILS, new DeleteOpenedMailsInbound());
+            inbounds.Add(ActionAPI.GET_MAILS, new GetMailsInbound());
+            inbounds.Add(ActionAPI.NEW_MAIL_NOTIFICATION, new NewMailNotificationInbound());
+            inbounds.Add(ActionAPI.CREATE_MAIL, new CreateMailInbound());
+            inbounds.Add(ActionAPI.CREATE_FEEDBACK_MAIL, new CreateFeedbackMailInbound());
+            inbounds.Add(ActionAPI.OPEN_MAIL, new OpenMailInbound());
+            inbounds.Add(ActionAPI.CLAIM_MAIL_REWARD, new ReceiveMailRewardInbound());
+            inbounds.Add(ActionAPI.DELETE_MAIL, new DeleteMailInbound());
+            inbounds.Add(ActionAPI.DELETE_OPENED_MAILS, new DeleteOpenedMailsInbound());
             // Runs after the map is filled, so any reply arriving next can find its inbound.
             RegisterAllReceiver();
         }
@@ -51,37 +51,37 @@ namespace ALLATRO.App.Mail
         {
             // Element order must match what the server reads: sub-opcode first, then offset and
             // limit.
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.GET_MAILS, offset, limit});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.GET_MAILS, offset, limit});
         }
 
         public void CreateMail(string subject, string content, string senderName, long senderPlayerId, long receiverPlayerId)
         {
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.CREATE_MAIL, subject, content, senderName, senderPlayerId, receiverPlayerId});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.CREATE_MAIL, subject, content, senderName, senderPlayerId, receiverPlayerId});
         }
 
         public void CreateFeedbackMail(string subject, string content)
         {
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.CREATE_FEEDBACK_MAIL, subject, content});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.CREATE_FEEDBACK_MAIL, subject, content});
         }
 
         public void OpenMail(string mailId)
         {
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.OPEN_MAIL, mailId});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.OPEN_MAIL, mailId});
         }
 
         public void ClaimMailReward(string mailId)
         {
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.CLAIM_MAIL_REWARD, mailId});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.CLAIM_MAIL_REWARD, mailId});
         }
 
         public void DeleteMail(string mailId)
         {
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.DELETE_MAIL, mailId});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.DELETE_MAIL, mailId});
         }
 
         public void DeleteOpenedMails()
         {
-            connector.Send(OPCODE.MAIL, new object[] {(byte) ActionAPI.DELETE_OPENED_MAILS});
+            connector.Send(OPCODE.MAIL, new object[] {ActionAPI.DELETE_OPENED_MAILS});
         }
 
         /// <summary>
@@ -96,30 +96,30 @@ namespace ALLATRO.App.Mail
             {
                 switch (mailInbound.subOpCode)
                 {
-                    case (byte) ActionAPI.GET_MAILS:
+                    case ActionAPI.GET_MAILS:
                         // Invoked without a null check, so every callback must be assigned before
                         // replies arrive, or this throws.
                         onGetMails((GetMailsInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.NEW_MAIL_NOTIFICATION:
+                    case ActionAPI.NEW_MAIL_NOTIFICATION:
                         onNewMailNotification((NewMailNotificationInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.CREATE_MAIL:
+                    case ActionAPI.CREATE_MAIL:
                         onCreateMail((CreateMailInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.CREATE_FEEDBACK_MAIL:
+                    case ActionAPI.CREATE_FEEDBACK_MAIL:
                         onCreateFeedbackMail((CreateFeedbackMailInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.OPEN_MAIL:
+                    case ActionAPI.OPEN_MAIL:
                         onOpenMail((OpenMailInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.CLAIM_MAIL_REWARD:
+                    case ActionAPI.CLAIM_MAIL_REWARD:
                         onClaimMailReward((ReceiveMailRewardInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.DELETE_MAIL:
+                    case ActionAPI.DELETE_MAIL:
                         onDeleteMail((DeleteMailInbound) handleInbound);
                         break;
-                    case (byte) ActionAPI.DELETE_OPENED_MAILS:
+                    case ActionAPI.DELETE_OPENED_MAILS:
                         onDeleteOpenedMails((DeleteOpenedMailsInbound) handleInbound);
                         break;
                 }

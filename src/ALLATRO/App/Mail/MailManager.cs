@@ -87,7 +87,7 @@ namespace ALLATRO.App.Mail
         }
         //#### end Register subOpCode callbacks section ####
 
-        public void GetMails(short offset = 0, short limit = (short)MailConstants.MAX_NUMBER_MAILS)
+        public void GetMails(short offset = 0, short limit = MailConstants.MAX_NUMBER_MAILS)
         {
             if (offset >= 0 && limit >= 0)
             {

@@ -18,7 +18,7 @@ namespace ALLATRO.App.Mail
             // Always a fresh list, so it is empty on failure and never shares items with an
             // earlier reply.
             rewards = new List<Reward>();
-            if (returnCode == (byte) ReturnCode.SUCCESS)
+            if (returnCode == ReturnCode.SUCCESS)
             {
                 // One-byte count, at most 255 rewards per claim.
                 byte numberOfRewards = buffer.GetByte();

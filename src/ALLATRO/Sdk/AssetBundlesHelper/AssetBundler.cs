@@ -162,7 +162,7 @@ namespace ALLATRO.Sdk.AssetBundlesHelper
 		{
 			// Example: with 4 bundles and 3 finished this gives 0.75. It reaches 1 when
 			// bundleIndex equals Count.
-			return (bundleIndex > -1 && bundleIndex <= manifest.bundles.Count) ? (float)bundleIndex / (float)manifest.bundles.Count : 0;
+			return (bundleIndex > -1 && bundleIndex <= manifest.bundles.Count) ? bundleIndex / (float)manifest.bundles.Count : 0;
 		}
 
 		public DownloadState GetDownloadState()
