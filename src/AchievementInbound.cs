@@ -14,7 +14,7 @@ public class AchievementInbound : Inbound
 	public void Deserialize(ByteBuf buffer)
 	{
 		versionOld = (int)ProfileManager.userProfile.bundleAchievementData;
-		versionNew = (int)buffer.GetByte();
+		versionNew = buffer.GetByte();
 		if (versionNew == versionOld)
 		{
 			return;

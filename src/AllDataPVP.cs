@@ -76,36 +76,36 @@ public class DataBombExplosivePVP : DataBase
         quantityHero = buffer.GetByte();
         for (int i = 0; i < quantityHero; i++) {
             HeroExplosiveInbound hero_Info = new HeroExplosiveInbound();
-            hero_Info.id = ( int ) buffer.GetByte();
-            hero_Info.hp = ( int ) buffer.GetShort();
+            hero_Info.id = buffer.GetByte();
+            hero_Info.hp = buffer.GetShort();
             listHeroInfo.Add(hero_Info);
         }
 
         quantityElementDestroy = buffer.GetByte();
         for (int i = 0; i < quantityElementDestroy; i++) {
             ElementExplosiveInbound element_Info = new ElementExplosiveInbound();
-            element_Info.pos = ( int ) buffer.GetShort();
+            element_Info.pos = buffer.GetShort();
             listElementInfo.Add(element_Info);
         }
 
         quantityItemSpawn = buffer.GetByte();
         for (int i = 0; i < quantityItemSpawn; i++) {
             ItemSpawnExplosiveInbound itemSpawn_Info = new ItemSpawnExplosiveInbound();
-            itemSpawn_Info.typeItem = ( int ) buffer.GetByte();
-            itemSpawn_Info.pos = ( int ) buffer.GetShort();
+            itemSpawn_Info.typeItem = buffer.GetByte();
+            itemSpawn_Info.pos = buffer.GetShort();
             listInfoItemSpawn.Add(itemSpawn_Info);
         }
 
         quantityItemDestroy = buffer.GetByte();
         for (int i = 0; i < quantityItemDestroy; i++) {
             ItemDestroyExplosiveInbound itemDestroy_Info = new ItemDestroyExplosiveInbound();
-            itemDestroy_Info.pos = ( int ) buffer.GetShort();
+            itemDestroy_Info.pos = buffer.GetShort();
             listInfoItemDestroy.Add(itemDestroy_Info);
         }
 
         quantityTrap = buffer.GetByte();
         for (int i = 0; i < quantityTrap; i++) {
-            int temp = ( int ) buffer.GetByte();
+            int temp = buffer.GetByte();
             listIdTrap.Add(temp);
         }
     }
@@ -170,9 +170,9 @@ public class DataPushBombPVP : DataBase {
         idBomb = buffer.GetByte();
         dir = buffer.GetByte();
         // A short scaled by 100 limits the range to about ±327.67.
-        speed = (float)(buffer.GetShort()) / 100f;
-        posX = (float)buffer.GetShort() / 100f;
-        posY = (float)buffer.GetShort() / 100f;
+        speed = buffer.GetShort() / 100f;
+        posX = buffer.GetShort() / 100f;
+        posY = buffer.GetShort() / 100f;
     }
 }
 public class DataUpdatePosBomb : DataBase {
@@ -182,8 +182,8 @@ public class DataUpdatePosBomb : DataBase {
     public void Deserialize(ByteBuf buffer) {
         opCode = 133;
         idBomb = buffer.GetByte();
-        posX = (float)buffer.GetShort() / 100f;
-        posY = (float)buffer.GetShort() / 100f;
+        posX = buffer.GetShort() / 100f;
+        posY = buffer.GetShort() / 100f;
         isMove = buffer.GetBool();
 
     }
@@ -246,7 +246,7 @@ public class DataRemoveTrapTimeUp : DataBase {
         opCode = 144;
         trapNumber = buffer.GetByte();
         for (int i = 0; i < trapNumber; i++) {
-            int temp = (int)buffer.GetByte();
+            int temp = buffer.GetByte();
             listIdTrap.Add(temp);
         }
     }
@@ -301,8 +301,8 @@ public class DataUpdatePosTrap : DataBase {
     public void Deserialize(ByteBuf buffer) {
         opCode = 140;
         idtrap = buffer.GetByte();
-        posX = (float)buffer.GetShort() / 100f;
-        posZ = (float)buffer.GetShort() / 100f;
+        posX = buffer.GetShort() / 100f;
+        posZ = buffer.GetShort() / 100f;
         isMoving = buffer.GetBool();
     }
 }
@@ -326,11 +326,11 @@ public class DataEatItemPVP : DataBase {
     public float value;
     public void Deserialize(ByteBuf buffer) {
         opCode = 135;
-        pos = ( int ) buffer.GetShort();
-        idPlayer = ( int ) buffer.GetByte();
-        typeItem = ( int ) buffer.GetByte();
+        pos = buffer.GetShort();
+        idPlayer = buffer.GetByte();
+        typeItem = buffer.GetByte();
         // The item value is not scaled, unlike the positions and speeds in the other messages.
-        value = ( float ) buffer.GetShort();
+        value = buffer.GetShort();
     }
 }
 public class DataFinishSkill : DataBase {
@@ -338,9 +338,9 @@ public class DataFinishSkill : DataBase {
     public float posX, posZ;
     public void Deserialize(ByteBuf buffer) {
         opCode = 148;
-        idPlayer = ( int ) buffer.GetByte();
-        posX = ( float ) buffer.GetShort() / 100f;
-        posZ = ( float ) buffer.GetShort() / 100f;
+        idPlayer = buffer.GetByte();
+        posX = buffer.GetShort() / 100f;
+        posZ = buffer.GetShort() / 100f;
     }
 }
 public class DataFinishThroughWall : DataBase {
@@ -348,9 +348,9 @@ public class DataFinishThroughWall : DataBase {
     public float posX, posZ;
     public void Deserialize(ByteBuf buffer) {
         opCode = 145;
-        idPlayer = ( int ) buffer.GetByte();
-        posX = ( float ) buffer.GetShort() / 100f;
-        posZ = ( float ) buffer.GetShort() / 100f;
+        idPlayer = buffer.GetByte();
+        posX = buffer.GetShort() / 100f;
+        posZ = buffer.GetShort() / 100f;
     }
 }
 public class DataMovePVP : DataBase {
@@ -358,9 +358,9 @@ public class DataMovePVP : DataBase {
     public float posX, posY;
     public void Deserialize(ByteBuf buffer) {
         opCode = 130;
-        idPlayer = ( int ) buffer.GetByte();
-        posX = ( float ) buffer.GetShort() / 100f;
-        posY = ( float ) buffer.GetShort() / 100f;
+        idPlayer = buffer.GetByte();
+        posX = buffer.GetShort() / 100f;
+        posY = buffer.GetShort() / 100f;
     }
 }
 /// <summary>
@@ -529,8 +529,8 @@ public class DataUseItemShopPVP : DataBase {
     public int idPlayer, idItem;
     public void Deserialize(ByteBuf buffer) {
         opCode = 136;
-        idPlayer = ( int ) buffer.GetByte();
-        idItem = ( int ) buffer.GetByte();
+        idPlayer = buffer.GetByte();
+        idItem = buffer.GetByte();
     }
 }
 /// <summary>

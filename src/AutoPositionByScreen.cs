@@ -34,7 +34,7 @@ public class AutoPositionByScreen : MonoBehaviour {
 		
 		// Example: 1920x1080 gives 1.78, NORMAL; 2048x1536 gives 1.33, IPAD. Portrait screens fall
 		// below 1.5 and always get IPAD.
-		var idealScale = (float)Screen.width/(float)Screen.height;
+		var idealScale = Screen.width / (float)Screen.height;
 
 		ScreenType type = ScreenType.NORMAL;
 		if (idealScale >= 1.7f) { 

@@ -870,7 +870,7 @@ public class BossIce : Enemy
         if (tmpStorm == null)
         {
             tmpStorm = Instantiate(MainManage.instance.dataInGame.LoadStorm());
-            tmpStorm.GetComponent<Storm>().damage = (float)infoSkill2.damage[0];
+            tmpStorm.GetComponent<Storm>().damage = infoSkill2.damage[0];
         }
 
         tmpStorm.transform.parent = MainManage.instance.poolManager.transform;
@@ -1054,7 +1054,7 @@ public class BossIce : Enemy
         {
             if (mapControl.GetIndexCell(MainManage.instance.player.transform.position) == arr[i])
             {
-                MainManage.instance.player.EffectIceOfBoss((float)infoSkill1.damage[0]);
+                MainManage.instance.player.EffectIceOfBoss(infoSkill1.damage[0]);
             }
 
             yield return new WaitForSeconds(0.05f);

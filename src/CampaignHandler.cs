@@ -23,7 +23,7 @@ public class CampaignHandler : AbstractHandler
         // The level is narrowed to a byte, so only 0 to 255 pass unchanged. A level of 256 would
         // be sent as 0.
         campaignOutbound.levelCampaign = (byte)levelCampaing;
-        connector.Send((byte)30, campaignOutbound);
+        connector.Send(30, campaignOutbound);
 
         TimeOutController.instance.StartCountTimeOut("TimeOut_Campaign", "TimeOut_GetLevelCampagin");
     }

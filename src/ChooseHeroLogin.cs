@@ -81,7 +81,7 @@ public class ChooseHeroLogin : MonoBehaviour {
     /// <summary>
     /// Variables to save the coordinates of the vector of the finger. Role Selection role
     /// </summary>
-    private Vector2 positionConform = (Vector3)new Vector3(-89, 28);
+    private Vector2 positionConform = new Vector3(-89, 28);
 
     private  string[]  listName = new string[]{"WarHawk", "Kladenstien", "Audacity", "JackSparrow" , "Slayer", "InfernalHeir", "SilentBang", "DarkLord", "NoTolerance", "Dexterz",
         "BeoWulf", "LoneWalker", "Horseman", "GunnerBomb", "BloodBeard", "LastSamurai",

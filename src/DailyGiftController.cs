@@ -212,7 +212,7 @@ public class DailyGiftController : MonoBehaviour {
 		if (uiDays == null || uiDays.Count <= 0) {
 			uiDays = new List<ElementUIDailyGiftDay> ();
 			for (int i = 0; i < 7; i++) {
-				GameObject g = Instantiate (gDayPrefab) as GameObject;
+				GameObject g = Instantiate (gDayPrefab);
 				g.transform.SetParent (gDayContent.transform, false);
 
 				ElementUIDailyGiftDay ui = g.GetComponent<ElementUIDailyGiftDay> ();
@@ -250,7 +250,7 @@ public class DailyGiftController : MonoBehaviour {
 		if (gift.rewards.Count > 0) {
 			skeletonChest7.gameObject.SetActive(false);
 			for (int i = 0; i < gift.rewards.Count; i++) {
-				GameObject g = Instantiate(gRewardPrefab) as GameObject;
+				GameObject g = Instantiate(gRewardPrefab);
 				g.transform.SetParent (gRewardContent.transform, false);
 
 				ElementUIDailyGiftReward ui = g.GetComponent<ElementUIDailyGiftReward> ();

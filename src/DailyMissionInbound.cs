@@ -76,7 +76,7 @@ public class EventQuestInbound
 		isReceiveReward = buffer.GetBool ();
 		// The long times are cast to float, which keeps only about 7 significant digits, so large
 		// values lose precision.
-		startTime = (float)buffer.GetLong ();
-		endTime = (float)buffer.GetLong ();
+		startTime = buffer.GetLong();
+		endTime = buffer.GetLong();
 	}
 }

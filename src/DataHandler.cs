@@ -67,8 +67,8 @@ public class DataHandler : AbstractHandler
         getDataOutbound.versionWinChest = (byte)(int)ProfileManager.userProfile.versionWinChestData;
         getDataOutbound.versionCampaignData = (byte)(int)ProfileManager.userProfile.versionCampaignData;
         // The same version set goes out under both request codes.
-        connector.Send((byte)6, getDataOutbound);
-        connector.Send((byte)7, getDataOutbound);
+        connector.Send(6, getDataOutbound);
+        connector.Send(7, getDataOutbound);
 
         // The counter and the loading timeout restart on every GetData call, so a repeated request
         // counts its replies from zero.

@@ -209,7 +209,7 @@ public class DetailsPowerUpInventory : DetailsItemInventory
                 {
                     SceneUIController.instance.OpenShopBox();
                 },
-                (UnityEngine.Events.UnityAction)null);
+                null);
             return;
         }
 
@@ -220,7 +220,7 @@ public class DetailsPowerUpInventory : DetailsItemInventory
                 {
                     SceneUIController.instance.OpenShopCoin();
                 },
-                (UnityEngine.Events.UnityAction)null);
+                null);
             return;
         }
 

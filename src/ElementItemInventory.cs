@@ -319,7 +319,7 @@ public class ElementItemInventory : MonoBehaviour
 		{
 			iconArrow.sprite = spriteArrowNormal;
 			bgProcessUpdate.sprite = spriteBgNormal;
-			float process = (float)data.quantity/(float)data.GetQuantityUpgrades();
+			float process = data.quantity / (float)data.GetQuantityUpgrades();
 			bgProcessUpdate.fillAmount = process;
 			aniArrow.enabled = false;
 			aniBg.enabled = false;
@@ -425,7 +425,7 @@ public class ElementItemInventory : MonoBehaviour
 			txtQuantity.text = PowerUpData.quantity.ToString() + "/" + PowerUpData.quantityUpgradesCard.ToString() ;
 			if (PowerUpData.quantity < PowerUpData.quantityUpgradesCard )
 			{
-				float process = (float)PowerUpData.quantity/(float)PowerUpData.quantityUpgradesCard;
+				float process = PowerUpData.quantity / (float)PowerUpData.quantityUpgradesCard;
 				bgProcessUpdate.sprite = spriteBgNormal;
 				iconArrow.sprite = spriteArrowNormal;
 				bgProcessUpdate.fillAmount = process;

@@ -94,7 +94,7 @@ public class ElementMission : MonoBehaviour {
         // progress 0 takes the complete branch, so no division by zero happens there.
         if (progress < quantity) {
             txtProgress.text = progress + "/" + quantity;
-            imgProgress.fillAmount = (float)progress / (float)quantity;
+            imgProgress.fillAmount = progress / (float)quantity;
         } else {
             imgProgress.fillAmount = 1f;
 			imgProgress.sprite = SceneUIController.instance.missionController.spr_Progress_Complete;
@@ -129,7 +129,7 @@ public class ElementMission : MonoBehaviour {
         if (inbound.progressQuantity < inbound.quantity)
         {
 			txtProgress.text = inbound.progressQuantity + "/" + inbound.quantity;
-            imgProgress.fillAmount = (float)inbound.progressQuantity / (float)inbound.quantity;
+            imgProgress.fillAmount = inbound.progressQuantity / (float)inbound.quantity;
         }
         else
         {

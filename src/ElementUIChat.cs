@@ -55,6 +55,6 @@ public class ElementUIChat : MonoBehaviour
 		float preferredWidth = textGenerator.GetPreferredWidth(content, generationSettings);
 		float preferredHeight = textGenerator.GetPreferredHeight(content, generationSettings);
 		rectBackground.sizeDelta = new Vector2(rectBackground.sizeDelta.x, preferredHeight + 35f);
-		rectItem.sizeDelta = new Vector2(rectItem.sizeDelta.x, preferredHeight + 35f + (float)((!isMe) ? 50 : 10));
+		rectItem.sizeDelta = new Vector2(rectItem.sizeDelta.x, preferredHeight + 35f + ((!isMe) ? 50 : 10));
 	}
 }

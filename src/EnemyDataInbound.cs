@@ -15,7 +15,7 @@ public class EnemyDataInbound : Inbound
 	public void Deserialize(ByteBuf buffer)
 	{
 		versionOld = (int)ProfileManager.userProfile.bundleVersionEnemy;
-		versionNew = (int)buffer.GetByte();
+		versionNew = buffer.GetByte();
 		if (versionNew == versionOld)
 		{
 			return;

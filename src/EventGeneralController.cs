@@ -440,7 +440,7 @@ public class EventGeneralController : MonoBehaviour
                 if (data.value != 0)
                 {
                     int valueTimeFreeze = GameManager.instance.data.listInfoItemShop[(int)PublicConstant.AUTO_INGAME_ITEM_ID.POISON].value1;
-                    player.FreezeInMap((AbstractCharacterBehavior)player, (float)valueTimeFreeze);
+                    player.FreezeInMap(player, valueTimeFreeze);
                 }
                 SoundManager.instance.PlayFxSound("BadItem", false);
                 break;
@@ -954,8 +954,8 @@ public class EventGeneralController : MonoBehaviour
     {
         Helper.ShowDebugColor((TypeItemIngameServer)infoItem.typeItem, "Spawn Item Reconnect_______________");
         GameObject itembjc;
-        itembjc = poolManager.SpawnItem((int)infoItem.indexItem, infoItem.typeItem, mapController);
-        dicObjItem.Add((int)infoItem.indexItem, itembjc);
+        itembjc = poolManager.SpawnItem(infoItem.indexItem, infoItem.typeItem, mapController);
+        dicObjItem.Add(infoItem.indexItem, itembjc);
         Helper.ShowDebugColor((TypeItemIngameServer)infoItem.typeItem, "Spawn Item by Reconnect");
     }
 
@@ -1140,7 +1140,7 @@ public class EventGeneralController : MonoBehaviour
         switch (reasonStun)
         {
             case (int)TYPE_STUN.FREEZE:
-                player.FreezeInMap((AbstractCharacterBehavior)player, timeStun);
+                player.FreezeInMap(player, timeStun);
                 break;
             case (int)TYPE_STUN.LOKI:
                 // The player is passed as its own stunner, since the snapshot carries only the

@@ -15,7 +15,7 @@ public class ExpRequimentLevelupInbound : Inbound
 	public void Deserialize(ByteBuf buffer)
 	{
 		versionOld = (int)ProfileManager.userProfile.bundleLevelData;
-		versionNew = (int)buffer.GetByte();
+		versionNew = buffer.GetByte();
 		if (versionNew == versionOld)
 		{
 			return;

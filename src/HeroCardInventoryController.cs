@@ -60,7 +60,7 @@ public class HeroCardControllerInventory : CardInventoryController
 		// One card slot per id in ShopConfig.listIdCardHero; SetLayout then reads listDataHeroCard
 		// by the same position, so both must keep the same order and length.
 		for (int i = 0; i < ShopConfig.listIdCardHero.Count; i++) {
-			tempObj = Instantiate(prefabElementCard) as GameObject;
+			tempObj = Instantiate(prefabElementCard);
 			
 			tempObj.transform.SetParent(parentContentElement, false);
 			

@@ -15,7 +15,7 @@ public class HeroDataInbound : Inbound
 	public void Deserialize(ByteBuf buffer)
 	{
 		versionOld = (int)ProfileManager.userProfile.bundleVersionHero;
-		versionNew = (int)buffer.GetByte();
+		versionNew = buffer.GetByte();
 		if (versionNew == versionOld)
 		{
 			return;

@@ -29,7 +29,7 @@ public class HulkMineController : PlayerMineController
         this.publicController.listMatSkill[1] = this.publicController.listPrefabMatSkill[1];
         this.publicController.skinnedMessPlayer.materials = this.publicController.listMatSkill;
         // speedBonus is a percentage: speed 4 with bonus 25 gives 4 * 1.25 = 5.
-        this.characterInfo.speedForSkill = this.characterInfo.speed * (1f + (float)GameManager.instance.data.infoHulk.skill.speedBonus / 100f);
+        this.characterInfo.speedForSkill = this.characterInfo.speed * (1f + GameManager.instance.data.infoHulk.skill.speedBonus / 100f);
         this.playerState.isSkillHulk = true;
         if (this.skillCountDownIE != null)
         {

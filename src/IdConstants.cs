@@ -84,8 +84,8 @@ public enum ItemType
 
 public enum IDMoneyType
 {
-	COIN = (int)TypeMoney.COIN,
-	DIAMOND = (int)TypeMoney.DIAMOND
+	COIN = TypeMoney.COIN,
+	DIAMOND = TypeMoney.DIAMOND
 }
 
 /// <summary>
@@ -93,8 +93,8 @@ public enum IDMoneyType
 /// </summary>
 public enum TypeChange
 {
-	DECREASE_PERCENT = (int)EventDataType.DISCOUNT,
-	INCREASE_PERCENT = (int)EventDataType.BONUS
+	DECREASE_PERCENT = EventDataType.DISCOUNT,
+	INCREASE_PERCENT = EventDataType.BONUS
 }
 
 /// <summary>
@@ -102,8 +102,8 @@ public enum TypeChange
 /// </summary>
 public enum EvenType
 {
-	DISCOUNT = (int)EventDataType.DISCOUNT,
-	BONUS = (int)EventDataType.BONUS
+	DISCOUNT = EventDataType.DISCOUNT,
+	BONUS = EventDataType.BONUS
 }
 
 /// <summary>
@@ -116,7 +116,7 @@ public static class MEventType
 
 public enum ResponseCode
 {
-	SUCCESS = (int)TypeReturnCode.SUCSESS
+	SUCCESS = TypeReturnCode.SUCSESS
 }
 
 /// <summary>
@@ -124,11 +124,11 @@ public enum ResponseCode
 /// </summary>
 public enum TypeHeroChoose
 {
-	CAPTAIN = (int)IDTypeHero.ID_CAPTAIN,
-	IRON_MAN = (int)IDTypeHero.ID_IRON,
-	HUMAN = (int)IDTypeHero.ID_FIRE,
-	HULK = (int)IDTypeHero.ID_HULK,
-	WOLVERINE = (int)IDTypeHero.ID_WOLFMAN
+	CAPTAIN = IDTypeHero.ID_CAPTAIN,
+	IRON_MAN = IDTypeHero.ID_IRON,
+	HUMAN = IDTypeHero.ID_FIRE,
+	HULK = IDTypeHero.ID_HULK,
+	WOLVERINE = IDTypeHero.ID_WOLFMAN
 }
 
 /// <summary>
@@ -136,8 +136,8 @@ public enum TypeHeroChoose
 /// </summary>
 public enum PvPMode
 {
-	SINGLE_1vs1 = (int)TYPE_MODE_PVP._1vs1,
-	SINGLE_FFA = (int)TYPE_MODE_PVP._1vs3
+	SINGLE_1vs1 = TYPE_MODE_PVP._1vs1,
+	SINGLE_FFA = TYPE_MODE_PVP._1vs3
 }
 
 public static class TypeShop
@@ -242,7 +242,7 @@ public static class StatisType
 
 public enum TYPE_STATISTIC
 {
-	VIDEO_ADS = (int)StatisticId.STATISTIC_VIDEO_ADS
+	VIDEO_ADS = StatisticId.STATISTIC_VIDEO_ADS
 }
 
 /// <summary>

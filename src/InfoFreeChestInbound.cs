@@ -15,7 +15,7 @@ public class InfoFreeChestInbound : Inbound
     {
         // Matching versions mean the stored table is current, so nothing further is read.
         versionOld = (int)ProfileManager.userProfile.versionFreeChestData;
-        versionNew = (int)buffer.GetByte();
+        versionNew = buffer.GetByte();
         if (versionNew == versionOld)
         {
             return;

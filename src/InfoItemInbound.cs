@@ -14,7 +14,7 @@ public class InfoItemInbound : Inbound
 	public void Deserialize(ByteBuf buffer)
 	{
 		versionOld = (int)ProfileManager.userProfile.bundleItemData;
-		versionNew = (int)buffer.GetByte();
+		versionNew = buffer.GetByte();
 		if (versionNew == versionOld)
 		{
 			return;

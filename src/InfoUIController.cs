@@ -82,7 +82,7 @@ public class InfoUIController : MonoBehaviour
         imgAvatar.sprite = GameManager.instance.data.GetAvatar(GameManager.instance.data.profile.avatarId);
         // 40/100 fills the bar to 0.4. If expNext is 0, the float division gives infinity or NaN
         // instead of throwing.
-        imgExp.fillAmount = (float)controller.data.dataInventory.expCurent / (float)controller.data.dataInventory.expNext;
+        imgExp.fillAmount = controller.data.dataInventory.expCurent / (float)controller.data.dataInventory.expNext;
     }
 
     public void ChangeNameSuccess()

@@ -18,7 +18,7 @@ public class InfoWinChestInbound : Inbound
     {
         // Matching versions mean the stored table is current, so nothing further is read.
         versionOld = (int)ProfileManager.userProfile.versionWinChestData;
-        versionNew = (int)buffer.GetByte();
+        versionNew = buffer.GetByte();
         if (versionNew == versionOld)
         {
             return;

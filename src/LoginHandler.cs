@@ -31,7 +31,7 @@ public class LoginHandler : AbstractHandler
         loginOutbound.deviceId = deviceId;
         // A null email is replaced with a fixed string, so the outbound never carries null.
         loginOutbound.email = (email == null) ? "kakashi" : email;
-        connector.Send((byte)3, loginOutbound);
+        connector.Send(3, loginOutbound);
         GameManager.instance.InitData();
 
         GameManager.instance.gameConnector.newsManager.RegisterListener(OnReceiveDataNews, null, null);

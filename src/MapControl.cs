@@ -363,8 +363,8 @@ public class MapControl : MonoBehaviour
 		{
 			for (int j = 0; j < 17; j++)
 			{
-				posCell.x = (float)j * 0.4f + -3.2f;
-				posCell.z = (float)(-i) * 0.4f + 1.3f;
+				posCell.x = j * 0.4f + -3.2f;
+				posCell.z = -i * 0.4f + 1.3f;
 				array[i * column + j] = posCell;
 			}
 		}
@@ -635,12 +635,12 @@ public class MapControl : MonoBehaviour
 		num2 = list.Count;
 		// The integer division runs before the float cast, so each count is rounded down: 20
 		// percent of 37 candidates is 740 / 100 = 7.
-		array2[0] = Mathf.CeilToInt((float)(num3 * num2 / 100));
-		array2[1] = Mathf.CeilToInt((float)(num4 * num2 / 100));
-		array2[2] = Mathf.CeilToInt((float)(num5 * num2 / 100));
+		array2[0] = Mathf.CeilToInt(num3 * num2 / 100);
+		array2[1] = Mathf.CeilToInt(num4 * num2 / 100);
+		array2[2] = Mathf.CeilToInt(num5 * num2 / 100);
 		array2[3] = num6 * num2 / 100;
 		array2[4] = num7 * num2 / 100;
-		array2[5] = Mathf.CeilToInt((float)(num8 * num2 / 100));
+		array2[5] = Mathf.CeilToInt(num8 * num2 / 100);
 		// Kinds are drawn in a fixed order (1 speed, 2 more bomb, 3 fire, 4 stop, 5 amulet, 6
 		// coin), and each picked cell leaves the pool, so a cell never gets two drops. The six
 		// percentages must total 100 or less; otherwise the pool empties and list[num] throws.
@@ -751,8 +751,8 @@ public class MapControl : MonoBehaviour
 			{
 				// The boss grid starts two cells (0.8) left of and above the normal grid, so 17 +
 				// 2 + 2 = 21 columns line up with the 21 used in GetIndexCellBoss.
-				posCell.x = (float)j * 0.4f + -3.2f - 0.8f;
-				posCell.z = (float)(-i) * 0.4f + 1.3f + 0.8f;
+				posCell.x = j * 0.4f + -3.2f - 0.8f;
+				posCell.z = -i * 0.4f + 1.3f + 0.8f;
 				array[i * column + j] = posCell;
 			}
 		}

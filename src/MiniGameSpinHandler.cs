@@ -21,7 +21,7 @@ public class MiniGameSpinHandler : AbstractHandler
         MiniGameOutbound miniSpinOutbound = new MiniGameOutbound();
         // The type is narrowed to short, so values outside -32768 to 32767 wrap.
         miniSpinOutbound.type = (short)type;
-        connector.Send((byte)70, miniSpinOutbound);
+        connector.Send(70, miniSpinOutbound);
 
         TimeOutController.instance.StartCountTimeOut("TimeOut_Minispin", "TimeOut_SpinNow");
 

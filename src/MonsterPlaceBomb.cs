@@ -238,7 +238,7 @@ public class MonsterPlaceBomb : MonsterMove
         {
             // Pool first. The fallback indexes listPrefabBombEnemy by the TypeBomb value, so the
             // prefab list must follow the enum order.
-            bombEnemy = (BombEnemy)Instantiate(MainManage.instance.dataInGame.listPrefabBombEnemy[(int)typeBomb]);
+            bombEnemy = Instantiate(MainManage.instance.dataInGame.listPrefabBombEnemy[(int)typeBomb]);
         }
         // Deactivated first so that Active always starts from an inactive object.
         bombEnemy.gameObject.SetActive(false);

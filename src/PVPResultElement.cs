@@ -81,7 +81,7 @@ public class PVPResultElement : MonoBehaviour
 				txtLevel.text = GameManager.instance.data.profile.level.ToString();
 				// Uses level - 1 because levels start at 1 and the requirement list is 0-based.
 				txtExp.text = string.Format("{0}/{1}", GameManager.instance.data.profile.experience, GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1]);
-				barExp.fillAmount = (float)GameManager.instance.data.profile.experience / (float)GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1];
+				barExp.fillAmount = GameManager.instance.data.profile.experience / (float)GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1];
 				txtExpAdd.text = "0";
 				txtGold.text = "0";
 				userInfo.SetActive(true);
@@ -105,7 +105,7 @@ public class PVPResultElement : MonoBehaviour
 
 				txtLevel.text = GameManager.instance.data.profile.level.ToString();
 				txtExp.text = string.Format("{0}/{1}", GameManager.instance.data.profile.experience, GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1]);
-				barExp.fillAmount = (float)GameManager.instance.data.profile.experience / (float)GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1];
+				barExp.fillAmount = GameManager.instance.data.profile.experience / (float)GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1];
 				txtExpAdd.text = endGameData.exp.ToString();
 				txtGold.text = endGameData.coin.ToString();
 				userInfo.SetActive(true);
@@ -187,7 +187,7 @@ public class PVPResultElement : MonoBehaviour
 		imgFlag.sprite = MainManage.instance.dataInGame.GetSpriteFlag(GameManager.instance.data.profile.flagId);
 		txtLevel.text = GameManager.instance.data.profile.level.ToString();
 		txtExp.text = string.Format("{0}/{1}", GameManager.instance.data.profile.experience, GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1]);
-		barExp.fillAmount = (float)GameManager.instance.data.profile.experience / (float)GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1];
+		barExp.fillAmount = GameManager.instance.data.profile.experience / (float)GameManager.instance.data.profile.listExpRequimentLevelup[GameManager.instance.data.profile.level - 1];
 		txtExpAdd.text = inbound.experience.ToString();
 		txtGold.text = inbound.coin.ToString();
 		if (inbound.mmr > 0)

@@ -222,7 +222,7 @@ public class PlayerOffline : PlayerBehavior
 	{
 		for (int i = 0; i < listBombTimer.Count; i++)
 		{
-			if (listBombTimer[i].gameObject.activeSelf && listBombTimer[i].player == (AbstractCharacterBehavior)this)
+			if (listBombTimer[i].gameObject.activeSelf && listBombTimer[i].player == this)
 			{
 				listBombTimer[i].isCheckExplosion = true;
 			}

@@ -28,7 +28,7 @@ public class PlayerPVEController : PlayerBehavior
 		for (int i = 0; i < MainManage.instance.listBomb.Length; i++)
 		{
 			Bomb bomb = MainManage.instance.listBomb[i];
-			if (bomb != null && bomb.player == (AbstractCharacterBehavior)this && i != cell && mapControl.listNoteMap[i].value == -8)
+			if (bomb != null && bomb.player == this && i != cell && mapControl.listNoteMap[i].value == -8)
 			{
 				mapControl.listNoteMap[i].value = -9;
 			}

@@ -165,7 +165,7 @@ public class RewardController : MonoBehaviour
 		// All cards are spawned first, then revealed in order. The card at index i matches
 		// rewards[i].
 		for (int i = 0; i < rewards.Count; i ++) {
-			GameObject go = Instantiate (gRewardPrefab) as GameObject;
+			GameObject go = Instantiate (gRewardPrefab);
 			ElementCardResult element = go.GetComponent<ElementCardResult> ();
 			ConvertRewardHelper.SetupInfoReward (element, rewards [i]);
 			element.SetupShow ();

@@ -282,8 +282,8 @@ public class RoomPVPController : MonoBehaviour {
 			timeMatching++;
 			// Elapsed seconds become mm:ss, e.g. timeMatching 75 gives minute 1, second 15 and shows
 			// "01:15". Past 99 minutes the minute part simply grows wider.
-			minuteTime = (int) (timeMatching / 60);
-			secondTime = (int) (timeMatching % 60);
+			minuteTime = timeMatching / 60;
+			secondTime = timeMatching % 60;
 			if (minuteTime < 10) {
 				if (secondTime < 10) {
 					txtTimeMatching.text = string.Format ("0{0}:0{1}", minuteTime, secondTime);

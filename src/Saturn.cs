@@ -605,7 +605,7 @@ public class Saturn : Enemy
         // An empty pool returns null, so a new storm is created.
         if (tmpSkill == null)
         {
-            tmpSkill = Instantiate(MainManage.instance.dataInGame.listPrefabEffect[4]) as GameObject;
+            tmpSkill = Instantiate(MainManage.instance.dataInGame.listPrefabEffect[4]);
             Skill1BossSaturn skill1BossSaturn = tmpSkill.GetComponent<Skill1BossSaturn>();
             // Damage is set only on new instances. Pooled ones keep whatever they already had.
             skill1BossSaturn.damage = infoSkill1.damage[0];
@@ -691,7 +691,7 @@ public class Saturn : Enemy
         GameObject tmpMeteorite = MainManage.instance.poolManager.effectStorm.New();
         if (tmpMeteorite == null)
         {
-            tmpMeteorite = Instantiate(gMeteorite) as GameObject;
+            tmpMeteorite = Instantiate(gMeteorite);
             SkillMeteorite skillMeteorite = tmpMeteorite.GetComponent<SkillMeteorite>();
             // Damage is set only on new instances.
             skillMeteorite.dame = infoSkill3.damage[0];

@@ -1456,10 +1456,10 @@ public class SceneUIController : MonoBehaviour
     {
         if (dataModelHero == null)
         {
-            transModelHero = ((GameObject)Instantiate((GameObject)modelHero)).transform;
+            transModelHero = Instantiate(modelHero).transform;
             dataModelHero = transModelHero.GetComponent<DataModelHero>();
 
-            transModelItems = ((GameObject)Instantiate((GameObject)modelItem)).transform;
+            transModelItems = Instantiate(modelItem).transform;
             dataModelItem = transModelItems.GetComponent<DataModelItem>();
             dataModelHero.ResetPosition();
             dataModelItem.ResetPosition();
@@ -1517,7 +1517,7 @@ public class SceneUIController : MonoBehaviour
     private GameObject CreateLayer(string name)
     {
         GameObject layer = Resources.Load("UI/" + name) as GameObject;
-        layer = ((GameObject)Instantiate(layer));
+        layer = Instantiate(layer);
         layer.transform.SetAsLastSibling();
         layer.GetComponent<Canvas>().worldCamera = uiCamera;
         return layer;

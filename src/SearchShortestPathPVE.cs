@@ -474,7 +474,7 @@ public class SearchShortestPathPVE
         float num = Vector3.Distance(mapController.listPositionCell[index1], mapController.listPositionCell[index2]);
         // The radius is ranger × 0.56 world units in straight-line distance from the index cell.
         // For example, ranger 5 allows up to 2.8.
-        if (num > (float)ranger * 0.4f * 1.4)
+        if (num > ranger * 0.4f * 1.4)
         {
             return false;
         }

@@ -38,7 +38,7 @@ public class StartPVPInbound : Inbound {
         myPosition = buffer.GetShort();
         // sizeCharacter only sizes the list; the number of records read depends on mode alone.
         sizeCharacter = buffer.GetByte();
-        listCharacter = new List<CharacterPVP>((int)sizeCharacter);
+        listCharacter = new List<CharacterPVP>(sizeCharacter);
         // Mode 1 carries exactly one opponent record; every other mode carries exactly three,
         // whatever the count byte says.
         if (mode == 1) {

@@ -2,5 +2,5 @@
 // (SpinController.TypeSpin).
 public enum TYPE_SPIN
 {
-	ADS = (int)SpinController.TypeSpin.VIDEO
+	ADS = SpinController.TypeSpin.VIDEO
 }

@@ -17,7 +17,7 @@ public class TabFuncInventoryController : TabFunctionShopControler {
 		// One element per received id, in list order, so listElement[i] and listBtChoseFuncion[i]
 		// line up with listRecieveIDFunction[i].
 		for (int i = 0; i < listRecieveIDFunction.Count; i++) {
-			tempObj = Instantiate(prefabElement) as GameObject;
+			tempObj = Instantiate(prefabElement);
 			
 			tempObj.transform.SetParent(parentContentElement, false);
 			

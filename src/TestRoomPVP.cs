@@ -248,8 +248,8 @@ public class TestRoomPVP : MonoBehaviour {
 		yield return timeCounter;
 		timeMatching++;
 		// Example: 75 seconds gives minute 1 and second 15, shown as 01:15.
-		minuteTime = (Int32) timeMatching / 60;
-		secondTime = (Int32) timeMatching % 60;
+		minuteTime = timeMatching / 60;
+		secondTime = timeMatching % 60;
 		// The branches pad single digits with a leading zero; minutes of 10 or more are shown as
 		// they are.
 		if (minuteTime < 10) {

@@ -86,7 +86,7 @@ public class TutorialSceneManager : CampaignSceneManager
         // girl prefab and any other value picks the boy.
         if (GameManager.instance.isSceneTutorialOffline == true)
         {
-            var tutorialRock = (GameObject)Instantiate(dataGame.LoadPlayerTutorials(1), mapController.listPositionCell[pos], Quaternion.identity);
+            var tutorialRock = Instantiate(dataGame.LoadPlayerTutorials(1), mapController.listPositionCell[pos], Quaternion.identity);
             playerTutorial = tutorialRock.GetComponent<IronManTutorial>();
             playerTutorial.publicController.typePlayer = TYPE_PLAYER_HEROS.IRON_MAN;
             playerTutorial.characterInfo = new CharacterInfo();
@@ -100,14 +100,14 @@ public class TutorialSceneManager : CampaignSceneManager
             GameObject tutorialDefault;
             if (GameManager.instance.data.profile.GetGenderHero(1) == 0)
             {
-                tutorialDefault = (GameObject)Instantiate(dataGame.LoadPlayerTutorials(2), mapController.listPositionCell[pos], Quaternion.identity);
+                tutorialDefault = Instantiate(dataGame.LoadPlayerTutorials(2), mapController.listPositionCell[pos], Quaternion.identity);
                 playerTutorial = tutorialDefault.GetComponent<DefaultTutorial>();
                 playerTutorial.publicController.typePlayer = TYPE_PLAYER_HEROS.DEFAULT_GIRL;
                 playerTutorial.characterInfo = new CharacterInfo(TYPE_PLAYER_HEROS.DEFAULT_GIRL, TYPE_MODE.NONE);
             }
             else
             {
-                tutorialDefault = (GameObject)Instantiate(dataGame.LoadPlayerTutorials(0), mapController.listPositionCell[pos], Quaternion.identity);
+                tutorialDefault = Instantiate(dataGame.LoadPlayerTutorials(0), mapController.listPositionCell[pos], Quaternion.identity);
                 playerTutorial = tutorialDefault.GetComponent<DefaultTutorial>();
                 playerTutorial.publicController.typePlayer = TYPE_PLAYER_HEROS.DEFAULT_BOY;
                 playerTutorial.characterInfo = new CharacterInfo(TYPE_PLAYER_HEROS.DEFAULT_BOY, TYPE_MODE.NONE);
@@ -128,7 +128,7 @@ public class TutorialSceneManager : CampaignSceneManager
         {
             TypeMap typeMapTutorial = TypeMap.THUY;
             SoundManager.instance.PlayMusic("BgMap1", true);
-            GameObject objMap = (GameObject)Instantiate(dataGame.LoadMap((int)typeMapTutorial));
+            GameObject objMap = Instantiate(dataGame.LoadMap((int)typeMapTutorial));
             objMap.transform.SetParent(MainManage.instance.transMap, false);
             // The map must be initialised before spawning, since spawns read listPositionCell.
             mapController.IntializeMap(typeMapTutorial, Config.MAP_TUTORIAL);

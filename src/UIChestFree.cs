@@ -62,7 +62,7 @@ public class UIChestFree : MonoBehaviour {
             gVideoAds.SetActive(true);
             // Whole minutes under 60 show as "-Nm", whole hours as "-Nh", anything else with one
             // decimal: 5400 s is 90 min, shown as "-1.5h".
-            int minute = (int)data.secondVideoReduce / 60;
+            int minute = data.secondVideoReduce / 60;
             if(minute < 60)
             {
                 txtVideoTime.text = "-" + minute + "m";

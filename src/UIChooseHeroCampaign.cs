@@ -69,7 +69,7 @@ public class UIChooseHeroCampaign : MonoBehaviour {
 		SoundManager.instance.PlayFxSound("Button");
 
 		// Hero 0 and DEFAULT_BOY get a dialog instead of the costume picker.
-		if ((int)GameManager.instance.typePlayer ==0 || GameManager.instance.typePlayer == TYPE_PLAYER_HEROS.DEFAULT_BOY)
+		if (GameManager.instance.typePlayer == 0 || GameManager.instance.typePlayer == TYPE_PLAYER_HEROS.DEFAULT_BOY)
 		{
 			DialogBehaviour.Instance.ShowDialog("MESSAGE", "Default hero doesn't have a costume");
 		}
@@ -157,7 +157,7 @@ public class UIChooseHeroCampaign : MonoBehaviour {
 	/// </summary>
 	public bool CheckItemPVE(int idItem)
 	{
-		if (GameManager.instance.type_Mode == TYPE_MODE.PVP || (int)GameManager.instance.type_Mode == 0) {
+		if (GameManager.instance.type_Mode == TYPE_MODE.PVP || GameManager.instance.type_Mode == 0) {
 			for (int i = 0; i < indexItemInPve.Length; i++) {
 				if (idItem == indexItemInPve [i]) {
 					return true;
@@ -174,7 +174,7 @@ public class UIChooseHeroCampaign : MonoBehaviour {
 	/// </summary>
 	public bool CheckPowerupPVE(int idPowerup)
 	{
-		if (GameManager.instance.type_Mode == TYPE_MODE.PVP || (int)GameManager.instance.type_Mode == 0) {
+		if (GameManager.instance.type_Mode == TYPE_MODE.PVP || GameManager.instance.type_Mode == 0) {
 			for (int i = 0; i < indexPowerupWithOutPve.Length; i++) {
 				if (idPowerup == indexPowerupWithOutPve [i]) {
 					return false;
@@ -412,7 +412,7 @@ public class UIChooseHeroCampaign : MonoBehaviour {
 	/// </summary>
 	public void ClickClose()
 	{
-		if ((int)GameManager.instance.type_Mode == 0) {
+		if (GameManager.instance.type_Mode == 0) {
 			SceneUIController.instance.OpenCanvasBodyLobby ();
 		} else {
 			SceneUIController.instance.OpenCampaignChoseMap ();
@@ -445,7 +445,7 @@ public class UIChooseHeroCampaign : MonoBehaviour {
 				// key is declared inside the loop, so each lambda captures its own copy. A
 				// variable shared across iterations would make every button pick the last hero.
 				int key = 0;
-				GameObject go = Instantiate (prefabElementHeroCampaign) as GameObject;
+				GameObject go = Instantiate (prefabElementHeroCampaign);
 				ElementHeroCampaign info = go.GetComponent<ElementHeroCampaign> ();
 				info.transform.SetParent (transListHero, false);
 				info.setIcon (GameManager.instance.data.profile.listHero [i].id);

@@ -26,7 +26,7 @@ public class UIIngameOnline : MonoBehaviour {
 
     public void Init()
     {
-        var infor = Instantiate(Resources.Load<GameObject>("UI/PVP/PVPInfo")) as GameObject;
+        var infor = Instantiate(Resources.Load<GameObject>("UI/PVP/PVPInfo"));
 
         // False keeps the prefab's local layout instead of its world position under the UI.
         infor.transform.SetParent(MainManage.instance.uiIngame.transform, false);
@@ -38,7 +38,7 @@ public class UIIngameOnline : MonoBehaviour {
 
     public void ShowPVPResult()
     {
-        var infor = Instantiate(Resources.Load<GameObject>("UI/PVP/PVPResult")) as GameObject;
+        var infor = Instantiate(Resources.Load<GameObject>("UI/PVP/PVPResult"));
         infor.transform.SetParent(MainManage.instance.uiIngame.transform, false);
 
     }
@@ -68,7 +68,7 @@ public class UIIngameOnline : MonoBehaviour {
         Helper.ShowDebug("dat bomb");
         if (onlineScene == null)
         {
-            onlineScene = MainManage.instance.onlineSceneManage as OnlineSceneManager;
+            onlineScene = MainManage.instance.onlineSceneManage;
             onlineScene.dicPlayerPVP[onlineScene.idMine].RequestPlaceBomb();
         }
         else

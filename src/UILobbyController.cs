@@ -146,7 +146,7 @@ public class UILobbyController : MonoBehaviour
 	{
 		txtExp.text = curent.ToString () + "/" + next.ToString ();
 		// Example: 30 of 120 exp fills a quarter of the bar (0.25).
-		expProgress.fillAmount = (float)curent / (float)next;
+		expProgress.fillAmount = curent / (float)next;
 		// The level comes from the saved profile, not from the arguments.
 		SetLevelUser (GameManager.instance.data.profile.level);
 	}

@@ -47,7 +47,7 @@ public class UIRewardCampaignLose : MonoBehaviour {
 		uiReward.txtProgress.text = expCurrent + "/" + expNext.ToString ();
 		// Fill is the fraction toward the next level, e.g. 50/200 gives 0.25; expNext must not be
 		// zero.
-		uiReward.imgProgress.fillAmount = (float)expCurrent  / (float)expNext;
+		uiReward.imgProgress.fillAmount = expCurrent / (float)expNext;
 	}
 
 	public void Active () {

@@ -322,7 +322,7 @@ public class UIRewardCampaignWin : MonoBehaviour
     private void SetBarExp()
     {
         uiReward.txtProgress.text = expCurrent + "/" + expNext;
-        uiReward.imgProgress.fillAmount = (float)expCurrent / (float)expNext;
+        uiReward.imgProgress.fillAmount = expCurrent / (float)expNext;
     }
 
     /// <summary>
@@ -604,61 +604,61 @@ public class UIRewardCampaignWin : MonoBehaviour
             case TypeHeroServer.DEFAULT:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoDefault.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoDefault.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoDefault.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.CAPTAIN_AMERICA:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.HULK:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoHulk.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoHulk.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoHulk.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.HUMAN_TORCH:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoHumanTorch.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoHumanTorch.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoHumanTorch.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.IRON_MAN:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoIronMan.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoIronMan.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoIronMan.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.WOLVERINE:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoWolverine.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoWolverine.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoWolverine.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.WONDERWOMAN:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoWonderWoman.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoWonderWoman.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoWonderWoman.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.SPIDERMAN:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoSpiderMan.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoSpiderMan.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoSpiderMan.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.LOKI:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoLoki.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoLoki.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoLoki.card_require_upgrade[star]);
                 }
                 break;
             case TypeHeroServer.HAWKEYE:
                 {
                     progress = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + (GameManager.instance.data.infoHawkeyes.card_require_upgrade[star]);
-                    progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoHawkeyes.card_require_upgrade[star]);
+                    progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / ((float)GameManager.instance.data.infoHawkeyes.card_require_upgrade[star]);
                 }
                 break;
         }

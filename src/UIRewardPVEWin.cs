@@ -188,7 +188,7 @@ public class UIRewardPVEWin : MonoBehaviour
 	{
 		uiReward.txtProgress.text = expCurrent + "/" + expNext.ToString();
 		// Divides by expNext; a zero requirement would give an infinite or NaN fill.
-		uiReward.imgProgress.fillAmount = (float)expCurrent / (float)expNext;
+		uiReward.imgProgress.fillAmount = expCurrent / (float)expNext;
 	}
 
 	/// <summary>
@@ -346,43 +346,43 @@ public class UIRewardPVEWin : MonoBehaviour
 			{
 			case TypeHeroServer.DEFAULT:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoDefault.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoDefault.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoDefault.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.CAPTAIN_AMERICA:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.HULK:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHulk.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHulk.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHulk.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.HUMAN_TORCH:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHumanTorch.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHumanTorch.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHumanTorch.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.IRON_MAN:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoIronMan.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoIronMan.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoIronMan.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.WOLVERINE:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoWolverine.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWolverine.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWolverine.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.WONDERWOMAN:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoWonderWoman.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWonderWoman.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWonderWoman.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.SPIDERMAN:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoSpiderMan.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoSpiderMan.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoSpiderMan.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.LOKI:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoLoki.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoLoki.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoLoki.card_require_upgrade[num];
 				return result;
 			case TypeHeroServer.HAWKEYE:
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHawkeyes.card_require_upgrade[num];
-				progressCollectCard = (float)GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHawkeyes.card_require_upgrade[num];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHawkeyes.card_require_upgrade[num];
 				return result;
 			}
 		}
@@ -478,12 +478,12 @@ public class UIRewardPVEWin : MonoBehaviour
 		}
 		for (int i = 0; i < num2; i++)
 		{
-			localPosition.x = -1f * (num4 + (float)(i + num) * (num3 + width));
+			localPosition.x = -1f * (num4 + (i + num) * (num3 + width));
 			listGift[num2 - 1 - i].rec.localPosition = localPosition;
 		}
 		for (int j = 0; j < num2; j++)
 		{
-			localPosition.x = num4 + (float)(j + num) * (num3 + width);
+			localPosition.x = num4 + (j + num) * (num3 + width);
 			listGift[j + num2 + num].rec.localPosition = localPosition;
 		}
 	}

@@ -294,7 +294,7 @@ public class UISceneCampain : MonoBehaviour
 		// fraction defeated. Example: 10 at start, 3 remaining gives 0.7, reported as
 		// "Monster_61-80".
 		int num = this.numEnemyStart - MainManage.instance.campaignSceneManager.numMonster;
-		float num2 = (float)num / (float)this.numEnemyStart;
+		float num2 = num / (float)this.numEnemyStart;
 		if (num2 <= 0.2f)
 		{
 			GAManager.TrackEvent("EnemiesLeft", this.map + "Monster_00-20");

@@ -42,7 +42,7 @@ public class UIScenePVE : MonoBehaviour
             // Splits seconds into minutes and seconds, e.g. 125 gives 2 and 5; seconds are not
             // zero padded, so it reads "2:5".
             tmp_Second_TimeTrial = time % 60;
-            tmp_Minute_TimeTrial = (int)(time - tmp_Second_TimeTrial) / 60;
+            tmp_Minute_TimeTrial = (time - tmp_Second_TimeTrial) / 60;
             txt_TimeTrial.text = tmp_Minute_TimeTrial + ":" + tmp_Second_TimeTrial;
             // Restarting stops the old countdown so two coroutines never count down together.
             if (timeTrialIE != null)
@@ -72,7 +72,7 @@ public class UIScenePVE : MonoBehaviour
                     if (tmp_Second_TimeTrial == 0 && tmp_Minute_TimeTrial == 0)
                     {
                         isTimeTrial = false;
-                        if ((int)GameManager.instance.type_Mode == (int)TYPE_MODE.PVE)
+                        if (GameManager.instance.type_Mode == (int)TYPE_MODE.PVE)
                         {
                             MainManage.instance.Draw();
                         }
@@ -95,7 +95,7 @@ public class UIScenePVE : MonoBehaviour
                     else
                     {
                         isTimeTrial = false;
-                        if ((int)GameManager.instance.type_Mode == (int)TYPE_MODE.PVE)
+                        if (GameManager.instance.type_Mode == (int)TYPE_MODE.PVE)
                         {
                             MainManage.instance.Draw();
                         }

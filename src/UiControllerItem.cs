@@ -206,7 +206,7 @@ public class UiControllerItem : MonoBehaviour
             int index = 0;
             index = hashMap[(int)TypeItemShopServer.BOMB_TIMER];
             tmpTimeBomber++;
-            imgLoading[index].fillAmount = (float)tmpTimeBomber/ (float)numberTimeBomber;
+            imgLoading[index].fillAmount = tmpTimeBomber / (float)numberTimeBomber;
             txtTime[index].text = string.Empty + (numberTimeBomber - tmpTimeBomber);
             // Uses an exact match, so the button hides only when the count lands on
             // numberTimeBomber.

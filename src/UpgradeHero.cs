@@ -162,7 +162,7 @@ public class UpgradeHero : MonoBehaviour
             txtProgress.text = infoHero.quantity + "/" + cardRequirement;
             // Fill is held cards over required cards, e.g. 3 of 6 gives 0.5; it can pass 1 when
             // more cards are held than needed.
-            img_Progress.fillAmount = (float)infoHero.quantity / (float)cardRequirement;
+            img_Progress.fillAmount = infoHero.quantity / (float)cardRequirement;
         }
         gameObject.SetActive(true);
         Tutorials.instance.Step3TutUpgaradeHero(btUpgrate.gameObject);
@@ -403,7 +403,7 @@ public class UpgradeHero : MonoBehaviour
             else
             {
                 txtProgress.text = infoHero.quantity + "/" + cardRequirement;
-                img_Progress.fillAmount = (float)infoHero.quantity / (float)cardRequirement;
+                img_Progress.fillAmount = infoHero.quantity / (float)cardRequirement;
             }
         }
     }
@@ -580,7 +580,7 @@ public class UpgradeHero : MonoBehaviour
             }
             txtProgress.text = count + "/" + cardRequirement;
             // A cardRequirement of 0 gives 0/0 here, which is NaN in float division.
-            img_Progress.fillAmount = (float)count / (float)cardRequirement;
+            img_Progress.fillAmount = count / (float)cardRequirement;
             anim.Play(0);
             yield return new WaitForSeconds(0.1f);
             if (count <= 0)
