@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 7 to 10: heroes and cards, the loadout, the free and battle chests, the IAP screen, from the lobby by play/'s
+/// Heroes and cards, the loadout, the free and battle chests, the IAP screen, from the lobby by play/'s
 /// commands.
 /// </summary>
 public class Economy2Tests : IDisposable
@@ -17,7 +17,7 @@ public class Economy2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 8: ten Iron cards unlock Iron (hero 11, the third hero tile) for no coins; the default hero's upgrade screen
+	/// Ten Iron cards unlock Iron (hero 11, the third hero tile) for no coins; the default hero's upgrade screen
 	/// takes its twenty cards and 2000 coins to star 2 and then shows the next star's cost.
 	/// </summary>
 	[Fact]
@@ -59,7 +59,7 @@ public class Economy2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 8: five common damage cards (64) and 500 coins combine into a rare one (65) from the power-up tab's details;
+	/// Five common damage cards (64) and 500 coins combine into a rare one (65) from the power-up tab's details;
 	/// the result panel shows it; four cards are one too few.
 	/// </summary>
 	[Fact]
@@ -99,7 +99,7 @@ public class Economy2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 9: on the hero choice before a campaign level, three items, three power-up cards, a bomb style and a bomb
+	/// On the hero choice before a campaign level, three items, three power-up cards, a bomb style and a bomb
 	/// effect are equipped on the default hero, and Iron gets its skin (the default hero has none); the loadout is
 	/// kept on the phone for each hero and comes back on the next start.
 	/// </summary>
@@ -154,7 +154,7 @@ public class Economy2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 7: the free chest is opened (its cards land in the profile) and then counts down from four hours; an ad
+	/// The free chest is opened (its cards land in the profile) and then counts down from four hours; an ad
 	/// takes 30 minutes off; a tap while it counts down shows the chest's info instead. The battle chest, its ten
 	/// crowns won, is opened and starts its hour; then a tap shows its info.
 	/// </summary>
@@ -209,7 +209,7 @@ public class Economy2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 10: from the header's coin button, the second coin pack (5500 coins for 50 diamonds) is bought; a diamond
+	/// From the header's coin button, the second coin pack (5500 coins for 50 diamonds) is bought; a diamond
 	/// pack goes to the store, which answers unpaid: no diamonds. The one-time offer (op 19 at login) opens by itself
 	/// when the lobby shows again with the store's price, its buy reaches the store and fails the same way, and it closes.
 	/// </summary>

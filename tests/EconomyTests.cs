@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 and 6: the shop and its chests, from the lobby by play/'s commands.
+/// The shop and its chests, from the lobby by play/'s commands.
 /// </summary>
 public class EconomyTests : IDisposable
 {
@@ -15,7 +15,7 @@ public class EconomyTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 5: the item tab's third tile (item 20, 140 coins) is bought: the coins go down on the server and in the
+	/// The item tab's third tile (item 20, 140 coins) is bought: the coins go down on the server and in the
 	/// header, the item is owned; a bomb style the wallet can't pay gets its dialog and nothing is sent.
 	/// </summary>
 	[Fact]
@@ -44,7 +44,7 @@ public class EconomyTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 5: a level-2 player buys a bomb effect with diamonds; an owned effect is not sold twice.
+	/// A level-2 player buys a bomb effect with diamonds; an owned effect is not sold twice.
 	/// </summary>
 	[Fact]
 	public void ABombEffectIsBoughtWithDiamonds_AndNotSoldTwice()
@@ -64,7 +64,7 @@ public class EconomyTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 6: the second shop chest (50 diamonds), which the new player's lobby tutorial points at, is bought and
+	/// The second shop chest (50 diamonds), which the new player's lobby tutorial points at, is bought and
 	/// opened: the chest shows its cards one a tap, then all of them; the cards and coins are in the profile and the
 	/// inventory. Holding that price again later does not bring the tutorial back.
 	/// </summary>

@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 20, 21 and 4: the friend list with its online marks, add and delete; a friend room from the invitation to
+/// The friend list with its online marks, add and delete; a friend room from the invitation to
 /// the match; moving an account to another device with a link code. The phone is one player; the others are
 /// accounts in the server stand-in's state, online through a plain connection speaking the game's wire.
 /// </summary>

@@ -8,7 +8,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 25 to 27 from the lobby, against the server stand-in: a campaign level chosen on the map and played with the
+/// From the lobby, against the server stand-in: a campaign level chosen on the map and played with the
 /// equipped hero, a PVE match against the AI heroes, a PVP match between two players.
 /// </summary>
 public class MatchJobsTests : IDisposable

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 18 and 22: the spin (free, then after an ad) and the road map's ad bonus, each from a logged-in player's lobby.
+/// The spin (free, then after an ad) and the road map's ad bonus, each from a logged-in player's lobby.
 /// </summary>
 public class Meta2Tests : IDisposable
 {
@@ -47,7 +47,7 @@ public class Meta2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 18: the free spin (op 70 type 1) stops on the server's slot and its prize lands in the profile; the screen
+	/// The free spin (op 70 type 1) stops on the server's slot and its prize lands in the profile; the screen
 	/// then offers the video spin, which plays an ad and spins again (type 2); then both wait, and a tap only tells the
 	/// player there is no spin left.
 	/// </summary>
@@ -80,7 +80,7 @@ public class Meta2Tests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 22: a player who cleared levels 1 and 2 sees the ad badge on level 2 of the map (level 3, the next to play, has
+	/// A player who cleared levels 1 and 2 sees the ad badge on level 2 of the map (level 3, the next to play, has
 	/// none yet); its panel shows the 200 coins of data/roadmapads.json; the video plays and op 75 gives them; the badge
 	/// is gone, also after the next start.
 	/// </summary>

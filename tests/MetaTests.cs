@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 11, 16, 17, 18, 22, 23 and 24: the profile, the daily gift, missions and achievements, the spin, the road map's
+/// The profile, the daily gift, missions and achievements, the spin, the road map's
 /// ad bonus, the settings and the local reminders, each from a logged-in player's lobby.
 /// </summary>
 public class MetaTests : IDisposable
@@ -16,7 +16,7 @@ public class MetaTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 11: the profile shows the player's stats; the first rename is free, the next costs 5 diamonds, then twice
+	/// The profile shows the player's stats; the first rename is free, the next costs 5 diamonds, then twice
 	/// that each time, until the diamonds run short; an avatar or flag is chosen among the unlocked ones (op 15).
 	/// </summary>
 	[Fact]
@@ -83,7 +83,7 @@ public class MetaTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 16: today's gift (day 1, 100 coins) is claimed once (op 13); the other days only show their rewards.
+	/// Today's gift (day 1, 100 coins) is claimed once (op 13); the other days only show their rewards.
 	/// </summary>
 	[Fact]
 	public void TheDailyGiftIsClaimedOnce_AndTheOtherDaysOnlyShowTheirRewards()
@@ -114,7 +114,7 @@ public class MetaTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 17: a player who bought in the shop (mission 10) and has a kill (achievement 1) claims both (ops 61, 66)
+	/// A player who bought in the shop (mission 10) and has a kill (achievement 1) claims both (ops 61, 66)
 	/// from the missions screen; the second crosses a level, and the next start shows the same level and experience.
 	/// </summary>
 	[Fact]
@@ -154,7 +154,7 @@ public class MetaTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 23: sound and music turned off and the second control scheme are kept for the next start; Rate opens the
+	/// Sound and music turned off and the second control scheme are kept for the next start; Rate opens the
 	/// store page.
 	/// </summary>
 	[Fact]
@@ -181,7 +181,7 @@ public class MetaTests : IDisposable
 	}
 
 	/// <summary>
-	/// Job 24: pausing the app schedules the reminders (come back, free spin, free chest, daily gift), coming back
+	/// Pausing the app schedules the reminders (come back, free spin, free chest, daily gift), coming back
 	/// clears them; once today's gift is taken, the next pause leaves today's gift reminder out.
 	/// </summary>
 	[Fact]

@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 15: the mail box, world chat, the event offers and the news banners, each used from the lobby as a
+/// The mail box, world chat, the event offers and the news banners, each used from the lobby as a
 /// player does.
 /// </summary>
 public class SocialTests : IDisposable

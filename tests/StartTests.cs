@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 3: a phone starts and logs in by its device id on the server the server list names (whose country rule
+/// A phone starts and logs in by its device id on the server the server list names (whose country rule
 /// gates online play), a new player chooses a hero and a name, and the connection comes back after it drops.
 /// </summary>
 public class StartTests : IDisposable
