@@ -101,7 +101,7 @@ public class MapControl : MonoBehaviour
 
 	public virtual void IntializeMap(TypeMap typeMap, int[] arrayMap)
 	{
-		int num = 0;
+		int indexElement = 0;
 		this.typeMap = typeMap;
 		listNoteMap = new NodeMap[arrayMap.Length];
 		listTrap2 = new List<NodeMap>();
@@ -188,20 +188,20 @@ public class MapControl : MonoBehaviour
 				}
 				else
 				{
-					num = arrayMap[j];
-					if (num == 4)
+					indexElement = arrayMap[j];
+					if (indexElement == 4)
 					{
-						num = UnityEngine.Random.Range(0, 4);
+						indexElement = UnityEngine.Random.Range(0, 4);
 						// Range(0, 4) yields 0 to 3, so prefab 5 appears one time in four and
 						// prefab 4 otherwise.
-						num = ((num <= 0) ? 5 : 4);
+						indexElement = ((indexElement <= 0) ? 5 : 4);
 					}
 					// Every other code above 6 shares prefab 6.
-					if (num > 6)
+					if (indexElement > 6)
 					{
-						num = 6;
+						indexElement = 6;
 					}
-					tmpOject = UnityEngine.Object.Instantiate(MainManage.instance.itemMap.GetElement(typeMap, num), listPositionCell[j], Quaternion.identity);
+					tmpOject = UnityEngine.Object.Instantiate(MainManage.instance.itemMap.GetElement(typeMap, indexElement), listPositionCell[j], Quaternion.identity);
 					tmpOject.transform.SetParent(base.gameObject.transform, false);
 					listElement[j] = tmpOject;
 				}
@@ -212,14 +212,14 @@ public class MapControl : MonoBehaviour
 				{
 					continue;
 				}
-				num = arrayMap[j];
-				if (num == 4)
+				indexElement = arrayMap[j];
+				if (indexElement == 4)
 				{
 					// Range(4, 6) yields 4 or 5 with equal chance. Here the code is used directly
 					// as the prefab index.
-					num = UnityEngine.Random.Range(4, 6);
+					indexElement = UnityEngine.Random.Range(4, 6);
 				}
-				tmpOject = UnityEngine.Object.Instantiate(MainManage.instance.itemMap.GetElement(typeMap, num), listPositionCell[j], Quaternion.identity);
+				tmpOject = UnityEngine.Object.Instantiate(MainManage.instance.itemMap.GetElement(typeMap, indexElement), listPositionCell[j], Quaternion.identity);
 				tmpOject.transform.SetParent(base.gameObject.transform, false);
 				listElement[j] = tmpOject;
 				if (arrayMap[j] == 38)
@@ -355,7 +355,7 @@ public class MapControl : MonoBehaviour
 
 	public Vector3[] SetPosition(int row, int column)
 	{
-		Vector3[] array = new Vector3[row * column];
+		Vector3[] listPosition = new Vector3[row * column];
 		posCell.y = -0.2f;
 		// The loops always fill 11 rows of 17 columns whatever row and column are passed, so the
 		// array must be at least 11 * 17 = 187 long.
@@ -365,10 +365,10 @@ public class MapControl : MonoBehaviour
 			{
 				posCell.x = j * 0.4f + -3.2f;
 				posCell.z = -i * 0.4f + 1.3f;
-				array[i * column + j] = posCell;
+				listPosition[i * column + j] = posCell;
 			}
 		}
-		return array;
+		return listPosition;
 	}
 
 	/// <summary>
@@ -378,24 +378,24 @@ public class MapControl : MonoBehaviour
 	/// </summary>
 	public Vector3[] GetListPositionCellMiniboss(Vector3[] listPosition, int row, int column)
 	{
-		Vector3 zero = Vector3.zero;
-		Vector3[] array = new Vector3[(row - 1) * (column - 1)];
+		Vector3 posCellMiniboss = Vector3.zero;
+		Vector3[] listPositionMiniboss = new Vector3[(row - 1) * (column - 1)];
 		for (int i = 0; i < row - 1; i++)
 		{
 			for (int j = 0; j < column - 1; j++)
 			{
-				zero.x = listPosition[j + i * column].x + 0.2f;
-				zero.z = listPosition[j + i * column].z - 0.2f;
-				array[j + i * (column - 1)] = zero;
+				posCellMiniboss.x = listPosition[j + i * column].x + 0.2f;
+				posCellMiniboss.z = listPosition[j + i * column].z - 0.2f;
+				listPositionMiniboss[j + i * (column - 1)] = posCellMiniboss;
 			}
 		}
-		return array;
+		return listPositionMiniboss;
 	}
 
 	public int GetIndexCellMiniBoss(Vector3 posCurrent)
 	{
-		int num = Mathf.RoundToInt((posCurrent.x - listPositionCellMiniboss[0].x) / 0.4f) + Mathf.RoundToInt((0f - posCurrent.z + listPositionCellMiniboss[0].z) / 0.4f) * columsBoss;
-		return num;
+		int indexCellMiniBoss = Mathf.RoundToInt((posCurrent.x - listPositionCellMiniboss[0].x) / 0.4f) + Mathf.RoundToInt((0f - posCurrent.z + listPositionCellMiniboss[0].z) / 0.4f) * columsBoss;
+		return indexCellMiniBoss;
 	}
 
 	public void UpdateMapMiniboss()
@@ -470,8 +470,8 @@ public class MapControl : MonoBehaviour
 		{
 			tempArrayIndexConnectNormal[i] = -1;
 		}
-		int num = 0;
-		num = indexCell / 17;
+		int row = 0;
+		row = indexCell / 17;
 		if (indexCell == 0)
 		{
 			tempArrayIndexConnectNormal[2] = 0;
@@ -484,49 +484,49 @@ public class MapControl : MonoBehaviour
 		}
 		if (indexCell == listNoteMap.Length - 17)
 		{
-			tempArrayIndexConnectNormal[1] = indexCell - num + 1 - 17;
+			tempArrayIndexConnectNormal[1] = indexCell - row + 1 - 17;
 			return tempArrayIndexConnectNormal;
 		}
 		if (indexCell == listNoteMap.Length - 1)
 		{
-			tempArrayIndexConnectNormal[0] = indexCell - num - 17;
+			tempArrayIndexConnectNormal[0] = indexCell - row - 17;
 			return tempArrayIndexConnectNormal;
 		}
 		if (indexCell < 17)
 		{
-			if (indexCell - num > 0)
+			if (indexCell - row > 0)
 			{
-				tempArrayIndexConnectNormal[2] = indexCell - num;
+				tempArrayIndexConnectNormal[2] = indexCell - row;
 			}
-			if (indexCell - num - 1 >= 0)
+			if (indexCell - row - 1 >= 0)
 			{
-				tempArrayIndexConnectNormal[3] = indexCell - num - 1;
+				tempArrayIndexConnectNormal[3] = indexCell - row - 1;
 			}
 			return tempArrayIndexConnectNormal;
 		}
 		if (indexCell % 17 == 0)
 		{
-			tempArrayIndexConnectNormal[1] = indexCell - num;
-			tempArrayIndexConnectNormal[2] = indexCell - num - 17 + 1;
+			tempArrayIndexConnectNormal[1] = indexCell - row;
+			tempArrayIndexConnectNormal[2] = indexCell - row - 17 + 1;
 		}
 		else
 		{
 			if ((indexCell + 1) % 17 == 0)
 			{
-				tempArrayIndexConnectNormal[2] = indexCell - num - 1;
-				tempArrayIndexConnectNormal[1] = indexCell - num - 17;
+				tempArrayIndexConnectNormal[2] = indexCell - row - 1;
+				tempArrayIndexConnectNormal[1] = indexCell - row - 17;
 				return tempArrayIndexConnectNormal;
 			}
 			if (indexCell + 17 + 1 > listNoteMap.Length)
 			{
-				tempArrayIndexConnectNormal[1] = indexCell - num + 1 - 17;
-				tempArrayIndexConnectNormal[0] = indexCell - num - 17;
+				tempArrayIndexConnectNormal[1] = indexCell - row + 1 - 17;
+				tempArrayIndexConnectNormal[0] = indexCell - row - 17;
 				return tempArrayIndexConnectNormal;
 			}
-			tempArrayIndexConnectNormal[2] = indexCell - num;
-			tempArrayIndexConnectNormal[3] = indexCell - num - 1;
-			tempArrayIndexConnectNormal[0] = indexCell - num - 17;
-			tempArrayIndexConnectNormal[1] = indexCell - num - 17 + 1;
+			tempArrayIndexConnectNormal[2] = indexCell - row;
+			tempArrayIndexConnectNormal[3] = indexCell - row - 1;
+			tempArrayIndexConnectNormal[0] = indexCell - row - 17;
+			tempArrayIndexConnectNormal[1] = indexCell - row - 17 + 1;
 		}
 		return tempArrayIndexConnectNormal;
 	}
@@ -538,16 +538,16 @@ public class MapControl : MonoBehaviour
 	/// </summary>
 	public int[] GetIndexConnectMiniBoss(int indexCell)
 	{
-		int num = 0;
+		int row = 0;
 		for (int i = 0; i < tempArrayIndexConnectMiniBoss.Length; i++)
 		{
 			tempArrayIndexConnectMiniBoss[i] = -1;
 		}
-		num = indexCell / columsBoss;
-		tempArrayIndexConnectMiniBoss[0] = indexCell + num;
-		tempArrayIndexConnectMiniBoss[1] = indexCell + num + 1;
-		tempArrayIndexConnectMiniBoss[2] = indexCell + num + 17;
-		tempArrayIndexConnectMiniBoss[3] = indexCell + num + 17 + 1;
+		row = indexCell / columsBoss;
+		tempArrayIndexConnectMiniBoss[0] = indexCell + row;
+		tempArrayIndexConnectMiniBoss[1] = indexCell + row + 1;
+		tempArrayIndexConnectMiniBoss[2] = indexCell + row + 17;
+		tempArrayIndexConnectMiniBoss[3] = indexCell + row + 17 + 1;
 		return tempArrayIndexConnectMiniBoss;
 	}
 
@@ -581,26 +581,26 @@ public class MapControl : MonoBehaviour
 
 	public int[] InitArrayItem(NodeMap[] map)
 	{
-		int[] array = new int[map.Length];
-		int num = 0;
-		int[] array2 = new int[6];
-		int num2 = 0;
-		int num3 = 20;
-		int num4 = 20;
-		int num5 = 20;
-		int num6 = 5;
-		int num7 = 5;
-		int num8 = 20;
+		int[] arrayItem = new int[map.Length];
+		int indexPick = 0;
+		int[] countItem = new int[6];
+		int countCandidate = 0;
+		int rateSpeed = 20;
+		int rateMoreBomb = 20;
+		int rateFire = 20;
+		int rateStop = 5;
+		int rateAmulet = 5;
+		int rateCoin = 20;
 		if (GameManager.instance.type_Mode == TYPE_MODE.PVE)
 		{
 			// Integer Random.Range excludes its upper bound, so max + 1 keeps the configured
 			// maximum reachable.
-			num3 = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.speed_min, GameManager.instance.infoPVE.drop_item.speed_max + 1);
-			num4 = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.more_bomb_min, GameManager.instance.infoPVE.drop_item.more_bomb_max + 1);
-			num5 = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.fire_min, GameManager.instance.infoPVE.drop_item.fire_max + 1);
-			num6 = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.stop_min, GameManager.instance.infoPVE.drop_item.stop_max + 1);
-			num7 = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.amulet_min, GameManager.instance.infoPVE.drop_item.amulet_max + 1);
-			num8 = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.coin_min, GameManager.instance.infoPVE.drop_item.coin_max + 1);
+			rateSpeed = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.speed_min, GameManager.instance.infoPVE.drop_item.speed_max + 1);
+			rateMoreBomb = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.more_bomb_min, GameManager.instance.infoPVE.drop_item.more_bomb_max + 1);
+			rateFire = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.fire_min, GameManager.instance.infoPVE.drop_item.fire_max + 1);
+			rateStop = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.stop_min, GameManager.instance.infoPVE.drop_item.stop_max + 1);
+			rateAmulet = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.amulet_min, GameManager.instance.infoPVE.drop_item.amulet_max + 1);
+			rateCoin = UnityEngine.Random.Range(GameManager.instance.infoPVE.drop_item.coin_min, GameManager.instance.infoPVE.drop_item.coin_max + 1);
 		}
 		else if (GameManager.instance.type_Mode != TYPE_MODE.PVP)
 		{
@@ -608,79 +608,79 @@ public class MapControl : MonoBehaviour
 			// 126. PVP skips both branches and keeps the defaults above, 90 percent in total.
 			if (GameManager.instance.isSceneTutorialOffline)
 			{
-				return array;
+				return arrayItem;
 			}
 			if (GameManager.instance.isSceneTutorial)
 			{
-				array[126] = 3;
-				return array;
+				arrayItem[126] = 3;
+				return arrayItem;
 			}
-			num3 = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.speed_min, GameManager.instance.campaignBase.drop_item.speed_max + 1);
-			num4 = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.more_bomb_min, GameManager.instance.campaignBase.drop_item.more_bomb_max + 1);
-			num5 = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.fire_min, GameManager.instance.campaignBase.drop_item.fire_max + 1);
-			num6 = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.stop_min, GameManager.instance.campaignBase.drop_item.stop_max + 1);
-			num7 = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.amulet_min, GameManager.instance.campaignBase.drop_item.amulet_max + 1);
-			num8 = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.coin_min, GameManager.instance.campaignBase.drop_item.coin_max + 1);
+			rateSpeed = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.speed_min, GameManager.instance.campaignBase.drop_item.speed_max + 1);
+			rateMoreBomb = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.more_bomb_min, GameManager.instance.campaignBase.drop_item.more_bomb_max + 1);
+			rateFire = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.fire_min, GameManager.instance.campaignBase.drop_item.fire_max + 1);
+			rateStop = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.stop_min, GameManager.instance.campaignBase.drop_item.stop_max + 1);
+			rateAmulet = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.amulet_min, GameManager.instance.campaignBase.drop_item.amulet_max + 1);
+			rateCoin = UnityEngine.Random.Range(GameManager.instance.campaignBase.drop_item.coin_min, GameManager.instance.campaignBase.drop_item.coin_max + 1);
 		}
 		// Cells valued 0, 1, 2, 3 or 100 never get a drop. After the remapping in IntializeMap,
 		// codes 3, 6-17 and 20-37 fall in that set.
-		List<int> list = new List<int>();
+		List<int> listCandidate = new List<int>();
 		for (int i = 0; i < map.Length; i++)
 		{
 			if (map[i].value != 1 && map[i].value != 2 && map[i].value != 3 && map[i].value != 100 && map[i].value != 0)
 			{
-				list.Add(i);
+				listCandidate.Add(i);
 			}
 		}
-		num2 = list.Count;
+		countCandidate = listCandidate.Count;
 		// The integer division runs before the float cast, so each count is rounded down: 20
 		// percent of 37 candidates is 740 / 100 = 7.
-		array2[0] = Mathf.CeilToInt(num3 * num2 / 100);
-		array2[1] = Mathf.CeilToInt(num4 * num2 / 100);
-		array2[2] = Mathf.CeilToInt(num5 * num2 / 100);
-		array2[3] = num6 * num2 / 100;
-		array2[4] = num7 * num2 / 100;
-		array2[5] = Mathf.CeilToInt(num8 * num2 / 100);
+		countItem[0] = Mathf.CeilToInt(rateSpeed * countCandidate / 100);
+		countItem[1] = Mathf.CeilToInt(rateMoreBomb * countCandidate / 100);
+		countItem[2] = Mathf.CeilToInt(rateFire * countCandidate / 100);
+		countItem[3] = rateStop * countCandidate / 100;
+		countItem[4] = rateAmulet * countCandidate / 100;
+		countItem[5] = Mathf.CeilToInt(rateCoin * countCandidate / 100);
 		// Kinds are drawn in a fixed order (1 speed, 2 more bomb, 3 fire, 4 stop, 5 amulet, 6
 		// coin), and each picked cell leaves the pool, so a cell never gets two drops. The six
-		// percentages must total 100 or less; otherwise the pool empties and list[num] throws.
-		for (int j = 0; j < array2[0]; j++)
+		// percentages must total 100 or less; otherwise the pool empties and listCandidate[indexPick] throws.
+		for (int j = 0; j < countItem[0]; j++)
 		{
-			num = UnityEngine.Random.Range(0, list.Count);
-			array[list[num]] = 1;
-			list.RemoveAt(num);
+			indexPick = UnityEngine.Random.Range(0, listCandidate.Count);
+			arrayItem[listCandidate[indexPick]] = 1;
+			listCandidate.RemoveAt(indexPick);
 		}
-		for (int k = 0; k < array2[1]; k++)
+		for (int k = 0; k < countItem[1]; k++)
 		{
-			num = UnityEngine.Random.Range(0, list.Count);
-			array[list[num]] = 2;
-			list.RemoveAt(num);
+			indexPick = UnityEngine.Random.Range(0, listCandidate.Count);
+			arrayItem[listCandidate[indexPick]] = 2;
+			listCandidate.RemoveAt(indexPick);
 		}
-		for (int l = 0; l < array2[2]; l++)
+		for (int l = 0; l < countItem[2]; l++)
 		{
-			num = UnityEngine.Random.Range(0, list.Count);
-			array[list[num]] = 3;
-			list.RemoveAt(num);
+			indexPick = UnityEngine.Random.Range(0, listCandidate.Count);
+			arrayItem[listCandidate[indexPick]] = 3;
+			listCandidate.RemoveAt(indexPick);
 		}
-		for (int m = 0; m < array2[3]; m++)
+		for (int m = 0; m < countItem[3]; m++)
 		{
-			num = UnityEngine.Random.Range(0, list.Count);
-			array[list[num]] = 4;
-			list.RemoveAt(num);
+			indexPick = UnityEngine.Random.Range(0, listCandidate.Count);
+			arrayItem[listCandidate[indexPick]] = 4;
+			listCandidate.RemoveAt(indexPick);
 		}
-		for (int n = 0; n < array2[4]; n++)
+		for (int n = 0; n < countItem[4]; n++)
 		{
-			num = UnityEngine.Random.Range(0, list.Count);
-			array[list[num]] = 5;
-			list.RemoveAt(num);
+			indexPick = UnityEngine.Random.Range(0, listCandidate.Count);
+			arrayItem[listCandidate[indexPick]] = 5;
+			listCandidate.RemoveAt(indexPick);
 		}
-		for (int num9 = 0; num9 < array2[5]; num9++)
+		for (int indexCoin = 0; indexCoin < countItem[5]; indexCoin++)
 		{
-			num = UnityEngine.Random.Range(0, list.Count);
-			array[list[num]] = 6;
-			list.RemoveAt(num);
+			indexPick = UnityEngine.Random.Range(0, listCandidate.Count);
+			arrayItem[listCandidate[indexPick]] = 6;
+			listCandidate.RemoveAt(indexPick);
 		}
-		return array;
+		return arrayItem;
 	}
 
 	public int GetIndexCellBoss(Vector3 posCurrent)
@@ -696,45 +696,45 @@ public class MapControl : MonoBehaviour
 	/// </summary>
 	public int[] PosBoss(int index)
 	{
-		int[] array = new int[9];
-		for (int i = 0; i < array.Length; i++)
+		int[] listIndexBoss = new int[9];
+		for (int i = 0; i < listIndexBoss.Length; i++)
 		{
-			array[i] = -1;
+			listIndexBoss[i] = -1;
 		}
-		array[0] = index;
-		if (BossHelper.IsLeft(array[0], listNoteMap, columns, rows))
+		listIndexBoss[0] = index;
+		if (BossHelper.IsLeft(listIndexBoss[0], listNoteMap, columns, rows))
 		{
-			array[1] = array[0] - 1;
+			listIndexBoss[1] = listIndexBoss[0] - 1;
 		}
-		if (BossHelper.IsRight(array[0], listNoteMap, columns, rows))
+		if (BossHelper.IsRight(listIndexBoss[0], listNoteMap, columns, rows))
 		{
-			array[2] = array[0] + 1;
+			listIndexBoss[2] = listIndexBoss[0] + 1;
 		}
-		if (BossHelper.IsDown(array[0], listNoteMap, columns, rows))
+		if (BossHelper.IsDown(listIndexBoss[0], listNoteMap, columns, rows))
 		{
-			array[3] = array[0] + 17;
-			if (BossHelper.IsLeft(array[3], listNoteMap, columns, rows))
+			listIndexBoss[3] = listIndexBoss[0] + 17;
+			if (BossHelper.IsLeft(listIndexBoss[3], listNoteMap, columns, rows))
 			{
-				array[5] = array[3] - 1;
+				listIndexBoss[5] = listIndexBoss[3] - 1;
 			}
-			if (BossHelper.IsRight(array[3], listNoteMap, columns, rows))
+			if (BossHelper.IsRight(listIndexBoss[3], listNoteMap, columns, rows))
 			{
-				array[6] = array[3] + 1;
-			}
-		}
-		if (BossHelper.IsUp(array[0], listNoteMap, columns, rows))
-		{
-			array[4] = array[0] - 17;
-			if (BossHelper.IsLeft(array[4], listNoteMap, columns, rows))
-			{
-				array[7] = array[4] - 1;
-			}
-			if (BossHelper.IsRight(array[4], listNoteMap, columns, rows))
-			{
-				array[8] = array[4] + 1;
+				listIndexBoss[6] = listIndexBoss[3] + 1;
 			}
 		}
-		return array;
+		if (BossHelper.IsUp(listIndexBoss[0], listNoteMap, columns, rows))
+		{
+			listIndexBoss[4] = listIndexBoss[0] - 17;
+			if (BossHelper.IsLeft(listIndexBoss[4], listNoteMap, columns, rows))
+			{
+				listIndexBoss[7] = listIndexBoss[4] - 1;
+			}
+			if (BossHelper.IsRight(listIndexBoss[4], listNoteMap, columns, rows))
+			{
+				listIndexBoss[8] = listIndexBoss[4] + 1;
+			}
+		}
+		return listIndexBoss;
 	}
 
 	public void IntializeMapBoss(int rows, int colums)
@@ -744,7 +744,7 @@ public class MapControl : MonoBehaviour
 
 	private Vector3[] SetPositionBoss(int row, int column)
 	{
-		Vector3[] array = new Vector3[row * column];
+		Vector3[] listPositionBoss = new Vector3[row * column];
 		for (int i = 0; i < row; i++)
 		{
 			for (int j = 0; j < column; j++)
@@ -753,10 +753,10 @@ public class MapControl : MonoBehaviour
 				// 2 + 2 = 21 columns line up with the 21 used in GetIndexCellBoss.
 				posCell.x = j * 0.4f + -3.2f - 0.8f;
 				posCell.z = -i * 0.4f + 1.3f + 0.8f;
-				array[i * column + j] = posCell;
+				listPositionBoss[i * column + j] = posCell;
 			}
 		}
-		return array;
+		return listPositionBoss;
 	}
 
 	/// <summary>
@@ -773,7 +773,7 @@ public class MapControl : MonoBehaviour
 
 	public void UpdateTiming()
 	{
-		Bomb[] array = MainManage.instance.listBomb;
+		Bomb[] listBomb = MainManage.instance.listBomb;
 		if (GameManager.instance.type_Mode != TYPE_MODE.PVE || listNoteMap == null)
 		{
 			return;
@@ -788,35 +788,35 @@ public class MapControl : MonoBehaviour
 		{
 			listNoteMap[i].timeExplosion = 0f;
 		}
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < listBomb.Length; j++)
 		{
 			// The UnityEngine.Object comparison also treats destroyed bombs as null.
-			if (!(array[j] != null))
+			if (!(listBomb[j] != null))
 			{
 				continue;
 			}
-			AiHelper.GetListIndexExplosionCellUp(listIndexCellUp, listNoteMap, array[j].indexCell, array[j].sizeExplosion, columns, rows);
-			AiHelper.GetListIndexExplosionCellDown(listIndexCellDown, listNoteMap, array[j].indexCell, array[j].sizeExplosion, columns, rows);
-			AiHelper.GetListIndexExplosionCellRight(listIndexCellRight, listNoteMap, array[j].indexCell, array[j].sizeExplosion, columns, rows);
-			AiHelper.GetListIndexExplosionCellLeft(listIndexCellLeft, listNoteMap, array[j].indexCell, array[j].sizeExplosion, columns, rows);
+			AiHelper.GetListIndexExplosionCellUp(listIndexCellUp, listNoteMap, listBomb[j].indexCell, listBomb[j].sizeExplosion, columns, rows);
+			AiHelper.GetListIndexExplosionCellDown(listIndexCellDown, listNoteMap, listBomb[j].indexCell, listBomb[j].sizeExplosion, columns, rows);
+			AiHelper.GetListIndexExplosionCellRight(listIndexCellRight, listNoteMap, listBomb[j].indexCell, listBomb[j].sizeExplosion, columns, rows);
+			AiHelper.GetListIndexExplosionCellLeft(listIndexCellLeft, listNoteMap, listBomb[j].indexCell, listBomb[j].sizeExplosion, columns, rows);
 			for (int k = 0; k < listIndexCellUp.Count; k++)
 			{
-				CheckTiming(listIndexCellUp[k], this, array[j]);
+				CheckTiming(listIndexCellUp[k], this, listBomb[j]);
 			}
 			for (int l = 0; l < listIndexCellDown.Count; l++)
 			{
-				CheckTiming(listIndexCellDown[l], this, array[j]);
+				CheckTiming(listIndexCellDown[l], this, listBomb[j]);
 			}
 			for (int m = 0; m < listIndexCellLeft.Count; m++)
 			{
-				CheckTiming(listIndexCellLeft[m], this, array[j]);
+				CheckTiming(listIndexCellLeft[m], this, listBomb[j]);
 			}
 			for (int n = 0; n < listIndexCellRight.Count; n++)
 			{
-				CheckTiming(listIndexCellRight[n], this, array[j]);
+				CheckTiming(listIndexCellRight[n], this, listBomb[j]);
 			}
 			// The bomb's own cell is added from its position, as well as the four arms.
-			CheckTiming(GetIndexCell(array[j].transform.position), this, array[j]);
+			CheckTiming(GetIndexCell(listBomb[j].transform.position), this, listBomb[j]);
 		}
 	}
 
