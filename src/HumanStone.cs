@@ -285,20 +285,20 @@ public class HumanStone : MiniBoss
 			MiniBossHelper.GetIndexCellPlaceUp(mapControl, indexMiniBoss);
 			for (int i = 0; i < mapControl.cellPlaceBombMiniBoss.Length; i++)
 			{
-				int num = mapControl.cellPlaceBombMiniBoss[i];
+				int indexCellUp = mapControl.cellPlaceBombMiniBoss[i];
 				for (int j = 0; j < sizeAttackNormal; j++)
 				{
-					int valueNeighboorUp = AiHelper.GetValueNeighboorUp(num, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
+					int valueNeighboorUp = AiHelper.GetValueNeighboorUp(indexCellUp, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
 					if (valueNeighboorUp == -1)
 					{
 						break;
 					}
 					// Moving up one row subtracts columns. With columns 17, start cell 40 visits
 					// 23, then 6.
-					num -= mapControl.columns;
+					indexCellUp -= mapControl.columns;
 					if (valueNeighboorUp == 4 || valueNeighboorUp == 5 || valueNeighboorUp == 0)
 					{
-						listDestroy.Add(num);
+						listDestroy.Add(indexCellUp);
 					}
 				}
 			}
@@ -308,18 +308,18 @@ public class HumanStone : MiniBoss
 			MiniBossHelper.GetIndexCellPlaceDown(mapControl, indexMiniBoss);
 			for (int k = 0; k < mapControl.cellPlaceBombMiniBoss.Length; k++)
 			{
-				int num2 = mapControl.cellPlaceBombMiniBoss[k];
+				int indexCellDown = mapControl.cellPlaceBombMiniBoss[k];
 				for (int l = 0; l < sizeAttackNormal; l++)
 				{
-					int valueNeighboorDown = AiHelper.GetValueNeighboorDown(num2, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
+					int valueNeighboorDown = AiHelper.GetValueNeighboorDown(indexCellDown, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
 					if (valueNeighboorDown == -1)
 					{
 						break;
 					}
-					num2 += mapControl.columns;
+					indexCellDown += mapControl.columns;
 					if (valueNeighboorDown == 4 || valueNeighboorDown == 5 || valueNeighboorDown == 0)
 					{
-						listDestroy.Add(num2);
+						listDestroy.Add(indexCellDown);
 					}
 				}
 			}
@@ -329,18 +329,18 @@ public class HumanStone : MiniBoss
 			MiniBossHelper.GetIndexCellPlaceRight(mapControl, indexMiniBoss);
 			for (int m = 0; m < mapControl.cellPlaceBombMiniBoss.Length; m++)
 			{
-				int num3 = mapControl.cellPlaceBombMiniBoss[m];
+				int indexCellRight = mapControl.cellPlaceBombMiniBoss[m];
 				for (int n = 0; n < sizeAttackNormal; n++)
 				{
-					int valueNeighboorRight = AiHelper.GetValueNeighboorRight(num3, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
+					int valueNeighboorRight = AiHelper.GetValueNeighboorRight(indexCellRight, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
 					if (valueNeighboorRight == -1)
 					{
 						break;
 					}
-					num3++;
+					indexCellRight++;
 					if (valueNeighboorRight == 4 || valueNeighboorRight == 5 || valueNeighboorRight == 0)
 					{
-						listDestroy.Add(num3);
+						listDestroy.Add(indexCellRight);
 					}
 				}
 			}
@@ -350,20 +350,20 @@ public class HumanStone : MiniBoss
 			return;
 		}
 		MiniBossHelper.GetIndexCellPlaceLeft(mapControl, indexMiniBoss);
-		for (int num4 = 0; num4 < mapControl.cellPlaceBombMiniBoss.Length; num4++)
+		for (int indexStart = 0; indexStart < mapControl.cellPlaceBombMiniBoss.Length; indexStart++)
 		{
-			int num5 = mapControl.cellPlaceBombMiniBoss[num4];
-			for (int num6 = 0; num6 < sizeAttackNormal; num6++)
+			int indexCellLeft = mapControl.cellPlaceBombMiniBoss[indexStart];
+			for (int step = 0; step < sizeAttackNormal; step++)
 			{
-				int valueNeighboorLeft = AiHelper.GetValueNeighboorLeft(num5, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
+				int valueNeighboorLeft = AiHelper.GetValueNeighboorLeft(indexCellLeft, mapControl.listNoteMap, mapControl.columns, mapControl.rows);
 				if (valueNeighboorLeft == -1)
 				{
 					break;
 				}
-				num5--;
+				indexCellLeft--;
 				if (valueNeighboorLeft == 4 || valueNeighboorLeft == 5 || valueNeighboorLeft == 0)
 				{
-					listDestroy.Add(num5);
+					listDestroy.Add(indexCellLeft);
 				}
 			}
 		}
@@ -378,14 +378,14 @@ public class HumanStone : MiniBoss
 	{
 		Vector3 result = directionalVectors[0];
 		tempVector3DirAttackPlayer = mapControl.listPositionCellMiniboss[indexMiniBoss] - mapControl.listPositionCell[indexPlayer];
-		float num = Vector3.Dot(tempVector3DirAttackPlayer, result);
+		float dotMin = Vector3.Dot(tempVector3DirAttackPlayer, result);
 		for (int i = 1; i < directionalVectors.Length; i++)
 		{
-			float num2 = Vector3.Dot(tempVector3DirAttackPlayer, directionalVectors[i]);
-			if (num2 < num)
+			float dot = Vector3.Dot(tempVector3DirAttackPlayer, directionalVectors[i]);
+			if (dot < dotMin)
 			{
 				result = directionalVectors[i];
-				num = num2;
+				dotMin = dot;
 			}
 		}
 		Vector3 normalized = result;
