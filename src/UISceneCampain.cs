@@ -241,44 +241,44 @@ public class UISceneCampain : MonoBehaviour
 	{
 		// Wall-clock time since Init, so paused time is counted too. Each bucket includes its
 		// upper bound; for example, 60.0 seconds is reported as "_0_1min".
-		float num = (float)(System.DateTime.Now - this.startTime).TotalSeconds;
-		if (num <= 60f)
+		float secondsPlayed = (float)(System.DateTime.Now - this.startTime).TotalSeconds;
+		if (secondsPlayed <= 60f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_0_1min");
 		}
-		else if (num <= 120f)
+		else if (secondsPlayed <= 120f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_1_2min");
 		}
-		else if (num <= 180f)
+		else if (secondsPlayed <= 180f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_2_3min");
 		}
-		else if (num <= 240f)
+		else if (secondsPlayed <= 240f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_3_4min");
 		}
-		else if (num <= 300f)
+		else if (secondsPlayed <= 300f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_4_5min");
 		}
-		else if (num <= 360f)
+		else if (secondsPlayed <= 360f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_5_6min");
 		}
-		else if (num <= 420f)
+		else if (secondsPlayed <= 420f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_6_7min");
 		}
-		else if (num <= 480f)
+		else if (secondsPlayed <= 480f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_7_8min");
 		}
-		else if (num <= 540f)
+		else if (secondsPlayed <= 540f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_8_9min");
 		}
-		else if (num <= 600f)
+		else if (secondsPlayed <= 600f)
 		{
 			GAManager.TrackEvent("CampaignTimePass", this.map + "_9_10min");
 		}
@@ -290,24 +290,24 @@ public class UISceneCampain : MonoBehaviour
 
 	private void GAEnemy()
 	{
-		// The number of enemies already beaten. The event name says "left", but num2 is the
+		// The number of enemies already beaten. The event name says "left", but rateEnemyBeaten is the
 		// fraction defeated. Example: 10 at start, 3 remaining gives 0.7, reported as
 		// "Monster_61-80".
-		int num = this.numEnemyStart - MainManage.instance.campaignSceneManager.numMonster;
-		float num2 = num / (float)this.numEnemyStart;
-		if (num2 <= 0.2f)
+		int numEnemyBeaten = this.numEnemyStart - MainManage.instance.campaignSceneManager.numMonster;
+		float rateEnemyBeaten = numEnemyBeaten / (float)this.numEnemyStart;
+		if (rateEnemyBeaten <= 0.2f)
 		{
 			GAManager.TrackEvent("EnemiesLeft", this.map + "Monster_00-20");
 		}
-		else if (num2 <= 0.4f)
+		else if (rateEnemyBeaten <= 0.4f)
 		{
 			GAManager.TrackEvent("EnemiesLeft", this.map + "Monster_21-40");
 		}
-		else if (num2 <= 0.6f)
+		else if (rateEnemyBeaten <= 0.6f)
 		{
 			GAManager.TrackEvent("EnemiesLeft", this.map + "Monster_41-60");
 		}
-		else if (num2 <= 0.8f)
+		else if (rateEnemyBeaten <= 0.8f)
 		{
 			GAManager.TrackEvent("EnemiesLeft", this.map + "Monster_61-80");
 		}
@@ -324,20 +324,20 @@ public class UISceneCampain : MonoBehaviour
 			float hp = MainManage.instance.campaignSceneManager.miniBoss.characterInfo.hp;
 			float hPMax = MainManage.instance.campaignSceneManager.miniBoss.characterInfo.GetHPMax();
 			// The fraction of the mini-boss's health still remaining, at the moment of losing.
-			float num = hp / hPMax;
-			if (num <= 0.2f)
+			float rateHPLeft = hp / hPMax;
+			if (rateHPLeft <= 0.2f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_00-20");
 			}
-			else if (num <= 0.4f)
+			else if (rateHPLeft <= 0.4f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_21-40");
 			}
-			else if (num <= 0.6f)
+			else if (rateHPLeft <= 0.6f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_41-60");
 			}
-			else if (num <= 0.8f)
+			else if (rateHPLeft <= 0.8f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_61-80");
 			}
@@ -356,20 +356,20 @@ public class UISceneCampain : MonoBehaviour
 		{
 			float hp = MainManage.instance.campaignSceneManager.boss.characterInfo.hp;
 			float hPMax = MainManage.instance.campaignSceneManager.boss.characterInfo.GetHPMax();
-			float num = hp / hPMax;
-			if (num <= 0.2f)
+			float rateHPLeft = hp / hPMax;
+			if (rateHPLeft <= 0.2f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_00-20");
 			}
-			else if (num <= 0.4f)
+			else if (rateHPLeft <= 0.4f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_21-40");
 			}
-			else if (num <= 0.6f)
+			else if (rateHPLeft <= 0.6f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_41-60");
 			}
-			else if (num <= 0.8f)
+			else if (rateHPLeft <= 0.8f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_61-80");
 			}
@@ -380,22 +380,22 @@ public class UISceneCampain : MonoBehaviour
 		}
 		else if (MainManage.instance.campaignSceneManager.saturn != null)
 		{
-			float hp2 = MainManage.instance.campaignSceneManager.saturn.characterInfo.hp;
-			float hPMax2 = MainManage.instance.campaignSceneManager.saturn.characterInfo.GetHPMax();
-			float num2 = hp2 / hPMax2;
-			if (num2 <= 0.2f)
+			float hpSaturn = MainManage.instance.campaignSceneManager.saturn.characterInfo.hp;
+			float hPMaxSaturn = MainManage.instance.campaignSceneManager.saturn.characterInfo.GetHPMax();
+			float rateHPLeftSaturn = hpSaturn / hPMaxSaturn;
+			if (rateHPLeftSaturn <= 0.2f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_00-20");
 			}
-			else if (num2 <= 0.4f)
+			else if (rateHPLeftSaturn <= 0.4f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_21-40");
 			}
-			else if (num2 <= 0.6f)
+			else if (rateHPLeftSaturn <= 0.6f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_41-60");
 			}
-			else if (num2 <= 0.8f)
+			else if (rateHPLeftSaturn <= 0.8f)
 			{
 				GAManager.TrackEvent("EnemiesLeft", this.map + "BossMiniBoss_61-80");
 			}
