@@ -120,27 +120,27 @@ public class UIRewardPVEWin : MonoBehaviour
 			}
 			// One result card per gift, created hidden; the order in listGift matches
 			// inbound.listGift, which SetInfoGift and SortGift rely on.
-			GameObject gameObject = UnityEngine.Object.Instantiate(prefabElementCardResult);
-			ElementCardResult component = gameObject.GetComponent<ElementCardResult>();
-			gameObject.transform.SetParent(panelGift, false);
-			gameObject.SetActive(false);
-			listGift.Add(component);
-			SetInfoGift(i, component);
+			GameObject objCard = UnityEngine.Object.Instantiate(prefabElementCardResult);
+			ElementCardResult card = objCard.GetComponent<ElementCardResult>();
+			objCard.transform.SetParent(panelGift, false);
+			objCard.SetActive(false);
+			listGift.Add(card);
+			SetInfoGift(i, card);
 		}
 		// The diamond card is always appended last, after every gift card, so the reveal order in
 		// RecieveGift lines up with listGift.
 		if (inbound.diamond > 0)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(prefabElementCardResult);
-			ElementCardResult component2 = gameObject2.GetComponent<ElementCardResult>();
-			component2.txtQuantity.text = "x" + inbound.diamond;
-			component2.g_Progress.SetActive(false);
-			component2.icon.sprite = spr_CardDiamond;
+			GameObject objCardDiamond = UnityEngine.Object.Instantiate(prefabElementCardResult);
+			ElementCardResult cardDiamond = objCardDiamond.GetComponent<ElementCardResult>();
+			cardDiamond.txtQuantity.text = "x" + inbound.diamond;
+			cardDiamond.g_Progress.SetActive(false);
+			cardDiamond.icon.sprite = spr_CardDiamond;
 			numGift_Diamond++;
-			component2.fxPowerupCard[2].SetActive(true);
-			gameObject2.transform.SetParent(panelGift, false);
-			gameObject2.SetActive(false);
-			listGift.Add(component2);
+			cardDiamond.fxPowerupCard[2].SetActive(true);
+			objCardDiamond.transform.SetParent(panelGift, false);
+			objCardDiamond.SetActive(false);
+			listGift.Add(cardDiamond);
 			GameManager.instance.data.profile.diamond += inbound.diamond;
 			GameManager.instance.data.profile.UpdateStatistic(16, inbound.diamond);
 		}
@@ -327,7 +327,7 @@ public class UIRewardPVEWin : MonoBehaviour
 	private string GetProgressHero(int idHero)
 	{
 		string result = string.Empty;
-		int num = 0;
+		int starHero = 0;
 		if (!GameManager.instance.data.profile.CheckContainHero(idHero))
 		{
 			// progressCollectCard is not updated on this path, so it keeps its previous value.
@@ -335,8 +335,8 @@ public class UIRewardPVEWin : MonoBehaviour
 		}
 		else
 		{
-			num = GameManager.instance.data.profile.GetStarHero(idHero);
-			if (num == 5)
+			starHero = GameManager.instance.data.profile.GetStarHero(idHero);
+			if (starHero == 5)
 			{
 				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + 0;
 				progressCollectCard = 1f;
@@ -345,44 +345,44 @@ public class UIRewardPVEWin : MonoBehaviour
 			switch ((TypeHeroServer)idHero)
 			{
 			case TypeHeroServer.DEFAULT:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoDefault.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoDefault.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoDefault.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoDefault.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.CAPTAIN_AMERICA:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoCaptainAmerica.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.HULK:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHulk.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHulk.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHulk.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHulk.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.HUMAN_TORCH:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHumanTorch.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHumanTorch.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHumanTorch.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHumanTorch.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.IRON_MAN:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoIronMan.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoIronMan.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoIronMan.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoIronMan.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.WOLVERINE:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoWolverine.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWolverine.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoWolverine.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWolverine.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.WONDERWOMAN:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoWonderWoman.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWonderWoman.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoWonderWoman.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoWonderWoman.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.SPIDERMAN:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoSpiderMan.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoSpiderMan.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoSpiderMan.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoSpiderMan.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.LOKI:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoLoki.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoLoki.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoLoki.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoLoki.card_require_upgrade[starHero];
 				return result;
 			case TypeHeroServer.HAWKEYE:
-				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHawkeyes.card_require_upgrade[num];
-				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHawkeyes.card_require_upgrade[num];
+				result = GameManager.instance.data.profile.GetNumberHeroCard(idHero) + "/" + GameManager.instance.data.infoHawkeyes.card_require_upgrade[starHero];
+				progressCollectCard = GameManager.instance.data.profile.GetNumberHeroCard(idHero) / (float)GameManager.instance.data.infoHawkeyes.card_require_upgrade[starHero];
 				return result;
 			}
 		}
@@ -462,29 +462,29 @@ public class UIRewardPVEWin : MonoBehaviour
 	/// </summary>
 	private void SortGift(int size)
 	{
-		int num = size % 2;
-		int num2 = (size - num) / 2;
+		int numMiddle = size % 2;
+		int numSide = (size - numMiddle) / 2;
 		float width = 185f;
-		float num3 = 30f;
-		float num4 = 0f;
+		float gap = 30f;
+		float offsetStart = 0f;
 		Vector3 localPosition = Vector3.zero;
-		if (num == 1)
+		if (numMiddle == 1)
 		{
-			listGift[num2].rec.localPosition = localPosition;
+			listGift[numSide].rec.localPosition = localPosition;
 		}
 		else
 		{
-			num4 = width / 2f + num3 / 2f;
+			offsetStart = width / 2f + gap / 2f;
 		}
-		for (int i = 0; i < num2; i++)
+		for (int i = 0; i < numSide; i++)
 		{
-			localPosition.x = -1f * (num4 + (i + num) * (num3 + width));
-			listGift[num2 - 1 - i].rec.localPosition = localPosition;
+			localPosition.x = -1f * (offsetStart + (i + numMiddle) * (gap + width));
+			listGift[numSide - 1 - i].rec.localPosition = localPosition;
 		}
-		for (int j = 0; j < num2; j++)
+		for (int j = 0; j < numSide; j++)
 		{
-			localPosition.x = num4 + (j + num) * (num3 + width);
-			listGift[j + num2 + num].rec.localPosition = localPosition;
+			localPosition.x = offsetStart + (j + numMiddle) * (gap + width);
+			listGift[j + numSide + numMiddle].rec.localPosition = localPosition;
 		}
 	}
 }
