@@ -166,56 +166,56 @@ public class CampaignSceneManager : MonoBehaviour
 	/// </summary>
 	public virtual void InitPlayerCampaign(int pos, TYPE_PLAYER_HEROS typePlayer, int idSkin)
 	{
-		int num = Config.ConvertIdSkinToIdModel(idSkin);
-		if (num < 0)
+		int idModel = Config.ConvertIdSkinToIdModel(idSkin);
+		if (idModel < 0)
 		{
-			num = 0;
+			idModel = 0;
 		}
-		GameObject gameObject;
+		GameObject objPlayer;
 		switch (typePlayer)
 		{
 		case TYPE_PLAYER_HEROS.HULK:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerHulk(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<HulkOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerHulk(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<HulkOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.HUMAN_TOURCH:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerHulkHummanTouch(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<HumanTouchOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerHulkHummanTouch(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<HumanTouchOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.IRON_MAN:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerIronMan(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<IronOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerIronMan(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<IronOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.CAPTAIN_AMERICA:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerCaptain(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<CaptainOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerCaptain(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<CaptainOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.WOLVERINE:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerWolverin(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<WolfOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerWolverin(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<WolfOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.WONDER_WOMAN:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerWonderWoman(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<WonderWomanOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerWonderWoman(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<WonderWomanOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.SPIDER_MAN:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerSpiderMan(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<SpiderManOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerSpiderMan(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<SpiderManOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.LOKI:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerLoki(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<LokiOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerLoki(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<LokiOffline>();
 			break;
 		case TYPE_PLAYER_HEROS.HAWKE:
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerHawkeyes(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<HawkeyesOffline>();
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerHawkeyes(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<HawkeyesOffline>();
 			break;
 		default:
 			// Hero types without their own case load the default prefab by the hero type value,
 			// not by skin, so the skin model index is dropped here.
-			num = (int)typePlayer;
-			gameObject = UnityEngine.Object.Instantiate(dataGame.LoadPlayerDefault(num), mapController.listPositionCell[pos], Quaternion.identity);
-			player = gameObject.AddComponent<DefaultOffline>();
+			idModel = (int)typePlayer;
+			objPlayer = UnityEngine.Object.Instantiate(dataGame.LoadPlayerDefault(idModel), mapController.listPositionCell[pos], Quaternion.identity);
+			player = objPlayer.AddComponent<DefaultOffline>();
 			break;
 		}
 		player.publicController.typePlayer = typePlayer;
@@ -233,36 +233,36 @@ public class CampaignSceneManager : MonoBehaviour
 	private void InitMonster(int pos, int[] area, int levelAI, int enemyid, int typeAiEnemy, int power)
 	{
 		TypeMonster typeEnemy = ConvertMonster(enemyid);
-		Enemy component = UnityEngine.Object.Instantiate(dataGame.listPrefabMonster[(int)typeEnemy], mapController.listPositionCell[pos], Quaternion.identity).GetComponent<Enemy>();
-		component.levelAI = levelAI;
-		component.typeMonster = typeEnemy;
-		component.idEnemy = enemyid;
-		component.characterInfo = new CharacterInfo(enemyid, power);
+		Enemy monster = UnityEngine.Object.Instantiate(dataGame.listPrefabMonster[(int)typeEnemy], mapController.listPositionCell[pos], Quaternion.identity).GetComponent<Enemy>();
+		monster.levelAI = levelAI;
+		monster.typeMonster = typeEnemy;
+		monster.idEnemy = enemyid;
+		monster.characterInfo = new CharacterInfo(enemyid, power);
 		for (int i = 0; i < area.Length; i++)
 		{
-			component.rangerArea[i] = area[i];
+			monster.rangerArea[i] = area[i];
 		}
 		// A type of 1 sends the enemy at the tower; any other value leaves it to its normal
 		// behaviour.
 		if (typeAiEnemy == 1)
 		{
-			component.isAttackTower = true;
+			monster.isAttackTower = true;
 		}
 		else
 		{
-			component.isAttackTower = false;
+			monster.isAttackTower = false;
 		}
-		component.Init();
+		monster.Init();
 		// Power 0 keeps the prefab texture; a higher power picks listTexture[power], so each
 		// monster needs a texture for every power used in level data.
 		if (power > 0)
 		{
-			for (int j = 0; j < component.listMesh.Length; j++)
+			for (int j = 0; j < monster.listMesh.Length; j++)
 			{
-				component.listMesh[j].material.mainTexture = component.listTexture[power];
+				monster.listMesh[j].material.mainTexture = monster.listTexture[power];
 			}
 		}
-		listMonster.Add(component);
+		listMonster.Add(monster);
 		numMonster++;
 	}
 
@@ -273,26 +273,26 @@ public class CampaignSceneManager : MonoBehaviour
 	private void InitDragon(int pos, int[] area, int levelAI, int enemyid, int typeAiEnemy, int power)
 	{
 		TypeDragon typeDragon = ConvertDragon(enemyid);
-		Dragon component = UnityEngine.Object.Instantiate(dataGame.listPrefabDragon[(int)typeDragon]).GetComponent<Dragon>();
-		component.transform.position = mapController.listPositionCell[pos];
-		component.typeDragon = typeDragon;
-		component.idEnemy = enemyid;
-		component.levelAI = levelAI;
-		component.characterInfo = new CharacterInfo(enemyid, power);
+		Dragon dragon = UnityEngine.Object.Instantiate(dataGame.listPrefabDragon[(int)typeDragon]).GetComponent<Dragon>();
+		dragon.transform.position = mapController.listPositionCell[pos];
+		dragon.typeDragon = typeDragon;
+		dragon.idEnemy = enemyid;
+		dragon.levelAI = levelAI;
+		dragon.characterInfo = new CharacterInfo(enemyid, power);
 		if (typeAiEnemy == 1)
 		{
-			component.isAttackTower = true;
+			dragon.isAttackTower = true;
 		}
 		else
 		{
-			component.isAttackTower = false;
+			dragon.isAttackTower = false;
 		}
 		for (int i = 0; i < area.Length; i++)
 		{
-			component.rangerArea[i] = area[i];
+			dragon.rangerArea[i] = area[i];
 		}
-		component.Init();
-		listDragon.Add(component);
+		dragon.Init();
+		listDragon.Add(dragon);
 		numMonster++;
 	}
 
@@ -303,25 +303,25 @@ public class CampaignSceneManager : MonoBehaviour
 	private void InitEnemyFeature(int pos, int[] area, int levelAI, int enemyid, int typeAiEnemy, int power)
 	{
 		TypeEnemyFeature typeEnemyFeature = ConvertEnemyFeature(enemyid);
-		MonsterPlaceBomb component = UnityEngine.Object.Instantiate(dataGame.listPrefabFeature[(int)typeEnemyFeature], mapController.listPositionCell[pos], Quaternion.identity).GetComponent<MonsterPlaceBomb>();
-		component.levelAI = levelAI;
-		component.typeEnemyFeature = typeEnemyFeature;
-		component.idEnemy = enemyid;
-		component.characterInfo = new CharacterInfo(enemyid, power);
+		MonsterPlaceBomb enemyFeature = UnityEngine.Object.Instantiate(dataGame.listPrefabFeature[(int)typeEnemyFeature], mapController.listPositionCell[pos], Quaternion.identity).GetComponent<MonsterPlaceBomb>();
+		enemyFeature.levelAI = levelAI;
+		enemyFeature.typeEnemyFeature = typeEnemyFeature;
+		enemyFeature.idEnemy = enemyid;
+		enemyFeature.characterInfo = new CharacterInfo(enemyid, power);
 		if (typeAiEnemy == 1)
 		{
-			component.isAttackTower = true;
+			enemyFeature.isAttackTower = true;
 		}
 		else
 		{
-			component.isAttackTower = false;
+			enemyFeature.isAttackTower = false;
 		}
 		for (int i = 0; i < area.Length; i++)
 		{
-			component.rangerArea[i] = area[i];
+			enemyFeature.rangerArea[i] = area[i];
 		}
-		component.Init();
-		listMonster.Add(component);
+		enemyFeature.Init();
+		listMonster.Add(enemyFeature);
 		numMonster++;
 	}
 
@@ -458,25 +458,25 @@ public class CampaignSceneManager : MonoBehaviour
 			}
 			else if (groupEnemy == 2)
 			{
-				int[] area2 = new int[4]
+				int[] areaFeature = new int[4]
 				{
 					dataCampaignServer.enemy[i].minX,
 					dataCampaignServer.enemy[i].maxX,
 					dataCampaignServer.enemy[i].minY,
 					dataCampaignServer.enemy[i].maxY
 				};
-				InitEnemyFeature(dataCampaignServer.enemy[i].position, area2, dataCampaignServer.enemy[i].level, dataCampaignServer.enemy[i].id, dataCampaignServer.enemy[i].type, dataCampaignServer.enemy[i].power);
+				InitEnemyFeature(dataCampaignServer.enemy[i].position, areaFeature, dataCampaignServer.enemy[i].level, dataCampaignServer.enemy[i].id, dataCampaignServer.enemy[i].type, dataCampaignServer.enemy[i].power);
 			}
 			else if (groupEnemy == 1)
 			{
-				int[] area3 = new int[4]
+				int[] areaDragon = new int[4]
 				{
 					dataCampaignServer.enemy[i].minX,
 					dataCampaignServer.enemy[i].maxX,
 					dataCampaignServer.enemy[i].minY,
 					dataCampaignServer.enemy[i].maxY
 				};
-				InitDragon(dataCampaignServer.enemy[i].position, area3, dataCampaignServer.enemy[i].level, dataCampaignServer.enemy[i].id, dataCampaignServer.enemy[i].type, dataCampaignServer.enemy[i].power);
+				InitDragon(dataCampaignServer.enemy[i].position, areaDragon, dataCampaignServer.enemy[i].level, dataCampaignServer.enemy[i].id, dataCampaignServer.enemy[i].type, dataCampaignServer.enemy[i].power);
 			}
 			else if (groupEnemy == 3)
 			{
@@ -612,45 +612,45 @@ public class CampaignSceneManager : MonoBehaviour
 	/// </summary>
 	private void DataCampaignComplete()
 	{
-		float num = 0f;
-		float num2 = 0f;
+		float valueLeft = 0f;
+		float valueMax = 0f;
 		mainManage.statisticDataIngame.killedBotNum = dataCampaignServer.enemy.Count - numMonster;
 		if (mainManage.isWin)
 		{
 			switch (dataCampaignServer.type)
 			{
 			case 0:
-				num = player.characterInfo.hp;
-				num2 = player.characterInfo.GetHPMax();
+				valueLeft = player.characterInfo.hp;
+				valueMax = player.characterInfo.GetHPMax();
 				break;
 			case 1:
 				// Time trial scores on the time left on the clock, in seconds: 1 min 30 s is 90
 				// against timeMax.
-				num = (float)uiSceneCampain.tmp_Minute_TimeTrial * 60f + (float)uiSceneCampain.tmp_Second_TimeTrial;
-				num2 = uiSceneCampain.timeMax;
+				valueLeft = (float)uiSceneCampain.tmp_Minute_TimeTrial * 60f + (float)uiSceneCampain.tmp_Second_TimeTrial;
+				valueMax = uiSceneCampain.timeMax;
 				break;
 			case 2:
-				num = (float)towerPlayer.hp;
-				num2 = dataCampaignServer.hpTowerPlayer;
+				valueLeft = (float)towerPlayer.hp;
+				valueMax = dataCampaignServer.hpTowerPlayer;
 				mainManage.statisticDataIngame.destroyedFortressNum = 1;
 				break;
 			case 3:
-				num = player.characterInfo.hp;
-				num2 = player.characterInfo.GetHPMax();
+				valueLeft = player.characterInfo.hp;
+				valueMax = player.characterInfo.GetHPMax();
 				mainManage.statisticDataIngame.killedBossNum = 1;
 				break;
 			case 4:
-				num = player.characterInfo.hp;
-				num2 = player.characterInfo.GetHPMax();
+				valueLeft = player.characterInfo.hp;
+				valueMax = player.characterInfo.GetHPMax();
 				mainManage.statisticDataIngame.killedBossNum = 1;
 				mainManage.statisticDataIngame.isMapClear = true;
 				break;
 			}
-			if (num > num2 * 0.8f)
+			if (valueLeft > valueMax * 0.8f)
 			{
 				mainManage.statisticDataIngame.star = 3;
 			}
-			else if (num > num2 * 0.6f)
+			else if (valueLeft > valueMax * 0.6f)
 			{
 				mainManage.statisticDataIngame.star = 2;
 			}
