@@ -843,8 +843,8 @@ public class UIRewardCampaignWin : MonoBehaviour
                     }
                 case TypeReward.DIAMOND:
                     {
-                        // Merging returns before SortGift, so the layout is unchanged. It also
-                        // returns before AddDiamond, so the profile is not credited here.
+                        // Merging returns before SortGift, so the layout is unchanged. The
+                        // profile is credited before that return.
                         for (int i = 0; i < listGift.Count; i++)
                         {
                             if (listGift[i].type == reward.reward.type)
@@ -852,6 +852,7 @@ public class UIRewardCampaignWin : MonoBehaviour
                                 listGift[i].quantity += reward.reward.quantity;
                                 indexGiftBonus = i;
                                 listGift[i].txtQuantity.text = listGift[i].quantity.ToString();
+                                GameManager.instance.data.profile.AddDiamond(reward.reward.quantity);
                                 return;
                             }
                         }
@@ -864,7 +865,6 @@ public class UIRewardCampaignWin : MonoBehaviour
                         elementCardResult.icon.sprite = spr_CardDiamond;
                         elementCardResult.ReseFX();
                         elementCardResult.fxPowerupCard[2].SetActive(true);
-                        numGift_Diamond += 1;
                         cardReward.transform.SetParent(panelGift, false);
                         cardReward.SetActive(false);
                         listGift.Add(elementCardResult);
@@ -873,8 +873,8 @@ public class UIRewardCampaignWin : MonoBehaviour
                     }
                 case TypeReward.ITEM:
                     {
-                        // A match needs the same type and the same id. The merge path returns
-                        // before the profile is updated.
+                        // A match needs the same type and the same id. The chest's own items are
+                        // already in the profile, so a merged item only tops it up.
                         for (int i = 0; i < listGift.Count; i++)
                         {
                             if (listGift[i].type == reward.reward.type && listGift[i].id == reward.reward.id)
@@ -882,6 +882,7 @@ public class UIRewardCampaignWin : MonoBehaviour
                                 listGift[i].quantity += reward.reward.quantity;
                                 listGift[i].txtQuantity.text = listGift[i].quantity.ToString();
                                 indexGiftBonus = i;
+                                GameManager.instance.data.profile.UpdateItemHero(reward.reward.id, reward.reward.quantity);
                                 return;
                             }
                         }

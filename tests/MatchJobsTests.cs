@@ -137,6 +137,15 @@ public class MatchJobsTests : IDisposable
 		Phone.Tap("tap btWatchVideo");
 		Assert.True(Phone.RunUntil(() => account.Coin == coin + 2 * reward, 5f));
 		Assert.True(Phone.RunUntil(() => GameManager.instance.data.profile.coin == account.Coin, 5f));
+		// A video paying diamonds, or a card the chest already shows, is merged into that card and lands in the profile.
+		foreach (GameServer.Handlers.Reward bonus in new[] { new GameServer.Handlers.Reward { Type = 2, Quantity = 3 }, new GameServer.Handlers.Reward { Type = 3, Id = 64, Quantity = 2 } })
+		{
+			Writer reply = new Writer();
+			GameServer.Handlers.Products.Write(bonus, reply);
+			Phone.Server.Push(account.Session, 38, reply);
+		}
+		Assert.True(Phone.RunUntil(() => Phone.Owned(64) == 4, 5f));
+		Assert.Equal(58, GameManager.instance.data.profile.diamond);
 
 		// Back to the map: the lobby comes first, with the item tutorial of level 2 (a first level won, the starter item
 		// 18 in the bag) pointing at the campaign button; the map shows level 1's three stars, level 2 open with none.
