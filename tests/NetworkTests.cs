@@ -85,6 +85,35 @@ public class NetworkTests
 		});
 	}
 
+	[Fact]
+	public void AMessageThatCannotBeWrittenOrRead_IsNeitherSentNorHandled()
+	{
+		TestOutbound good = Sample("good", 3);
+		byte[] frame = Frame(5, good);
+		WithBareServer((connector, peer, received) =>
+		{
+			// A string past the u16 length cannot be written: nothing of that message goes out, the next one does.
+			Phone.Capture(() => connector.Send(5, Sample(new string('a', 70000), 1)));
+			connector.Send(5, good);
+			byte[] read = new byte[frame.Length];
+			peer.ReadTimeout = 5000;
+			for (int count = 0; count < read.Length; )
+			{
+				count += peer.Read(read, count, read.Length - count);
+			}
+			Assert.Equal(frame, read);
+
+			// A message holding only its opcode cannot be read: its handler is not called, the next one's is.
+			Phone.Capture(() =>
+			{
+				peer.Write(new byte[] { 1, 0, 5 }.Concat(frame).ToArray(), 0, 3 + frame.Length);
+				Assert.True(Phone.Pump(() => received.Count > 0));
+				Phone.Pump(() => false, 0.2);
+			});
+			Assert.Equal(("good", 3), (Assert.Single(received).Item1, received[0].Item4));
+		});
+	}
+
 	/// <summary>
 	/// Connects a Connector, with TestInbound registered on opcode 5, to a bare loopback socket the test writes to.
 	/// </summary>
@@ -162,6 +191,13 @@ public class NetworkTests
 			Assert.True(double.Parse(latency.Substring(0, latency.IndexOf("ms"))) > 0);
 			Assert.Contains("Callback: disconnecting", log);
 			Assert.Contains("Callback: disconnected", log);
+			// Reconnect after a disconnect connects the same connector again.
+			Phone.Capture(() =>
+			{
+				test.Reconnect();
+				Assert.True(Phone.Pump(() => connector.IsConnected()));
+				test.Disconnect();
+			});
 			UnityEngine.Object.Destroy(test.gameObject);
 		}
 		finally

@@ -85,7 +85,6 @@ namespace UnifiedNetwork
 			if (IsConnected() == true)
 			{
 				connection.Disconnect();
-				connection = null;
 			}
 
 			if (messagePacker != null)
@@ -158,8 +157,11 @@ namespace UnifiedNetwork
 					{
 						outbound.Serialize(message.buffer);
 					}
-					catch (Exception)
+					catch (Exception e)
 					{
+						UnifiedLogger.Log(LoggerMode.ERROR, "Outbound " + opCode + " not sent: " + e.Message);
+						messagePacker.ReleaseSendMessage(message);
+						return;
 					}
 					Send(message);
 				}
@@ -200,8 +202,11 @@ namespace UnifiedNetwork
 						{
 							receivedMessage.Deserialize(receivedMessages[i].buffer);
 						}
-						catch (Exception)
+						catch (Exception e)
 						{
+							UnifiedLogger.Log(LoggerMode.ERROR, "Inbound " + receivedMessages[i].opCode + " not read: " + e.Message);
+							messagePacker.ReleaseReceiveMessage(receivedMessages[i]);
+							continue;
 						}
 					}
 					dispatcher.AddMessageReceivedEvent(onReceivedList[receivedMessages[i].opCode], receivedMessage);
