@@ -157,6 +157,11 @@ public class SocialTests : IDisposable
 			Assert.True(SceneUIController.instance.canvasShop.activeSelf);
 			Assert.True(SceneUIController.instance.shopController.tabFuncControler.listElement[1].objBgActive.activeSelf);
 			Assert.Equal(ENUM_ACTION_UI.ID_SCENE_SHOP, SceneUIController.instance.actionUICurent);
+
+			// A page of the news (sub-op 2) is read too: one news from the second.
+			ALLATRO.App.News.NewsManager newsManager = GameManager.instance.gameConnector.newsManager;
+			newsManager.GetNews(1, 1);
+			Assert.True(Phone.RunUntil(() => newsManager.newsList.Count == 1, 5f));
 		}
 		finally
 		{

@@ -21,6 +21,8 @@ namespace ALLATRO.App.News
 		{
 			inbounds = new Dictionary<byte, Inbound>();
 			inbounds.Add(NewsSubOpCode.GET_ALL_NEWS, new GetNewsInbound());
+			inbounds.Add(NewsSubOpCode.GET_NEWS, new GetNewsInbound());
+			inbounds.Add(NewsSubOpCode.NEW_NEWS_NOTIFICATION, new NewsNotificationInbound());
 			RegisterAllReceiver();
 		}
 
