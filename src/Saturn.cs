@@ -688,7 +688,7 @@ public class Saturn : Enemy
 
     private void SpawnMeteorite(Vector3 pos, GameObject gMeteorite)
     {
-        GameObject tmpMeteorite = MainManage.instance.poolManager.effectStorm.New();
+        GameObject tmpMeteorite = MainManage.instance.poolManager.meteorite.New();
         if (tmpMeteorite == null)
         {
             tmpMeteorite = Instantiate(gMeteorite);

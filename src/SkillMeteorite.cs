@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Falls for timeFall seconds onto the cell it is placed on, hurts the player standing there, and goes back to
-/// the effectStorm pool it is taken from.
+/// the meteorite pool it is taken from.
 /// </summary>
 public class SkillMeteorite : MonoBehaviour
 {
@@ -26,7 +26,7 @@ public class SkillMeteorite : MonoBehaviour
 			MainManage.instance.player.HP(dame);
 		}
 		yield return new WaitForSeconds(timeEnd);
-		MainManage.instance.poolManager.effectStorm.Store(gameObject);
+		MainManage.instance.poolManager.meteorite.Store(gameObject);
 		gameObject.SetActive(false);
 	}
 }
