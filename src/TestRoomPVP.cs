@@ -203,6 +203,7 @@ public class TestRoomPVP : MonoBehaviour {
 	public void ClickLeaveRoom(){
 		ClearFriendJoinRoom ();
 		popupCreated.SetActive (false);
+		StopAllCoroutines ();
 		GameManager.instance.gameConnector.friendRoomProtocol.ClickLeaveRoom ();
 	}
 
@@ -216,6 +217,7 @@ public class TestRoomPVP : MonoBehaviour {
 	}
 
 	public void ActiveTimeMatching(){
+		timeMatching = 0;
 		txtTimeMatching.text = "00:00";
 		StartCoroutine (WaitMatching ());
 	}
@@ -305,6 +307,7 @@ public class TestRoomPVP : MonoBehaviour {
 		popupMatching.SetActive (false);
 		btnSolo.SetActive (true);
 		btnFriend.SetActive (true);
+		StopAllCoroutines ();
 		GameManager.instance.gameConnector.roomPVPProtocol.ClickLeaveRoom ();
 	}
 
