@@ -14,7 +14,8 @@ namespace ALLATRO.App.Events
 		public List<EventPlayerData> eventPlayerDatas;
 
 		/// <summary>
-		/// After any response, GetEvents serves the cached list instead of asking the server.
+		/// After the active events' response, GetEvents serves the cached list instead of asking the
+		/// server.
 		/// Nothing sets this flag back to true.
 		/// </summary>
 		private bool isNeedRefresh = true;
@@ -58,7 +59,6 @@ namespace ALLATRO.App.Events
 
 		private void OnGetEventPlayerDatas(GetAllEventPlayerDataInbound inbound) 
 		{
-			isNeedRefresh = false;
 			eventPlayerDatas = inbound.ListEventPlayerData;
 
 			if (onGetEventPlayerDatas != null)
