@@ -37,9 +37,22 @@ namespace ALLATRO.Sdk.AssetBundlesHelper
 
 		public void DownloadManifest(Action<BundleManifest> onSuccess, Action<string> onError)
 		{
-			// androidManifestUrl is used on every platform. The other URL fields are not read
-			// here.
-			downloader.StartDownloadManifest(androidManifestUrl, onSuccess, onError);		
+			// The build's platform picks the URL; a platform not listed uses androidManifestUrl.
+			string manifestUrl = androidManifestUrl;
+#if UNITY_EDITOR
+			manifestUrl = unityEditorManifestUrl;
+#elif UNITY_IOS
+			manifestUrl = iOSManifestUrl;
+#elif UNITY_WEBGL
+			manifestUrl = webGlManifestUrl;
+#elif UNITY_STANDALONE_WIN
+			manifestUrl = windowsManifestUrl;
+#elif UNITY_STANDALONE_OSX
+			manifestUrl = maxOSXManifestUrl;
+#elif UNITY_STANDALONE_LINUX
+			manifestUrl = linuxManifestUrl;
+#endif
+			downloader.StartDownloadManifest(manifestUrl, onSuccess, onError);		
 		}
 
 		public void DownloadAssetBundles(Action<List<AssetBundle>> onSuccess, Action<string> onError) 
