@@ -324,12 +324,14 @@ public class MoveFX : MonoBehaviour
 
     /// <summary>
     /// Each enable tweens the object to target, with speed used as the duration in seconds rather
-    /// than a velocity. It then deactivates itself, so enabling it again replays the move.
+    /// than a velocity. It then goes back to start and deactivates itself, so enabling it again
+    /// replays the move.
     /// </summary>
     void Move()
     {
         LeanTween.move(this.gameObject, target, speed).setOnComplete(delegate ()
         {
+            this.transform.position = start;
             this.gameObject.SetActive(false);
             
         });
