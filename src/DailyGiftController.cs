@@ -330,7 +330,7 @@ public class DailyGiftController : MonoBehaviour {
 
 	public void PlayAnimOpen(){
 		if(anim != null){
-			anim.SetBool(0,true);
+			anim.SetBool("Open",true);
 		}
 	}
 	/// <summary>
