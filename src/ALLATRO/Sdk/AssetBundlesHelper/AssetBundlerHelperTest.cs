@@ -48,7 +48,7 @@ namespace ALLATRO.Sdk.AssetBundlesHelper
 
 		public void StartDownloadManifest() 
 		{
-			// This URL is the one DownloadManifest always requests.
+			// On Android, and on a platform with no URL of its own, DownloadManifest requests this URL.
 			Log("Start downloading manifest from " + helper.androidManifestUrl);
 			helper.DownloadManifest(OnDownloadManifestSuccess, OnDownloadManifestError);	
 		}
