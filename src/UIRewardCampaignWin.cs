@@ -32,8 +32,8 @@ public class UIRewardCampaignWin : MonoBehaviour
     /// </summary>
     private int numGift;
     /// <summary>
-    /// Item cards plus the diamond card (and an ad-granted diamond card) still hidden. It drives
-    /// the chest counter text and decides when the ad button appears.
+    /// Item cards plus the diamond card still hidden. It drives the chest counter text and decides
+    /// when the ad button appears.
     /// </summary>
     private int numGift_Diamond;
     /// <summary>
