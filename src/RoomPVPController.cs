@@ -230,6 +230,9 @@ public class RoomPVPController : MonoBehaviour {
 	public void ClickLeaveRoom () {
 		ClearFriendJoinRoom ();
 		popupCreated.SetActive (false);
+		if (waitFriendRoom != null) {
+			StopCoroutine (waitFriendRoom);
+		}
 		GameManager.instance.gameConnector.friendRoomProtocol.ClickLeaveRoom ();
         // After leaving, the client asks to go back to zone 0.
         GameManager.instance.gameConnector.requestServer.RequestZone(0);

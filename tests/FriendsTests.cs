@@ -183,6 +183,14 @@ public class FriendsTests : IDisposable
 		Phone.Run("tap btOk");
 		EngineHost.Advance(11f);
 		Assert.True(room.isRefresh);
+
+		// Ann invites Ben again and closes the room before its 30 s run out: its countdown stops with it.
+		Assert.True(Phone.RunUntil(() => Row(invite, "Ben") != null && Row(invite, "Ben").toggleSelect.gameObject.activeSelf, 5f));
+		Phone.Run("tap toggleSelect#0", "tap btnInvite");
+		Assert.True(Phone.RunUntil(() => room.popupCreated.activeSelf, 5f));
+		Phone.Run("tap btnCloseRoom");
+		EngineHost.Advance(32f);
+		Assert.Null(Phone.Dialog());
 	}
 
 	[Fact]
