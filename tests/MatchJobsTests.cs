@@ -58,31 +58,31 @@ public class MatchJobsTests : IDisposable
 	}
 
 	/// <summary>
-	/// The first level on the map, replaced (as MatchTests' corridor) by walls everywhere but the hero's row (0,0)-(0,2)
-	/// with a brick on (0,3), a way down at (1,0)-(2,0) and a pocket under (0,2) where its one spider stands; the
-	/// default hero's bombs reach two cells and kill a spider at once, as there.
+	/// A level on the map (the first, unless id says another), replaced (as MatchTests' corridor) by walls everywhere but
+	/// the hero's row (0,0)-(0,2) with a brick on (0,3), a way down at (1,0)-(2,0) and a pocket under (0,2) where its one
+	/// spider stands; the default hero's bombs reach two cells and kill a spider at once, as there.
 	/// </summary>
-	private static void CorridorAsFirstLevel()
+	private static void CorridorAsLevel(int id = 1)
 	{
 		CampaignBase level = MatchLevel.Level(Cell(0, 0), 1);
-		level.id = 1;
+		level.id = id;
 		foreach (int free in new[] { Cell(0, 0), Cell(0, 1), Cell(0, 2), Cell(1, 0), Cell(2, 0), Cell(1, 2), Cell(2, 2) })
 		{
 			level.map[free] = 0;
 		}
 		level.map[Cell(0, 3)] = 4;
 		MatchLevel.AddEnemy(level, 1, Cell(2, 2));
-		GameManager.instance.listCampaignBase[0] = level;
+		GameManager.instance.listCampaignBase[id - 1] = level;
 		GameManager.instance.data.infoDefault.bomb_radius_default = Enumerable.Repeat(2, 5).ToList();
 		GameManager.instance.data.infoDefault.dmg_upgrade = Enumerable.Repeat(100, 5).ToList();
 	}
 
 	/// <summary>
-	/// The map's level 1, its Ready, the hero screen's Play: the level loads with the equipped hero.
+	/// The map's level 1 (or id), its Ready, the hero screen's Play: the level loads with the equipped hero.
 	/// </summary>
-	private static MainManage PlayFirstLevel()
+	private static MainManage PlayLevel(int id = 1)
 	{
-		Phone.Run("call BoddyLobbyController.ClickCampaign", "wait 0.5", "call UIChooseLevelController.ChoseLevel 1", "wait 0.5", "tap btCampaignReady", "wait 0.5");
+		Phone.Run("call BoddyLobbyController.ClickCampaign", "wait 0.5", "call UIChooseLevelController.ChoseLevel " + id, "wait 0.5", "tap btCampaignReady", "wait 0.5");
 		Assert.True(SceneUIController.instance.chooseHeroCampaign.gameObject.activeSelf);
 		Phone.Run("call UIChooseHeroCampaign.Play");
 		Assert.True(Phone.RunUntil(() => MainManage.instance != null && MainManage.instance.isStart));
@@ -94,8 +94,8 @@ public class MatchJobsTests : IDisposable
 	{
 		Account account = LobbyPlayer("Cora");
 		int coin = account.Coin;
-		CorridorAsFirstLevel();
-		MainManage main = PlayFirstLevel();
+		CorridorAsLevel();
+		MainManage main = PlayLevel();
 		Assert.Equal(TYPE_MODE.CAMPAIGN, GameManager.instance.type_Mode);
 		Assert.IsType<DefaultOffline>(main.player);
 
@@ -163,6 +163,35 @@ public class MatchJobsTests : IDisposable
 	}
 
 	/// <summary>
+	/// The corridor as level 2, whose chest (Iron's ten cards) holds no diamonds: a video paying diamonds adds their card,
+	/// the chest's last; the tap after it ends the chest without the video offer.
+	/// </summary>
+	[Fact]
+	public void AVideosDiamondCardIsTheChestsLast()
+	{
+		Account account = LobbyPlayer("Dora", 3);
+		CorridorAsLevel(2);
+		MainManage main = PlayLevel(2);
+		MatchLevel.Walk(main.player, "Horizontal", 1f, Cell(0, 2));
+		Phone.Run("tap btPlaceBomb");
+		MatchLevel.Walk(main.player, "Horizontal", -1f, Cell(0, 0));
+		MatchLevel.Walk(main.player, "Vertical", -1f, Cell(1, 0));
+		MatchLevel.Walk(main.player, "Vertical", -1f, Cell(2, 0));
+		Assert.True(Phone.RunUntil(() => main.isComplete, 15f));
+		UIRewardCampaignWin panel = main.campaignSceneManager.uiSceneCampain.uiRewardCampaignWin;
+		Assert.Equal("1", panel.uiReward.txtQuantityCard.text);
+		Phone.Tap("wait 1", "tap btTapToScreen", "wait 1");
+		Assert.True(panel.btWatchVideo.gameObject.activeSelf);
+		Writer reply = new Writer();
+		GameServer.Handlers.Products.Write(new GameServer.Handlers.Reward { Type = 2, Quantity = 3 }, reply);
+		Phone.Server.Push(account.Session, 38, reply);
+		Assert.True(Phone.RunUntil(() => !panel.btWatchVideo.gameObject.activeSelf, 5f));
+		Phone.Tap("tap btTapToScreen", "wait 1", "tap btTapToScreen", "wait 1");
+		Assert.False(panel.btWatchVideo.gameObject.activeSelf);
+		Assert.False(panel.btTapToScreen.gameObject.activeSelf);
+	}
+
+	/// <summary>
 	/// The hero stays on his own bomb (its blast does the table's 100 of his 100 hp).
 	/// </summary>
 	private static void DieOnOwnBomb(MainManage main)
@@ -180,9 +209,9 @@ public class MatchJobsTests : IDisposable
 		Account account = LobbyPlayer("Sam");
 		int diamond = account.Diamond;
 		// The corridor with the spider walled into its pocket.
-		CorridorAsFirstLevel();
+		CorridorAsLevel();
 		GameManager.instance.listCampaignBase[0].map[Cell(1, 2)] = 1;
-		MainManage main = PlayFirstLevel();
+		MainManage main = PlayLevel();
 		UISaveMeControl saveMe = main.campaignSceneManager.uiSceneCampain.saveMe;
 
 		// The offer: 10 diamonds, or an ad (the ad slots are loaded).
