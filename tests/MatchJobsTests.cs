@@ -89,6 +89,18 @@ public class MatchJobsTests : IDisposable
 		return MainManage.instance;
 	}
 
+	/// <summary>
+	/// As MatchTests plays the corridor: along the row, a bomb by the brick, out of its lines while it goes off.
+	/// </summary>
+	private static void BombTheSpider(PlayerBehavior hero)
+	{
+		MatchLevel.Walk(hero, "Horizontal", 1f, Cell(0, 2));
+		Phone.Run("tap btPlaceBomb");
+		MatchLevel.Walk(hero, "Horizontal", -1f, Cell(0, 0));
+		MatchLevel.Walk(hero, "Vertical", -1f, Cell(1, 0));
+		MatchLevel.Walk(hero, "Vertical", -1f, Cell(2, 0));
+	}
+
 	[Fact]
 	public void ACampaignLevelChosenOnTheMapIsWonAndItsStarsAndRewardsLandInTheProfile()
 	{
@@ -99,13 +111,7 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(TYPE_MODE.CAMPAIGN, GameManager.instance.type_Mode);
 		Assert.IsType<DefaultOffline>(main.player);
 
-		// As MatchTests plays it: along the row, a bomb by the brick, out of its lines while it goes off.
-		PlayerBehavior hero = main.player;
-		MatchLevel.Walk(hero, "Horizontal", 1f, Cell(0, 2));
-		Phone.Run("tap btPlaceBomb");
-		MatchLevel.Walk(hero, "Horizontal", -1f, Cell(0, 0));
-		MatchLevel.Walk(hero, "Vertical", -1f, Cell(1, 0));
-		MatchLevel.Walk(hero, "Vertical", -1f, Cell(2, 0));
+		BombTheSpider(main.player);
 		Assert.True(Phone.RunUntil(() => main.isWin, 10f));
 
 		// The spider's death icon shows a second after it dies and hides again 2 s later, back in its pool.
@@ -172,11 +178,7 @@ public class MatchJobsTests : IDisposable
 		Account account = LobbyPlayer("Dora", 3);
 		CorridorAsLevel(2);
 		MainManage main = PlayLevel(2);
-		MatchLevel.Walk(main.player, "Horizontal", 1f, Cell(0, 2));
-		Phone.Run("tap btPlaceBomb");
-		MatchLevel.Walk(main.player, "Horizontal", -1f, Cell(0, 0));
-		MatchLevel.Walk(main.player, "Vertical", -1f, Cell(1, 0));
-		MatchLevel.Walk(main.player, "Vertical", -1f, Cell(2, 0));
+		BombTheSpider(main.player);
 		Assert.True(Phone.RunUntil(() => main.isComplete, 15f));
 		UIRewardCampaignWin panel = main.campaignSceneManager.uiSceneCampain.uiRewardCampaignWin;
 		Assert.Equal("1", panel.uiReward.txtQuantityCard.text);
